@@ -1,0 +1,7 @@
+namespace BELLERIA.Data
+{
+    public class CMSPreviewFeedResponse : FdResponse
+    {
+        public FeedPage Page;
+    }
+}

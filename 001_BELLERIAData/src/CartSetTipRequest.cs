@@ -1,0 +1,26 @@
+using Talvador.Core;
+
+namespace BELLERIA.Data
+{
+    [Endpoint("/{username}/cart/tip/set/{tip}", HttpMethod.Put)]
+    public class CartSetTipRequest : FdRequest
+    {
+        public decimal Tip { get; set; }
+
+        public CartSetTipRequest(decimal tip)
+        {
+            Tip = tip;
+        }
+
+        /// <summary>
+        /// Uses the raw endpoint without base.GetFullEndpoint, unlike the timeslot request;
+        /// Tip.ToString() follows the current culture.
+        /// </summary>
+        protected override string GetFullEndpoint(string endpointUri)
+        {
+            ValidatePropertyFilled(Tip, nameof(Tip));
+
+            return endpointUri.Replace("{tip}", Tip.ToString());
+        }
+    }
+}

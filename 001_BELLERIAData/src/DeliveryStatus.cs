@@ -1,0 +1,10 @@
+namespace BELLERIA.Data
+{
+    /// <summary>
+    /// Only one delivery status is defined.
+    /// </summary>
+    public enum DeliveryStatus
+    {
+        Deliver
+    }
+}

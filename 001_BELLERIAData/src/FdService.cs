@@ -1,0 +1,6 @@
+namespace BELLERIA.Data
+{
+    public class FdService
+    {
+    }
+}

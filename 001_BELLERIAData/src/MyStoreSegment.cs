@@ -1,0 +1,10 @@
+namespace BELLERIA.Data
+{
+	/// <summary>
+	/// The segments shown in the My Store tab.
+	/// </summary>
+	public enum MyStoreSegment
+	{
+		Items, Orders, Favorites
+	}
+}

@@ -1,0 +1,9 @@
+using Talvador.Core;
+
+namespace BELLERIA.Data
+{
+	public class SocialRegisterResponse : RegistrationResponse
+	{
+		
+	}
+}

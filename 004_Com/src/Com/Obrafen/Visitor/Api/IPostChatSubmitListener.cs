@@ -1,0 +1,22 @@
+using Android.Runtime;
+
+namespace Com.Obrafen.Visitor.Api
+{
+    /// <summary>
+    /// Binds the Java PostChatSubmitListener; calls coming from Java are routed through the named
+    /// invoker type, so renaming that type breaks dispatch.
+    /// </summary>
+    [Register("com/obrafen/visitor/api/PostChatSubmitListener", "", "Com.Obrafen.Visitor.Api.IPostChatSubmitListenerInvoker")]
+    public interface IPostChatSubmitListener : IJavaObject
+    {
+        /// <summary>
+        /// The string is the failure reason passed by the Java side alongside the form that was
+        /// sent.
+        /// </summary>
+        [Register("onPostChatSubmitFailed", "(Lcom/obrafen/visitor/api/Form;Ljava/lang/String;)V", "GetOnPostChatSubmitFailed_Lcom_obrafen_visitor_api_Form_Ljava_lang_String_Handler:Com.Obrafen.Visitor.Api.IPostChatSubmitListenerInvoker, BribeNor")]
+        void OnPostChatSubmitFailed(Form p0, string p1);
+
+        [Register("onPostChatSubmitted", "(Lcom/obrafen/visitor/api/Form;)V", "GetOnPostChatSubmitted_Lcom_obrafen_visitor_api_Form_Handler:Com.Obrafen.Visitor.Api.IPostChatSubmitListenerInvoker, BribeNor")]
+        void OnPostChatSubmitted(Form p0);
+    }
+}

@@ -1,0 +1,7 @@
+using Android.Runtime;
+
+namespace Com.Mastercard.Commerce {
+	public partial class CheckoutButtonManager
+	{
+	}
+}

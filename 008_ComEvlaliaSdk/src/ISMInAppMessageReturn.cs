@@ -1,0 +1,13 @@
+namespace Com.Evlalia.Sdk
+{
+	[Android.Runtime.Register ("com/evlalia/sdk/SMInAppMessageReturn", "", "Com.Evlalia.Sdk.ISMInAppMessageReturnInvoker")]
+	public interface ISMInAppMessageReturn : Android.Runtime.IJavaObject, System.IDisposable
+	{
+		/// <summary>
+		/// Same Java name and signature as the content callback, but a separate invoker keeps the
+		/// two handlers apart.
+		/// </summary>
+		[Android.Runtime.Register ("onRetrieve", "(Ljava/util/ArrayList;)V", "GetOnRetrieve_Ljava_util_ArrayList_Handler:Com.Evlalia.Sdk.ISMInAppMessageReturnInvoker, QuareVan")]
+		void OnRetrieve (System.Collections.Generic.IList<SMInAppMessage> messages);
+	}
+}

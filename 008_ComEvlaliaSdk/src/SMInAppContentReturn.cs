@@ -1,0 +1,90 @@
+using System;
+using Android.Runtime;
+
+namespace Com.Evlalia.Sdk {
+  // Metadata.xml XPath interface reference: path="/api/package[@name='com.evlalia.sdk']/interface[@name='SMInAppContentReturn']"
+  [global::Android.Runtime.Register ("com/evlalia/sdk/SMInAppContentReturn", DoNotGenerateAcw=true)]
+  internal class ISMInAppContentReturnInvoker : global::Java.Lang.Object, global::Com.Evlalia.Sdk.ISMInAppContentReturn {
+
+
+
+    /// <summary>
+    /// Resolved once per type. Every handle wrapped by this invoker must be an instance of this
+    /// interface.
+    /// </summary>
+    static IntPtr java_class_ref = JNIEnv.FindClass ("com/evlalia/sdk/SMInAppContentReturn");
+
+    IntPtr class_ref;
+
+    protected override IntPtr ThresholdClass {
+      get { return class_ref; }
+    }
+
+    protected override global::System.Type ThresholdType {
+      get { return typeof (ISMInAppContentReturnInvoker); }
+    }
+
+    public static new global::Com.Evlalia.Sdk.ISMInAppContentReturn GetObject (IntPtr handle, JniHandleOwnership transfer)
+    {
+      return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMInAppContentReturn> (handle, transfer);
+    }
+
+    static IntPtr Validate (IntPtr handle)
+    {
+      if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
+        throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.", 
+              JNIEnv.GetClassNameFromInstance (handle), "com.evlalia.sdk.SMInAppContentReturn"));
+      return handle;
+    }
+
+    protected override void Dispose (bool disposing)
+    {
+      if (class_ref != IntPtr.Zero)
+        JNIEnv.DeleteGlobalRef (class_ref);
+      class_ref = IntPtr.Zero;
+      base.Dispose (disposing);
+    }
+
+    public ISMInAppContentReturnInvoker (IntPtr handle, JniHandleOwnership transfer) : base (Validate (handle), transfer)
+    {
+      // The global class reference is freed in Dispose. Dropping that step would leak one global
+      // reference per invoker.
+      IntPtr local_ref = JNIEnv.GetObjectClass (((global::Java.Lang.Object) this).Handle);
+      class_ref = JNIEnv.NewGlobalRef (local_ref);
+      JNIEnv.DeleteLocalRef (local_ref);
+    }
+
+    static Delegate cb_onRetrieve_Ljava_util_ArrayList_;
+#pragma warning disable 0169
+    static Delegate GetOnRetrieve_Ljava_util_ArrayList_Handler ()
+    {
+      if (cb_onRetrieve_Ljava_util_ArrayList_ == null)
+        cb_onRetrieve_Ljava_util_ArrayList_ = JNINativeWrapper.CreateDelegate ((_JniMarshal_PPL_V) n_OnRetrieve_Ljava_util_ArrayList_);
+      return cb_onRetrieve_Ljava_util_ArrayList_;
+    }
+
+    static void n_OnRetrieve_Ljava_util_ArrayList_ (IntPtr jnienv, IntPtr native__this, IntPtr native_contents)
+    {
+      global::Com.Evlalia.Sdk.ISMInAppContentReturn __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMInAppContentReturn> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+      // The list handle is borrowed with DoNotTransfer and stays owned by the Java caller.
+      global::System.Collections.Generic.IList<global::Com.Evlalia.Sdk.SMInAppContent> contents = global::Android.Runtime.JavaList<global::Com.Evlalia.Sdk.SMInAppContent>.FromJniHandle (native_contents, JniHandleOwnership.DoNotTransfer);
+      __this.OnRetrieve (contents);
+    }
+#pragma warning restore 0169
+
+    IntPtr id_onRetrieve_Ljava_util_ArrayList_;
+    public unsafe void OnRetrieve (global::System.Collections.Generic.IList<global::Com.Evlalia.Sdk.SMInAppContent> contents)
+    {
+      if (id_onRetrieve_Ljava_util_ArrayList_ == IntPtr.Zero)
+        id_onRetrieve_Ljava_util_ArrayList_ = JNIEnv.GetMethodID (class_ref, "onRetrieve", "(Ljava/util/ArrayList;)V");
+      // The managed list becomes a new local reference. It is deleted after the call returns, not
+      // before, since Java reads it during the call.
+      IntPtr native_contents = global::Android.Runtime.JavaList<global::Com.Evlalia.Sdk.SMInAppContent>.ToLocalJniHandle (contents);
+      JValue* __args = stackalloc JValue [1];
+      __args [0] = new JValue (native_contents);
+      JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_onRetrieve_Ljava_util_ArrayList_, __args);
+      JNIEnv.DeleteLocalRef (native_contents);
+    }
+
+  }
+}

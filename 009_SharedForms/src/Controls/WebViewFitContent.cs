@@ -1,0 +1,20 @@
+using System;
+using Xamarin.Forms;
+
+namespace SharedForms.Controls
+{
+    public class WebViewFitContent : WebView
+    {
+        /// <summary>
+        /// Public delegate field that callers can assign; the class itself never invokes it.
+        /// </summary>
+        public Action ResizeWebWiew;
+     
+        public WebViewFitContent()
+        {
+   
+        }
+        
+
+    }
+}

@@ -1,0 +1,446 @@
+using BELLERIA.Data;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Talvador.Core;
+using SharedForms.Interfaces.FormsHelperMethods;
+using SharedForms.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SharedForms.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DeliveryTimePage : ContentPage
+    {
+        #region public properties
+        public ICommand BackButtonClickCommand
+        {
+            get => _BackButtonClickCommand;
+            set
+            {
+                // Every setter returns early on an equal value, so bindings are notified only on a
+                // real change.
+                if (Equals(_BackButtonClickCommand, value))
+                    return;
+
+                _BackButtonClickCommand = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public ICommand CloseCommand
+        {
+            get => _CloseCommand;
+            set
+            {
+                if (Equals(_CloseCommand, value))
+                    return;
+
+                _CloseCommand = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public ICommand AlcoholRestrictedCommand
+        {
+            get => _AlcoholRestrictedCommand;
+            set
+            {
+                if (Equals(_AlcoholRestrictedCommand, value))
+                    return;
+
+                _AlcoholRestrictedCommand = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public ICommand SelectDeliveryDateCommand
+        {
+            get => _SelectDeliveryDateCommand;
+            set
+            {
+                if (Equals(_SelectDeliveryDateCommand, value))
+                    return;
+
+                _SelectDeliveryDateCommand = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public List<List<Timeslot>> TimeslotsGrouped
+        {
+            get => _timeslotsGrouped;
+            set
+            {
+                if (Equals(_timeslotsGrouped, value))
+                    return;
+
+                _timeslotsGrouped = value;
+                OnPropertyChanged();
+            }
+        }
+
+        private DateTime _selectedDeliveryDate = DateTime.Now;
+        public DateTime SelectedDeliveryDate
+        {
+            get => _selectedDeliveryDate;
+            set
+            {
+                if (DateTime.Equals(_selectedDeliveryDate, value))
+                    return;
+
+                _selectedDeliveryDate = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public bool ShouldShowDPBar
+        {
+            get => _shouldShowDPBar;
+            set
+            {
+                if (_shouldShowDPBar == value)
+                    return;
+
+                _shouldShowDPBar = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public bool IsModal
+        {
+            get => _isModal;
+            set
+            {
+                if (_isModal == value)
+                    return;
+
+                _isModal = value;
+                OnPropertyChanged();
+            }
+        }
+        #endregion
+        #region private fields
+        private List<List<Timeslot>> _timeslotsGrouped;
+        private bool _shouldShowDPBar;
+        private bool _isModal;
+        #endregion
+
+        #region fields
+        public bool IsAdvOrder = false;
+        private bool ShouldRefreshTimeslots = true;
+        private string Source;
+        private long? AddressId;
+        private DeliveryTimeslots timeslots;
+        private List<DateTime> DeliveryDates;
+        private List<DateTime> AdvDeliveryDates;
+        private ICommand _BackButtonClickCommand;
+        private ICommand _CloseCommand;
+        private ICommand _AlcoholRestrictedCommand;
+        private ICommand _SelectDeliveryDateCommand;
+        #endregion
+
+        public DeliveryTimePage(bool isModal = false, string source = null, long? addressId = null)
+        {
+            InitializeComponent();
+
+            // The title is fixed when the page is built. Switching between pickup and delivery
+            // later does not update it.
+            Title = $"{(AddressService.PickupIsSelected ? "PICKUP" : "DELIVERY")} TIME";
+            NavigationPage.SetHasBackButton(this, false);
+
+            IsModal = isModal;
+            Source = source;
+
+            AddressId = addressId;
+
+            CloseCommand = new Command(ClosePage);
+            BackButtonClickCommand = new Command(ClosePage);
+            AlcoholRestrictedCommand = new Command(AlcoholRestrictedTapped);
+            SelectDeliveryDateCommand = new Command(SelectDeliveryDate);
+
+            // DateTime.MinValue is the same as default(DateTime), so without a current reservation
+            // LoadTimeslots treats this as "no date chosen" and picks the first available date
+            // itself.
+            var loadDate = DateTime.MinValue;
+            if (TimeSlotService.Instance.CurrentTimeSlot != null)
+                loadDate = TimeSlotService.Instance.CurrentTimeSlot.StartDZ.Date;
+
+            LoadTimeslots(loadDate);
+
+            BindingContext = this;
+        }
+
+        private void ClosePage()
+        {
+            if (IsModal)
+            {
+                FormsHelper.NavigateBack(true, false, true, "Ok");
+            }
+            else
+            {
+                // Non-modal pages close through the fragment confirm-and-close path rather than as
+                // a modal dismissal.
+                FormsHelper.NavigateBack(false, isConfirmAndCloseFragment: true);
+            }
+        }
+
+        private void AlcoholRestrictedTapped()
+        {
+            AlertHelper.ShowAlert("", "We can't bring you booze at that time (sorry, it's the law). Pick another timeslot to get happy!");
+        }
+
+        private void SelectDeliveryDate()
+        {
+            // Choosing a date by hand stops later reloads from jumping back to the current
+            // reservation's slot.
+            ShouldRefreshTimeslots = false;
+            FormsHelper.LoadFormsPageAsFragment(new DeliveryDatePage(this), isModalPage: true);
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            // Source tags the analytics view and also selects checkout behaviour when a slot is
+            // tapped.
+            AnalyticsService.PageView("DeliveryTime", Source);
+            FormsHelper.SetToolbarTitle(Title);
+        }
+
+        public async void LoadTimeslots(DateTime forDate)
+        {
+            var progressSpinner = ProgressHelper.ShowGlobalProgressSpinner();
+
+            // The list is disabled for dates before today, so past slots stay visible but can't be
+            // tapped. A default date counts as "no date chosen" and keeps the list enabled.
+            ItemsListView.IsEnabled = forDate == default ||  forDate >= DateTime.Today;
+            BackButtonClickCommand = new Command(ClosePage);
+
+
+            // A default date would display as MinValue, so the current time is shown until the
+            // loaded dates replace it.
+            SelectedDeliveryDate = forDate == default ? DateTime.Now : forDate;
+            // Load timeslots
+            await Task.Run(() => TimeSlotService.Instance.GetTimes(forDate, AddressId))
+                .ContinueWith(task =>
+                {
+                    // The continuation runs on a thread-pool thread, so every list, property and
+                    // alert update is marshalled back to the UI thread.
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        timeslots = TimeSlotService.Instance.DeliveryTimeslots;
+
+                        //This is an advance order, eliminate other dates
+                        byte index = 0;
+                        // Dates and AdvDates must both be present, because the branches below read
+                        // or replace them. Otherwise the user gets the no-timeslots alert, which
+                        // closes the page.
+                        if (timeslots != null && timeslots.Dates != null && timeslots.AdvDates != null)
+                        {
+                            //Set initial selected timeslot to AdvOrderDate for adv orders
+                            if (timeslots.AdvOrder == true)
+                            {
+                                // For an advance order the first advance date becomes the
+                                // selection, unless the list is empty. In that case FirstOrDefault
+                                // returns default and the requested date stays.
+                                var date = timeslots.AdvDates.FirstOrDefault();
+                                if(date != default)
+                                {
+                                    SelectedDeliveryDate = date;
+                                    forDate = date;
+                                }
+
+                                // Advance orders show only advance dates, so the regular dates are
+                                // replaced wholesale.
+                                timeslots.Dates = timeslots.AdvDates;
+                            }
+                            else
+                            {
+                                // If the cart holds an advance order and advance dates are known,
+                                // the first of them is preselected. Dates are left unfiltered in
+                                // that case.
+                                var orders = CartService.Orders;
+                                if (orders != null)
+                                {
+                                    var anAdvanceOrder = orders.FirstOrDefault(o => o.IsAdvance);
+                                    if (anAdvanceOrder != null && AdvDeliveryDates != null && AdvDeliveryDates.Count > 0)
+                                    {
+                                        SelectedDeliveryDate = AdvDeliveryDates.First();
+                                        forDate = SelectedDeliveryDate;
+                                    }
+                                }
+                                else
+                                {
+                                    // With no cart orders, advance dates are removed from the
+                                    // regular list. For example, Dates {Mon, Tue, Wed} and
+                                    // AdvDates {Wed} leave {Mon, Tue}.
+                                    timeslots.Dates = timeslots.Dates.Except(timeslots.AdvDates).ToList();
+                                }
+                            }
+
+                            if (timeslots.Dates != null)
+                            {
+                                //Select Current TS if list is loaded
+                                if (DeliveryDates == null)
+                                {
+                                    var firstDate = timeslots.Dates.FirstOrDefault();
+
+                                    // The existing reservation's start is preselected only when
+                                    // AdvOrder has no value at all and the user has not picked a
+                                    // date through the date page. A false AdvOrder falls to the
+                                    // else branch.
+                                    if (ShouldRefreshTimeslots && TimeSlotService.Instance.CurrentTimeSlot != null && !timeslots.AdvOrder.HasValue)
+                                    {
+                                        SelectedDeliveryDate = TimeSlotService.Instance.CurrentTimeSlot.StartDZ;
+
+                                        forDate = forDate == default ? firstDate : forDate;
+                                    }
+                                    else
+                                    {
+                                        forDate = forDate == default ? firstDate : forDate;
+                                        SelectedDeliveryDate = forDate;
+                                    }
+
+                                    // When no date was given, this falls back to the first loaded
+                                    // date. Otherwise it is the resolved selection.
+                                    var currentTime = forDate == default ? firstDate : SelectedDeliveryDate;
+
+                                    // The platforms scroll differently to the current slot:
+                                    // Android centres it and animates, iOS aligns it to the start.
+                                    // The first-slot fallback also animates only on iOS.
+                                    if (Device.RuntimePlatform == Device.Android)
+                                    {
+                                        if (ShouldRefreshTimeslots && SelectedDeliveryDate == default && TimeSlotService.Instance.CurrentTimeSlot != null)
+                                            ItemsListView.ScrollTo(TimeSlotService.Instance.CurrentTimeSlot,
+                                                ScrollToPosition.Center, true);
+                                        else
+                                            ItemsListView.ScrollTo(timeslots.Times?.FirstOrDefault(), ScrollToPosition.Start, false);
+                                    }
+                                    else
+                                    {
+                                        if (ShouldRefreshTimeslots && 
+                                            SelectedDeliveryDate == default && 
+                                            TimeSlotService.Instance.CurrentTimeSlot != null)
+                                            ItemsListView.ScrollTo(TimeSlotService.Instance.CurrentTimeSlot, ScrollToPosition.Start, true);
+                                        else
+                                            ItemsListView.ScrollTo(timeslots.Times?.FirstOrDefault(), ScrollToPosition.Start, true);
+                                    }
+                                }
+                                else
+                                {
+                                    SelectedDeliveryDate = forDate;
+                                }
+                            }
+                            else
+                            {
+                                // Dates can still be null here after being replaced by AdvDates or
+                                // filtered, which is treated as no availability.
+                                ShowNoTimeslotsAlertAsync();
+                            }
+                        }
+                        else
+                        {
+                            ShowNoTimeslotsAlertAsync();
+                        }
+                    });
+                });
+            // The spinner is hidden and SelectedDeliveryDate re-raised whether or not the load
+            // produced any slots.
+            progressSpinner.HideSpinner();
+            OnPropertyChanged("SelectedDeliveryDate");
+        }
+
+        /// <summary>
+        /// The page closes only after the alert is dismissed, so the user is never left on an empty
+        /// list.
+        /// </summary>
+        private async void ShowNoTimeslotsAlertAsync()
+        {
+            var alertHandler = AlertHelper.ShowAlert("No timeslots are available, please check back.");
+            await alertHandler.ClickedButtonTask;
+            ClosePage();
+        }
+
+        public async void OnItemSelected(object sender, SelectedItemChangedEventArgs args)
+        {
+            var selectedItem = args.SelectedItem;
+            if (!(selectedItem is Timeslot timeslot))
+                return;
+
+            // Clearing the selection lets the same row be tapped again. This raises ItemSelected
+            // once more with a null item, which the type check above ignores.
+            ItemsListView.SelectedItem = null;
+
+            try
+            {
+                // The checks run in order: pre-reservation eligibility, then slot availability,
+                // then confirmation of a change. Checkout skips both the eligibility check and the
+                // change confirmation.
+                if (Source != "Checkout" && !TimeSlotService.Instance.EligibleForPreReservation)
+                {
+                    AlertHelper.ShowAlert("Ooops!", "Not eligible for pre-reservation. These timeslots will be available during checkout.");
+                    return;
+                }
+                else if (timeslot.Full || timeslot.Unavailable)
+                {
+                    AlertHelper.ShowAlert("Ooops!", "Sorry, the selected timeslot is no longer available; please choose another one.");
+                    return;
+                }
+                else if (TimeSlotService.Instance.ReservationDetail != null && Source != "Checkout")
+                {
+                    var alert = AlertHelper.ShowAlert("Confirm Changes", "Are you sure you want to change the time of your current reservation?", "Confirm Changes", "Cancel");
+                    var alertResponse = await alert.ClickedButtonTask;
+                    // Only an explicit "Cancel" aborts. Any other button text goes on to reserve.
+                    if (alertResponse == "Cancel")
+                    {
+                        return;
+                    }
+                }
+
+                // Captured before reserving, because a successful reservation sets
+                // ReservationDetail. The confirmation must know whether this was a first booking
+                // or a change.
+                var isNewReservation = TimeSlotService.Instance.ReservationDetail == null;
+                
+                var spinner = ProgressHelper.ShowGlobalProgressSpinner();
+                // A null AddressId is passed as a null string rather than an empty one.
+                var response = await Task.Run(() => TimeSlotService.Instance.ReserveTimeslot(timeslot, AddressId?.ToString(), Source));
+                spinner.HideSpinner();
+
+                if (response.HasErrors)
+                {
+                    AlertHelper.ShowAlert("", response.ErrorString);
+                }
+                else
+                {
+                    if (Source != "Checkout")
+                    {
+                        // The zone abbreviations are matched as literal text in the pattern, so
+                        // only end times stamped EDT or EST parse with these formats.
+                        string[] formats = { "ddd MMM dd HH:mm:ss EDT yyyy", "ddd MMM dd HH:mm:ss EST yyyy" };
+                        var endTime = response.Notice.ReservationEndTime.DateFromString(formats);
+                        var formattedEndTime = endTime.ToString("dddd h:mm tt");
+                        var deliveryWindow = timeslot.StartDZ.Date.ToString("dddd M/d ") + timeslot.FormattedDelivery();
+                        // Outside checkout the page stays open after the confirmation. From
+                        // checkout it closes so the flow can continue.
+                        FormsHelper.ShowTimeslotReservationConfirmation(isNewReservation, endTime);
+                    }
+                    else
+                    {
+                        ClosePage();
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                // Because the handler is async void, an exception could not reach the caller. It
+                // is logged and the tap simply does nothing further.
+                Log.Exception(e);
+            }
+        }
+    }
+}

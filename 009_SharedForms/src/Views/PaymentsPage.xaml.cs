@@ -1,0 +1,642 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Talvador.Core;
+using BELLERIA.Data;
+using EvdeRio;
+using SharedForms.Interfaces.FormsHelperMethods;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using SharedForms.ViewModels;
+
+namespace SharedForms.Views
+{
+	public partial class PaymentsPage : ContentPage
+	{
+		bool IsDCSEnabled = false;
+
+		public bool IsAllowedToAddBankAccount { get => _isAllowedToAddBankAccount; set { if (_isAllowedToAddBankAccount == value) return; _isAllowedToAddBankAccount = value; OnPropertyChanged(); } }
+		public bool IsRadioButtonVisible { get => _isRadioButtonVisible; set { if (_isRadioButtonVisible == value) return; _isRadioButtonVisible = value; OnPropertyChanged(); } }
+
+
+		public bool IsPayPalAdded { get => isPayPalAdded; set { if (isPayPalAdded == value) return; isPayPalAdded = value; OnPropertyChanged(); } }
+		public bool IsVenmoAdded { get => isVenmoAdded; set { if (isVenmoAdded == value) return; isVenmoAdded = value; OnPropertyChanged(); } }
+		public bool IsCurrentPaymentPayPal { get => isCurrentPaymentPayPal; set { if (isCurrentPaymentPayPal == value) return; isCurrentPaymentPayPal = value; OnPropertyChanged(); } }
+		public bool IsCurrentPaymentVenmo { get => isCurrentPaymentVenmo; set { if (isCurrentPaymentVenmo == value) return; isCurrentPaymentVenmo = value; OnPropertyChanged(); } }
+
+		long? SelectedId { get => _selectedId; set { if (_selectedId == value) return; _selectedId = value; OnPropertyChanged(); } }
+
+		public List<Payment> CreditCards { get => _creditCards; set { if (Equals(_creditCards, value)) return; _creditCards = value; OnPropertyChanged(); } }
+		public List<Payment> BankAccounts { get => _bankAccounts; set { if (Equals(_bankAccounts, value)) return; _bankAccounts = value; OnPropertyChanged(); } }
+		public System.Collections.ObjectModel.ObservableCollection<PaymentSection<Payment>> PaymentSections { get => _paymentSections; set { if (Equals(_paymentSections, value)) return; _paymentSections = value; OnPropertyChanged(); } }
+		public PayPalPaymentMethod PayPalDetails { get => _payPalDetails; set { if (Equals(_payPalDetails, value)) return; _payPalDetails = value; OnPropertyChanged(); } }
+		public PayPalPaymentMethod VenmoDetails { get => _venmoDetails; set { if (Equals(_venmoDetails, value)) return; _venmoDetails = value; OnPropertyChanged(); } }
+		public ICommand EditPaymentCommand { get => _editPaymentCommand; private set { if (Equals(_editPaymentCommand, value)) return; _editPaymentCommand = value; OnPropertyChanged(); } }
+		public ICommand ItemTappedCommand { get => _itemTappedCommand; private set { if (Equals(_itemTappedCommand, value)) return; _itemTappedCommand = value; OnPropertyChanged(); } }
+		public ICommand AddNewPaymentCommand { get => _addNewPaymentCommand; private set { if (Equals(_addNewPaymentCommand, value)) return; _addNewPaymentCommand = value; OnPropertyChanged(); } }
+		public ICommand SetUpPayPalPaymentCommand { get => _setUpPayPalPaymentCommand; private set { if (Equals(_setUpPayPalPaymentCommand, value)) return; _setUpPayPalPaymentCommand = value; OnPropertyChanged(); } }
+		public ICommand SetPayPalSelectedCommand { get => _setPayPalSelectedCommand; private set { if (Equals(_setPayPalSelectedCommand, value)) return; _setPayPalSelectedCommand = value; OnPropertyChanged(); } }
+		public ICommand UnlinkPayPalCommand { get => _unlinkPayPalCommand; private set { if (Equals(_unlinkPayPalCommand, value)) return; _unlinkPayPalCommand = value; OnPropertyChanged(); } }
+		public ICommand SetUpVenmoPaymentCommand { get => _setUpVenmoPaymentCommand; private set { if (Equals(_setUpVenmoPaymentCommand, value)) return; _setUpVenmoPaymentCommand = value; OnPropertyChanged(); } }
+		public ICommand SetVenmoSelectedCommand { get => _setVenmoSelectedCommand; private set { if (Equals(_setVenmoSelectedCommand, value)) return; _setVenmoSelectedCommand = value; OnPropertyChanged(); } }
+		public ICommand UnlinkVenmoCommand { get => _unlinkVenmoCommand; private set { if (Equals(_unlinkVenmoCommand, value)) return; _unlinkVenmoCommand = value; OnPropertyChanged(); } }
+
+		public static Action PaymentRelaod;
+
+		public ImageSource ActiveState { get => _activeState; set { if (Equals(_activeState, value)) return; _activeState = value; OnPropertyChanged(); } }
+		public bool IsBusy
+		{
+			get { return _isBusy; }
+			set
+			{
+				if (_isBusy == value)
+					return;
+				_isBusy = value;
+				OnPropertyChanged("IsBusy");
+			}
+		}
+
+		Command _hideClickCommand;
+		public Command HideClickCommand
+		{
+			get
+			{
+				return _hideClickCommand;
+			}
+			set
+			{
+				if (Equals(_hideClickCommand, value))
+					return;
+				_hideClickCommand = value;
+				OnPropertyChanged();
+			}
+		}
+
+		bool _isModal = false;
+		public bool IsModal
+		{
+			get
+			{
+				return _isModal;
+			}
+			set
+			{
+				if (_isModal == value)
+					return;
+				_isModal = value;
+				OnPropertyChanged();
+			}
+		}
+
+		PaymentViewType _mode;
+		public PaymentViewType Mode
+		{
+			get
+			{
+				return _mode;
+			}
+			set
+			{
+				if (_mode == value)
+					return;
+				_mode = value;
+				OnPropertyChanged();
+			}
+		}
+
+		public Payment MaterPassDetails
+		{
+			get
+			{
+				return _materPassDetails;
+			}
+			set
+			{
+				if (Equals(_materPassDetails, value))
+					return;
+				_materPassDetails = value;
+				OnPropertyChanged();
+			}
+		}
+	
+		public bool IsMasterPassAdded
+		{
+			get
+			{
+				return _isMasterPassAdded;
+			}
+			private set
+			{
+				if (_isMasterPassAdded == value)
+					return;
+				_isMasterPassAdded = value;
+				OnPropertyChanged();
+			}
+		}
+
+		Payment CurrentPaymentMethod
+		{
+			get
+			{
+				return currentpaymentMethod;
+			}
+			set
+			{
+				if (Equals(currentpaymentMethod, value))
+					return;
+				currentpaymentMethod = value;
+				OnPropertyChanged();
+			}
+		}
+
+		Payment CurrentlySelectedPaymentMethod
+		{
+			get
+			{
+				return _currentlySelectedPaymentMethod;
+			}
+			set
+			{
+				if (Equals(_currentlySelectedPaymentMethod, value))
+					return;
+				_currentlySelectedPaymentMethod = value;
+				OnPropertyChanged();
+			}
+		}
+
+		FdResponse newPaymentResponse = null;
+
+		public PaymentsPage(PaymentViewType mode)
+		{
+			InitializeComponent();
+
+			NavigationPage.SetBackButtonTitle(this, "");
+			// The back button is hidden; HideClickCommand pops the page instead.
+			NavigationPage.SetHasBackButton(this, false);
+
+			HideClickCommand = new Command(async () =>
+			{
+				await Navigation.PopAsync();
+			});
+
+			Mode = mode;
+
+			CurrentPaymentMethod = PaymentService.Instance.CurrentPayment;
+
+			// Read once at construction from the service's current payment; ItemTapped later
+			// updates CurrentPaymentMethod but not these two flags.
+			IsCurrentPaymentPayPal = CurrentPaymentMethod != null && CurrentPaymentMethod.IsPayPal;
+			IsCurrentPaymentVenmo = CurrentPaymentMethod != null && CurrentPaymentMethod.IsVenmo;
+
+			// Selection controls show only where a choice is applied: checkout and DeliveryPass
+			// settings.
+			IsRadioButtonVisible = Mode == PaymentViewType.FromCheckout || Mode == PaymentViewType.FromDPSettings;
+
+			EditPaymentCommand = new Command<Payment>(EditPayment);
+			ItemTappedCommand = new Command<Payment>(ItemTapped);
+			AddNewPaymentCommand = new Command<PaymentSection<Payment>>(AddNewPayment);
+			SetUpPayPalPaymentCommand = new Command(SetUpPayPalPayment);
+			SetPayPalSelectedCommand = new Command(() => SetPayPalSelected(null, null));
+			UnlinkPayPalCommand = new Command(UnlinkPayPal);
+			SetUpVenmoPaymentCommand = new Command(SetUpVenmoPayment);
+			SetVenmoSelectedCommand = new Command(() => SetVenmoSelected(null, null));
+			UnlinkVenmoCommand = new Command(UnlinkVenmo);
+
+			// Set analytics
+			AnalyticsService.PageView("PaymentMethods", mode.ToString());
+
+			// Static event: each constructed page adds its own InitializePayments here and nothing
+			// shown removes it, so every live instance reloads when the action is invoked.
+			PaymentRelaod += InitializePayments;
+
+
+			BindingContext = this;
+
+		}
+
+		async void ItemTapped(Payment payment)
+		{
+			if (payment == null) return;
+
+			try
+			{
+
+				// "N" keeps the choice for this order only; "Y" makes it the account default.
+				string isAccountLevel = "N";
+
+				// Tapping the method already selected does nothing, except in DeliveryPass
+				// settings mode, where it is re-applied so the pass refreshes its payment method.
+				if (payment.Id != SelectedId || Mode == PaymentViewType.FromDPSettings)
+				{
+					if (IsDCSEnabled)
+					{
+						if (Mode == PaymentViewType.FromCheckout)
+						{
+							// Only debit cards and bank accounts prompt for default; ordinary
+							// credit cards stay order-level ("N") at checkout.
+							bool displayAlert = CreditCards.Any(item => (item.Id == payment.Id && item.DebitCard == true)) || BankAccounts.Any(item => item.Id == payment.Id);
+							if (displayAlert)
+							{
+								var handle = AlertHelper.ShowAlert("", "Set this as your default payment method?", "Yes", "No");
+
+								var answer = await handle.ClickedButtonTask;
+								if (answer == "Yes")
+								{
+									isAccountLevel = "Y";
+								}
+							}
+						}
+						else if (Mode == PaymentViewType.FromMenu || Mode == PaymentViewType.FromDPSettings)
+						{
+							// From the menu or DeliveryPass settings, a selection is always made
+							// account-level when DCS is on.
+							isAccountLevel = "Y";
+						}
+					}
+					
+					await SetPayment(payment, isAccountLevel);
+
+					CurrentPaymentMethod = PaymentService.Instance.CurrentPayment;
+
+					if (Mode == PaymentViewType.FromDPSettings)
+					{
+						// The DeliveryPass info is fetched again after the change so the settings
+						// view model shows the new method.
+						var deliveryPassInfo = await AccountService.Instance.GetDeliveryPassInfo();
+
+						AccountService.Instance.DeliveryPassInfo = deliveryPassInfo;
+
+						DeliveryPassSettingsViewModel.RefreshPaymentMethod?.Invoke();
+					}
+				}
+			}
+			catch (Exception)
+			{
+			}
+
+		}
+
+		void EditPayment(Payment payment)
+		{
+			FormsHelper.LoadFormsPageAsFragment(new EditPaymentPage(payment.BankAccountType != null, payment, IsLastPayment));
+		}
+
+		async void AddNewPayment(PaymentSection<Payment> paymentSection)
+		{
+			var session = await SessionService.Instance.GetSessionCheckCached();
+			if(session?.Configuration != null && session.Configuration.HpfEnabled)
+			{
+				// The section's PaymentType string picks the HPF form: "Bank Accounts" opens the
+				// "EC" form and any other section opens "CC".
+				await InitHPF(paymentSection.PaymentType == "Bank Accounts" ? "EC" : "CC");
+			}
+			else
+			{
+				FormsHelper.LoadFormsPageAsFragment(new EditPaymentPage(paymentSection.PaymentType == "Bank Accounts", null, IsLastPayment));
+			}
+		}
+
+		async Task InitHPF(string type)
+		{
+			InitHPFResponse response = null;
+			try
+			{
+				response = await PaymentService.Instance.InitHPF(type);
+			}
+			catch(Exception e)
+			{
+				Log.Exception(e, "");
+			}
+			if (response != null)
+			{
+				if (response.HasErrors)
+				{
+					AlertHelper.ShowAlert(response.ErrorString);
+				}
+				else
+				{
+					// Subscribed on each successful HPF start and never removed here, so repeated
+					// adds stack more reload handlers on the HPF page.
+					HPFPage.PaymentRefreshHPF += InitializePayments;
+					FormsHelper.StartHPFActivty(response.Url, response.Type);
+				}
+			}
+		}
+
+		void SetUpPayPalPayment()
+		{
+			FormsHelper.SetPayPalPaymentOption();
+		}
+
+		void SetPayPalSelected(object sender, CheckedChangedEventArgs e)
+		{
+			// Checkbox changes and the command share this path; linked PayPal is set through the
+			// same flow as a tapped card.
+			ItemTapped(PaymentService.LinkedPaymentMethodPaypal);
+		}
+
+		async void UnlinkPayPal()
+		{
+			bool clicked = await DisplayAlert(null, "Are you sure you want to unlink your PayPal account from EvdeRio?", "Unlink", "Cancel");
+			
+			if (clicked)
+			{
+				await PaymentService.DisconnectPaypal((PayPalResponse response) =>
+				{
+					// Runs inside the disconnect callback, so the flag drops only once the service
+					// responds, and then the list reloads.
+					IsPayPalAdded = false;
+					InitializePayments();
+				});
+			}
+		}
+
+		void SetUpVenmoPayment()
+		{
+			FormsHelper.SetVenmoPaymentOption();
+		}
+
+		void SetVenmoSelected(object sender, CheckedChangedEventArgs e)
+		{
+			ItemTapped(PaymentService.LinkedPaymentMethodVenmo);
+		}
+
+		async void UnlinkVenmo()
+		{
+			bool clicked = await DisplayAlert(null, "Are you sure you want to unlink your Venmo account from EvdeRio?", "Unlink", "Cancel");
+			
+			if (clicked)
+			{
+				await PaymentService.DisconnectVenmo((PayPalResponse response) =>
+				{
+					IsVenmoAdded = false;
+					InitializePayments();
+				});
+			}
+		}
+
+		/// <summary>
+		/// Raises the appearing event.
+		/// </summary>
+		protected async override void OnAppearing()
+		{
+			base.OnAppearing();
+
+			FormsHelper.SetToolbarVisibility(true);
+
+			var session = await SessionService.Instance.GetSessionCheckCached();
+			if (session?.Configuration != null && session.Configuration.VenmoEnabled)
+			{
+				IsVenmoEnabled = true;
+			}
+			else
+			{
+				IsVenmoEnabled = false;
+			}
+
+			InitializePayments();
+
+			newPaymentResponse = null;
+		}
+
+		protected override void OnDisappearing()
+		{
+			try
+			{
+				base.OnDisappearing();
+
+				if (Mode == PaymentViewType.FailedPayment)
+				{
+					// Only a successful SetPayment in FailedPayment mode fills newPaymentResponse;
+					// OnAppearing clears it, so a value left over from an earlier visit is never
+					// handed back.
+					if (newPaymentResponse == null)
+					{
+						// With no new method chosen, the failed-payment flow receives an error
+						// response instead of being left waiting.
+						PaymentTask.SetResult(new FdResponse { ErrorString = "You need to select a new payment method to place this order." });
+					}
+					else
+					{
+						PaymentTask.SetResult(newPaymentResponse);
+					}
+					// A completed TaskCompletionSource cannot be completed again, so a fresh one
+					// is installed for the next failed-payment visit.
+					PaymentTask = new TaskCompletionSource<FdResponse>();
+				}
+				newPaymentResponse = null;
+			}
+			catch(Exception ex)
+			{
+				InsightsHelper.Warn(ex);
+			}
+		}
+
+		public static TaskCompletionSource<FdResponse> PaymentTask;
+
+
+
+		async Task SetDCSFlag()
+		{
+			// Uses the uncached session check, unlike the cached call in InitializePayments.
+			var sessionInfo = await SessionService.Instance.GetSessionCheck();
+			IsDCSEnabled = sessionInfo != null && sessionInfo.Configuration != null && sessionInfo.Configuration.dcsenabled;
+		}
+
+		async public void InitializePayments()
+		{
+			IsBusy = true;
+
+			try
+			{
+
+				var sessionInfo = await SessionService.Instance.GetSessionCheckCached();
+
+				if (sessionInfo != null && sessionInfo.Configuration != null)
+				{
+					// These flags are only ever switched on here; a later session with the feature
+					// off leaves the earlier true value in place.
+					if (sessionInfo.Configuration.dcsenabled)
+					{
+						IsDCSEnabled = sessionInfo.Configuration.dcsenabled;
+					}
+
+					if (sessionInfo.Configuration.HpfEnabled)
+					{
+						IsAllowedToAddBankAccount = sessionInfo.Configuration.HpfEnabled;
+					}
+				}
+
+				PaymentCheckResponse paymentData = await PaymentService.Instance.GetPaymentMethods();
+
+				// Without either list there is nothing to group; the DCS flag is still refreshed
+				// from an uncached session check before returning.
+				if (paymentData.AvailablePaymentMethodTypes == null)
+				{
+					await SetDCSFlag();
+					IsBusy = false;
+					return;
+				}
+
+				if (paymentData.PaymentMethods == null)
+				{
+					await SetDCSFlag();
+					IsBusy = false;
+					return;
+				}
+
+				SelectedId = paymentData.SelectedPaymentMethodId;
+
+				// Sections are rebuilt from scratch on each load, so a reload after linking or
+				// unlinking replaces the whole list rather than adding to it.
+				PaymentSections = new System.Collections.ObjectModel.ObservableCollection<PaymentSection<Payment>>();
+
+				foreach (var paymentMethodType in paymentData.AvailablePaymentMethodTypes)
+				{
+					if (paymentMethodType == PaymentMethodType.CreditCard)
+					{
+						// Entries with a bank account type but no card type get one section per
+						// BankAccountType, placed before the card-type sections.
+						IEnumerable<IGrouping<string, Payment>> bankCreditCardTypeGroup = paymentData.PaymentMethods.Where(payment => payment.CardType == null && payment.BankAccountType != null).GroupBy(payment => payment.BankAccountType);
+						foreach (var creditCard in bankCreditCardTypeGroup)
+						{
+							PaymentSections.Add(new PaymentSection<Payment>(creditCard));
+						}
+
+						IEnumerable<IGrouping<string, Payment>> creditCardTypeGroup = paymentData.PaymentMethods.Where(payment => payment.CardType != null).GroupBy(payment => payment.CardType);
+						foreach (var creditCard in creditCardTypeGroup)
+						{
+							PaymentSections.Add(new PaymentSection<Payment>(creditCard));
+						}
+					}
+					else if (paymentMethodType == PaymentMethodType.BankAccount)
+					{
+						// Entries with no bank account type are grouped by PaymentMethodType; a
+						// card with a CardType but no BankAccountType can therefore appear in a
+						// card section as well.
+						IEnumerable<IGrouping<string, Payment>> records = paymentData.PaymentMethods.Where(payment => payment.BankAccountType == null).GroupBy(payment => payment.PaymentMethodType);
+						foreach (var record in records)
+						{
+							PaymentSections.Add(new PaymentSection<Payment>(record));
+						}
+					}
+				}
+
+				// SingleOrDefault throws if two entries share the selected Id; the catch below
+				// then logs it and skips the rest of the update.
+				CurrentlySelectedPaymentMethod = (paymentData.SelectedPaymentMethodId == null) ? null : paymentData.PaymentMethods.SingleOrDefault(item => item.Id == paymentData.SelectedPaymentMethodId);
+
+				// MasterPass details are only looked up when some method is selected; with no
+				// selection it reads as not added even if a MasterPass entry exists.
+				MaterPassDetails = (paymentData.SelectedPaymentMethodId == null) ? null : paymentData.PaymentMethods.SingleOrDefault(item => item.IsMasterPass);
+
+				IsMasterPassAdded = MaterPassDetails != null;
+
+				PayPalDetails = paymentData.PayPalPaymentMethod;
+
+				IsPayPalAdded = ((paymentData.PayPalPaymentMethod != null));
+
+				VenmoDetails = paymentData.VenmoPaymentMethod;
+
+				IsVenmoAdded = ((paymentData.VenmoPaymentMethod != null));
+
+				// With nothing saved, opening from the menu or checkout goes straight to the
+				// add-payment page.
+				if ((Mode == PaymentViewType.FromMenu || Mode == PaymentViewType.FromCheckout) && paymentData.CreditCards.Length == 0 && paymentData.BankAccounts.Length == 0)
+				{
+					FormsHelper.LoadFormsPageAsFragment(new EditPaymentPage());
+				}
+			}
+			catch (System.Exception ex)
+			{
+				InsightsHelper.Warn(ex);
+			}
+
+			// Reached after the catch too, so the busy indicator clears on failure.
+			IsBusy = false;
+		}
+
+
+		async Task SetPayment(Payment payment, string isAccountLevel = "Y")
+		{
+			try
+			{
+				var fdSpinner = ProgressHelper.ShowGlobalProgressSpinner();
+
+				var setPaymentMethod = await PaymentService.Instance.SetPayment(payment, isAccountLevel);
+
+				// The spinner is hidden only when SetPayment returns; if it throws, the catch
+				// below logs without hiding it.
+				fdSpinner?.HideSpinner();
+
+				if (Mode == PaymentViewType.FailedPayment)
+				{
+					// In FailedPayment mode the response is passed back through OnDisappearing
+					// whether or not it has errors, so the caller sees the error rather than an
+					// alert here.
+					newPaymentResponse = setPaymentMethod;
+					FormsHelper.NavigateBack();
+				}
+				else if (setPaymentMethod.HasErrors)
+				{
+					AlertHelper.ShowAlert("Whoops", setPaymentMethod.ErrorString);
+				}
+				else
+				{
+					// From the menu the page stays open after a change; from every other mode it
+					// closes once the method is set.
+					if (Mode != PaymentViewType.FromMenu) FormsHelper.NavigateBack();
+				}
+			}
+			catch (Exception exp)
+			{
+				InsightsHelper.Warn(exp);
+			}
+		}
+
+		bool IsLastPayment = false;
+		public bool IsAddNewButtonVisible = false;
+
+		public bool IsVenmoEnabled
+		{
+			get
+			{
+				return _isVenmoEnabled;
+			}
+			set
+			{
+				if (_isVenmoEnabled == value)
+					return;
+				_isVenmoEnabled = value;
+				OnPropertyChanged();
+			}
+		}
+
+		#region Fields
+
+
+		bool _isAllowedToAddBankAccount, _isRadioButtonVisible, isPayPalAdded, isVenmoAdded, isCurrentPaymentPayPal, isCurrentPaymentVenmo;
+
+		List<Payment> _bankAccounts;
+		List<Payment> _creditCards;
+		System.Collections.ObjectModel.ObservableCollection<PaymentSection<Payment>> _paymentSections;
+
+		long? _selectedId;
+
+		PayPalPaymentMethod _payPalDetails, _venmoDetails;
+
+		ICommand _editPaymentCommand, _itemTappedCommand, _addNewPaymentCommand, _setUpPayPalPaymentCommand, _setPayPalSelectedCommand, _unlinkPayPalCommand, _setUpVenmoPaymentCommand, _setVenmoSelectedCommand, _unlinkVenmoCommand;
+		ImageSource _activeState;
+		bool _isBusy;
+
+		Payment _materPassDetails, currentpaymentMethod;
+		bool _isMasterPassAdded;
+
+		Payment _currentlySelectedPaymentMethod;
+		bool _isVenmoEnabled;
+		#endregion
+	}
+}

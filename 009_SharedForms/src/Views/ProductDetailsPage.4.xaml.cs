@@ -1,0 +1,5 @@
+using Xamarin.Forms;
+
+namespace SharedForms.Views{
+public partial class ProductDetailsPage:ContentPage{}
+}

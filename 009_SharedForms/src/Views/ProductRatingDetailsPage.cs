@@ -1,0 +1,42 @@
+using System.Diagnostics;
+using System.Windows.Input;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+
+namespace SharedForms.Views
+{
+    public partial class ProductRatingDetailsPage : PopupPage
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        ICommand bsf;
+        public ICommand CloseCommand
+        {
+            get { return bsf; }
+            set
+            {
+                // Skipping equal values avoids raising a change notification when the same command
+                // is assigned again.
+                if(object.Equals(bsf,value))return;
+                bsf = value;
+                OnPropertyChanged("CloseCommand");
+            }
+        }
+        public ProductRatingDetailsPage()
+        {
+            InitializeComponent();
+            CloseCommand = new Command(DismissOverlay);
+            // The page binds to itself, so the close button's CloseCommand binding resolves to the
+            // command set just above.
+            BindingContext = this;
+        }
+
+        /// <summary>
+        /// Pops the top popup from the popup stack, which is this page while it is open.
+        /// </summary>
+        async void DismissOverlay()
+        {
+            await PopupNavigation.Instance.PopAsync();
+        }
+    }
+}
