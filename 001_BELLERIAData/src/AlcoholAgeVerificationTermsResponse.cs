@@ -35,7 +35,7 @@ namespace BELLERIA.Data
                 }
 
                 title = value;
-                OnPropertyChanged(FdConverter.Title);
+                OnPropertyChanged(EventArgsCache.Title);
             }
         }
 
@@ -51,7 +51,7 @@ namespace BELLERIA.Data
                 }
 
                 path = value;
-                OnPropertyChanged(FdConverter.Path);
+                OnPropertyChanged(EventArgsCache.Path);
             }
         }
 
@@ -68,7 +68,7 @@ namespace BELLERIA.Data
                 }
 
                 detail = value;
-                OnPropertyChanged(FdConverter.Detail);
+                OnPropertyChanged(EventArgsCache.Detail);
             }
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Net.Http;
 using Talvador.Core;
 using System.Net.Http.Headers;
 using System.Runtime.CompilerServices;

@@ -152,7 +152,7 @@ namespace BELLERIA.Data
 
         public async Task<FdResponse> ConsolidateCart()
         {
-            return await FdApiClient.Instance.GetResponse(new GetConsolidatedCartRequest());
+            return await FdApiClient.Instance.GetResponse<GetConsolidatedCartResponse>(new GetConsolidatedCartRequest());
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace BELLERIA.Data
 
             var response = await ThreadSafeCartAction(() =>
             {
-                return FdApiClient.Instance.GetResponse(new CartAddMultipleRequest
+                return FdApiClient.Instance.GetResponse<CartAddMultipleResponse>(new CartAddMultipleRequest
                 {
                     ProductsConfiguration = products
                 });
@@ -196,7 +196,7 @@ namespace BELLERIA.Data
 			{
 				var response = await ThreadSafeCartAction(() =>
 															{
-																 return FdApiClient.Instance.GetResponse(new CartAddRequest
+																 return FdApiClient.Instance.GetResponse<CartAddResponse>(new CartAddRequest
 															        {
 															            ProductConfiguration = productConfig,
                                                                         DlvPassCart = isDelPassCart
@@ -234,7 +234,7 @@ namespace BELLERIA.Data
         {
 			var response = await ThreadSafeCartAction(() =>
 														{
-															return FdApiClient.Instance.GetResponse(new CartUpdateRequest
+															return FdApiClient.Instance.GetResponse<CartUpdateResponse>(new CartUpdateRequest
 						            {
 						                CartLineId = cartLineId,
 						                ProductConfiguration = productConfiguration
@@ -257,7 +257,7 @@ namespace BELLERIA.Data
         {
             return await ThreadSafeCartAction(() =>
             {
-                return FdApiClient.Instance.GetResponse(new CartRemoveSingleItemRequest(itemId));
+                return FdApiClient.Instance.GetResponse<CartRemoveSingleItemResponse>(new CartRemoveSingleItemRequest(itemId));
             }, CartChangeType.Deleted);
         }
 
@@ -277,7 +277,7 @@ namespace BELLERIA.Data
 
             return await ThreadSafeCartAction(() =>
             {
-                return FdApiClient.Instance.GetResponse(new CartRemoveSelectedItemsRequest(itemIds));
+                return FdApiClient.Instance.GetResponse<CartRemoveSelectedItemsResponse>(new CartRemoveSelectedItemsRequest(itemIds));
             }, CartChangeType.Deleted);
         }
 
@@ -293,7 +293,7 @@ namespace BELLERIA.Data
 
             return await ThreadSafeCartAction(() =>
             {
-                return FdApiClient.Instance.GetResponse(new CartRemoveAllItemsRequest());
+                return FdApiClient.Instance.GetResponse<CartRemoveAllItemsResponse>(new CartRemoveAllItemsRequest());
             }, CartChangeType.Deleted);
         }
 
@@ -301,7 +301,7 @@ namespace BELLERIA.Data
         {
             return await ThreadSafeCartAction(() =>
             {
-                return FdApiClient.Instance.GetResponse(new AlcoholRemoveFromCartRequest());
+                return FdApiClient.Instance.GetResponse<FdResponse>(new AlcoholRemoveFromCartRequest());
             }, CartChangeType.Deleted);
         }
 
@@ -312,7 +312,7 @@ namespace BELLERIA.Data
 			// cart.
 			var result = await ThreadSafeCartAction(async () => {
 
-		        var response = await FdApiClient.Instance.GetResponse(new CartApplyPromoCodeRequest(promoCode));
+		        var response = await FdApiClient.Instance.GetResponse<CartApplyPromoCodeResponse>(new CartApplyPromoCodeRequest(promoCode));
 
 				await ConsolidateCart();
 
@@ -330,7 +330,7 @@ namespace BELLERIA.Data
         {
 			return await ThreadSafeCartAction(() =>
                                               {
-                                                  return FdApiClient.Instance.GetResponse(new CartSetTipRequest(value));
+                                                  return FdApiClient.Instance.GetResponse<FdResponse>(new CartSetTipRequest(value));
                                               }, CartChangeType.Updated);
         }
 
@@ -338,7 +338,7 @@ namespace BELLERIA.Data
         {
             return await ThreadSafeCartAction(() =>
                                               {
-                                                  return FdApiClient.Instance.GetResponse(new CartSetDonationRequest(value));
+                                                  return FdApiClient.Instance.GetResponse<FdResponse>(new CartSetDonationRequest(value));
                                               }, CartChangeType.Updated);
         }
 
@@ -348,7 +348,7 @@ namespace BELLERIA.Data
 		/// </summary>
 		public async Task<CartReplaceProductResponse> ReplaceProduct(string prodId, string category)
         {
-            return await FdApiClient.Instance.GetResponse(new CartReplaceProductRequest(prodId,category));
+            return await FdApiClient.Instance.GetResponse<CartReplaceProductResponse>(new CartReplaceProductRequest(prodId,category));
         }
 
         private async Task<CartGetDetailResponse> GetCartDetail(bool isDelPassCart = false)
@@ -357,7 +357,7 @@ namespace BELLERIA.Data
             {
                 CartGetDetailRequest request = new CartGetDetailRequest();
                 request.DlvPassCart = isDelPassCart;
-                var response = await FdApiClient.Instance.GetResponse(request);
+                var response = await FdApiClient.Instance.GetResponse<CartGetDetailResponse>(request);
                 // Cached product configurations are updated only from a good response, so the Bag
                 // section reflects what the server holds.
                 if (response != null && !response.HasErrors)
@@ -610,7 +610,7 @@ namespace BELLERIA.Data
 
         public async Task<FdResponse> ClipCoupon(string couponId)
         {
-            return await FdApiClient.Instance.GetResponse(new CartClipCouponRequest {
+            return await FdApiClient.Instance.GetResponse<FdResponse>(new CartClipCouponRequest {
 				CouponId = couponId
 			});
         }

@@ -1,6 +1,5 @@
 using Talvador.Core;
 using BELLERIA.Data;
-using BELLERIA.Data.Managers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using BELLERIA.Data.Helpers;
 namespace BELLERIA.Data
 {
     /// <summary>
@@ -40,13 +39,6 @@ namespace BELLERIA.Data
         CartEdit,
         EditQuantity,
         ZeroQuantity
-    }
-
-    public enum CartChangeType
-    {
-        Added,
-        Deleted,
-        Updated
     }
 
     public enum AlcoholType

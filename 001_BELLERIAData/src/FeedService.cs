@@ -21,7 +21,7 @@ namespace BELLERIA.Data
 		{
 			await DatabaseService.HasInitialCatalog.Task;
 
-			FeedResponse response = await FdApiClient.Instance.GetResponse(new FeedRequest
+			FeedResponse response = await FdApiClient.Instance.GetResponse<FeedResponse>(new FeedRequest
 				{
 					PageType = pageType,
 					RequestedDate = DateTime.UtcNow.ToString("o"),
@@ -167,7 +167,7 @@ namespace BELLERIA.Data
 
 		public async Task<HomeResponse> GetHomeDetails(string pageType)
         {
-            HomeResponse response = await FdApiClient.Instance.GetResponse(new HomeRequest
+            HomeResponse response = await FdApiClient.Instance.GetResponse<HomeResponse>(new HomeRequest
             {
                 PageType = pageType,
                 RequestedDate = DateTime.UtcNow.ToString("o"),
@@ -187,7 +187,7 @@ namespace BELLERIA.Data
 
         public async Task<HomeSectionResponse> GetHomeSectionDetails(string moduleId, string moduleContainerId)
         {
-            HomeSectionResponse response = await FdApiClient.Instance.GetResponse(new HomeSectionRequest
+            HomeSectionResponse response = await FdApiClient.Instance.GetResponse<HomeSectionResponse>(new HomeSectionRequest
             {
                 ModuleId = moduleId,
                 ModuleContainerId = moduleContainerId,
@@ -249,7 +249,7 @@ namespace BELLERIA.Data
 			if (previewFeedDate == null)
 			{
 				// Only one of RequestedDate and FeedId is ever sent.
-				response = await FdApiClient.Instance.GetResponse(new CMSPreviewFeedRequest
+				response = await FdApiClient.Instance.GetResponse<CMSPreviewFeedResponse>(new CMSPreviewFeedRequest
 				{
 					PageType = pageType,
 					RequestedDate = null,
@@ -260,7 +260,7 @@ namespace BELLERIA.Data
 			}
             else
             {
-				response = await FdApiClient.Instance.GetResponse(new CMSPreviewFeedRequest
+				response = await FdApiClient.Instance.GetResponse<CMSPreviewFeedResponse>(new CMSPreviewFeedRequest
 				{
 					PageType =  pageType,
 					RequestedDate = previewFeedDate,

@@ -383,6 +383,11 @@ namespace BELLERIA.Data
         public string State { get; set; }
     }
 
+    [Endpoint(ApiRoutes.AddressCheckRequest, Talvador.Core.HttpMethod.Post)]
+    public class AddressCheckRequest : AddAnonymousAddressRequest
+    {
+    }
+
     public class AddAnonymousAddressResponse : FdResponse
     {
         public CartDetail CartDetail { get; set; }

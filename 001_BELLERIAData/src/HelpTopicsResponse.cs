@@ -35,7 +35,7 @@ namespace BELLERIA.Data
                 }
 
                 title = value;
-                OnPropertyChanged(FdConverter.Title);
+                OnPropertyChanged(EventArgsCache.Title);
             }
         }
 
@@ -52,7 +52,7 @@ namespace BELLERIA.Data
                 }
 
                 path = value;
-                OnPropertyChanged(FdConverter.Path);
+                OnPropertyChanged(EventArgsCache.Path);
             }
         }
 
@@ -71,7 +71,7 @@ namespace BELLERIA.Data
                 }
 
                 entries = value;
-                OnPropertyChanged(FdConverter.Entries);
+                OnPropertyChanged(EventArgsCache.Entries);
             }
         }
 
@@ -93,7 +93,7 @@ namespace BELLERIA.Data
                 }
 
                 freshnessGuaranteeText = value;
-                OnPropertyChanged(FdConverter.FreshnessGuaranteeText);
+                OnPropertyChanged(EventArgsCache.FreshnessGuaranteeText);
             }
         }
 
@@ -110,7 +110,7 @@ namespace BELLERIA.Data
                 }
 
                 customerAgreementText = value;
-                OnPropertyChanged(FdConverter.CustomerAgreementText);
+                OnPropertyChanged(EventArgsCache.CustomerAgreementText);
             }
         }
 
@@ -127,7 +127,7 @@ namespace BELLERIA.Data
                 }
 
                 privacyPolicyText = value;
-                OnPropertyChanged(FdConverter.PrivacyPolicyText);
+                OnPropertyChanged(EventArgsCache.PrivacyPolicyText);
             }
         }
 
@@ -144,7 +144,7 @@ namespace BELLERIA.Data
                 }
 
                 platformTermsofUseText = value;
-                OnPropertyChanged(FdConverter.PlatformTermsofUseText);
+                OnPropertyChanged(EventArgsCache.PlatformTermsofUseText);
             }
         }
 
@@ -161,7 +161,7 @@ namespace BELLERIA.Data
                 }
 
                 securityText = value;
-                OnPropertyChanged(FdConverter.SecurityText);
+                OnPropertyChanged(EventArgsCache.SecurityText);
             }
         }
 
@@ -178,7 +178,7 @@ namespace BELLERIA.Data
                 }
 
                 deliveryPass = value;
-                OnPropertyChanged(FdConverter.DeliveryPass);
+                OnPropertyChanged(EventArgsCache.DeliveryPass);
             }
         }
 

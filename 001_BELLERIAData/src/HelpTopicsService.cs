@@ -22,7 +22,7 @@ namespace BELLERIA.Data
 				if (string.Equals(title, value, StringComparison.InvariantCulture))
 					return;
 				title = value;
-				OnPropertyChanged(HelpTopicSectionEventArgs.Title);
+				OnPropertyChanged(EventArgsCache.Title);
 			}
 		}
 
@@ -35,7 +35,7 @@ namespace BELLERIA.Data
 				if (string.Equals(path, value, StringComparison.InvariantCulture))
 					return;
 				path = value;
-				OnPropertyChanged(HelpTopicSectionEventArgs.Path);
+				OnPropertyChanged(EventArgsCache.Path);
 			}
 		}
 
@@ -48,7 +48,7 @@ namespace BELLERIA.Data
 				if (Equals(entries, value))
 					return;
 				entries = value;
-				OnPropertyChanged(HelpTopicSectionEventArgs.Entries);
+				OnPropertyChanged(EventArgsCache.Entries);
 			}
 		}
 
@@ -75,7 +75,7 @@ namespace BELLERIA.Data
                 if (string.Equals(title, value, StringComparison.InvariantCulture))
 					return;
                 title = value;
-				OnPropertyChanged(HelpTopicSectionEventArgs.Title);
+				OnPropertyChanged(EventArgsCache.Title);
 			}
 		}
 
@@ -88,7 +88,7 @@ namespace BELLERIA.Data
                 if (string.Equals(path, value, StringComparison.InvariantCulture))
 					return;
                 path = value;
-				OnPropertyChanged(HelpTopicSectionEventArgs.Path);
+				OnPropertyChanged(EventArgsCache.Path);
 			}
 		}
 
@@ -101,7 +101,7 @@ namespace BELLERIA.Data
                 if (Equals(entries, value))
 					return;
                 entries = value;
-				OnPropertyChanged(HelpTopicSectionEventArgs.Entries);
+				OnPropertyChanged(EventArgsCache.Entries);
 			}
 		}
 

@@ -1,4 +1,3 @@
-using System.Net.Http;
 using Talvador.Core;
 using System.Net.Http.Headers;
 using System.Runtime.CompilerServices;

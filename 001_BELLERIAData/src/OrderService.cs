@@ -343,7 +343,7 @@ namespace BELLERIA.Data
                     }
                     else
                     {
-                        await PaymentService.Instance.SetPayment(cart.PaymentMethodId.Value, null, forceToAchPaymentIfAllowed: false);
+                        await PaymentService.Instance.SetPayment(cart.PaymentMethodId.Value, null, isDelPassCart: false);
                     }
 
                     if (cart.TimeslotId.HasValue)

@@ -4,7 +4,6 @@ using SQLite;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using BELLERIA.Data.Brokers.ApiDomain;
 using System.Threading.Tasks;
 using System.Threading;
 

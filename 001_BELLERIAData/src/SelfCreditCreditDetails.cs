@@ -21,7 +21,7 @@ namespace BELLERIA.Data
 				}
 
 				_amount = value;
-				this.OnPropertyChanged(PropertyChangedEventArgsCache.Amount);
+				this.OnPropertyChanged(EventArgsCache.Amount);
 			}
 		}
 
@@ -38,7 +38,7 @@ namespace BELLERIA.Data
 				}
 
 				_order = value;
-				this.OnPropertyChanged(PropertyChangedEventArgsCache.Order);
+				this.OnPropertyChanged(EventArgsCache.Order);
 			}
 		}
 
@@ -51,7 +51,7 @@ namespace BELLERIA.Data
 				}
 
 				_store = value;
-				this.OnPropertyChanged(PropertyChangedEventArgsCache.Store);
+				this.OnPropertyChanged(EventArgsCache.Store);
 			}
 		}
 
@@ -64,7 +64,7 @@ namespace BELLERIA.Data
 				}
 
 				_status = value;
-				this.OnPropertyChanged(PropertyChangedEventArgsCache.Status);
+				this.OnPropertyChanged(EventArgsCache.Status);
 			}
 		}
 
@@ -77,7 +77,7 @@ namespace BELLERIA.Data
 				}
 
 				_type = value;
-				this.OnPropertyChanged(PropertyChangedEventArgsCache.Type);
+				this.OnPropertyChanged(EventArgsCache.Type);
 			}
 		}
 
@@ -95,7 +95,7 @@ namespace BELLERIA.Data
 				}
 
 				_date = value;
-				this.OnPropertyChanged(PropertyChangedEventArgsCache.Date);
+				this.OnPropertyChanged(EventArgsCache.Date);
 			}
 		}
 

@@ -19,7 +19,7 @@ namespace BELLERIA.Data
 					return;
 
 				orderLineId = value;
-				this.OnPropertyChanged(PropertyChangedEventArgsCache.OrderLineId);
+				this.OnPropertyChanged(EventArgsCache.OrderLineId);
 			}
 		}
 
@@ -37,8 +37,8 @@ namespace BELLERIA.Data
 
 				quantity = value;
 				// Invaid depends on Quantity, so bound views are told it may have changed too.
-				this.OnPropertyChanged(PropertyChangedEventArgsCache.Invaid);
-				this.OnPropertyChanged(PropertyChangedEventArgsCache.Quantity);
+				this.OnPropertyChanged(EventArgsCache.Invaid);
+				this.OnPropertyChanged(EventArgsCache.Quantity);
 			}
 		}
 

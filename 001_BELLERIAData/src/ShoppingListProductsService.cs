@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net.Http;
 using Talvador.Core;
 using System.Runtime.Serialization;
 using System.Net.Http.Headers;

@@ -304,7 +304,9 @@ namespace Talvador.Core
 
 					try
 					{
-						result = await httpClient.GetAsync(endpoint);
+						// A GET carries its fields as the query parameter "data", the same JSON a POST sends.
+						var fields = JsonHelper.Serialize(theRequest);
+						result = await httpClient.GetAsync(fields == "{}" ? endpoint : endpoint + (endpoint.Contains("?") ? "&" : "?") + "data=" + Uri.EscapeDataString(fields));
 					}
 					catch (Exception ex)
 					{

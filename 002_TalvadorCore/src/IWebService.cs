@@ -8,6 +8,10 @@ namespace Talvador.Core
 		GET,
 		POST,
 		PUT,
+		Undefined,
+		Get = GET,
+		Post = POST,
+		Put = PUT,
 	}
 
 	/// <summary>

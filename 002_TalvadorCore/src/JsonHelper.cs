@@ -12,8 +12,6 @@ namespace Talvador.Core
         /// </summary>
         static JsonHelper()
         {
-            ServiceStack.Licensing.RegisterLicense("YOUR_SERVICESTACK_LICENSE_KEY");
-
 			ServiceStack.Text.JsConfig.IncludePublicFields = true;
             ServiceStack.Text.JsConfig.EmitCamelCaseNames = true;
         }
