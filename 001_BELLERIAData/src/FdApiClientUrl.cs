@@ -47,8 +47,10 @@ namespace BELLERIA.Data
         {
             client.UserAgent = AnalyticsService.GetUserAgent();
             ApiClient.SharedUserAgent = AnalyticsService.GetUserAgent();           
-            // Every client is pointed at EvdeRio_Production regardless of the URL list.
-            client.ApiUrlBase = EvdeRio_Production;
+            // The server picker (ApiSelectionFragment) saves its choice in the caches folder; with
+            // no saved URL every client is pointed at EvdeRio_Production.
+            var savedUrl = FileHelper.ReadFile(System.IO.Path.Combine(FileHelper.GetCachesDirectory(), ApiClientUrlFilename))?.Trim();
+            client.ApiUrlBase = _currentApiUrlBase = System.Uri.IsWellFormedUriString(savedUrl, System.UriKind.Absolute) ? savedUrl : EvdeRio_Production;
             FdApiClient.Instance.Initialize();
         }
         /// <summary>

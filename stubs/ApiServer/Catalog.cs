@@ -1,0 +1,139 @@
+// Stand-in for the shop's mobile API server, which can't be had here: the shop's catalog, read at start from catalog.json beside the server.
+using Talvador.Core;
+
+namespace ApiServer
+{
+	public class Catalog
+	{
+		public StoreInfo Store;
+		/// <summary>
+		/// The alert every caller gets from globalalerts; none when null.
+		/// </summary>
+		public AlertText GlobalAlert;
+		public List<CatalogDepartment> Departments = new List<CatalogDepartment>();
+		public List<CatalogProduct> Products = new List<CatalogProduct>();
+		public List<CatalogCoupon> Coupons = new List<CatalogCoupon>();
+		public List<CatalogDeliveryPass> DeliveryPasses = new List<CatalogDeliveryPass>();
+		public HelpData Help;
+		/// <summary>
+		/// Home feed modules by page type ("Feed", "TodaysPick").
+		/// </summary>
+		public Dictionary<string, List<HomeModule>> Home = new Dictionary<string, List<HomeModule>>();
+
+		public static Catalog Load(string path)
+		{
+			return JsonHelper.Deserialize<Catalog>(File.ReadAllText(path));
+		}
+
+		public CatalogProduct Product(string id)
+		{
+			return Products.FirstOrDefault(p => p.Id == id);
+		}
+
+		public CatalogDepartment DepartmentOf(CatalogProduct product)
+		{
+			return Departments.FirstOrDefault(d => d.Categories.Any(c => c.Id == product.CatId));
+		}
+
+		/// <summary>
+		/// The products of a category, or of every category of a department.
+		/// </summary>
+		public List<CatalogProduct> ProductsIn(string id)
+		{
+			var department = Departments.FirstOrDefault(d => d.Id == id);
+			return Products.Where(p => p.CatId == id || (department != null && department.Categories.Any(c => c.Id == p.CatId))).ToList();
+		}
+
+		public CatalogCoupon CouponFor(string productId)
+		{
+			return Coupons.FirstOrDefault(c => c.ProductIds.Contains(productId));
+		}
+	}
+
+	public class StoreInfo
+	{
+		public string Name, CatalogKey, CustomerServicePhone, ApiCodeVersion, StoreVersion;
+	}
+
+	public class AlertText
+	{
+		public string Message, Detail;
+	}
+
+	public class CatalogDepartment
+	{
+		public string Id, Name, Icon;
+		public List<CatalogCategory> Categories = new List<CatalogCategory>();
+	}
+
+	public class CatalogCategory
+	{
+		public string Id, Name;
+	}
+
+	public class CatalogProduct
+	{
+		public string Id, CatId, Name, Brand, Sku, Image, PackageDescription;
+		/// <summary>
+		/// Price of one unit of ScaleUnit ("ea", "lb"); WasPrice above it shows a sale.
+		/// </summary>
+		public decimal Price, WasPrice;
+		public string ScaleUnit = "ea";
+		public List<CatalogSalesUnit> SalesUnits = new List<CatalogSalesUnit>();
+		public bool Available = true, ExpressEligible, Alcoholic;
+	}
+
+	/// <summary>
+	/// A way the product is sold; Ratio is how many ScaleUnits one of it holds.
+	/// </summary>
+	public class CatalogSalesUnit
+	{
+		public string Id, Name;
+		public decimal Ratio = 1;
+	}
+
+	public class CatalogCoupon
+	{
+		public string Id, Description;
+		public decimal Value;
+		public List<string> ProductIds = new List<string>();
+		public string ExpiresOn;
+	}
+
+	public class CatalogDeliveryPass
+	{
+		public string Id, Title, Saving;
+		public int Duration;
+		public decimal TotalPrice, PricePerMonth;
+		public bool MidWeek;
+	}
+
+	public class HelpData
+	{
+		public List<HelpTopic> Topics = new List<HelpTopic>();
+		/// <summary>
+		/// Named texts: termsOfUse, smsTermsOfUse, foodSafety, aboutUs, alcoholAgeVerification...
+		/// </summary>
+		public Dictionary<string, string> Texts = new Dictionary<string, string>();
+	}
+
+	public class HelpTopic
+	{
+		public string Title, Path;
+		public List<HelpEntry> Entries = new List<HelpEntry>();
+	}
+
+	public class HelpEntry
+	{
+		public string Title, Text;
+	}
+
+	/// <summary>
+	/// One home feed module: the products of a category, or the listed ones.
+	/// </summary>
+	public class HomeModule
+	{
+		public string Id, Title, Subtitle, CategoryId;
+		public List<string> ProductIds = new List<string>();
+	}
+}
