@@ -7,6 +7,7 @@ namespace BELLERIA.Data
     {
         RESIDENTIAL,
         CORPORATE,
-        PICKUP
+        PICKUP,
+        SCHOOL
     }
 }

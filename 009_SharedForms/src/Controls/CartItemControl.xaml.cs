@@ -93,7 +93,7 @@ namespace SharedForms.Controls
 
                     Product.ClearDetailCache();
 
-                    if (saveCouponCompleted != null && saveCouponCompleted.Status == ResponseStatus.Ok)
+                    if (saveCouponCompleted != null && saveCouponCompleted.Status == ResponseStatus.OK)
                     {
                         // The cart is refreshed only after a confirmed Ok response.
                         await CartService.Instance.GetCartDetailCached(true);

@@ -1,7 +1,7 @@
 using System;
 using BELLERIA.Data;
 using EvdeRio.IOS.Forms;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -5,19 +5,14 @@ using Xamarin.Forms.Xaml;
 using BELLERIA.Data;
 using BELLERIA.Data.Services;
 using Talvador.Core;
-using Talvador.Core.Services;
 using Rg.Plugins.Popup.Services;
 using SharedForms.Views;
-using Talvador.Core.Styles.Skins;
-using SharedForms.Interfaces.FormsHelperMethods;
-using static SharedForms.Controls.FDEntryControl;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using FFImageLoading.Forms;
 using Xamarin.Essentials;
-using SharedForms.Controls.Cart;
 
 namespace SharedForms.Controls
 {
-    [XamlFilePath("Controls/Cart/CartSummaryFooter.xaml")]
     public partial class CartSummaryFooter : ContentView
     {
 
@@ -74,9 +69,9 @@ namespace SharedForms.Controls
         {
             // Non-subscribers and guests with incomplete addresses see only the free-delivery
             // link, never the charge description.
-            if (PrefService.IsNotSubscriber() || Settings.IsGuestAddressIncomplete())
+            if (!AccountService.Instance.IsDPActiveOrPending() || (!AccountService.Instance.IsLoggedIn && AddressService.Instance.CurrentAddress == null))
             {
-                GetFreeDeliveryLink.Text = CheckoutService.Instance.CheckoutLocale("GetFreeDelivery");
+                GetFreeDeliveryLink.Text = "Get free delivery";
 
                 GetFreeDeliveryLink.IsVisible = true;
                 DlvChargeDescription.IsVisible = false;
@@ -89,15 +84,15 @@ namespace SharedForms.Controls
                 // The branch can still be waiting on this await when the footer is refreshed again
                 // with a new view model, so text from an older refresh may be applied after a
                 // newer one.
-                if (await FormsHelper.IsAnytimeDelivery())
+                if (CartSummaryVM?.DeliveryPassEnabled() == true)
                 {
-                    DlvChargeDescription.Text = CheckoutService.Instance.NoDeliveryFeeCartMessage;
+                    DlvChargeDescription.Text = "No delivery fee with DeliveryPass";
                 }
                 else
                 {
                     FormattedString formattedCartDesc = new FormattedString();
-                    formattedCartDesc.Spans.Add(new Span() { Text = CheckoutService.Instance.FreeDeliveryLocale + " * " });
-                    var deliveryTimeSpan = new Span() { Text = CheckoutService.Instance.DeliveryPassNotMetLocale };
+                    formattedCartDesc.Spans.Add(new Span() { Text = AccountService.Instance.GetFreeDeliveryPromoMessage1() + " * " });
+                    var deliveryTimeSpan = new Span() { Text = AccountService.Instance.GetFreeDeliveryPromoMessage2() };
                     var tapGestureRecognizer = new TapGestureRecognizer();
                     // A new recognizer is created on each refresh, but it belongs to the new span,
                     // so older spans and their handlers are dropped with the replaced text.

@@ -35,6 +35,13 @@ namespace SharedForms.Controls
 			ExpandCollapseButton.Clicked += OnExpandCollapseButtonClicked;
 		}
 
+		// Shows or hides the detail under the header; the button shows a minus while it is open.
+		void OnExpandCollapseButtonClicked(object sender, EventArgs e)
+		{
+			DetailLayout.IsVisible = !DetailLayout.IsVisible;
+			ExpandCollapseButton.Source = DetailLayout.IsVisible ? "IconMinusGray" : "IconPlusGray";
+		}
+
 		public void SetDescription(string title, ProductDetail productDetail)
 		{
 			Title = title;

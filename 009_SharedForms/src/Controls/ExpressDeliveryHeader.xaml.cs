@@ -1,8 +1,9 @@
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using Talvador.Core;
 using FFImageLoading;
 using Rg.Plugins.Popup.Services;

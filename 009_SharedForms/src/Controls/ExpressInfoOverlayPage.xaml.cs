@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,5 @@
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,5 @@
 using System;
+using SharedForms.Helpers;
 using SharedForms.ViewModal;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -59,6 +60,9 @@ namespace SharedForms.Controls
 		}
 
 
+		/// <summary>Called with the new date whenever Date is set to a value.</summary>
+		public Action<DateTime> SelectedDateChanged;
+
 		public MonthYearPickerView()
 		{
 			InitializeComponent();
@@ -109,6 +113,7 @@ namespace SharedForms.Controls
 			{
 				datePicker.SelectedMonth = datePicker.Date.Value;
 				datePicker.SelectedYear = datePicker.Date.Value;
+				datePicker.SelectedDateChanged?.Invoke(datePicker.Date.Value);
 			}
 			datePicker.SetDateFormat();
 		}

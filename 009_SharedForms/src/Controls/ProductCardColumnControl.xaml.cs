@@ -7,7 +7,7 @@ using BELLERIA.Data;
 using Talvador.Core;
 using EvdeRio.IOS.Forms;
 using SharedForms.Converters;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Views;
 using SharedForms.Helpers;
 

@@ -194,7 +194,7 @@ namespace SharedForms.Controls
                     // Cleared after the coupon reload, so later product detail requests rebuild
                     // with the new coupon state.
                     BELLERIA.Data.Product.ClearDetailCache();
-                    if (response != null && response.Status == ResponseStatus.Success)
+                    if (response != null && response.Status == ResponseStatus.SUCCESS)
                     {
                         // Get most recent cart data.
                         await CartService.Instance.GetCartDetailCached(true);  // do not disable the HORIZONTAL PROGRESS BAR here - it breaks the iPhone main page rendering

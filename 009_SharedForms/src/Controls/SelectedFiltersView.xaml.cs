@@ -1,4 +1,4 @@
-using BELLERIA.Data.Refine;
+using static BELLERIA.Data.Refine;
 using System;
 using System.Collections.ObjectModel;
 using Xamarin.Forms;

@@ -2,8 +2,6 @@ using Talvador.Core;
 using BELLERIA.Data;
 using Rg.Plugins.Popup.Extensions;
 using static SharedForms.Interfaces.FormsHelperMethods;
-using SharedForms.Pages;
-using SharedForms.ViewControllers;
 using System;
 
 using Xamarin.Forms;

@@ -3,7 +3,6 @@ using EvdeRio;
 using Rg.Plugins.Popup.Pages;
 using SharedForms.Models;
 using SharedForms.Models.Enums;
-using SharedForms.ViewModels.CheckoutViewModels;
 using SharedForms.Views;
 using SharedForms.Views.Account;
 using System;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows.Input;
 using Talvador.Core;
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 
 namespace SharedForms.ViewModels
@@ -250,7 +250,7 @@ namespace SharedForms.ViewModels
         {
             try
             {
-                FormsHelper.SwitchToTab(GlobalTabSection.ShopAndSchedule);
+                FormsHelper.SwitchToTab(GlobalTabSection.Shop);
             }
             catch
             {

@@ -3,18 +3,14 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Talvador.Core;
-using Talvador.Core.HttpService;
-using Talvador.Core.Reachability;
 using BELLERIA.Data;
 using FFImageLoading;
 using Rg.Plugins.Popup.Services;
 using SharedForms.Helpers;
 using SharedForms.Interfaces;
-using SharedForms.Interfaces.FormsHelperMethods;
-using SharedForms.Resources;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Views;
 using SharedForms.Views.Cart;
-using SharedForms.Views.MyAccount;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -92,7 +88,7 @@ namespace SharedForms.ViewModels
             {
                 // A response with no errors but a status other than Success shows nothing to the
                 // user.
-                if (response.Status == ResponseStatus.Success)
+                if (response.Status == ResponseStatus.SUCCESS)
                 {
                     spinner = ProgressHelper.ShowGlobalProgressSpinner();
                     // Delivery pass info is reloaded before the success screen so later screens

@@ -10,8 +10,7 @@ using FFImageLoading;
 using Rg.Plugins.Popup.Services;
 using SharedForms.Helpers;
 using SharedForms.Interfaces;
-using SharedForms.Interfaces.FormsHelperMethods;
-using SharedForms.Resources;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Views;
 using Xamarin.Forms;
 
@@ -319,7 +318,7 @@ namespace SharedForms.ViewModels
                     {
                         // Both alerts lead to the Orders tab, and only when their own button is
                         // chosen.
-                        FormsHelper.SwitchToTab(BELLERIA.Data.GlobalTabSection.Orders);
+                        FormsHelper.SwitchToTab(BELLERIA.Data.GlobalTabSection.MyStore);
                     }
                 }
                 else
@@ -328,7 +327,7 @@ namespace SharedForms.ViewModels
 
                     if (choice == get30DaysDeliveryOK)
                     {
-                        FormsHelper.SwitchToTab(BELLERIA.Data.GlobalTabSection.Orders);
+                        FormsHelper.SwitchToTab(BELLERIA.Data.GlobalTabSection.MyStore);
                     }
                 }
             }

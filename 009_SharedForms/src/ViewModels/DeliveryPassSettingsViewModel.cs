@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Input;
 using EvdeRio;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Shared.Forms.Interfaces;
 using BELLERIA.Data;
 using Xamarin.Forms;
@@ -431,7 +431,7 @@ namespace SharedForms.ViewModels
             {
                 switch (defaultPayment.Source)
                 {
-                    case PaymentMethodSource.CreditCard:
+                    case PaymentMethodSource.User:
                         ShouldShowVenmoText = false;
                         ShouldShowCardDetails = true;
                         ShouldShowLinkedPayment = false;
@@ -487,13 +487,13 @@ namespace SharedForms.ViewModels
         {
             switch (cardType)
             {
-                case CCType.American_Express:
+                case CCType.Amex:
                     CardImage = "CardTypeAmex";
                     break;
                 case CCType.Discover:
                     CardImage = "CardTypeDiscover";
                     break;
-                case CCType.MasterCard:
+                case CCType.Mastercard:
                     CardImage = "CardTypeMasterCard";
                     break;
                 case CCType.Visa:

@@ -8,12 +8,11 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Collections.ObjectModel;
-using SharedForms.Pages;
 using Xamarin.Forms;
 using System.Windows.Input;
 using Talvador.Core;
 using Grouping = SharedForms.Models.Grouping<string, string>;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 namespace SharedForms.ViewModels
 {
@@ -229,7 +228,7 @@ public class MeViewModel : INotifyPropertyChanged
 
     void StartShopping()
     {
-	    FormsHelper.SwitchToTab(GlobalTabSection.Store);
+	    FormsHelper.SwitchToTab(GlobalTabSection.Shop);
     }
 
     void AddToCartClick(AnimationButtonParams buttonParams)

@@ -12,7 +12,7 @@ using System.Windows.Input;
 using Talvador.Core;
 using SharedForms.Models;
 using SharedForms.Services;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 
 namespace SharedForms.ViewModels

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Input;
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 
 namespace SharedForms.ViewModels
@@ -469,7 +469,7 @@ namespace SharedForms.ViewModels
 			{
 				switch (OrderDetails.PaymentMethod.Source)
 				{
-					case PaymentMethodSource.CreditCard:
+					case PaymentMethodSource.User:
 						// Removes every "X" from the masked number, so only the unmasked digits
 						// are left after "ending in".
 						return OrderDetails.PaymentMethod.CardTypeFormatted + " ending in " + OrderDetails.PaymentMethod.MaskedAccountNumber.Replace("X", "");

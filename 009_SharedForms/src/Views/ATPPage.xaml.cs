@@ -6,10 +6,9 @@ using System.Windows.Input;
 using Talvador.Core;
 using BELLERIA.Data;
 using SharedForms.Controls;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static SharedForms.Interfaces.FormsHelperMethods.FormsHelper;
 
 namespace SharedForms.Views
 {
@@ -361,7 +360,7 @@ namespace SharedForms.Views
 
         private void UpdateHeaderView(ATPCase atpCase)
         {
-            if (atpCase.ATPErrorType == ATPErrorType.NotEnough)
+            if (atpCase.ATPErrorType == ATPErrorType.PartialAvailability)
             {
                 ATPAvailabilityInfo = $"Sorry, we only have {atpCase.AvailableQuantity} of those left.";
                 ATPActionInfo = "You can keep some, or remove them all.";
@@ -380,7 +379,7 @@ namespace SharedForms.Views
         private void UpdateRadios(ATPCase atpCase)
         {
             // this is not an error, this is for setup
-            IsRadiosVisible = CurrentAtpCase.ATPErrorType == ATPErrorType.NotEnough;
+            IsRadiosVisible = CurrentAtpCase.ATPErrorType == ATPErrorType.PartialAvailability;
 
             // only update text for not enough atp
             if (IsRadiosVisible)
@@ -399,7 +398,7 @@ namespace SharedForms.Views
         
         public void UpdateFooterButtons(ATPCase atpCase)
         {
-            if (atpCase.ATPErrorType == ATPErrorType.NotEnough)
+            if (atpCase.ATPErrorType == ATPErrorType.PartialAvailability)
             {
                 ContinueButtonText = "Reduce & Continue";
             }
@@ -441,7 +440,7 @@ namespace SharedForms.Views
             // Only a NotEnough case with a nonzero kept quantity updates the line. Out-of-stock
             // cases and "remove all" (ResolvedQuantity 0) both fall through to removing the cart
             // line.
-            if (CurrentAtpCase.ATPErrorType == ATPErrorType.NotEnough && CurrentAtpCase.ResolvedQuantity != 0)
+            if (CurrentAtpCase.ATPErrorType == ATPErrorType.PartialAvailability && CurrentAtpCase.ResolvedQuantity != 0)
             {
                 // The line is updated with a clone carrying the resolved quantity, so the
                 // displayed line item's configuration keeps its original quantity.

@@ -1,5 +1,5 @@
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.ViewModels;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;

@@ -1,6 +1,6 @@
 using Xamarin.Forms;
 using SharedForms.ViewModels;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 namespace SharedForms.Views
 {

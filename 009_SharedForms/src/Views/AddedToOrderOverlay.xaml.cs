@@ -2,7 +2,7 @@ using System;
 using BELLERIA.Data;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,8 +1,6 @@
 using Talvador.Core;
 using BELLERIA.Data;
-using BELLERIA.Data.AnalyticsConfiguration;
-using BELLERIA.Data.Behaviors;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.ViewModels;
 using System;
 using System.Text.RegularExpressions;
@@ -77,7 +75,7 @@ namespace SharedForms.Views
 
             BrowseCommand = new Command(() =>
             {
-                FormsHelper.SwitchToTab(GlobalTabSection.Catalog);
+                FormsHelper.SwitchToTab(GlobalTabSection.Browse);
             });
 
             // Setting the binding context to the page makes the XAML bindings to NotifyCommand and

@@ -1,7 +1,7 @@
 using BELLERIA.Data;
 using Talvador.Core;
 using EvdeRio;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

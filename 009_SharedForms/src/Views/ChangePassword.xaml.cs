@@ -1,7 +1,7 @@
 using System;
 using BELLERIA.Data;
 using Rg.Plugins.Popup.Services;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 
 namespace SharedForms.Views

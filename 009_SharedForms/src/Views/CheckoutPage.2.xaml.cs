@@ -6,7 +6,7 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Models.Enums;
 using Environment = System.Environment;
 
@@ -366,6 +366,9 @@ namespace SharedForms.Views
         {
             return;
         }
+
+        // The page offers no alert buttons, so no button is ever reported clicked.
+        public Task<string> ClickedButtonTask => Task.FromResult<string>(null);
 
         /// <summary>
         /// Builds a list of the missing fields, each on its own line, and shows them all in one

@@ -4,17 +4,14 @@
   using Xamarin.Forms;
   
   using BELLERIA.Data;
-  using SharedForms.Resources;
   using Talvador.Core;
   using System.Threading.Tasks;
   using SharedForms.Controls;
-  using static BELLERIA.Data.PayPalHerePaymentRequest;
   using Rg.Plugins.Popup.Extensions;
   using SharedForms.Models;
   
   namespace SharedForms.Views {
       
-      [XamlFilePath("Views/Checkout/CheckoutPage.xaml")]
       public partial class CheckoutPage : ContentPage, IAlertHandle
       {
           /// <summary>

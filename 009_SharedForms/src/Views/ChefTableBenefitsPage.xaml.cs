@@ -1,6 +1,5 @@
 using System.Collections.Generic;
-using SharedForms.Extensions;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

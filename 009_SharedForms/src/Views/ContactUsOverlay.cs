@@ -2,8 +2,7 @@ using System;
 using BELLERIA.Data;
 using Rg.Plugins.Popup.Pages;
 using Shared.Forms.Interfaces;
-using SharedForms.Interfaces.FormsHelperMethods;
-using SharedForms.ViewModels.Help;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -4,7 +4,7 @@ using BELLERIA.Data.Services;
 using Rg.Plugins.Popup.Extensions;
 using SharedForms.Controls;
 using SharedForms.Helpers;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System;
 using System.Collections.Generic;
 using System.Linq;

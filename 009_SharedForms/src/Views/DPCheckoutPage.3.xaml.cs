@@ -9,9 +9,6 @@ namespace SharedForms.Views
 {
     public partial class DPCheckoutPage : ContentPage
     {
-        public bool ShowPaymentThumbail { get; set; }
-        public ImageSource PaymentThumbnail { get; set; }
-
         /// <summary>
         /// async void: exceptions from the awaited cart and payment loads are not returned to any
         /// caller, and the view fills in whenever the loads finish.

@@ -4,11 +4,10 @@ using Talvador.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Windows.Input;
-using SharedForms.Utility;
 using SharedForms.Models.Enums;
 using SharedForms.Controls;
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using FFImageLoading.Transformations;
 
 namespace SharedForms.Views
@@ -474,7 +473,7 @@ namespace SharedForms.Views
             if (reload)
                 await CheckoutService.Instance.ReviewOrderDetail(CartService.Instance.IsDeliveryPassCart);
             
-            ReloadPage();
+            _createView();
             spinner.HideSpinner();
         }
 
@@ -614,7 +613,7 @@ namespace SharedForms.Views
 				if (PaymentService.Instance.CurrentPayment != null && PaymentService.Instance.CurrentPayment.IsPayPal)
 					return;
                 await PaymentService.Instance.SetPayment(PaymentService.LinkedPaymentMethodPaypal, "Y");
-                ReloadPage();
+                _createView();
             }
             else
             {
@@ -631,7 +630,7 @@ namespace SharedForms.Views
                 if (PaymentService.Instance.CurrentPayment != null && PaymentService.Instance.CurrentPayment.IsVenmo)
                     return;
                 await PaymentService.Instance.SetPayment(PaymentService.LinkedPaymentMethodVenmo, "Y");
-                ReloadPage();
+                _createView();
             }
             else
             {

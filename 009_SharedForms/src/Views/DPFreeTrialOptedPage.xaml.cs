@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

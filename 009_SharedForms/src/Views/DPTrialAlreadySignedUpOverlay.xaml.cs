@@ -1,5 +1,5 @@
 using Rg.Plugins.Popup.Pages;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System.Windows.Input;
 using Xamarin.Forms;
 

@@ -1,5 +1,5 @@
 using System;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 using BELLERIA.Data;
 using Talvador.Core;
@@ -91,7 +91,7 @@ namespace SharedForms.Views
                     var response = await AddressService.Instance.SaveAddress(AddressService.Instance.CurrentAddress, false);
                     // On success the subscribers and the checkout are refreshed before the page
                     // navigates back, so they see the saved instructions.
-                    if (response.Status == BELLERIA.Data.ResponseStatus.Success)
+                    if (response.Status == BELLERIA.Data.ResponseStatus.SUCCESS)
                     {
                         UpdateInstructions?.Invoke(AddressService.Instance.CurrentAddress.Instructions);
                         

@@ -1,4 +1,3 @@
-using SharedForms.Resx;
 using SharedForms.ViewModels;
 
 using Xamarin.Forms;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Talvador.Core.ViewModels;
-using Talvador.Core.Views;
 using FFImageLoading.Forms;
 using BELLERIA.Data;
 using EvdeRio.IOS.Forms;
@@ -8,7 +6,6 @@ using SharedForms.Converters;
 using SharedForms.ViewModels;
 using SharedForms.Views;
 using Xamarin.Forms;
-using Platform = Xamarin.Essentials.Platform;
 
 namespace SharedForms.Views
 {
@@ -16,6 +13,9 @@ namespace SharedForms.Views
     {
         private sealed partial class DeliveryTimeCellTemplate
         {
+            // The elements around the cell whose resources and names it may use, nearest first.
+            internal object[] parentValues;
+
             /// <summary>
             /// Builds one row cell. The outer grey StackLayout holds a single white horizontal row.
             /// The inner row's children are, in order: the checkmark, date, saving, premium and

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Talvador.Core;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -146,6 +146,8 @@ namespace SharedForms.Views
         public DeliveryTimePage(bool isModal = false, string source = null, long? addressId = null)
         {
             InitializeComponent();
+            ItemsListView.GroupHeaderTemplate = CreateSpacerTemplate();
+            ItemsListView.ItemTemplate = new DataTemplate(new DeliveryTimeCellTemplate { parentValues = new object[] { this } }.LoadDataTemplate);
 
             // The title is fixed when the page is built. Switching between pickup and delivery
             // later does not update it.
@@ -184,7 +186,7 @@ namespace SharedForms.Views
             {
                 // Non-modal pages close through the fragment confirm-and-close path rather than as
                 // a modal dismissal.
-                FormsHelper.NavigateBack(false, isConfirmAndCloseFragment: true);
+                FormsHelper.NavigateBack(false);
             }
         }
 
@@ -198,7 +200,7 @@ namespace SharedForms.Views
             // Choosing a date by hand stops later reloads from jumping back to the current
             // reservation's slot.
             ShouldRefreshTimeslots = false;
-            FormsHelper.LoadFormsPageAsFragment(new DeliveryDatePage(this), isModalPage: true);
+            FormsHelper.LoadFormsPageAsFragment(new DeliveryDatePage(this));
         }
 
         protected override void OnAppearing()
@@ -224,130 +226,9 @@ namespace SharedForms.Views
             // A default date would display as MinValue, so the current time is shown until the
             // loaded dates replace it.
             SelectedDeliveryDate = forDate == default ? DateTime.Now : forDate;
-            // Load timeslots
-            await Task.Run(() => TimeSlotService.Instance.GetTimes(forDate, AddressId))
-                .ContinueWith(task =>
-                {
-                    // The continuation runs on a thread-pool thread, so every list, property and
-                    // alert update is marshalled back to the UI thread.
-                    Device.BeginInvokeOnMainThread(() =>
-                    {
-                        timeslots = TimeSlotService.Instance.DeliveryTimeslots;
-
-                        //This is an advance order, eliminate other dates
-                        byte index = 0;
-                        // Dates and AdvDates must both be present, because the branches below read
-                        // or replace them. Otherwise the user gets the no-timeslots alert, which
-                        // closes the page.
-                        if (timeslots != null && timeslots.Dates != null && timeslots.AdvDates != null)
-                        {
-                            //Set initial selected timeslot to AdvOrderDate for adv orders
-                            if (timeslots.AdvOrder == true)
-                            {
-                                // For an advance order the first advance date becomes the
-                                // selection, unless the list is empty. In that case FirstOrDefault
-                                // returns default and the requested date stays.
-                                var date = timeslots.AdvDates.FirstOrDefault();
-                                if(date != default)
-                                {
-                                    SelectedDeliveryDate = date;
-                                    forDate = date;
-                                }
-
-                                // Advance orders show only advance dates, so the regular dates are
-                                // replaced wholesale.
-                                timeslots.Dates = timeslots.AdvDates;
-                            }
-                            else
-                            {
-                                // If the cart holds an advance order and advance dates are known,
-                                // the first of them is preselected. Dates are left unfiltered in
-                                // that case.
-                                var orders = CartService.Orders;
-                                if (orders != null)
-                                {
-                                    var anAdvanceOrder = orders.FirstOrDefault(o => o.IsAdvance);
-                                    if (anAdvanceOrder != null && AdvDeliveryDates != null && AdvDeliveryDates.Count > 0)
-                                    {
-                                        SelectedDeliveryDate = AdvDeliveryDates.First();
-                                        forDate = SelectedDeliveryDate;
-                                    }
-                                }
-                                else
-                                {
-                                    // With no cart orders, advance dates are removed from the
-                                    // regular list. For example, Dates {Mon, Tue, Wed} and
-                                    // AdvDates {Wed} leave {Mon, Tue}.
-                                    timeslots.Dates = timeslots.Dates.Except(timeslots.AdvDates).ToList();
-                                }
-                            }
-
-                            if (timeslots.Dates != null)
-                            {
-                                //Select Current TS if list is loaded
-                                if (DeliveryDates == null)
-                                {
-                                    var firstDate = timeslots.Dates.FirstOrDefault();
-
-                                    // The existing reservation's start is preselected only when
-                                    // AdvOrder has no value at all and the user has not picked a
-                                    // date through the date page. A false AdvOrder falls to the
-                                    // else branch.
-                                    if (ShouldRefreshTimeslots && TimeSlotService.Instance.CurrentTimeSlot != null && !timeslots.AdvOrder.HasValue)
-                                    {
-                                        SelectedDeliveryDate = TimeSlotService.Instance.CurrentTimeSlot.StartDZ;
-
-                                        forDate = forDate == default ? firstDate : forDate;
-                                    }
-                                    else
-                                    {
-                                        forDate = forDate == default ? firstDate : forDate;
-                                        SelectedDeliveryDate = forDate;
-                                    }
-
-                                    // When no date was given, this falls back to the first loaded
-                                    // date. Otherwise it is the resolved selection.
-                                    var currentTime = forDate == default ? firstDate : SelectedDeliveryDate;
-
-                                    // The platforms scroll differently to the current slot:
-                                    // Android centres it and animates, iOS aligns it to the start.
-                                    // The first-slot fallback also animates only on iOS.
-                                    if (Device.RuntimePlatform == Device.Android)
-                                    {
-                                        if (ShouldRefreshTimeslots && SelectedDeliveryDate == default && TimeSlotService.Instance.CurrentTimeSlot != null)
-                                            ItemsListView.ScrollTo(TimeSlotService.Instance.CurrentTimeSlot,
-                                                ScrollToPosition.Center, true);
-                                        else
-                                            ItemsListView.ScrollTo(timeslots.Times?.FirstOrDefault(), ScrollToPosition.Start, false);
-                                    }
-                                    else
-                                    {
-                                        if (ShouldRefreshTimeslots && 
-                                            SelectedDeliveryDate == default && 
-                                            TimeSlotService.Instance.CurrentTimeSlot != null)
-                                            ItemsListView.ScrollTo(TimeSlotService.Instance.CurrentTimeSlot, ScrollToPosition.Start, true);
-                                        else
-                                            ItemsListView.ScrollTo(timeslots.Times?.FirstOrDefault(), ScrollToPosition.Start, true);
-                                    }
-                                }
-                                else
-                                {
-                                    SelectedDeliveryDate = forDate;
-                                }
-                            }
-                            else
-                            {
-                                // Dates can still be null here after being replaced by AdvDates or
-                                // filtered, which is treated as no availability.
-                                ShowNoTimeslotsAlertAsync();
-                            }
-                        }
-                        else
-                        {
-                            ShowNoTimeslotsAlertAsync();
-                        }
-                    });
-                });
+            // Load timeslots: TimeRange_Clicked loads the address's slots and shows the chosen
+            // date's slots, grouped.
+            TimeRange_Clicked(forDate);
             // The spinner is hidden and SelectedDeliveryDate re-raised whether or not the load
             // produced any slots.
             progressSpinner.HideSpinner();

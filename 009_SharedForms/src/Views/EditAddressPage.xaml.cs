@@ -291,7 +291,7 @@ namespace SharedForms.Views
 
         private void FillUpFields()
         {
-            if (address.AddressType == AddressType.Company)
+            if (address.AddressType == AddressType.CORPORATE)
             {
                 CompanyTapAction();
 
@@ -429,11 +429,11 @@ namespace SharedForms.Views
         {
             if (IsCompanyAddress)
             {
-                address.AddressType = AddressType.Company;
+                address.AddressType = AddressType.CORPORATE;
             }
             else
             {
-                address.AddressType = AddressType.Home;
+                address.AddressType = AddressType.RESIDENTIAL;
             }
         }
 
@@ -579,12 +579,12 @@ namespace SharedForms.Views
 
             if (IsCompanyAddress)
             {
-                address.AddressType = AddressType.Company;
+                address.AddressType = AddressType.CORPORATE;
                 address.CompanyName = CompanyNameEntry.Text;
             }
             else
             {
-                address.AddressType = AddressType.Home;
+                address.AddressType = AddressType.RESIDENTIAL;
             }
 
             if (LeaveWithDoormanSwitch.IsToggled)

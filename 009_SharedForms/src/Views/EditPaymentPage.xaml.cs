@@ -9,7 +9,7 @@ using Talvador.Core;
 using BELLERIA.Data;
 using EvdeRio;
 using SharedForms.Controls;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 namespace SharedForms.Views
 {

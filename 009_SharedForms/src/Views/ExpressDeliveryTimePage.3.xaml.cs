@@ -2,14 +2,10 @@ namespace SharedForms.Views
 {
     using Talvador.Core;
     using BELLERIA.Data;
-    using BELLERIA.Data.Core;
-    using EvdeRio.IOS.Comps;
-    using SharedForms.Core;
     using SharedForms.ViewModels;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ExpressDeliveryTimePage : ContentPage
     {
         public ExpressDeliveryTimePage()

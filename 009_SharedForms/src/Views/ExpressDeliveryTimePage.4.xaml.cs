@@ -1,9 +1,5 @@
-using SharedForms.Handlers;
 using SharedForms.ViewModels;
 using Rg.Plugins.Popup.Services;
-using SharedForms.Cells;
-using SharedForms.CustomRenderers;
-using SharedForms.DynamicModels;
 using FFImageLoading.Forms;
 using Xamarin.Forms;
 

@@ -5,11 +5,10 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Talvador.Core;
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static SharedForms.Interfaces.FormsHelperMethods.FormsHelper;
 
 namespace SharedForms.Views
 {
@@ -93,6 +92,8 @@ namespace SharedForms.Views
         public ExpressDeliveryTimePage(bool isModal = false, string source = null, string addressId = null)
         {
             InitializeComponent();
+            ItemsListView.GroupHeaderTemplate = CreateHeaderTemplate();
+            ItemsListView.ItemTemplate = LoadDataTemplate();
             Title = "Delivery Time";
 
             NavigationPage.SetHasBackButton(this, false);
@@ -109,7 +110,7 @@ namespace SharedForms.Views
         {
             if (IsModal)
             {
-                FormsHelper.NavigateBack(true, btnText: "Ok");
+                FormsHelper.NavigateBack(true, resultCode: "Ok");
             }
             else
             {
@@ -127,7 +128,7 @@ namespace SharedForms.Views
             base.OnAppearing();
 
             AnalyticsService.PageView("DeliveryTime", Source);
-            SetToolbarTitle(Title);
+            FormsHelper.SetToolbarTitle(Title);
 
             LoadTimeslots();
         }

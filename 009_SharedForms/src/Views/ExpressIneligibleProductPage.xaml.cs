@@ -1,5 +1,4 @@
  using Talvador.Core;
-using Talvador.Core.DataObjects;
 using Rg.Plugins.Popup.Contracts;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
@@ -8,12 +7,10 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Windows.Input;
 using Rg.Plugins.Popup.Animations;
-using Rg.Plugins.Popup.Abstractions;
 using Rg.Plugins.Popup.Enums;
-using Talvador.Core.Interfaces.Experience.ProductList;
 using BELLERIA.Data;
 using Application = Xamarin.Forms.Application;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 namespace SharedForms.Views
 {
@@ -96,7 +93,7 @@ namespace SharedForms.Views
             // BackAsync is fire-and-forget, so the tab switch starts without waiting for the popup
             // to finish closing.
             BackAsync();
-            FormsHelper.SwitchToTab(GlobalTabSection.Cart);
+            FormsHelper.SwitchToTab(GlobalTabSection.Bag);
         }
 
         public string ExpIneligibleText

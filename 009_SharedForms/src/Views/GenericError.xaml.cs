@@ -6,7 +6,7 @@ using SharedForms.Models;
 using SharedForms.Interfaces;
 using BELLERIA.Data;
 using Xamarin.Forms.Xaml;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 namespace SharedForms.Views
 {

@@ -1,6 +1,6 @@
 using BELLERIA.Data;
 using Rg.Plugins.Popup.Services;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -175,26 +175,26 @@ namespace SharedForms.Views
                     await PopupNavigation.Instance.PushAsync(new ContactUsOverlay());
                     break;
                 case "Chef's Table Benefits":
-                    FormsHelper.LoadFormsPageAsFragment(new ChefTableBenefitsPage(), forceLoad: true);
+                    FormsHelper.LoadFormsPageAsFragment(new ChefTableBenefitsPage());
                     FormsHelper.SetToolbarTitle("Chef's Table Benefits");
                     break;
                 case "Frequently Asked Questions":
-                    FormsHelper.LoadFormsPageAsFragment(new FAQPage(false), forceLoad: true);
+                    FormsHelper.LoadFormsPageAsFragment(new FAQPage(false));
                     FormsHelper.SetToolbarTitle("FAQ");
                     break;
                 case "Freshness Guarantee":
                     GetFreshnessDetails();
                     break;
                 case "Food Safety":
-                    FormsHelper.LoadFormsPageAsFragment(new AccountFoodSafety(), forceLoad: true);
+                    FormsHelper.LoadFormsPageAsFragment(new AccountFoodSafety());
                     FormsHelper.SetToolbarTitle("FOOD SAFETY");
                     break;
                 case "Legal":
-                    FormsHelper.LoadFormsPageAsFragment(new AccountLegalPage(), forceLoad: true);
+                    FormsHelper.LoadFormsPageAsFragment(new AccountLegalPage());
                     FormsHelper.SetToolbarTitle("LEGAL");
                     break;
                 case "About App":
-                    FormsHelper.LoadFormsPageAsFragment(new AboutAppPage(), forceLoad: true);
+                    FormsHelper.LoadFormsPageAsFragment(new AboutAppPage());
                     FormsHelper.SetToolbarTitle("ABOUT US");
                     break;
             }
@@ -207,7 +207,7 @@ namespace SharedForms.Views
         private async void GetFreshnessDetails()
         {
             var freshnessGuarantee = await HelpTopicsService.Instance.GetFreshnessGuaranteeInfo();
-            FormsHelper.LoadFormsPageAsFragment(new DetailsWebPage(freshnessGuarantee.Detail, true, false), forceLoad: true);
+            FormsHelper.LoadFormsPageAsFragment(new DetailsWebPage(freshnessGuarantee.Detail, true, false));
             FormsHelper.SetToolbarTitle("FRESHNESS GUARANTEE");
         }
 

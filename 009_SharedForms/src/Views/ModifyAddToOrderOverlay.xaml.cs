@@ -6,7 +6,7 @@ using System.Windows.Input;
 using BELLERIA.Data;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -157,7 +157,7 @@ namespace SharedForms.Views
                 return;
             }
 
-            FormsHelper.SwitchToTab(GlobalTabSection.Order);
+            FormsHelper.SwitchToTab(GlobalTabSection.Bag);
             UpdateCart(true);
         }
 

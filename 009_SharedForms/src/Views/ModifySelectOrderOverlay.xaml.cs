@@ -365,7 +365,7 @@ namespace SharedForms.Views {
                 return;
             }
 
-            FormsHelperMethods.FormsHelper.SwitchToTab(GlobalTabSection.Orders, null);
+            FormsHelperMethods.FormsHelper.SwitchToTab(GlobalTabSection.Bag, null);
             PendingOrderSelected.Invoke(true);
         }
 

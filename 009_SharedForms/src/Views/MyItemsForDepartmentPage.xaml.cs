@@ -1,5 +1,5 @@
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Models;
 using System.Collections.Generic;
 using System.Threading.Tasks;

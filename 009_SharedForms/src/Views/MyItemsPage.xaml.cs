@@ -1,6 +1,6 @@
 using System;
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -35,7 +35,7 @@ namespace SharedForms.Views
             NavigationPage.SetHasBackButton(this, false);
 
 
-            AnalyticsService.PageView("My Items", GlobalTabSection.Me.ToString());
+            AnalyticsService.PageView("My Items", GlobalTabSection.MyStore.ToString());
 
             // Runs before OnAppearing loads products, so impressions fire only if the view model
             // already holds products at construction; otherwise nothing is tracked here.

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Talvador.Core;
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -8,8 +8,7 @@ using SharedForms.Controls;
 using System.Windows.Input;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
-using Talvador.Core.Shared;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System.Collections.ObjectModel;
 
 namespace SharedForms.Views

@@ -19,6 +19,11 @@ namespace SharedForms.Views
             InitializeComponent();
         }
 
+        public OrderCompletionPage(OrderDetail orderDetail, bool wasModifyingOrder) : this()
+        {
+            BindingContext = new ViewModels.OrderCompletionViewModel(orderDetail, wasModifyingOrder);
+        }
+
         /// <summary>
         /// Looks up the page's own resources first, then falls back to the application-wide
         /// dictionary. The fallback indexer throws if the key is missing there too, and the cast
@@ -221,7 +226,7 @@ namespace SharedForms.Views
                 // resolve to that cell's image.
                 var nameScope = new NameScope();
                 NameScope.SetNameScope(cell, nameScope);
-                nameScope.RegisterName("CurrentEventImg", currentEventImg);
+                ((INameScope)nameScope).RegisterName("CurrentEventImg", currentEventImg);
                 // StyleId is only filled when nothing has set it, so a value already assigned to
                 // the image is kept.
                 if (currentEventImg.StyleId == null)

@@ -1,5 +1,4 @@
 using SharedForms.Converters;
-using SharedForms.Utils;
 using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -10,6 +9,8 @@ namespace SharedForms.Views
 {
 	public partial class OrderCompletionPage : ContentPage
 	{
+        Button ModifyOrderButton, EditDeliveryInfoButton, EditCartDetailsButton;
+
         /// <summary>
         /// Builds the whole page in code; the order header, details and footer scroll as ListView
         /// header and footer.
@@ -384,14 +385,7 @@ namespace SharedForms.Views
 
             listView.Header = header;
 
-            var rowTemplate = new DataTemplate();
-            var rowTemplateLoader = new OrderRowTemplateLoader
-            {
-                parentValues = new object[] { rowTemplate, listView, this },
-                root = this
-            };
-            ((IDataTemplate)rowTemplate).LoadTemplate = rowTemplateLoader.LoadDataTemplate;
-            listView.ItemTemplate = rowTemplate;
+            listView.ItemTemplate = CreateLineItemTemplate();
 
             var footer = new StackLayout
             {

@@ -17,8 +17,6 @@ using Type=System.Type;
 
 using BELLERIA.Data;
 using Talvador.Core;
-using Talvador.Core.Utilities;
-using Talvador.Core.Utilities.ExtensionMethods;
 
 namespace SharedForms.Views
 {
@@ -193,7 +191,7 @@ namespace SharedForms.Views
         {
             base.OnAppearing();
             
-            AnalyticsService.PageView("My Orders", GlobalTabSection.Me.ToString());
+            AnalyticsService.PageView("My Orders", GlobalTabSection.MyStore.ToString());
         }
 
         void ModifyOrder(Order order)

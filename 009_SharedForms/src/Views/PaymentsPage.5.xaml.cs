@@ -4,7 +4,7 @@ using EvdeRio.IOS.Forms;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using SharedForms.Helpers;
-using EvdeRio.Data;
+using SharedForms.ViewModels;
 
 namespace SharedForms.Views
 {

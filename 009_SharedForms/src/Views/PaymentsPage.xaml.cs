@@ -7,7 +7,7 @@ using System.Windows.Input;
 using Talvador.Core;
 using BELLERIA.Data;
 using EvdeRio;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using SharedForms.ViewModels;
@@ -249,7 +249,7 @@ namespace SharedForms.Views
 								}
 							}
 						}
-						else if (Mode == PaymentViewType.FromMenu || Mode == PaymentViewType.FromDPSettings)
+						else if (Mode == PaymentViewType.Standard || Mode == PaymentViewType.FromDPSettings)
 						{
 							// From the menu or DeliveryPass settings, a selection is always made
 							// account-level when DCS is on.
@@ -470,82 +470,58 @@ namespace SharedForms.Views
 					}
 				}
 
-				PaymentCheckResponse paymentData = await PaymentService.Instance.GetPaymentMethods();
+				// GetPayments gives the saved cards and, where the account may use them, the bank
+				// accounts; each list becomes one section. The linked wallets are kept by the
+				// service.
+				var paymentData = await PaymentService.Instance.GetPayments();
 
-				// Without either list there is nothing to group; the DCS flag is still refreshed
-				// from an uncached session check before returning.
-				if (paymentData.AvailablePaymentMethodTypes == null)
+				if (paymentData == null || paymentData.HasErrors)
 				{
 					await SetDCSFlag();
 					IsBusy = false;
 					return;
 				}
 
-				if (paymentData.PaymentMethods == null)
-				{
-					await SetDCSFlag();
-					IsBusy = false;
-					return;
-				}
-
-				SelectedId = paymentData.SelectedPaymentMethodId;
+				SelectedId = paymentData.SelectedId;
+				bool bankAccountsAllowed = paymentData.CheckEligible && !paymentData.EcheckRestricted;
+				CreditCards = paymentData.CreditCards ?? new List<Payment>();
+				BankAccounts = bankAccountsAllowed ? paymentData.ElectronicChecks ?? new List<Payment>() : new List<Payment>();
+				IsAddNewButtonVisible = bankAccountsAllowed;
 
 				// Sections are rebuilt from scratch on each load, so a reload after linking or
 				// unlinking replaces the whole list rather than adding to it.
-				PaymentSections = new System.Collections.ObjectModel.ObservableCollection<PaymentSection<Payment>>();
-
-				foreach (var paymentMethodType in paymentData.AvailablePaymentMethodTypes)
+				var paymentSections = new System.Collections.ObjectModel.ObservableCollection<PaymentSection<Payment>>();
+				var creditCardSection = new PaymentSection<Payment> { PaymentType = "Credit Cards" };
+				creditCardSection.AddRange(CreditCards);
+				paymentSections.Add(creditCardSection);
+				if (bankAccountsAllowed)
 				{
-					if (paymentMethodType == PaymentMethodType.CreditCard)
-					{
-						// Entries with a bank account type but no card type get one section per
-						// BankAccountType, placed before the card-type sections.
-						IEnumerable<IGrouping<string, Payment>> bankCreditCardTypeGroup = paymentData.PaymentMethods.Where(payment => payment.CardType == null && payment.BankAccountType != null).GroupBy(payment => payment.BankAccountType);
-						foreach (var creditCard in bankCreditCardTypeGroup)
-						{
-							PaymentSections.Add(new PaymentSection<Payment>(creditCard));
-						}
-
-						IEnumerable<IGrouping<string, Payment>> creditCardTypeGroup = paymentData.PaymentMethods.Where(payment => payment.CardType != null).GroupBy(payment => payment.CardType);
-						foreach (var creditCard in creditCardTypeGroup)
-						{
-							PaymentSections.Add(new PaymentSection<Payment>(creditCard));
-						}
-					}
-					else if (paymentMethodType == PaymentMethodType.BankAccount)
-					{
-						// Entries with no bank account type are grouped by PaymentMethodType; a
-						// card with a CardType but no BankAccountType can therefore appear in a
-						// card section as well.
-						IEnumerable<IGrouping<string, Payment>> records = paymentData.PaymentMethods.Where(payment => payment.BankAccountType == null).GroupBy(payment => payment.PaymentMethodType);
-						foreach (var record in records)
-						{
-							PaymentSections.Add(new PaymentSection<Payment>(record));
-						}
-					}
+					var bankAccountSection = new PaymentSection<Payment> { PaymentType = "Bank Accounts" };
+					bankAccountSection.AddRange(BankAccounts);
+					paymentSections.Add(bankAccountSection);
 				}
+				PaymentSections = paymentSections;
 
-				// SingleOrDefault throws if two entries share the selected Id; the catch below
-				// then logs it and skips the rest of the update.
-				CurrentlySelectedPaymentMethod = (paymentData.SelectedPaymentMethodId == null) ? null : paymentData.PaymentMethods.SingleOrDefault(item => item.Id == paymentData.SelectedPaymentMethodId);
+				var savedPayments = CreditCards.Concat(BankAccounts).ToList();
+				CurrentlySelectedPaymentMethod = (SelectedId == null) ? null : savedPayments.FirstOrDefault(item => item.Id == SelectedId);
 
 				// MasterPass details are only looked up when some method is selected; with no
 				// selection it reads as not added even if a MasterPass entry exists.
-				MaterPassDetails = (paymentData.SelectedPaymentMethodId == null) ? null : paymentData.PaymentMethods.SingleOrDefault(item => item.IsMasterPass);
+				MaterPassDetails = (SelectedId == null) ? null : savedPayments.FirstOrDefault(item => item.IsMasterPass);
 
 				IsMasterPassAdded = MaterPassDetails != null;
 
-				PayPalDetails = paymentData.PayPalPaymentMethod;
+				PayPalDetails = PaymentService.LinkedPaymentMethodPaypal;
 
-				IsPayPalAdded = ((paymentData.PayPalPaymentMethod != null));
+				IsPayPalAdded = PayPalDetails != null;
 
-				VenmoDetails = paymentData.VenmoPaymentMethod;
+				VenmoDetails = PaymentService.LinkedPaymentMethodVenmo;
 
-				IsVenmoAdded = ((paymentData.VenmoPaymentMethod != null));
+				IsVenmoAdded = VenmoDetails != null;
 
 				// With nothing saved, opening from the menu or checkout goes straight to the
 				// add-payment page.
-				if ((Mode == PaymentViewType.FromMenu || Mode == PaymentViewType.FromCheckout) && paymentData.CreditCards.Length == 0 && paymentData.BankAccounts.Length == 0)
+				if ((Mode == PaymentViewType.Standard || Mode == PaymentViewType.FromCheckout) && CreditCards.Count == 0 && BankAccounts.Count == 0)
 				{
 					FormsHelper.LoadFormsPageAsFragment(new EditPaymentPage());
 				}
@@ -588,7 +564,7 @@ namespace SharedForms.Views
 				{
 					// From the menu the page stays open after a change; from every other mode it
 					// closes once the method is set.
-					if (Mode != PaymentViewType.FromMenu) FormsHelper.NavigateBack();
+					if (Mode != PaymentViewType.Standard) FormsHelper.NavigateBack();
 				}
 			}
 			catch (Exception exp)

@@ -1,9 +1,3 @@
-using BELLERIA.ApiService.Models.Get.AdsAndProducts;
-using BELLERIA.ApiService.Models.Get.Products;
-using BELLERIA.ApiService.Service.Methods;
-using BELLERIA.CrossPlatform;
-using BELLERIA.CrossPlatform.Helpers;
-using FFImageLoading.Svg.Forms;
 using FFImageLoading.Transformations;
 using SharedForms.Interfaces;
 using SharedForms.Models;
@@ -12,22 +6,9 @@ using SharedForms.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Net.Http;
-using Newtonsoft.Json;
 using FFImageLoading.Forms;
-using BELLERIA.ApiService.MethodQueries.GetQueries;
-using BELLERIA.ApiService.MethodQueries.AddToCartQueries;
-using BELLERIA.ApiService.MethodQueries.RemoveQueries;
-using Acr.UserDialogs;
-using SharedForms.Resources.Strings;
-using static SharedForms.Resources.Style.Theme;
-using SharedForms.Helpers.CustomRenderer;
-using SharedForms.Helpers.CustomRenderer.Views;
 using Xamarin.Essentials;
-using static BELLERIA.CrossPlatform.Constants.Constants;
-using BELLERIA.CrossPlatform.Controls.CustomSliders;
-using SharedForms.Interfaces.FormsHelperMethods;
-using BELLERIA.ApiService.Service;
-using SharedForms.Helpers.CommandHelper;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 namespace SharedForms.Views
 {

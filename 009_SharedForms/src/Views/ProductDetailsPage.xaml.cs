@@ -14,7 +14,7 @@ using Rg.Plugins.Popup.Services;
 
 using SharedForms.Controls;
 using SharedForms.Interfaces;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Models;
 
 
@@ -569,6 +569,17 @@ namespace SharedForms.Views
             }
 
             return response;
+        }
+
+        /// <summary>
+        /// Loads the product's details and warnings, then takes the quantity and options from the
+        /// cart when the product is already in it.
+        /// </summary>
+        private async Task LoadProduct()
+        {
+            ProductDetail = await Product.GetDetail();
+            ProductWarningMessage = GetProductWarningMsg(ProductDetail);
+            await CartCheck();
         }
 
         private async Task CartCheck()

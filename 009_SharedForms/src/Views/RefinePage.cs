@@ -7,9 +7,9 @@ using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
 using BELLERIA.Data;
-using BELLERIA.Data.Refine;
+using static BELLERIA.Data.Refine;
 
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 namespace SharedForms.Views
 {

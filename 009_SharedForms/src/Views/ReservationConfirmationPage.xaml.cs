@@ -3,7 +3,7 @@ using System.Windows.Input;
 using BELLERIA.Data;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 namespace SharedForms.Views
 {

@@ -1,6 +1,5 @@
 using BELLERIA.Data;
 using Rg.Plugins.Popup.Services;
-using SharedForms.Managers;
 using SharedForms.Models;
 using System;
 using System.Collections.Generic;

@@ -228,7 +228,7 @@ namespace SharedForms.Views
                 Name = AccountService.Instance.CurrentFirstName + " " + AccountService.Instance.CurrentLastName;
                 Email = AccountService.Instance.CurrentUserName;
             }
-            InitPickers();
+            LoadContactOptions();
         }
 
         /// <summary>
@@ -237,8 +237,8 @@ namespace SharedForms.Views
         /// </summary>
         async void InitPickers()
         {
-            contactData = await ContactUsService.Instance.GetOptions();
-            foreach (var obj in contactData.Options)
+            contactData = await ContactUsService.Instance.ContactInit();
+            foreach (var obj in new[] { contactData.Subjects.Values })
             {
                 if (obj.Count > 0)
                 {
@@ -253,7 +253,7 @@ namespace SharedForms.Views
             // Each previous order is shown as its store and a short date built from the first two
             // '/'-separated parts of the stored value. For example "12/05/2021" becomes "12/05". A
             // value with no '/' throws here.
-            OrderNumbers = contactData.PreviousOrders.Select(x => new Order() { Store = x.Value.Keys.FirstOrDefault(), Date = x.Value[x.Value.Keys.FirstOrDefault()].Split('/')[0] + "/" + x.Value[x.Value.Keys.FirstOrDefault()].Split('/')[1] }.ToString()).ToList();
+            OrderNumbers = contactData.PreviousOrders.Select(x => x.Keys.FirstOrDefault() + " " + x[x.Keys.FirstOrDefault()].Split('/')[0] + "/" + x[x.Keys.FirstOrDefault()].Split('/')[1]).ToList();
             // A placeholder is inserted at index 0, so picker index N maps to PreviousOrders[N -
             // 1] in SendMessage.
             if (OrderNumbers != null) OrderNumbers.Insert(0, "(required)");

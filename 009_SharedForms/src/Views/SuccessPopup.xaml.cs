@@ -1,5 +1,5 @@
 using System;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -5,7 +5,7 @@ using System.Windows.Input;
 
 using BELLERIA.Data;
 using Rg.Plugins.Popup.Services;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,4 @@
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Models;
 using System;
 using System.Collections.Generic;
@@ -6,7 +6,6 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Pages;
-using SharedForms.Interfaces.Managers;
 using BELLERIA.Data;
 using Rg.Plugins.Popup.Services;
 using Talvador.Core;

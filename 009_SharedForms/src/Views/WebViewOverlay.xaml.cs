@@ -8,7 +8,7 @@ using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Contracts;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Animations;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 namespace SharedForms.Views
 {

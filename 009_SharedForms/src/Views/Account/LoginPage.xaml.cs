@@ -6,9 +6,8 @@ using Talvador.Core;
 using BELLERIA.Data;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SharedForms.Visitors;
 using System.Linq;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Interfaces;
 using Rg.Plugins.Popup.Services;
 using SharedForms.Helpers;
@@ -50,7 +49,7 @@ namespace SharedForms.Views.Account {
         /// </summary>
         private SocialServiceContext _context {
             get {
-                return signInMode == SignInModeEnum.SignIn ? SocialServiceContext.Login : SocialServiceContext.Register;
+                return signInMode == SignInModeEnum.SignIn ? SocialServiceContext.SIGNIN : SocialServiceContext.CREATE;
             }
         }
 
@@ -473,7 +472,7 @@ namespace SharedForms.Views.Account {
             // Migrate context.
             if (!(loginResponse is SocialLoginResponse) && !loginResponse.HasErrors && _provider != null && _token != null
                 && (!LoginWithFacebookImage.IsEnabled || !LoginWithGooglePlusImage.IsEnabled))
-                GetSessionWithSocial(_token, _provider, SocialServiceContext.Migrate);
+                GetSessionWithSocial(_token, _provider, SocialServiceContext.LINK);
         }
 
         void HandleGoogleConnect() {

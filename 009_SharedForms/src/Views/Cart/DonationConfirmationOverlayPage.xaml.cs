@@ -1,4 +1,4 @@
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.ObjectModel;
-using Shared.Forms.Helpers;
 using Xamarin.Forms;
 using System.Windows.Input;
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Essentials;
 using SharedForms.Services;
 using Shared.Forms;

@@ -5,7 +5,7 @@ using System.Windows.Input;
 using Talvador.Core;
 using BELLERIA.Data;
 using Rg.Plugins.Popup.Services;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Models;
 using SharedForms.Services;
 using Xamarin.Forms;

@@ -1,6 +1,6 @@
 using BELLERIA.Data;
 using Shared.Forms.Interfaces;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System;
 using System.Windows.Input;
 using Xamarin.Forms;
@@ -37,7 +37,7 @@ namespace SharedForms.Views.CreditRequest
 
             OKCommand = new Command(() => FormsHelper.SwitchToTab(GlobalTabSection.Home, null));
             // The second argument names a section within the Receipts tab.
-            StoreCreditCommand = new Command(() => FormsHelper.SwitchToTab(GlobalTabSection.Receipts, "Store Credits"));
+            StoreCreditCommand = new Command(() => FormsHelper.SwitchToTab(GlobalTabSection.MyStore, "Store Credits"));
             // The dialed digits must match the number shown in the failure text; the XAML holds
             // its own copy.
             PhoneCommand = new Command(() => (DependencyService.Get<IDialer>()).Dial("18005550100"));

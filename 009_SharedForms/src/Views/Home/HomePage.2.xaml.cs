@@ -1,11 +1,10 @@
 using System;
 using System.Linq;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using BELLERIA.Data;
 using SharedForms.Controls;
-using SharedForms.Views.Base;
 using SharedForms.Interfaces;
 
 namespace SharedForms.Views.Home
@@ -81,7 +80,7 @@ namespace SharedForms.Views.Home
 
 		void ShopPastItems()
 		{
-			FormsHelper.SwitchToTab(GlobalTabSection.ManageAccount, "Your Top Items");
+			FormsHelper.SwitchToTab(GlobalTabSection.MyStore, "Your Top Items");
 		}
 		
 		void OrderDeliveryLinkTapped(object sender, EventArgs e)

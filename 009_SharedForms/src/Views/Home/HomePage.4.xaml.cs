@@ -1,10 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using BELLERIA.Data;
-using SharedForms.Controllers;
-using SharedForms.Views.Order;
 using SharedForms.Helpers;
-using SharedForms.Views.Catering;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using BindableObject = Xamarin.Forms.BindableObject;

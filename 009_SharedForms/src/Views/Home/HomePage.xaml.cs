@@ -5,18 +5,13 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using Talvador.Analytics;
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Models;
-using SharedForms.Models.Analytics;
 using SharedForms.Services;
-using SharedForms.Services.PageServices;
 using System.Xml.Serialization;
 using Talvador.Core;
 using static Xamarin.Forms.Device;
-using SharedForms.Events;
-using SharedForms.Views.New_Mobile;
 using Rg.Plugins.Popup.Services;
 
 namespace SharedForms.Views.Home
@@ -547,7 +542,7 @@ namespace SharedForms.Views.Home
             AccountService.Instance.OnLogoutAction += async () => { await Task.Run(() => LoadLeftColumnBannersAsync(true)); };
             TimeSlotService.Instance.CurrentTimeSlotChanged += async () =>
             {
-                await Task.Run(() => LoadPendingOrdersAsync());
+                await Task.Run(() => checkForOrders());
             };
 
             OrderService.Instance.OrderModifyStatusChanged += async (isInModifyMode) =>
@@ -559,7 +554,7 @@ namespace SharedForms.Views.Home
             // calling thread rather than through Task.Run.
             ExpressService.Instance.OnExpressContextUpdated += async (enabled) =>
             {
-                List<Task> tasks = new List<Task> { LoadPendingOrdersAsync() };
+                List<Task> tasks = new List<Task> { checkForOrders() };
                 tasks.Add(RelaodHomePage(true));
                 await Task.WhenAll(tasks);
             };
@@ -776,7 +771,7 @@ namespace SharedForms.Views.Home
                 tasks.Add(Task.Run(() => LoadLeftColumnBannersAsync()));
 
             if (!LoadingPendingOrders)
-                tasks.Add(Task.Run(() => LoadPendingOrdersAsync()));
+                tasks.Add(Task.Run(() => checkForOrders()));
 
             // Not awaited: OnAppearing returns and IsBusy goes back to false immediately, before
             // any load completes.

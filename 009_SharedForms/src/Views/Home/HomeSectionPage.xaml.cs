@@ -7,7 +7,7 @@ using BELLERIA.Data;
 using EvdeRio.IOS.Forms;
 using SharedForms.Controls;
 using SharedForms.Converters;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Models;
 using Xamarin.Essentials;
 using Xamarin.Forms;

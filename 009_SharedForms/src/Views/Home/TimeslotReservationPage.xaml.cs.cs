@@ -1,5 +1,5 @@
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SharedForms.Views.Home
 {
-	[XamlFilePath("Views/Home/TimeslotReservationPage.xaml")]
 	public partial class TimeslotReservationPage : ContentPage
 	{
 		ICommand cri;
@@ -73,7 +72,7 @@ namespace SharedForms.Views.Home
 		}
 		void ShowOrdersHistoryPage()
 		{
-			FormsHelper.SwitchToTab(GlobalTabSection.OrderHistory_4, "Order History");
+			FormsHelper.SwitchToTab(GlobalTabSection.MyStore, "Order History");
 		}
 	}
 }

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace EvdeRio.IOS.Forms.Controls
 {
-    [XamlFilePath("Controls/ButtonsControl.xaml")]
     public partial class ButtonsControl:ContentView
     {
         public static readonly BindableProperty OrderStatusProperty =

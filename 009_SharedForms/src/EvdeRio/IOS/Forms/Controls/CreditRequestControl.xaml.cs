@@ -2,7 +2,6 @@ using System;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using EvdeRio.IOS.Forms.ExtensionMethods;
 
 namespace EvdeRio.IOS.Forms.Controls
 {

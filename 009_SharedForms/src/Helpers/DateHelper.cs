@@ -1,0 +1,19 @@
+using System;
+using System.Globalization;
+
+namespace SharedForms.Helpers
+{
+	public static class DateHelper
+	{
+		/// <summary>
+		/// Reads a day/month/year date as the month-year picker writes it, e.g. "01/07/26" or
+		/// "01/7/26" (two-digit years fall in this century); null when the text is no such date.
+		/// </summary>
+		public static DateTime? StringToDate(string date)
+		{
+			if (DateTime.TryParseExact(date?.Trim(), new[] { "d/M/yy", "d/M/yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var result))
+				return result;
+			return null;
+		}
+	}
+}

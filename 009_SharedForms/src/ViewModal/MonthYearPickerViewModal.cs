@@ -1,0 +1,10 @@
+namespace SharedForms.ViewModal
+{
+	/// <summary>
+	/// The binding context MonthYearPickerView exposes as monthYearPickerViewMoadal. The picker keeps
+	/// its month, year and date in its own bindable properties, so this model carries no state.
+	/// </summary>
+	public class MonthYearPickerViewModal
+	{
+	}
+}
