@@ -17,7 +17,6 @@ using Java.Security;
 using Android.Webkit;
 using Android.Telephony;
 using Com.Ibm.EO;
-using Com.Ibm.EO.Job;
 
 namespace Com.DA {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.da']/class[@name='BuildConfig']"

@@ -11,7 +11,7 @@ namespace Com.Mastercard.Commerce
     /// Android callable wrapper is emitted for this type.
     /// </summary>
     [global::Android.Runtime.Register ("com/mastercard/commerce/CheckoutRequest", DoNotGenerateAcw=true)]
-    public sealed class CheckoutRequest : global::Java.Lang.Object
+    public sealed unsafe class CheckoutRequest : global::Java.Lang.Object
     {
         /// <summary>
         /// Handle of the Java class this type binds, taken from the members object so that every

@@ -98,7 +98,7 @@ namespace Com.Mastercard.MP.Checkout {
 			 JniHandleOwnership.DoNotTransfer)!;
 			// Returns a new local reference. The JNI caller receives it as the return value and
 			// owns it once this method returns.
-			return global::Android.Runtime.JavaList<global::Com.Mastercard.MP.Checkout.Utils.NetworkType>.ToLocalJniHandle (__this.AllowedNetworkTypes);
+			return global::Android.Runtime.JavaList<global::Com.Mastercard.MP.Checkout.NetworkType>.ToLocalJniHandle (__this.AllowedNetworkTypes);
 		}
 
 #pragma warning disable 0169
@@ -331,7 +331,7 @@ namespace Com.Mastercard.MP.Checkout {
 		/// The property is virtual so managed subclasses may override it. The third Register
 		/// argument names the handler that routes Java calls to such an override.
 		/// </summary>
-		public virtual unsafe global::System.Collections.Generic.IList<global::Com.Mastercard.MP.Checkout.Utils.NetworkType> AllowedNetworkTypes {
+		public virtual unsafe global::System.Collections.Generic.IList<global::Com.Mastercard.MP.Checkout.NetworkType> AllowedNetworkTypes {
 			// Metadata.xml XPath method reference: path="/package[@name='com.mastercard.mp.checkout']/class[@name='MasterpassCheckoutRequest']/method[@name='getAllowedNetworkTypes' and count(parameter)=0]"
 			[Register ("getAllowedNetworkTypes", "()Ljava/util/List;", "GetGetAllowedNetworkTypesHandler")]
 			get {
@@ -342,7 +342,7 @@ namespace Com.Mastercard.MP.Checkout {
 				// TransferLocalRef gives the local reference returned by Java to the wrapper,
 				// which releases it. Changing this to DoNotTransfer would leak one local reference
 				// per read.
-				return global::Android.Runtime.JavaList<global::Com.Mastercard.MP.Checkout.Utils.NetworkType>.FromJniHandle (_members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Android.Runtime.JavaList<global::Com.Mastercard.MP.Checkout.NetworkType>.FromJniHandle (_members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
@@ -563,13 +563,13 @@ namespace Com.Mastercard.MP.Checkout {
 
 			// Metadata.xml XPath method reference: path="/package[@name='com.mastercard.mp.checkout']/class[@name='MasterpassCheckoutRequest.Builder']/method[@name='setAllowedNetworkTypes' and count(parameter)=1 and parameter[1][@type='java.util.List&lt;com.mastercard.mp.checkout.utils.NetworkType&gt;']]"
 			[Register ("setAllowedNetworkTypes", "(Ljava/util/List;)Lcom/mastercard/mp/checkout/MasterpassCheckoutRequest$Builder;", "")]
-			public unsafe global::Com.Mastercard.MP.Checkout.MasterpassCheckoutRequest.Builder SetAllowedNetworkTypes (global::System.Collections.Generic.IList<global::Com.Mastercard.MP.Checkout.Utils.NetworkType> allowedCardList)
+			public unsafe global::Com.Mastercard.MP.Checkout.MasterpassCheckoutRequest.Builder SetAllowedNetworkTypes (global::System.Collections.Generic.IList<global::Com.Mastercard.MP.Checkout.NetworkType> allowedCardList)
 			{
 				const string __id = "setAllowedNetworkTypes.(Ljava/util/List;)Lcom/mastercard/mp/checkout/MasterpassCheckoutRequest$Builder;";
 				// The managed list is turned into a Java list referenced by a local reference that
 				// this method owns. If Java stores the list, it keeps its own reference, so
 				// deleting the local one later does not free what Java holds.
-				IntPtr native_allowedCardList = global::Android.Runtime.JavaList<global::Com.Mastercard.MP.Checkout.Utils.NetworkType>.ToLocalJniHandle (allowedCardList);
+				IntPtr native_allowedCardList = global::Android.Runtime.JavaList<global::Com.Mastercard.MP.Checkout.NetworkType>.ToLocalJniHandle (allowedCardList);
 				try {
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 					__args [0] = new JniArgumentValue (native_allowedCardList);

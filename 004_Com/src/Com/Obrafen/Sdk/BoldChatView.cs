@@ -10,7 +10,7 @@ namespace Com.Obrafen.Sdk
 {
     // Metadata.xml XPath class reference: path="/api/package[@name='com.boldchat.sdk']/class[@name='BoldChatView']"
     [global::Android.Runtime.RegisterAttribute("com/boldchat/sdk/BoldChatView", DoNotGenerateAcw=true)]
-    public partial class BoldChatView : global::Android.Widget.LinearLayout
+    public unsafe partial class BoldChatView : global::Android.Widget.LinearLayout
     {
         /// <summary>
         /// One peer-member table per Java class; every JNI call and callback below resolves methods

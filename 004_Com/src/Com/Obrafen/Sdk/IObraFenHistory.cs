@@ -1,5 +1,6 @@
 using System;
 using Android.Runtime;
+using Java.Interop;
 using Android.Views;
 using Com.Obrafen.Visitor.Api;
 

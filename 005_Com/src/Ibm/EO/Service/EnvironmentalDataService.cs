@@ -10,7 +10,7 @@ using Com.Ibm.EO.Model;
 namespace Com.Ibm.EO.Service {
 	// Metadata.xml XPath class reference: path="/package[@name='com.ibm.eo.service']/class[@name='EnvironmentalDataService']"
 	[global::Android.Runtime.Register ("com/ibm/eo/service/EnvironmentalDataService", DoNotGenerateAcw=true)]
-	public class EnvironmentalDataService : global::Java.Lang.Object, global::Com.Ibm.EO.Service.IEOLifecycleObject, global::Com.Ibm.EO.Service.IEOLifecycleObjectName {
+	public class EnvironmentalDataService : global::Java.Lang.Object, global::Com.Ibm.EO.IEOLifecycleObject, global::Com.Ibm.EO.IEOLifecycleObjectName {
 
 		internal static new IntPtr java_class_handle;
 		/// <summary>

@@ -105,5 +105,16 @@ namespace Com.Ibm.EO.Util {
 			}
 		}
 
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.ibm.eo.util']/class[@name='ConnectionReceiver']/method[@name='onReceive' and count(parameter)=2 and parameter[1][@type='android.content.Context'] and parameter[2][@type='android.content.Intent']]"
+		[Register ("onReceive", "(Landroid/content/Context;Landroid/content/Intent;)V", "GetOnReceive_Landroid_content_Context_Landroid_content_Intent_Handler")]
+		public override unsafe void OnReceive (global::Android.Content.Context p0, global::Android.Content.Intent p1)
+		{
+			if (id_onReceive_Landroid_content_Context_Landroid_content_Intent_ == IntPtr.Zero)
+				id_onReceive_Landroid_content_Context_Landroid_content_Intent_ = JNIEnv.GetMethodID (class_ref, "onReceive", "(Landroid/content/Context;Landroid/content/Intent;)V");
+			JValue* __args = stackalloc JValue [2];
+			__args [0] = new JValue (p0);
+			__args [1] = new JValue (p1);
+			JNIEnv.CallVoidMethod (Handle, id_onReceive_Landroid_content_Context_Landroid_content_Intent_, __args);
+		}
 	}
 }

@@ -1,0 +1,30 @@
+// Binding type for the SDK's org.java_websocket.framing.Framedata.Opcode, written from its callers (the wrappers and the app name it; no file held it).
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Org.Java_websocket.Framing {
+	// Metadata.xml XPath class reference: path="/api/package[@name='org.java_websocket.framing']/class[@name='Framedata.Opcode']"
+	[global::Android.Runtime.Register ("org/java_websocket/framing/Framedata$Opcode", DoNotGenerateAcw=true)]
+	public sealed class FramedataOpcode : global::Java.Lang.Enum {
+		static readonly JniPeerMembers _members = new XAPeerMembers ("org/java_websocket/framing/Framedata$Opcode", typeof (FramedataOpcode));
+
+		internal static IntPtr class_ref {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		internal FramedataOpcode (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+	}
+}

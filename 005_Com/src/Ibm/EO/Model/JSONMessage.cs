@@ -1,0 +1,35 @@
+// Binding type for the SDK's com.ibm.eo.model.JSONMessage, written from its callers (the wrappers and the app name it; no file held it).
+using System;
+
+using Android.Runtime;
+
+namespace Com.Ibm.EO.Model
+{
+	[Register("com/ibm/eo/model/JSONMessage", DoNotGenerateAcw = true)]
+	public class JSONMessage : Java.Lang.Object
+	{
+		internal static IntPtr java_class_handle;
+
+		protected JSONMessage(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+		{
+		}
+
+		internal static IntPtr class_ref {
+			get {
+				return JNIEnv.FindClass("com/ibm/eo/model/JSONMessage", ref java_class_handle);
+			}
+		}
+
+		protected override IntPtr ThresholdClass {
+			get {
+				return class_ref;
+			}
+		}
+
+		protected override Type ThresholdType {
+			get {
+				return typeof(JSONMessage);
+			}
+		}
+	}
+}

@@ -1,0 +1,24 @@
+// Binding type for the SDK's com.mastercard.mp.checkout.AddPaymentMethodRequest, written from its callers (the wrappers and the app name it; no file held it).
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Com.Mastercard.MP.Checkout {
+	[Register ("com/mastercard/mp/checkout/AddPaymentMethodRequest", DoNotGenerateAcw = true)]
+	public class AddPaymentMethodRequest : Java.Lang.Object
+	{
+		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/mastercard/mp/checkout/AddPaymentMethodRequest", typeof (AddPaymentMethodRequest));
+
+		internal static IntPtr class_ref => _members.JniPeerType.PeerReference.Handle;
+
+		public override JniPeerMembers JniPeerMembers => _members;
+
+		protected override IntPtr ThresholdClass => _members.JniPeerType.PeerReference.Handle;
+
+		protected override Type ThresholdType => _members.ManagedPeerType;
+
+		protected AddPaymentMethodRequest (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+	}
+}

@@ -1,0 +1,24 @@
+// Binding type for the SDK's com.mastercard.mp.checkout.Tokenization, written from its callers (the wrappers and the app name it; no file held it).
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Com.Mastercard.MP.Checkout {
+	[Register ("com/mastercard/mp/checkout/Tokenization", DoNotGenerateAcw = true)]
+	public class Tokenization : Java.Lang.Object
+	{
+		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/mastercard/mp/checkout/Tokenization", typeof (Tokenization));
+
+		internal static IntPtr class_ref => _members.JniPeerType.PeerReference.Handle;
+
+		public override JniPeerMembers JniPeerMembers => _members;
+
+		protected override IntPtr ThresholdClass => _members.JniPeerType.PeerReference.Handle;
+
+		protected override Type ThresholdType => _members.ManagedPeerType;
+
+		protected Tokenization (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+	}
+}

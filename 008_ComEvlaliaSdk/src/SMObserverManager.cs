@@ -1,0 +1,31 @@
+// Binding type for the SDK's com.evlalia.sdk.SMObserverManager, written from its callers (the wrappers and the app name it; no file held it).
+using System;
+using Android.Runtime;
+
+namespace Com.Evlalia.Sdk {
+	/// <summary>
+	/// <para>Holds the SDK's observers.</para>
+	/// </summary>
+	/// <java-name>com/evlalia/sdk/SMObserverManager</java-name>
+	[global::Android.Runtime.Register ("com/evlalia/sdk/SMObserverManager", DoNotGenerateAcw=true)]
+	public class SMObserverManager : global::Java.Lang.Object {
+
+		internal static IntPtr java_class_handle;
+		internal static IntPtr class_ref {
+			get {
+				return JNIEnv.FindClass ("com/evlalia/sdk/SMObserverManager", ref java_class_handle);
+			}
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return class_ref; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return typeof (SMObserverManager); }
+		}
+
+		protected SMObserverManager (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+
+	}
+}
