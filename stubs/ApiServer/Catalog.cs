@@ -14,6 +14,15 @@ namespace ApiServer
 		public List<CatalogProduct> Products = new List<CatalogProduct>();
 		public List<CatalogCoupon> Coupons = new List<CatalogCoupon>();
 		public List<CatalogDeliveryPass> DeliveryPasses = new List<CatalogDeliveryPass>();
+		/// <summary>
+		/// "Buy any N of these for $X each" offers over several products.
+		/// </summary>
+		public List<CatalogGroupSale> GroupSales = new List<CatalogGroupSale>();
+		/// <summary>
+		/// The lists every new account starts with, and the shop's own pick lists.
+		/// </summary>
+		public List<CatalogList> StarterLists = new List<CatalogList>();
+		public List<CatalogList> PicksLists = new List<CatalogList>();
 		public HelpData Help;
 		/// <summary>
 		/// Home feed modules by page type ("Feed", "TodaysPick").
@@ -48,6 +57,24 @@ namespace ApiServer
 		{
 			return Coupons.FirstOrDefault(c => c.ProductIds.Contains(productId));
 		}
+
+		public CatalogGroupSale GroupSaleFor(string productId)
+		{
+			return GroupSales.FirstOrDefault(g => g.ProductIds.Contains(productId));
+		}
+
+		public CatalogCategory Category(string id)
+		{
+			return Departments.SelectMany(d => d.Categories).FirstOrDefault(c => c.Id == id);
+		}
+
+		/// <summary>
+		/// Products on sale (a was-price above the price), in catalog order.
+		/// </summary>
+		public List<CatalogProduct> Deals()
+		{
+			return Products.Where(p => p.OnSale).ToList();
+		}
 	}
 
 	public class StoreInfo
@@ -81,6 +108,81 @@ namespace ApiServer
 		public string ScaleUnit = "ea";
 		public List<CatalogSalesUnit> SalesUnits = new List<CatalogSalesUnit>();
 		public bool Available = true, ExpressEligible, Alcoholic;
+		/// <summary>
+		/// "Beer" or "WineSpirits" for alcoholic products.
+		/// </summary>
+		public string AlcoholType;
+		public string Description, Ingredients;
+		/// <summary>
+		/// Shown as flags and offered as filters: "Organic", "Gluten Free", "Kosher", "Local".
+		/// </summary>
+		public List<string> Tags = new List<string>();
+		/// <summary>
+		/// Expert rating out of 10 (the app shows half of it as stars); 0 for none.
+		/// </summary>
+		public int Rating;
+		public List<CatalogVariation> Variations = new List<CatalogVariation>();
+		/// <summary>
+		/// Products that go well with this one ("pair it with").
+		/// </summary>
+		public List<string> PairIts = new List<string>();
+
+		public bool OnSale => WasPrice > Price;
+		public string FullName => string.IsNullOrEmpty(Brand) ? Name : Brand + " " + Name;
+
+		/// <summary>
+		/// The unit the app's price text and cart lines use when none is chosen: the first listed.
+		/// </summary>
+		public CatalogSalesUnit DefaultSalesUnit => SalesUnits.FirstOrDefault() ?? new CatalogSalesUnit { Id = ScaleUnit.ToUpperInvariant(), Name = ScaleUnit };
+
+		public CatalogSalesUnit SalesUnit(string id)
+		{
+			return string.IsNullOrEmpty(id) ? DefaultSalesUnit : SalesUnits.FirstOrDefault(u => string.Equals(u.Id, id, StringComparison.OrdinalIgnoreCase));
+		}
+	}
+
+	/// <summary>
+	/// A choice to make before the product goes in the cart (a cut, slicing...); a required one
+	/// must be chosen.
+	/// </summary>
+	public class CatalogVariation
+	{
+		public string Name, Description;
+		public bool Optional;
+		public List<CatalogVariationOption> Options = new List<CatalogVariationOption>();
+	}
+
+	public class CatalogVariationOption
+	{
+		public string Name, Description;
+		/// <summary>
+		/// Added to the price of each ScaleUnit when chosen.
+		/// </summary>
+		public decimal Price;
+	}
+
+	public class CatalogGroupSale
+	{
+		public string Id, Description;
+		/// <summary>
+		/// Price of each item when at least MinQty of the group's products are bought.
+		/// </summary>
+		public decimal Price;
+		public int MinQty;
+		public List<string> ProductIds = new List<string>();
+	}
+
+	public class CatalogList
+	{
+		public string Id, Name, Caption, Image;
+		public List<CatalogListItem> Items = new List<CatalogListItem>();
+	}
+
+	public class CatalogListItem
+	{
+		public string ProductId, SalesUnit;
+		public int Quantity = 1;
+		public Dictionary<string, string> Options = new Dictionary<string, string>();
 	}
 
 	/// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the shop's mobile API server, which can't be had here: the home feed, built from the catalog's modules and the caller's cart.
+// Stand-in for the shop's mobile API server, which can't be had here: the home feed and a section's "view all", built from the catalog's modules and the caller's cart.
 using BELLERIA.Data;
 
 namespace ApiServer
@@ -16,19 +16,29 @@ namespace ApiServer
 				var response = new HomeResponse { Config = new List<HomeDetail>(), Data = new Dictionary<string, HomeSection>() };
 				foreach (var module in modules)
 				{
-					response.Config.Add(new HomeDetail
-					{
-						ModuleId = module.Id,
-						ModuleContainerId = pageType,
-						ModuleVirtualCategory = pageType,
-						EventSource = pageType,
-						SourceType = "PRODUCT_LIST",
-						ContentTitle = module.Title,
-						SectionContainer = new SectionContainer { Type = "products", HeroTitle = module.Title, HeroSubtitle = module.Subtitle },
-					});
+					response.Config.Add(Detail(module, pageType));
 					response.Data[module.Id] = new HomeSection { Products = ModuleProducts(call, module).Select(p => ToHomeProduct(call, p)).ToList() };
 				}
 				return response;
+			});
+
+			// "View all" of one section: the module found by id (in its page when the app names one),
+			// with every product of it.
+			api.On<HomeSectionRequest>(call =>
+			{
+				var request = call.Request;
+				var found = call.Catalog.Home.Where(page => request.ModuleContainerId == null || page.Key == request.ModuleContainerId)
+					.SelectMany(page => page.Value.Select(module => (Page: page.Key, Module: module))).FirstOrDefault(m => m.Module.Id == request.ModuleId);
+				if (found.Module == null)
+					return Api.Error<HomeSectionResponse>("ERR_NOT_FOUND", "This section is no longer available.");
+				return new HomeSectionResponse
+				{
+					Config = new List<HomeDetail> { Detail(found.Module, found.Page) },
+					Data = new Dictionary<string, HomeSection>
+					{
+						{ found.Module.Id, new HomeSection { Products = ModuleProducts(call, found.Module).Select(p => ToHomeProduct(call, p)).ToList(), AdProducts = new List<HomeProduct>() } },
+					},
+				};
 			});
 
 			api.On<FeedRequest>(call =>
@@ -49,6 +59,20 @@ namespace ApiServer
 				}));
 				return new FeedResponse { Page = new FeedPage { Title = pageType, Type = pageType, Sections = sections } };
 			});
+		}
+
+		static HomeDetail Detail(HomeModule module, string pageType)
+		{
+			return new HomeDetail
+			{
+				ModuleId = module.Id,
+				ModuleContainerId = pageType,
+				ModuleVirtualCategory = pageType,
+				EventSource = pageType,
+				SourceType = "PRODUCT_LIST",
+				ContentTitle = module.Title,
+				SectionContainer = new SectionContainer { Type = "products", HeroTitle = module.Title, HeroSubtitle = module.Subtitle },
+			};
 		}
 
 		/// <summary>
@@ -84,11 +108,11 @@ namespace ApiServer
 				ConfiguredPrice = (double)(product.Price * unit.Ratio),
 				SalesUnit = product.SalesUnits.Select(u => new HomeSalesUnit { Id = u.Id, Name = u.Name, Selected = u == unit }).ToList(),
 				SoldBySalesUnit = product.SalesUnits.Count > 1,
-				Quantity = new QuantityClass { QMin = 1, QMax = 99, QInc = 1 },
+				Quantity = new QuantityClass { QMin = 1, QMax = ProductRoutes.MaxQuantity(call, product), QInc = 1 },
 				InCartAmount = (long)call.Session.Cart.Lines.Where(l => l.ProductId == product.Id).Sum(l => l.Quantity),
 				CouponDisplay = call.Catalog.CouponFor(product.Id) != null,
-				Available = product.Available,
-				AvailableQty = product.Available ? 99 : 0,
+				Available = ProductRoutes.InStock(call, product),
+				AvailableQty = ProductRoutes.InStock(call, product) ? ProductRoutes.MaxQuantity(call, product) : 0,
 				ExpressEligible = product.ExpressEligible,
 				Alcoholic = product.Alcoholic,
 			};

@@ -24,9 +24,10 @@ namespace ApiServer
 
 			// One file per area; each adds its routes here.
 			AccountRoutes.Map(api);
-			BrowseRoutes.Map(api);
+			BrowseRoutes.Map(api, app);
 			FeedRoutes.Map(api);
 			CartRoutes.Map(api);
+			Shop.Map(api, app);
 
 			return app;
 		}
