@@ -8,6 +8,7 @@ namespace BELLERIA.Data
         RESIDENTIAL,
         CORPORATE,
         PICKUP,
-        SCHOOL
+        SCHOOL,
+        PreReservationAddress
     }
 }

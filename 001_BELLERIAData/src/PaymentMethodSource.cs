@@ -5,6 +5,6 @@ namespace BELLERIA.Data
 	/// </summary>
 	public enum PaymentMethodSource
 	{
-		User, MasterPass, PayPal, Venmo, GiftCard
+		User, MasterPass, PayPal, Venmo, GiftCard, GooglePay
 	}
 }

@@ -1,7 +1,6 @@
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using Talvador.Core;
-using Talvador.Droid.Shared.Adapters;
 using BELLERIA.Data;
 using System;
 using System.Text;

@@ -6,7 +6,6 @@ using Talvador.Droid.Shared;
 using BELLERIA.Data;
 using System.Collections.Generic;
 using PlatForm = BELLERIA.Data.BusinessPlatform;
-using PlatFormAlert = BELLERIA.Data.BusinessPlatformAlert;
 
 namespace EvdeRio
 {

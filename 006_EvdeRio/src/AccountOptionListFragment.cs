@@ -5,8 +5,6 @@ using Talvador.Droid.Shared;
 using AndroidX.AppCompat.Widget;
 using BELLERIA.Data;
 using PlatForm = BELLERIA.Data.BusinessPlatform;
-using PlatFormAlert = BELLERIA.Data.BusinessPlatformAlert;
-using UrlConstants = BELLERIA.Data.UrlConstants;
 
 namespace EvdeRio
 {

@@ -4,7 +4,6 @@ using Android.Widget;
 using Talvador.Droid.Shared;
 using BELLERIA.Data;
 using PlatForm = BELLERIA.Data.BusinessPlatform;
-using PlatFormAlert = BELLERIA.Data.BusinessPlatformAlert;
 using Android.OS;
 using AndroidX.AppCompat.Widget;
 

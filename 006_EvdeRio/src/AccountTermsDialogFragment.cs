@@ -3,7 +3,6 @@ using Android.Text.Method;
 using Android.Views;
 using Android.Widget;
 using Talvador.Droid.Shared;
-using Talvador.Droid.Shared.Fragments.Main;
 using BELLERIA.Data;
 
 namespace EvdeRio

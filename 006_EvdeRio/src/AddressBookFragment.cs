@@ -88,7 +88,7 @@ namespace EvdeRio
             addButton.FindViewById<TextView>(Resource.Id.button_text).Typeface = FontHelper.PrimaryTypeface;
             // In Offers mode no footer is added, so list positions map one-to-one onto the
             // addresses list; with the footer, the footer is the last position.
-            if (this.mode != AddressViewType.Offers)
+            if (this.mode != AddressViewType.FromPayment)
             {
                 addressList.AddFooterView(addButton);
             }
@@ -121,7 +121,7 @@ namespace EvdeRio
         {
             // Offers mode hands the chosen address back to the target fragment instead of calling
             // the address service, and the target must be an EditPaymentFragment.
-            if (this.mode == AddressViewType.Offers)
+            if (this.mode == AddressViewType.FromPayment)
             {
                 (TargetFragment as EditPaymentFragment).UseAddress(addresses[e.Position]);
                 if (IsAdded)
@@ -131,7 +131,7 @@ namespace EvdeRio
                 return;
             }
             // Default mode only displays addresses; tapping a row does nothing.
-            if (this.mode != AddressViewType.Default)
+            if (this.mode != AddressViewType.Standard)
             {
                 address_list_progress.Visibility = ViewStates.Visible;
                 // These static fields are set before the address call, so an unavailable-item
@@ -221,14 +221,14 @@ namespace EvdeRio
                 AddressListResponse response = await AddressService.Instance.ListAddressesCached();
                 // Offers mode lists every address; other modes list only the eligible ones. A null
                 // response gives an empty list rather than a crash.
-                this.addresses = (this.mode == AddressViewType.Offers) ? response?.AllAddress?.ToList() : response?.EligibleAddresses?.ToList();
+                this.addresses = (this.mode == AddressViewType.FromPayment) ? response?.AllAddress?.ToList() : response?.EligibleAddresses?.ToList();
 
 
                 if (this.addresses != null)
                 {
                     // Pickup locations are kept only in Pickup mode. The loop runs backwards so
                     // RemoveAt does not shift the indexes still to be checked.
-                    if (this.mode != AddressViewType.Pickup)
+                    if (this.mode != AddressViewType.FromCheckout)
                     {
                         for (int i = this.addresses.Count - 1; i >= 0; i--)
                         {

@@ -11,7 +11,7 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.Fragment.App;
 using Talvador.Core;
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Java.Lang;
 using Android.Graphics;
 using AndroidX.AppCompat.App;
@@ -183,7 +183,7 @@ namespace EvdeRio
                 else
                 {
                     //Issue-CarIssueMar262018
-                    FormsHelper.SwitchToTab(GlobalTabSection.Main);
+                    FormsHelper.SwitchToTab(GlobalTabSection.Home);
                 }
             }
             else
@@ -197,7 +197,7 @@ namespace EvdeRio
                 else
                 {
                     //Issue-CarIssueMar262018
-                    FormsHelper.SwitchToTab(GlobalTabSection.Main);
+                    FormsHelper.SwitchToTab(GlobalTabSection.Home);
                 }
             }
 

@@ -114,7 +114,7 @@ namespace EvdeRio
 
             // The radio button is only made visible here and never hidden, so a recycled row keeps
             // whatever visibility the layout or a previous bind gave it.
-            if ((mode == AddressViewType.Delivery) || (mode == AddressViewType.Pickup))
+            if (mode == AddressViewType.FromCheckout)
             {
                 rb.Visibility = ViewStates.Visible;
             }
@@ -140,7 +140,7 @@ namespace EvdeRio
             // row.
             edit_button.Visibility = addr.IsPickup ? ViewStates.Gone : ViewStates.Visible;
 
-            if (mode == AddressViewType.Pickup)
+            if (mode == AddressViewType.FromCheckout)
             {
                 convertView.FindViewById<TextView>(Resource.Id.editBtn).Visibility = ViewStates.Gone;
             }

@@ -8,7 +8,7 @@ using AndroidX.Fragment.App;
 using BELLERIA.Data;
 using System.Net.Http;
 using Android.Content;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Android.Gms.Analytics;
 using System.Collections.Generic;
 using AndroidX.AppCompat.App;
@@ -152,7 +152,7 @@ namespace EvdeRio
                     // Home delivery counts first and also saves the address anonymously. Depot or
                     // corporate delivery only counts as FD eligible. Anything else is not
                     // eligible.
-                    if (response.DoesDeliver(ServiceType.Home))
+                    if (response.DoesDeliver(ServiceType.HOME))
                     {
                         FdResponse addResponse = await AddressService.Instance.AddAnonAddress(address);
                         if (addResponse.HasErrors)
@@ -170,7 +170,7 @@ namespace EvdeRio
                         }
 
                     }
-                    else if (response.DoesDeliver(ServiceType.Depot) || response.DoesDeliver(ServiceType.DepotUnattended) || response.DoesDeliver(ServiceType.CorporateDelivery))
+                    else if (response.DoesDeliver(ServiceType.PICKUP) || response.DoesDeliver(ServiceType.CORPORATE))
                     {
                         Toast.MakeText(Activity, "FD Eligible", ToastLength.Short).Show();
                         submitFragment = new AddressLocatorSubmitFragment(false, false, true);

@@ -24,7 +24,7 @@ using Talvador.Droid.Shared;
 using BELLERIA.Data;
 using Google.Places;
 using Microsoft.AppCenter.Analytics;
-using SelligentBinding.Android;
+using Com.Evlalia.Sdk;
 using Activity = Android.App.Activity;
 using Address = BELLERIA.Data.Address;
 using Application = Android.App.Application;
@@ -884,7 +884,7 @@ namespace EvdeRio
 
                         if (pdPFragment != null)
                         {
-                            pdPFragment.AddToCart();
+                            pdPFragment.AddToCart(null, EventArgs.Empty);
                         }
                         else if (CartHelper.ProductViewHolder != null && CartHelper.convertView != null
                                                                       && appCompatActivity != null)

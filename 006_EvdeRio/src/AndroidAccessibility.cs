@@ -1,5 +1,6 @@
 using System;
 
+[assembly: Xamarin.Forms.Dependency(typeof(EvdeRio.AndroidAccessibility))]
 namespace EvdeRio
 {
     using System;

@@ -18,12 +18,11 @@ using Talvador.Core;
 using Android.Graphics;
 using Android.Runtime;
 using SharedForms.Models.Enums;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Rg.Plugins.Popup.Services;
 using System.Collections.Generic;
 using SharedForms.Views;
 
-using AppPopupManager = SharedForms.Components.CustomPopup.AppPopupManager;
 
 namespace EvdeRio
 {
@@ -52,7 +51,7 @@ namespace EvdeRio
         protected TextView orderDateView;
 
         //the containers in each modify status bar item
-        protected RelativeLayout modify_container;
+        protected Android.Widget.RelativeLayout modify_container;
         protected LinearLayout save_exit_indicators;
 
         FrameLayout cartIcon;
@@ -340,7 +339,7 @@ namespace EvdeRio
             //If modifying a past order from the My Store page, Keep the user on the My Store page, otherwise go to past orders
             if (RegisterActivity.CurrentActivity?.GetType() != typeof(MyStoreActivity))
             {
-                FormsHelper.SwitchToTab(GlobalTabSection.StoreLocator, "Order History");
+                FormsHelper.SwitchToTab(GlobalTabSection.MyStore, "Order History");
             }
             return exitModify;
         }
@@ -371,7 +370,7 @@ namespace EvdeRio
                         // if app in Foreground and Bottom Nav Activity not finishing --> open Checkout Address screen
                         if (isAppInForeGround && !this.IsFinishing)
                         {
-                            FormsHelper.GoToCheckout(CheckoutOption.AddressOnly);
+                            FormsHelper.GoToCheckout(CheckoutOption.VerifyDeliveryInfo);
                             // wait for the address screen to be modified and save button clicked
                             FormsHelper.AddressVerification = new TaskCompletionSource<bool>();
                             var verified = await FormsHelper.AddressVerification?.Task;

@@ -14,7 +14,7 @@ using AndroidX.AppCompat.Widget;
 using Android.Text;
 using AndroidX.RecyclerView.Widget;
 using EvdeRio;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using AndroidX.Fragment.App;
 using AndroidX.AppCompat.App;
 using System.Collections.Generic;
@@ -107,7 +107,7 @@ namespace EvdeRio
                 }
                 else
                 {
-                    FormsHelper.SwitchToTab(GlobalTabSection.CategoryList, null);
+                    FormsHelper.SwitchToTab(GlobalTabSection.Browse, null);
                 }
                 SharedData.Instance.IsCalledFromReceipt = false;
             }
@@ -322,7 +322,7 @@ namespace EvdeRio
                                     cart = HelperMethods.AddExpressToggle(cart);
                                 }
 
-                                cartAdapter = new CartAdapter(cart, this.Activity, isNonExpressCart: false, (AppCompatActivity)this.Activity);
+                                cartAdapter = new CartAdapter(cart, this.Activity, isCalledfromOrder: false, (AppCompatActivity)this.Activity);
                                 CartHelper.cartAdapter = cartAdapter;
                                 cartList.SetGroupIndicator(null);
                                 cartList.SetAdapter(cartAdapter);
@@ -787,7 +787,7 @@ namespace EvdeRio
         void NeedHelp(object sender, EventArgs e)
         {
             HelperMethods.PutSharedBooleanData("isfromNeedHelp", true, Activity);
-            var help = new AccountHelpOptionsFragment();
+            var help = Xamarin.Forms.Platform.Android.PageExtensions.CreateSupportFragment(new SharedForms.Views.HelpPage(), Activity);
             Bundle args = new Bundle();
             args.PutBoolean("IsCalledFromCart", true);
             help.Arguments = args;

@@ -17,13 +17,12 @@ using Color = Android.Graphics.Color;
 using AndroidX.Fragment.App;
 using EvdeRio;
 using AndroidX.AppCompat.App;
-using SelligentBinding;
+using Com.Evlalia.Sdk;
 using AndroidX.AppCompat.Widget;
 using Activity = Android.App.Activity;
 using Talvador.Droid.Shared;
 using Button = Android.Widget.Button;
 using View = Android.Views.View;
-using Talvador.Droid.Services;
 
 namespace EvdeRio
 {
@@ -927,9 +926,7 @@ namespace EvdeRio
                     SetWineFooter(wineFooterContainer);
                 }
 
-                // Calling .Value on a null result of DeliveryPassEnabled throws; the outer catch
-                // then reports the error and shows the toast.
-                if (cartSummary?.DeliveryPassEnabled().Value == true)
+                if (cartSummary?.DeliveryPassEnabled() == true)
                 {
                     freeCartDelivery.Visibility = ViewStates.Visible;
                     freeCartDelivery.Text = cartSummary?.DeliveryChargeDescription;

@@ -20,26 +20,22 @@ using AndroidX.Core.Content;
 using AndroidX.Fragment.App;
 using Com.Braintreepayments.Api;
 using Com.Braintreepayments.Api.Interfaces;
-using Com.Cardinalcommerce.Shared.Models;
 using Com.Google.Android.Play.Core.Review;
 using Com.Evlalia.Sdk;
 using Firebase.Analytics;
 using Google.Android.Material.BottomNavigation;
 using Google.Android.Material.Navigation;
 using Rg.Plugins.Popup.Services;
-using SharedForms.Enums;
 using SharedForms.Interfaces;
 using SharedForms.Models;
 using SharedForms.Models.Enums;
 using SharedForms.Views;
 using SharedForms.Views.Cart;
 using SharedForms.Views.Home;
-using SharedForms.Views.TrackOrder;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.Android;
-using static Android.Print.PrintAttributes;
 using static EvdeRio.FDRMenuHelper;
 using static SharedForms.Views.CheckoutPage;
 using Talvador.Core;
@@ -54,8 +50,6 @@ using static Android.Resource;
 using static Talvador.Core.AlertHelper;
 using static Talvador.Core.ProgressHelper;
 using System.Runtime.CompilerServices;
-using FFImageLoading.Helpers;
-using static SharedForms.Models.Enums.All;
 using AndroidX.AppCompat.Widget;
 
 
@@ -112,6 +106,7 @@ namespace EvdeRio
             Rg.Plugins.Popup.Popup.Init(this);
 
             Forms.Init(this, savedInstanceState);
+            Xamarin.Forms.Application.Current ??= new FormsApp();
 
             CachedImageRenderer.Init(true);
 
@@ -316,6 +311,7 @@ namespace EvdeRio
         void ToolbarLogo_LongClick(object sender, Android.Views.View.LongClickEventArgs e)
         {
             var fm = this.SupportFragmentManager;
+            fm.BeginTransaction().Replace(Resource.Id.content_frame, new ApiSelectionFragment()).AddToBackStack(null).Commit();
         }
 
         void LoadFragments()
@@ -526,7 +522,7 @@ namespace EvdeRio
                     case "dpfreetrial":
                         var instance = this;
                         var deliverypassIntent = new Intent(instance, typeof(DeliveryPassActivity));
-                        deliverypassIntent.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.Free));
+                        deliverypassIntent.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.DPFreeTrial));
                         instance.StartActivityForResult(deliverypassIntent, (int)HelperMethods.RequestCodes.Delivery_pass);
                         OverridePendingTransition(Resource.Animation.slide_in_right, Resource.Animation.slide_out_left);
                         break;
@@ -953,7 +949,7 @@ namespace EvdeRio
                 }
                 else if (requestCode == (int)HelperMethods.RequestCodes.Modify_Order_Successful && resultCode == Result.Canceled)
                 {
-                    FormsHelperMethods.FormsHelper.SwitchToTab(GlobalTabSection.YourStuff);
+                    FormsHelperMethods.FormsHelper.SwitchToTab(GlobalTabSection.MyStore);
                 }
 
                 if (!string.IsNullOrEmpty(myStoreOption) && AccountService.Instance.IsLoggedIn)

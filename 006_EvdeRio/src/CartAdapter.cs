@@ -13,9 +13,7 @@ using AndroidX.AppCompat.App;
 using Talvador.Core;
 using Talvador.Droid.Shared;
 using BELLERIA.Data;
-using EvdeRio.Droid.Activities;
-using Refractored.Controls;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Square.Picasso;
 using static Android.Views.ViewGroup;
 using Button = Android.Widget.Button;
@@ -375,7 +373,7 @@ namespace EvdeRio
                             // handler on the same button.
                             emptyCartStartShopping.Click += async (sender, e) =>
                             {
-                                FormsHelper.SwitchToTab();
+                                FormsHelper.SwitchToTab(GlobalTabSection.Shop);
                             };
                         }
                             
@@ -1086,7 +1084,7 @@ namespace EvdeRio
                 // not the clip worked.
                 CartViewModel updatedCart = new CartViewModel(cartDetail, false, false);
                 UpdateCart(updatedCart);
-                if (response != null && response.Status == ResponseStatus.Success)
+                if (response != null && response.Status == ResponseStatus.SUCCESS)
                 {
                     holder.CouponTapToSave.Visibility = ViewStates.Gone;
                     holder.CouponHeaderImage.SetImageResource(Resource.Drawable.couponGray);

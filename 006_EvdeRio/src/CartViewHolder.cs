@@ -11,21 +11,16 @@ using Android.Graphics;
 using Android.Text;
 using Android.Text.Style;
 using Android.Views.Animations;
-using Android.Gms.Ads;
 using Android.Runtime;
 using Android.Text.Method;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using Android.Net;
-using EvdeRioAndroid.Sources;
 using AndroidX.AppCompat.App;
-using EvdeRioAndroid.Fragments;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Talvador.Droid.Shared;
 using Xamarin.Essentials;
 using static Android.Gms.Common.Apis.GoogleApiClient;
-using Talvador.Logging;
 using SharedForms;
-using Talvador.Utils.Collections;
 
 namespace EvdeRio
 {

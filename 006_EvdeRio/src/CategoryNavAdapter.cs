@@ -5,13 +5,11 @@ using Android.Views;
 using Android.Widget;
 using Android.Content;
 using SharedForms;
-using Talvador.Core.HelperClasses;
 using Talvador.Core;
 using Talvador.Droid.Shared;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using BELLERIA.Data;
-using BELLERIA.Data.Refine;
-using SharedForms.Interfaces.MoEngage;
+using static BELLERIA.Data.Refine;
 using Android.App;
 
 namespace EvdeRio

@@ -102,7 +102,7 @@ namespace EvdeRio
                 switch (checkoutOption)
                 {
                     case Resource.String.address:
-                        resultFragment = PageExtensions.CreateSupportFragment(new AddressPage(AddressViewType.Checkout), this);
+                        resultFragment = PageExtensions.CreateSupportFragment(new AddressPage(AddressViewType.FromCheckout), this);
                         break;
                     case Resource.String.deliveryTime:
                         if (OrderService.Instance.InModifyMode)
@@ -132,7 +132,7 @@ namespace EvdeRio
                         AnalyticsService.PageView("DeliveryTime", "Checkout");
                         break;
                     case Resource.String.payment:
-                        PaymentViewType paymentViewType = PaymentViewType.Checkout;
+                        PaymentViewType paymentViewType = PaymentViewType.FromCheckout;
                         if (Intent.HasExtra("paymentViewType"))
                         {
                             paymentViewType = JsonHelper.Deserialize<PaymentViewType>(Intent.GetStringExtra("paymentViewType"));
@@ -187,7 +187,7 @@ namespace EvdeRio
                     await AccountService.Instance.ViewedFeatureImpressions();
 
                     var intent = new Intent(this, typeof(DeliveryPassActivity));
-                    intent.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.ModalPopup));
+                    intent.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.DPFreeTrial));
                     // Request code 120 has no branch in OnActivityResult, so the pass modal's
                     // result is ignored here.
                     StartActivityForResult(intent, 120);
@@ -222,7 +222,7 @@ namespace EvdeRio
                         }
                         else
                         {
-                            SharedForms.Interfaces.FormsHelperMethods.FormsHelper.SwitchToTab(GlobalTabSection.MyPlan);
+                            SharedForms.Interfaces.FormsHelperMethods.FormsHelper.SwitchToTab(GlobalTabSection.Bag);
                         }
                     }
                 }

@@ -224,19 +224,19 @@ namespace EvdeRio
         {
             switch (cardType)
             {
-                case CCType.AMEX:
+                case CCType.Amex:
                     cardImage.SetImageResource(Resource.Drawable.ic_card_amex);
                     break;
 
-                case CCType.DISCOVER:
+                case CCType.Discover:
                     cardImage.SetImageResource(Resource.Drawable.ic_card_discover);
                     break;
 
-                case CCType.MASTERCARD:
+                case CCType.Mastercard:
                     cardImage.SetImageResource(Resource.Drawable.ic_card_mastercard);
                     break;
 
-                case CCType.VISA:
+                case CCType.Visa:
                     cardImage.SetImageResource(Resource.Drawable.ic_card_visa);
                     break;
 
@@ -324,7 +324,7 @@ namespace EvdeRio
             {
                 Intent intent = new Intent(this.Activity, typeof(MyStoreActivity));
                 intent.PutExtra("MyStoreOption", "Payment Methods");
-                intent.PutExtra("paymentViewType", JsonHelper.Serialize(PaymentViewType.OrderPlacePayment));
+                intent.PutExtra("paymentViewType", JsonHelper.Serialize(PaymentViewType.FromDPSettings));
                 // The result is returned to the host activity, not to this fragment.
                 Activity.StartActivityForResult(intent, 123);
                 Activity.OverridePendingTransition(Resource.Animation.abc_fade_in, Resource.Animation.abc_slide_out_bottom);

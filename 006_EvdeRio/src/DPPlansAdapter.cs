@@ -125,7 +125,7 @@ namespace EvdeRio
                 result = await CartService.Instance.AddToCart(new ProductConfiguration(deliveryPassProduct)
                 {
                     Quantity = deliveryPassProduct.QuantityMinimumOrDefault
-                }, isDeliveryPassCart: CartService.Instance.IsDeliveryPassCart);
+                }, isDelPassCart: CartService.Instance.IsDeliveryPassCart);
             }
             else
             {

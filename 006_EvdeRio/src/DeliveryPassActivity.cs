@@ -51,19 +51,19 @@ namespace EvdeRio
            
             switch (dpType)
             {
-                case DeliveryPassType.FREE_TRIAL_NOT_ACTIVE:
+                case DeliveryPassType.DPFreeTrial:
                     fragment = new DeliveryPassFreeTrial().CreateSupportFragment(this);
                     break;
-                case DeliveryPassType.FREE_TRIAL_ACTIVE:
+                case DeliveryPassType.DPFreeTrialSuccess:
                     fragment = new DeliveryPassFreeTrialSuccess().CreateSupportFragment(this);
                     break;
-                case DeliveryPassType.PLANS:
+                case DeliveryPassType.DPPlans:
                     fragment = new DeliveryPassPlansPage(fromGetFreeDelivery).CreateSupportFragment(this);
                     break;
-                case DeliveryPassType.SETTINGS:
+                case DeliveryPassType.DPSettings:
                     fragment = new DeliveryPassSettingsPage().CreateSupportFragment(this);
                     break;
-                case DeliveryPassType.FREE_TRIAL_OPTED_OUT:
+                case DeliveryPassType.DPFreeTrialOpted:
                     fragment = new DPFreeTrialOptedPage().CreateSupportFragment(this);
                     break;
             }

@@ -367,7 +367,7 @@ namespace EvdeRio
                         intent.PutExtra("isReservationConfirmed", true);
                         intent.PutExtra("isNewReservation", isNewReservation);
                         intent.PutExtra("endTime", JsonHelper.Serialize(reservationEndEt));
-                        Activity.StartActivityForResult(intent, (int)ActivityRequestCode.ShowAcceptedReceivedTimeslitFragment);
+                        Activity.StartActivityForResult(intent, HelperMethods.Request_Code_Timeslot_Confirmation);
                         Activity.OverridePendingTransition(Resource.Animation.anim_slide_in_right, Resource.Animation.push_left_out);
                     }
                 }

@@ -14,7 +14,6 @@ using AndroidX.Fragment.App;
 using Square.Picasso;
 using SharedForms.Interfaces;
 using BELLERIA.Data;
-using SharedForms.Async;
 using Rg.Plugins.Popup.Pages;
 using System.Diagnostics;
 using Android.Text;
@@ -26,7 +25,6 @@ using AndroidX.AppCompat.Widget;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Plugin.CurrentActivity;
 using Talvador.Droid.Shared;
-using SharedForms.Helpers.Extensions;
 
 namespace EvdeRio {
     /// <summary>
@@ -435,10 +433,10 @@ namespace EvdeRio {
             // The company name is assigned only for office addresses. A home address keeps
             // whatever CompanyName it already had.
             if (this.radio_home.Checked) {
-                address.AddressType = AddressType.Home;
+                address.AddressType = AddressType.RESIDENTIAL;
             }
             else {
-                address.AddressType = AddressType.Office;
+                address.AddressType = AddressType.CORPORATE;
                 address.CompanyName = companyName.Text();
             }
             address.Doorman = checkbox_doorman.Checked;
@@ -687,7 +685,7 @@ namespace EvdeRio {
             this.apt.SetText(address.Apartment);
             // A missing or empty Type is treated as Home. Setting the radio button here also fires
             // the CheckedChange handler added in SetFields.
-            if (string.IsNullOrEmpty(address.Type) || address.Type == AddressType.Home.ToString()) {
+            if (string.IsNullOrEmpty(address.Type) || address.Type == AddressType.RESIDENTIAL.ToString()) {
                 radio_home.Checked = true;
                 company_name_container.Visibility = ViewStates.Gone;
                 apt.SetHint(Resources.GetString(Resource.String.AptEtcRequired));

@@ -10,10 +10,8 @@ using Android.Views.Accessibility;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using BELLERIA.Data;
-using SharedForms.Forms;
 using System.Threading.Tasks;
 using Talvador.Core;
-using static SharedForms.Forms.ForgotPassword;
 using Rg.Plugins.Popup.Services;
 using SharedForms.Interfaces;
 using AndroidX.AppCompat.Widget;
@@ -115,7 +113,7 @@ namespace EvdeRio {
 
                     // The update uses the current user name, the new email and the password. A
                     // null result is handled like a result with errors.
-                    var result = await AccountService.Instance.UpdateAccount(AccountService.Instance.CurrentUserName, newEmail.Text, password.Text);
+                    var result = await AccountService.Instance.UpdateAccount(AccountService.Instance.CurrentUserName, newEmail.Text, password.Text, null);
                     if (result == null || result.HasErrors) {
                         spinner?.HideSpinner();
                         AlertHelper.ShowAlert("Check that again, your top secret passwords should match.");

@@ -113,10 +113,10 @@ namespace EvdeRio
                     else
                     {
                         spinner?.HideSpinner();
-                        AlertDialogResponse result = await AlertHelper.ShowAlert("Your password has been successfully updated.");
+                        IAlertHandle result = AlertHelper.ShowAlert("Your password has been successfully updated.");
                         // Only the OK button closes the activity; any other dismissal keeps the
                         // screen open.
-                        if (result.ClickedButtonTask == "OK")
+                        if (await result.ClickedButtonTask == "OK")
                         {
                             Activity?.Finish();
                         }

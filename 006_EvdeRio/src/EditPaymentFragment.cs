@@ -155,8 +155,8 @@ namespace EvdeRio
             {
                 // Only an explicit Cancel stops here; any other dismissal goes ahead with the
                 // delete.
-                AlertDialogResponse deleteConfim = await AlertHelper.ShowAlert("Remove Payment", "Are you sure you want to remove?", new string[] { "Confirm", "Cancel" });
-                if (deleteConfim.ClickedButtonTask == "Cancel")
+                IAlertHandle deleteConfim = AlertHelper.ShowAlert("Remove Payment", "Are you sure you want to remove?", new string[] { "Confirm", "Cancel" });
+                if (await deleteConfim.ClickedButtonTask == "Cancel")
                 {
                     return;
                 }
@@ -205,7 +205,7 @@ namespace EvdeRio
                 if (IsAdded)
                 {
                     // Move to Address Picker
-                    AddressBookFragment addressPicker = new AddressBookFragment(AddressViewType.PaymentAddress, containerId, false);
+                    AddressBookFragment addressPicker = new AddressBookFragment(AddressViewType.FromPayment, containerId, false);
                     // The target fragment lets the address picker return its choice through
                     // UseAddress.
                     addressPicker.SetTargetFragment(this, 0);
@@ -405,9 +405,9 @@ namespace EvdeRio
                     // service receives.
                     payment.PaymentMethodType = "EC";
                     if (bank_checking.Checked)
-                        payment.BankAccountType = Convert.ToString(BankAccountType.Checking);
+                        payment.BankAccountType = Convert.ToString(BankAccountType.C);
                     else
-                        payment.BankAccountType = Convert.ToString(BankAccountType.Saving);
+                        payment.BankAccountType = Convert.ToString(BankAccountType.S);
                     payment.Name = edit_bank_accountname.Text;
                     payment.BankName = edit_bank_name.Text;
                     payment.AccountNumber = edit_bank_number.Text;

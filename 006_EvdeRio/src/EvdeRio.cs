@@ -2,19 +2,17 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
-using EvdeRio.Fragment;
 using System;
 using Android.Views.InputMethods;
 using Android.Views;
 using Android.Widget;
 using Microsoft.AppCenter.Crashes;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Xamarin.Forms.Platform.Android;
 using BELLERIA.Data;
 using Android.Graphics;
 using AndroidX.Fragment.App;
 using System.Linq;
-using SharedForms.Core;
 using AndroidX.Core.App;
 using Xamarin.Essentials;
 
@@ -243,7 +241,7 @@ namespace EvdeRio
                 // found as available.
                 if (ExpressService.Instance.ExpressContextEnabled || ProductService.Instance.GetProductByIdIfAvailable(product.ProdId) != null)
                 {
-                    AnalyticsService.TrackProductClick(product);
+                    AnalyticsService.TrackProductClick(product, null, null, null);
 
                     FormsHelper.ShowPDP(product, 0);
                 }

@@ -38,7 +38,7 @@ namespace EvdeRio
 			base.OnCreate(); 
 			Akamai.CYFMonitor.Initialize(this);
           	Plugin.CurrentActivity.CrossCurrentActivity.Current.Init(this);
-            BusinessPlatform.PlatformType = BusinessPlatformType.Android;
+            BusinessPlatform.PlatformType = BusinessPlatformType.FDR;
 			Talvador.Droid.Shared.ProviderBootstrapAndroid.Bootstrap(Application.Context);
             FFImageLoading.Forms.Platform.CachedImageRenderer.Init(true);
             FFImageLoading.ImageService.Instance.Initialize(new FFImageLoading.Config.Configuration

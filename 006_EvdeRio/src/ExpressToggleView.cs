@@ -12,7 +12,7 @@ using Talvador.Core;
 using BELLERIA.Data;
 using Rg.Plugins.Popup.Services;
 using SharedForms.Controls;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 using Object = Java.Lang.Object;
 

@@ -369,7 +369,7 @@ namespace EvdeRio
 
                 case PlaceOrderType.Checkout:
                     orderType = "Checkout";
-                    response = await OrderService.Instance.SubmitOrder(fromCheckout: true, isDlvPassCart: CartService.Instance.IsDeliveryPassCart);
+                    response = await OrderService.Instance.SubmitOrder(awaitOrderDetails: true, isDelPassCart: CartService.Instance.IsDeliveryPassCart);
                     break;
 
                 case PlaceOrderType.Modify:
@@ -450,7 +450,7 @@ namespace EvdeRio
                     {
                         var intent = new Android.Content.Intent(Activity, typeof(CheckoutActivity));
                         intent.PutExtra("CheckoutOption", Resource.String.fdr_paymentMethodLabel);
-                        intent.PutExtra("paymentViewType", JsonHelper.Serialize(PaymentViewType.PLACE_ORDER));
+                        intent.PutExtra("paymentViewType", JsonHelper.Serialize(PaymentViewType.FailedPayment));
                         Activity?.StartActivityForResult(intent, CHECKOUT_DATA_UPDATED);
                         Activity?.OverridePendingTransition(Resource.Animation.pull_in_from_right, Resource.Animation.fade_out);
                     }

@@ -5,7 +5,6 @@ using System;
 using System.Linq;
 using Android.Views;
 using Android.Widget;
-using Talvador.Droid.Fragment;
 using Talvador.Droid.Shared;
 
 namespace EvdeRio

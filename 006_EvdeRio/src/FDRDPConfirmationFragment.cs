@@ -151,18 +151,18 @@ namespace EvdeRio
 
         void BtnDlvPassSettings_Click(object sender, EventArgs e)
         {
-            DeliveryPassType dpType = DeliveryPassType.Member;
+            DeliveryPassType dpType = DeliveryPassType.DPSettings;
 
             // The default is Member; only an account with no plan status that is also not
             // trial-eligible opens the non-subscribed page.
             if (AccountService.Instance.IsDPActiveOrPending())
             {
-                dpType = DeliveryPassType.Member;
+                dpType = DeliveryPassType.DPSettings;
             }
             else if (AccountService.Instance.DeliveryPassInfo?.DeliveryPassStatus == null && !CartService.Instance._cachedCartDetail.DpFreeTrialEligible)
             {
                //Non subscribed members
-                dpType = DeliveryPassType.NonSubscribed;
+                dpType = DeliveryPassType.DPPlans;
             }
 
             Intent intent = new Intent(this.Activity, typeof(DeliveryPassActivity));

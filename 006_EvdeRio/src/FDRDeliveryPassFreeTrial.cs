@@ -115,7 +115,7 @@ namespace EvdeRio
             {
                 // Without errors, only a Primary status moves on. Any other status hides the
                 // spinner and does nothing more.
-                if (response.Status == ResponseStatus.Primary)
+                if (response.Status == ResponseStatus.SUCCESS)
                 {
                     spinner = ProgressHelper.ShowGlobalProgressSpinner();
                     // Delivery pass data is refreshed before the plan screen opens. The returned
@@ -125,7 +125,7 @@ namespace EvdeRio
                     if (Activity != null && !Activity.IsFinishing)
                     {
                         Intent intentDP = new Intent(Activity, typeof(DeliveryPassActivity));
-                        intentDP.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.ADVANTAGE));
+                        intentDP.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.DPFreeTrialSuccess));
                         // Started on the host activity, so request 121 comes back to the
                         // activity's OnActivityResult, not to this fragment.
                         Activity.StartActivityForResult(intentDP, 121);

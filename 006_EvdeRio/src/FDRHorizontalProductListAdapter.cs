@@ -10,14 +10,11 @@ using Talvador.Droid.Shared;
 using BELLERIA.Data;
 using EvdeRio;
 using Java.Util;
-using Refractored.Controls;
 using Square.Picasso;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using static Android.InputMethodServices.Keyboard;
-using ProductsCart = BELLERIA.Data.ProductsCart;
 using Window = Android.Views.Window;
 
 namespace EvdeRio

@@ -118,8 +118,8 @@ namespace EvdeRio
             // screen must accept a serialized null.
             intent.PutExtra("addressId", JsonHelper.Serialize(AddressService.Instance.CurrentAddress?.Id));
             intent.PutExtra("source", "AddressLocator");
-            // The result arrives in the hosting activity under SELECT_TIME_SLOT.
-            context.StartActivityForResult(intent, (int)BaseActivity.RequestCode.SELECT_TIME_SLOT);
+            // The result arrives in the hosting activity under Request_Code_Timeslot.
+            context.StartActivityForResult(intent, HelperMethods.Request_Code_Timeslot);
             context.OverridePendingTransition(2130772015, Resource.Animation.animhold);
             AnalyticsService.PageView("DeliveryTime", "AddressLocator");
         }

@@ -10,10 +10,8 @@ using Android.Views;
 using Android.Widget;
 using Talvador;
 using Talvador.Core;
-using Talvador.Core.Models;
 using Talvador.Droid;
 using Talvador.Droid.Shared;
-using Talvador.Droid.Shared.Fragments;
 using BELLERIA.Data;
 using Xamarin.Forms.Platform.Android;
 using AndroidX.RecyclerView.Widget;
@@ -23,12 +21,10 @@ using static Android.OS.Build;
 using AndroidX.AppCompat.Widget;
 using Rg.Plugins.Popup;
 using Xamarin.Forms;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Models;
-using BoldChatBinding;
+using Com.Obrafen.Sdk;
 using DSoft.Messaging;
-using DSoft.Messaging.Client;
-using DSoft.Messaging.Common;
 
 namespace EvdeRio
 {

@@ -10,9 +10,7 @@ using Android.Graphics;
 using Talvador.Droid.Shared;
 using static Android.Graphics.Drawables.LayerDrawable;
 using Android.Graphics.Drawables;
-using Android.Widget.Inline;
 using SharedForms;
-using EvdeRioAndroid.Fragments;
 using Android.Runtime;
 
 namespace EvdeRio

@@ -76,7 +76,7 @@ namespace EvdeRio
                 // Products the product-id lookup did not return are fetched again through the
                 // multi-product call. categoryProds points at the same list as newProdList, so
                 // AddRange extends newProdList itself.
-                newProdList = await ProductService.Instance.GetProductsFromProductIdList(listProducts.Products.Select(p => p?.Product?.id).ToList(), categoryId: "Shop ShoppingList");
+                newProdList = await ProductService.Instance.GetProductsFromProductIdList(listProducts.Products.Select(p => p?.Product?.id).ToList(), cmSource: "Shop ShoppingList");
                 var fromProductIds = new List<string>();
                 var fromCategoryIds = new List<string>();
                 foreach (var item in newProdList)
@@ -113,7 +113,7 @@ namespace EvdeRio
                 // just closes, and the page view is recorded either way.
                 var intent = new Intent(RegisterActivity.CurrentActivity, typeof(MyStoreActivity));
                 intent.PutExtra("MyStoreOption", "Shopping Lists Products");
-                intent.PutExtra("newProdList", JsonHelper.Serialize<List<Product>>(newProdList));
+                intent.PutExtra("newProdList", JsonHelper.Serialize(newProdList));
                 intent.PutExtra("FDRShopListTitle", holder.MyShoppingListItem.Label);
                 ((Activity)RegisterActivity.CurrentActivity).StartActivityForResult(intent, 123);
                 ((Activity)RegisterActivity.CurrentActivity).OverridePendingTransition(Resource.Animation.right_slide_in, Resource.Animation.right_slide_out);

@@ -11,12 +11,9 @@ using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
 using Talvador.Core;
-using EvdeRio.Adapters;
-using EvdeRio.Helpers;
-using EvdeRio.StoreFront;
 using BELLERIA.Data;
-using BELLERIA.Data.Refine;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static BELLERIA.Data.Refine;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 namespace EvdeRio
 {
@@ -444,12 +441,12 @@ namespace EvdeRio
                     Fragment fragment;
                     if (Category != null && filterType == FilterType.SHOP)
                     {
-                        fragment = new ProductListFragment(showAddToCart: true, ProductsList, isFromCases: false, null, filterType: FilterType.SHOP, isFromPDP: false, isFromAddSubtotal: false);
+                        fragment = new ProductListFragment(true, ProductsList, false, null, FilterType.SHOP);
                     }
 
                     else
                     {
-                        fragment = new ProductListFragment(showAddToCart: true, ProductsList, isFromCases: false, null, filterType: FilterType.MYSTORE, isFromPDP: false, isFromAddSubtotal: false);
+                        fragment = new ProductListFragment(true, ProductsList, false, null, FilterType.MYSTORE);
                     }
                     // Replace needs the fragment to be attached to its activity, which may no
                     // longer be true once the async load finishes.

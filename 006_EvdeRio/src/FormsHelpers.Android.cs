@@ -20,6 +20,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Auth;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using static Android.Content.PM.PackageManager;
 using AndroidNet = Android.Net;
 using AndroidWebkit = Android.Webkit;
@@ -235,7 +236,7 @@ namespace EvdeRio
 
                     if (BaseActivity.isAppInForeGround && !activity.IsFinishing)
                     {
-                        GoToCheckout(CheckoutOption.Verify);
+                        GoToCheckout(CheckoutOption.VerifyDeliveryInfo);
 
                         // The completion source is created after GoToCheckout and cleared after
                         // the await. Outside this window it is null, so completing it has no
@@ -292,7 +293,7 @@ namespace EvdeRio
                         await AccountService.Instance.ViewedFeatureImpressions();
 
                         var intent = new Intent(activity, typeof(DeliveryPassActivity));
-                        intent.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.FreeTrialAvaliablePopup));
+                        intent.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.DPFreeTrial));
                         activity.StartActivityForResult(intent, HelperMethods.Request_Code_DeliveryPass);
                         activity.OverridePendingTransition(Resource.Animation.anim_slide_in_left, Resource.Animation.anim_slide_out_left);
                     }
@@ -443,16 +444,16 @@ namespace EvdeRio
         {
             AnalyticsService.TrackDeliveryPassLinkClick();
             var activity = RegisterActivity.CurrentActivity;
-            DeliveryPassType type = DeliveryPassType.DefaultDO;
+            DeliveryPassType type = DeliveryPassType.DPPlans;
             // Eligible users see the free trial, and everyone else sees the subscription options.
             // The DefaultDO starting value is always replaced.
             if (CartService.Instance._cachedCartDetail.DpFreeTrialEligible)
             {
-                type = DeliveryPassType.FreeTrial;
+                type = DeliveryPassType.DPFreeTrial;
             }
             else
             {
-                type = DeliveryPassType.SubscriptionJoinOptions;
+                type = DeliveryPassType.DPPlans;
             }
 
             var intent = new Intent(activity, typeof(DeliveryPassActivity));
@@ -1048,26 +1049,26 @@ namespace EvdeRio
             int option = 0;
             switch (checkoutOption)
             {
-                case CheckoutOption.Delivery:
-                    option = Resource.String.checkout_delivery;
+                case CheckoutOption.DeliveryAddress:
+                    option = Resource.String.address;
                     break;
-                case CheckoutOption.Pickup:
-                    option = Resource.String.checkout_pickup;
+                case CheckoutOption.DeliveryTime:
+                    option = Resource.String.deliveryTime;
                     break;
-                case CheckoutOption.PaymentMethod:
-                    option = Resource.String.checkout_payment_method;
+                case CheckoutOption.Payment:
+                    option = Resource.String.payment;
                     break;
-                case CheckoutOption.Verify:
-                    option = Resource.String.checkout_verify;
+                case CheckoutOption.VerifyDeliveryInfo:
+                    option = Resource.String.addNewAddress;
                     break;
-                case CheckoutOption.Address:
-                    option = Resource.String.checkout_address;
+                case CheckoutOption.Tip:
+                    option = Resource.String.addATip;
                     break;
-                case CheckoutOption.Timeslot:
-                    option = Resource.String.checkout_timeslot;
+                case CheckoutOption.DeliveryInstructions:
+                    option = Resource.String.deliveryinstructionsChange;
                     break;
-                case CheckoutOption.Login:
-                    option = Resource.String.checkout_login;
+                case CheckoutOption.MobileNumber:
+                    option = Resource.String.editpushnotifications;
                     break;
             }
 
@@ -1190,7 +1191,7 @@ namespace EvdeRio
                             }
                             else
                             {
-                                GoToCheckout(CheckoutOption.Address);
+                                GoToCheckout(CheckoutOption.DeliveryAddress);
                             }
                         };
                     }
@@ -1215,7 +1216,7 @@ namespace EvdeRio
                             }
                             else
                             {
-                                GoToCheckout(CheckoutOption.Timeslot);
+                                GoToCheckout(CheckoutOption.DeliveryTime);
                             }
                         };
                     }
@@ -1236,7 +1237,7 @@ namespace EvdeRio
                         {
                             var intent = new Intent(activity, typeof(CheckoutActivity));
                             intent.PutExtra("CheckoutOption", Resource.String.checkout_payment_method);
-                            intent.PutExtra("paymentViewType", JsonHelper.Serialize(PaymentViewType.CheckoutFailureView));
+                            intent.PutExtra("paymentViewType", JsonHelper.Serialize(PaymentViewType.FailedPayment));
                             activity.StartActivityForResult(intent, HelperMethods.Request_Code_Checkout);
                             activity.OverridePendingTransition(Resource.Animation.anim_slide_in_left, Resource.Animation.anim_slide_out_left);
 
@@ -1560,7 +1561,7 @@ namespace EvdeRio
             }
         }
 
-        public void ShowPaymentsPage(PaymentViewType paymentViewType = PaymentViewType.ListView)
+        public void ShowPaymentsPage(PaymentViewType paymentViewType = PaymentViewType.Standard)
         {
             var activity = RegisterActivity.CurrentActivity;
             if (activity != null && !activity.IsFinishing)
@@ -1598,7 +1599,7 @@ namespace EvdeRio
             RegisterActivity.CurrentActivity.StartActivityForResult(scanCardIntent, 101);
         }
 
-        public void ShowAddressPage(AddressViewType addressViewType = AddressViewType.InitialView)
+        public void ShowAddressPage(AddressViewType addressViewType = AddressViewType.Standard)
         {
             var activity = RegisterActivity.CurrentActivity;
             if (activity != null && !activity.IsFinishing)
@@ -1638,7 +1639,7 @@ namespace EvdeRio
             if (activity != null && !activity.IsFinishing)
             {
                 var intent = new Intent(activity, typeof(DeliveryPassActivity));
-                intent.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.FreeTrialSuccessScreen));
+                intent.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.DPFreeTrialSuccess));
                 activity.StartActivityForResult(intent, 121);
                 activity.OverridePendingTransition(Resource.Animation.anim_slide_in_left, Resource.Animation.anim_slide_out_left);
             }
@@ -1660,17 +1661,17 @@ namespace EvdeRio
             var activity = RegisterActivity.CurrentActivity;
             if (activity != null && !activity.IsFinishing)
             {
-                DeliveryPassType type = DeliveryPassType.CancelScreen;
+                DeliveryPassType type = DeliveryPassType.DPSettings;
                 // Active or pending passes go to the cancel screen. Only users with no pass status
                 // who are not trial eligible see join options, and everyone else also gets the
                 // cancel screen.
                 if (AccountService.Instance.IsDPActiveOrPending())
                 {
-                    type = DeliveryPassType.CancelScreen;
+                    type = DeliveryPassType.DPSettings;
                 }
                 else if (AccountService.Instance.DeliveryPassInfo?.DeliveryPassStatus == null && !CartService.Instance._cachedCartDetail.DpFreeTrialEligible)
                 {
-                    type = DeliveryPassType.JoinOptionsScreen;
+                    type = DeliveryPassType.DPPlans;
                 }
 
                 var intent = new Intent(activity, typeof(DeliveryPassActivity));

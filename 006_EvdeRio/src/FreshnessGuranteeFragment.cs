@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using BELLERIA.Data;
-using Talvador.Droid.Fragment;
 using AndroidX.AppCompat.Widget;
 
 namespace EvdeRio

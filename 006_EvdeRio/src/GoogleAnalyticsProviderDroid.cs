@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.Gms.Analytics;
 using BELLERIA.Data;
-using BELLERIA.Data.Refine;
+using static BELLERIA.Data.Refine;
 using Akamai;
 using Android.OS;
 using Xamarin.Forms;

@@ -10,7 +10,6 @@ using Talvador.Droid.Shared;
 using Rg.Plugins.Popup.Extensions;
 using Android.Net;
 using Android.Content;
-using SharedForms.Analytics.FDAnalytics;
 using Xamarin.Forms;
 using Android.Views;
 using Android.Widget;

@@ -139,7 +139,7 @@ namespace EvdeRio
         void OnFAQlinkClick(object sender, EventArgs e)
         {
             Dismiss();
-            var settingsFragment = new AccountFAQOptionFragment();
+            var settingsFragment = Xamarin.Forms.Platform.Android.PageExtensions.CreateSupportFragment(new SharedForms.Views.FAQPage(), Activity);
             if (IsAdded)
             {
                 Activity.SupportFragmentManager.BeginTransaction()

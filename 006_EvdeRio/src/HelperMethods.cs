@@ -23,6 +23,7 @@ using Android.Text;
 using Android.Views;
 using static Android.App.ActionBar;
 using View = Android.Views.View;
+using Activity = Android.App.Activity;
 using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
 using FragmentManager = AndroidX.Fragment.App.FragmentManager;
 
@@ -35,6 +36,43 @@ namespace EvdeRio
     /// </summary>
     public class HelperMethods
     {
+        // Activity request codes, from FDConstants; the numbers are the ones other screens compare against.
+        public enum RequestCodes
+        {
+            AddToCart = FDConstants.START_LOGINACTIVITY_FROM_SHOP,
+            HomeCart = FDConstants.START_LOGINACTIVITY_FROM_CART,
+            HomeMe = FDConstants.START_LOGINACTIVITY_FROM_ME,
+            HomeProductDetail = FDConstants.START_LOGINACTIVITY_FROM_HOME,
+            Modify_Order_Successful = FDConstants.ORDER_CONFIRMED,
+            Timeslot_Reservation = FDConstants.TIMESLOT_RESERVATION,
+            Delivery_pass = FDConstants.DELIVERY_PASS,
+            Help_Web = FDConstants.START_HELP_ACTIVITY,
+            AddNewPayment = FDConstants.HPF_ACTIVITY,
+            AddDonation = FDConstants.START_LOGINACTIVITY_FROM_DONATION,
+        }
+        public const int Request_Code_Login = FDConstants.START_LOGINACTIVITY_FROM_CART;
+        public const int Request_Code_Login_From_AddToCart = FDConstants.START_LOGINACTIVITY_FROM_HOME;
+        public const int Request_Code_Login_From_Donation = FDConstants.START_LOGINACTIVITY_FROM_DONATION;
+        public const int Request_Code_FDShopFragment = FDConstants.START_PICKLIST_ACTIVITY;
+        public const int Request_Code_SubCategoryActivity = FDConstants.START_SHOPACTIVITY;
+        public const int Request_Code_Order_Stop = FDConstants.START_WISMO_ACTIVITY;
+        public const int Request_Code_OrderComplete = FDConstants.ORDER_CONFIRMED;
+        public const int Request_Code_Checkout = FDConstants.START_CHECKOUTACTIVITY;
+        public const int Request_Code_Checkout_DP = FDConstants.DP_CHECKOUT_FROM_ME;
+        public const int Request_Code_Timeslot = FDConstants.TIMESLOT_RESERVATION;
+        public const int Request_Code_Timeslot_Confirmation = FDConstants.TIMESLOT_RESERVATION_CONFIRMED;
+        public const int Request_Code_DeliveryPass = FDConstants.DELIVERY_PASS;
+        public const int Request_Code_CreditRequest = FDConstants.CREDIT_REQUEST;
+        public const int Request_Code_MyStoreSelection = FDConstants.MYSTOREACTIVITY;
+        public const int Request_Code_Pending_orders_landing = FDConstants.PENDING_ORDERS_ACTIVITY;
+        public const int Request_Code_HPF_Activty = FDConstants.HPF_ACTIVITY;
+        public const int Request_Code_SearchActivity = FDConstants.START_SEARCHACTIVITY;
+        public const int Request_Code_pdp = FDConstants.START_PRODUCTDETAILACTIVITY;
+        // Shared-preference keys of the "screen is open" flags.
+        public const string isMyStoreOpen = "isMyStoreOpen";
+        public const string isPDPOpen = "isPDPOpen";
+        public const string isRgPopupOpen = "isRgPopupOpen";
+
         /// <summary>
         /// Holds the last dialog opened by LoadWebViewPopup so the static close handler can dismiss
         /// it. Opening a second popup replaces it.
@@ -55,28 +93,27 @@ namespace EvdeRio
         public static FragmentManager FragmentManager { get; set; }
 
 		/// <summary>
-		/// Maps a global tab to its bottom-navigation item id. Note the shifted mapping: Browse
-		/// goes to item_home and CreateList goes to item_browse. Any unlisted tab returns 0, which
-		/// matches no menu item.
+		/// Maps a global tab to its bottom-navigation item id (the bottom_navigation menu's ids). Any
+		/// unlisted tab returns 0, which matches no menu item.
 		/// </summary>
 		public static int GetNavItemId (GlobalTabSection globalTab)
 		{
 			int navItemId = 0;
 			switch (globalTab) {
+				case GlobalTabSection.Home:
+					navItemId = Resource.Id.btnHome;
+					break;
 				case GlobalTabSection.Browse:
-					navItemId = Resource.Id.item_home;
+					navItemId = Resource.Id.btnShop;
 					break;
-				case GlobalTabSection.CreateList:
-					navItemId = Resource.Id.item_browse;
-					break;
-				case GlobalTabSection.MyPreviousLists:
-					navItemId = Resource.Id.item_history;
+				case GlobalTabSection.Bag:
+					navItemId = Resource.Id.btnCart;
 					break;
 				case GlobalTabSection.Search:
-					navItemId = Resource.Id.item_search;
+					navItemId = Resource.Id.btnSearch;
 					break;
-				case GlobalTabSection.Account:
-					navItemId = Resource.Id.item_account;
+				case GlobalTabSection.MyStore:
+					navItemId = Resource.Id.btnMe;
 					break;
 			}
 			return navItemId;

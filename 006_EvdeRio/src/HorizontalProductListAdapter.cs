@@ -9,14 +9,13 @@ using Android.Text;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using APIConstants;
 using Talvador.Core;
 using Talvador.Droid.Shared;
 using BELLERIA.Data;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using FragmentActivity = AndroidX.Fragment.App.FragmentActivity;
 using Picasso = Square.Picasso.Picasso;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.AppCompat.App;
 
@@ -55,7 +54,7 @@ namespace EvdeRio
         /// </summary>
         private async void LoadCart()
         {
-            this.cartDetail = await CartService.Instance.GetCartDetailCached(checkDlvPassOrder: false);
+            this.cartDetail = await CartService.Instance.GetCartDetailCached();
         }
 
         public override int ItemCount
@@ -390,7 +389,7 @@ namespace EvdeRio
             }
 
             // Refreshes the cart before AddToCart so quantities are computed against current data.
-            this.cartDetail = await CartService.Instance.GetCartDetailCached(checkDlvPassOrder: false);
+            this.cartDetail = await CartService.Instance.GetCartDetailCached();
             // Only one quick-add stepper stays open across the strip; the previous one closes
             // before this holder is recorded.
             HideCurrentQuickAdd();
@@ -447,7 +446,7 @@ namespace EvdeRio
 
         async void QuickDecrementFromCart(ProductViewHolder holder)
         {
-            cartDetail = await CartService.Instance.GetCartDetailCached(checkDlvPassOrder: false);
+            cartDetail = await CartService.Instance.GetCartDetailCached();
 
             decimal currentQuantity = 0;
             if (!string.IsNullOrEmpty(holder.QuickAddCurrentQuantity.Text))
@@ -476,7 +475,7 @@ namespace EvdeRio
 
         async void QuickIncrementCart(ProductViewHolder holder)
         {
-            cartDetail = await CartService.Instance.GetCartDetailCached(checkDlvPassOrder: false);
+            cartDetail = await CartService.Instance.GetCartDetailCached();
 
             decimal currentQuantity = 0;
             if (!string.IsNullOrEmpty(holder.QuickAddCurrentQuantity.Text))
@@ -517,7 +516,7 @@ namespace EvdeRio
             // bundle mode.
             if (!HelperMethods.GetSharedBooleanData("isPDPOpen",this.context) && product != null && !this.bundleMode)
             {
-                FormsHelperMethods.FormsHelper.ShowPDP(product,0,false,null,false);
+                FormsHelper.ShowPDP(product,0,false,null,false);
             }                
         }
 

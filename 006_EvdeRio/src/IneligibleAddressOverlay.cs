@@ -17,12 +17,9 @@ using Android.Text;
 using Android.Text.Method;
 using Android.Text.Style;
 using Android.Media;
-using Android.Hardware;
 using Android.Util;
 using static Android.Graphics.BitmapFactory;
 
-using static Talvador.Core.NetworkHelper;
-using static Talvador.Droid.Shared.HelperMethods;
 using AView = Android.Views.View;
 using Android.App;
 

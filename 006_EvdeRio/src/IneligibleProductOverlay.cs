@@ -11,7 +11,7 @@ using Android.Widget;
 
 using AndroidX.Fragment.App;
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 
 namespace EvdeRio
 {
@@ -128,7 +128,7 @@ namespace EvdeRio
         {
             // Dismissed first so the overlay does not stay on top of the cart tab.
             Dismiss();
-            FormsHelper.SwitchToTab(GlobalTabSection.MyCart, null); // go to cart tab            
+            FormsHelper.SwitchToTab(GlobalTabSection.Bag, null); // go to cart tab            
         }
 
         private void CloseOverlay(object sender, EventArgs e)

@@ -17,20 +17,9 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.Core.App;
 using AndroidX.Fragment.App;
 using Java.Lang;
-using Talvador.Core.Extensions;
 using Talvador.Droid.Shared;
-using FD.Core;
 using BELLERIA.Data;
-using EvdeRio.Droid.Fragments;
-using SharedForms.Events;
 using SharedForms.Interfaces;
-using SharedForms.Resources;
-using Xamarin.Auth.Presenters;
-using Xamarin.Facebook.Widget;
-using EvdeRio.Shared.Views.Account;
-using BELLERIA.Data.SingleSignOn;
-using BELLERIA.Data.Models;
-using SharedForms.Views.Clp;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -38,12 +27,10 @@ using System.Threading.Tasks;
 using Xamarin.Facebook;
 using Xamarin.Facebook.Login;
 using Talvador.Core;
-using FD.Shell;
 using Android.Gms.Auth;
 using Xamarin.Forms.Platform.Android;
 using SharedForms.Views.Account;
 using Rg.Plugins.Popup;
-using EvdeRio.Shared.Views.Delivery;
 
 namespace EvdeRio
 {
@@ -117,6 +104,8 @@ namespace EvdeRio
             this.RequestedOrientation = Resources.GetBoolean(Resource.Boolean.isTablet) ? Android.Content.PM.ScreenOrientation.FullUser : Android.Content.PM.ScreenOrientation.Portrait;
 
             SetContentView(Resource.Layout.shared_login_screen);
+            // The hosted LoginPage reaches this screen's Google and Facebook sign-in through ISocialLogin.
+            Xamarin.Forms.DependencyService.RegisterSingleton<ISocialLogin>(this);
 
             var toolbar = FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.sharedLoginScreenToolbar);
             SetSupportActionBar(toolbar);
@@ -200,14 +189,14 @@ namespace EvdeRio
             {
                 case HelperMethods.AccessMode.Login:
                     signInMode = SignInMode.SignIn;
-                    signInModeArgs = SignInModeEnum.Inital;
+                    signInModeArgs = SignInModeEnum.SignIn;
                     break;
                 case HelperMethods.AccessMode.CreateAccount:
                     signInMode = SignInMode.CreateAccount;
-                    signInModeArgs = SignInModeEnum.Inital;
+                    signInModeArgs = SignInModeEnum.SignIn;
                     break;
                 default:
-                    signInModeArgs = SignInModeEnum.Inital;
+                    signInModeArgs = SignInModeEnum.SignIn;
                     break;
             }
             

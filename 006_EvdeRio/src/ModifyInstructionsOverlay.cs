@@ -6,7 +6,7 @@ using Android.OS;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Android.Text.Method;
 using Android.Graphics;
 using Talvador.Droid.Shared;

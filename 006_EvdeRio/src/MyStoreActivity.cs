@@ -22,7 +22,7 @@ using EvdeRio.IOS.Forms;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Views;
 using SharedForms.Views.CreditRequest;
 using Xamarin.Forms.Platform.Android;
@@ -175,7 +175,7 @@ namespace EvdeRio
                         break;
 
                     case "Delivery Addresses":
-                        AddressViewType addressViewType = AddressViewType.MyStore;
+                        AddressViewType addressViewType = AddressViewType.Standard;
                         if (Intent.HasExtra("addressViewType"))
                         {
                             // The extra overrides the MyStore default for address screens opened
@@ -187,7 +187,7 @@ namespace EvdeRio
                         break;
 
                     case "Payment Methods":
-                        PaymentViewType paymentViewType = PaymentViewType.MyStore;
+                        PaymentViewType paymentViewType = PaymentViewType.Standard;
                         if (Intent.HasExtra("paymentViewType"))
                         {
                             paymentViewType = Intent.GetStringExtra("paymentViewType").Deserialize<PaymentViewType>();
@@ -334,7 +334,7 @@ namespace EvdeRio
                     {
                         // Only thrown if cts is cancelled; the catch below then hides the spinner.
                         cts?.Token.ThrowIfCancellationRequested();
-                        FormsHelper.SwitchToTab(GlobalTabSection.ShopAgain, null);
+                        FormsHelper.SwitchToTab(GlobalTabSection.Bag, null);
                     }
                     // Runs whenever the modify succeeds, even if the app went to the background
                     // meanwhile.

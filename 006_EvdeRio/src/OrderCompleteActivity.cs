@@ -25,7 +25,7 @@ using Google.Android.Material.ProgressIndicator;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;

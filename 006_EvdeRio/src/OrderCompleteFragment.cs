@@ -5,7 +5,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using System.Collections.Generic;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Talvador.Droid.Shared;
 using BELLERIA.Data;
 using System.Linq;
@@ -175,7 +175,7 @@ namespace EvdeRio
                     {
                         switch (orderDetail.PaymentMethod.Source)
                         {
-                            case PaymentMethodSource.CreditCard:
+                            case PaymentMethodSource.User:
                                 // Stripping "X" from the masked number leaves only the visible
                                 // digits, e.g. "XXXXXXXX1234" becomes "1234".
                                 paymentMethod.Text = orderDetail.PaymentMethod.CardTypeFormatted + " ending in " + orderDetail.PaymentMethod.MaskedAccountNumber.Replace("X", "");
@@ -265,7 +265,7 @@ namespace EvdeRio
 
 
 
-            CartAdapter adapter = new CartAdapter(cartViewModel, Activity, isOrderComplete: true);
+            CartAdapter adapter = new CartAdapter(cartViewModel, Activity, isCalledfromOrder: true);
             adapter.showManualDivider = true;
             adapter.disableAddToCart = true;
 
@@ -416,7 +416,7 @@ namespace EvdeRio
         {
             if (Activity != null)
             {
-                FormsHelper.SwitchToTab(GlobalTabSection.MyOrders, "Order History");
+                FormsHelper.SwitchToTab(GlobalTabSection.MyStore, "Order History");
             }
         }
 

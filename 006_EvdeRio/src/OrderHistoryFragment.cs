@@ -5,7 +5,7 @@ using AndroidX.Fragment.App;
 using Android.OS;
 using Android.Widget;
 using Android.Views;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using BELLERIA.Data;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using AndroidX.AppCompat.App;
@@ -62,7 +62,7 @@ namespace EvdeRio
             var btnShopNow = view.FindViewById<Button>(Resource.Id.btnShopNow);
             liveChatLayout = view.FindViewById<RelativeLayout>(Resource.Id.chat_layout);
             liveChatLayout.Click += Live_chat_Click;
-            btnShopNow.Click += (sender, e) => { FormsHelperMethods.FormsHelper.SwitchToTab(GlobalTabSection.SHOP, null); };
+            btnShopNow.Click += (sender, e) => { FormsHelper.SwitchToTab(GlobalTabSection.Shop, null); };
             // This handler is never removed, and it only redraws rows through whichever adapter
             // the fragment currently holds; after OnDestroyView the null adapter makes it do
             // nothing.

@@ -207,7 +207,7 @@ namespace EvdeRio
                 holder.FirstLine.Typeface = FontHelper.SecondaryTypeface;
                 holder.SecondLine.Typeface = FontHelper.SecondaryTypeface;
 
-                if (mode == PaymentViewType.SelectPayment || isDCSEnabled == true || mode == PaymentViewType.EditList)
+                if (mode == PaymentViewType.FromCheckout || isDCSEnabled == true || mode == PaymentViewType.FromDPSettings)
                 {
                     var checkBox = convertView.FindViewById<RadioButton>(Resource.Id.cbSelected);
                     checkBox.Visibility = ViewStates.Visible;
@@ -219,7 +219,7 @@ namespace EvdeRio
                         checkBox.Checked = false;
                 }
 
-                if (mode == PaymentViewType.Standard|| mode == PaymentViewType.SelectPayment)
+                if (mode == PaymentViewType.Standard|| mode == PaymentViewType.FromCheckout)
                 {
                     holder.EditButton.Visibility = ViewStates.Visible;
                 }

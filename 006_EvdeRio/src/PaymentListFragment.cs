@@ -9,10 +9,9 @@ using BELLERIA.Data;
 using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
 using Android.Content;
-using System.Web.Services;
 using System.Collections.Generic;
 using Talvador.Droid.Shared;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System.Threading.Tasks;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using AndroidX.AppCompat.Widget;
@@ -60,7 +59,7 @@ namespace EvdeRio
 
 		}
 
-		public PaymentListFragment(int containerId, PaymentViewType mode = PaymentViewType.myAccountPayment)
+		public PaymentListFragment(int containerId, PaymentViewType mode = PaymentViewType.Standard)
 		{
 			this.containerId = containerId;
 			this.mode = mode;
@@ -159,7 +158,7 @@ namespace EvdeRio
 			// Per e-mail, do not show radio button unless linked and DCS is enabled
 			if (!PaymentService.IsPaypalLinked)
 				payPalRadioButton.Visibility = ViewStates.Gone;
-			else if (isDCSEnabled || mode == PaymentViewType.CheckoutPaymentList)
+			else if (isDCSEnabled || mode == PaymentViewType.FromCheckout)
 			{
 				payPalRadioButton.Visibility = ViewStates.Visible;
 				if (currentPayment != null && currentPayment.IsMasterPass)
@@ -280,7 +279,7 @@ namespace EvdeRio
 					var fdrMasterPassFragment = new FDRMasterPassFragment(_checkoutResponse, updateCallback);
 					// During checkout, the Masterpass fragment replaces this screen in its own
 					// container. Elsewhere it goes into the pass-lock frame.
-					if (mode == PaymentViewType.CheckoutPaymentList)
+					if (mode == PaymentViewType.FromCheckout)
 					{
 						this.Activity.SupportFragmentManager.BeginTransaction().Replace(this.containerId, fdrMasterPassFragment).AddToBackStack(null).Commit();
 					}
@@ -350,11 +349,11 @@ namespace EvdeRio
 				string isAccountLevel = "N";
 				// Tapping the already selected payment does nothing, except in CBRSettings mode
 				// where it is resent.
-				if (item.Id != this.paymentResponse?.SelectedId || this.mode == PaymentViewType.CBRSettings)
+				if (item.Id != this.paymentResponse?.SelectedId || this.mode == PaymentViewType.FromDPSettings)
 				{
 					if (isDCSEnabled)
 					{
-						if (this.mode == PaymentViewType.CheckoutPaymentList)
+						if (this.mode == PaymentViewType.FromCheckout)
 						{
 							// During checkout, only debit cards and bank accounts trigger the
 							// default prompt; a credit card is set for this order only ("N").
@@ -366,17 +365,17 @@ namespace EvdeRio
 								}
 							}
 						}
-						else if (this.mode == PaymentViewType.myAccountPayment || this.mode == PaymentViewType.CBRSettings)
+						else if (this.mode == PaymentViewType.Standard || this.mode == PaymentViewType.FromDPSettings)
 						{
 							isAccountLevel = "Y";
 						}
 					}
 					// Outside checkout and CBRSettings, a tap with DCS off changes nothing.
-					if (this.mode == PaymentViewType.CheckoutPaymentList || isDCSEnabled || this.mode == PaymentViewType.CBRSettings)
+					if (this.mode == PaymentViewType.FromCheckout || isDCSEnabled || this.mode == PaymentViewType.FromDPSettings)
 					{
 						SetPayment(item, isAccountLevel);
 					}
-					if (this.mode == PaymentViewType.CBRSettings)
+					if (this.mode == PaymentViewType.FromDPSettings)
 					{
 						//refresh delivery pass info
 						var dlvPassResponse = await AccountService.Instance.GetDeliveryPassInfo();
@@ -398,7 +397,7 @@ namespace EvdeRio
 				CheckoutPaymentMethodSetResponse response = await PaymentService.Instance.SetPayment(payment, isAccountLevel);
 				// This mode stores the response for OnDestroy and closes the activity whether or
 				// not the response has errors.
-				if (this.mode == PaymentViewType.CheckoutPaymentViaPostAddress)
+				if (this.mode == PaymentViewType.FailedPayment)
 				{
 					newPaymentResponse = response;
 					payment_list_progress.Visibility = ViewStates.Gone;
@@ -593,7 +592,7 @@ namespace EvdeRio
 			base.OnDestroy();
 			// The awaiting caller always gets a result. It is an error response when no new
 			// payment was chosen, so checkout cannot go on without one.
-			if (this.mode == PaymentViewType.CheckoutPaymentViaPostAddress)
+			if (this.mode == PaymentViewType.FailedPayment)
 			{
 				if (newPaymentResponse == null)
 				{

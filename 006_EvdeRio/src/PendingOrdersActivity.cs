@@ -11,7 +11,7 @@ using Android.Widget;
 using Talvador.Core;
 using Talvador.Droid.Shared;
 using BELLERIA.Data;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Views;
 using SharedForms.Views.Home;
 using Xamarin.Forms;
@@ -114,7 +114,7 @@ namespace EvdeRio
                     {
                         cts?.Token.ThrowIfCancellationRequested();
                        
-                        FormsHelper.SwitchToTab(GlobalTabSection.MOBILE_HOME_ORDERS, null);
+                        FormsHelper.SwitchToTab(GlobalTabSection.Bag, null);
                     }
                     UpdateModifyCounter(false);
                 }

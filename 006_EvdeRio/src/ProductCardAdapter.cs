@@ -11,10 +11,9 @@ using Android.Views;
 using Android.Content;
 using Talvador.Core;
 using Android.Views.InputMethods;
-using Talvador.Droid.Views;
 using Talvador.Droid.Shared;
 using BELLERIA.Data;
-using BELLERIA.Data.Refine;
+using static BELLERIA.Data.Refine;
 using Product = BELLERIA.Data.Product;
 using Constants = Talvador.Core.Constants;
 using Square.Picasso;
@@ -280,7 +279,7 @@ namespace EvdeRio
                             ProductRowClick(sender, e);
                         };
                     }
-                    holder = new ProductViewHolder(convertView);
+                    holder = new ProductViewHolder(convertView, null);
                     // Measured once, from the first inflated cell, and reused for every later
                     // image target, so a change to isGridView after that keeps the old width.
                     if (itemWidth == 0)
@@ -318,7 +317,7 @@ namespace EvdeRio
                 {
                     holder.ItemView.Click += (a, b) =>
                     {
-                        addTocartObj.ShowProduct(holder.product);
+                        addTocartObj.ShowProduct(holder.product, 0);
                         // ContentBeaconFired lives on the product, so the content beacon fires at
                         // most once per product object, even across cells.
                         if (holder.product.ContentBeacon != null && !holder.product.ContentBeaconFired)

@@ -7,7 +7,6 @@ using Android.Content;
 using Android.Views;
 using Android.Net;
 using Android.Graphics;
-using Android.Opengl;
 using Rg.Plugins.Popup.Extensions;
 using Android.Views.InputMethods;
 using Android.Runtime;
@@ -17,15 +16,11 @@ using Talvador.Droid.Shared;
 using BELLERIA.Data;
 using AndroidX.AppCompat.App;
 using Xamarin.Forms;
-using static SharedForms.Views.LoginPage;
 using AndroidX.AppCompat.Widget;
 using Android.Media;
 using static SharedForms.Views.ContactUsPage;
-using static SharedForms.Views.CheckoutDialogView;
 using SharedForms;
-using NP.AlgoliaSearch;
 using Android.Gms.Maps.Model;
-using SharedForms.Analytics.FDAnalytics;
 using static SharedForms.Interfaces.FormsHelperMethods;
 
 namespace EvdeRio

@@ -254,7 +254,7 @@ public class FDRProductDetailFragment : BaseProductDetailFragment
                         loadingBar.Visibility = ViewStates.Gone;
                         // The tap-to-save stays visible unless the clip succeeds, so the shopper
                         // can retry.
-                        if ((response != null) && (response.Status == ResponseStatus.Success))
+                        if ((response != null) && (response.Status == ResponseStatus.SUCCESS))
                         {
                             couponTapToSave.Visibility = ViewStates.Gone;
                         }

@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using Talvador.Droid.Shared;
-using Talvador.Droid.Shared.Calendar;
 using DSoft.Messaging;
 using BELLERIA.Data;
 using System;
@@ -18,10 +17,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Talvador.Core;
-using FD.View;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Square.Picasso;
-using static Android.Gms.Dynamite.DynamiteModule;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using AndroidX.RecyclerView.Widget;
 using LinearLayoutManager = AndroidX.RecyclerView.Widget.LinearLayoutManager;
@@ -377,7 +374,7 @@ namespace EvdeRio
 
         void ShowProduct(ProductViewHolder holder)
         {
-            FormsHelper.ShowPDP(holder?.product, addingToMyItems: false);
+            FormsHelper.ShowPDP(holder?.product);
         }
 
         protected void ShowLogo(bool logoVisible)

@@ -12,7 +12,6 @@ using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
 using Talvador.Droid.Shared;
-using Talvador.View;
 using BELLERIA.Data;
 using EvdeRio;
 using Square.Picasso;

@@ -17,7 +17,7 @@ using EvdeRio.IOS.Forms;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Views;
 using Xamarin.Forms;
 using AppCompatTextView = AndroidX.AppCompat.Widget.AppCompatTextView;

@@ -13,8 +13,8 @@ using DoorKit = Talvador.Droid.Shared.AlertHelperAndroid;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using FragmentManager = AndroidX.Fragment.App.FragmentManager;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
-using FormsHelperAndroid;
-using BELLERIA.Data.Refine;
+using static EvdeRio.FormsHelperAndroid;
+using static BELLERIA.Data.Refine;
 using BELLERIA.Data;
 using SharedForms.Models;
 using SharedForms.Views;
@@ -69,7 +69,7 @@ namespace EvdeRio
 
             // The Forms page is hosted as a support fragment; no commit is made once the activity
             // is finishing.
-            var fragment = searchProductsPage.CreateSupportFragment(this);
+            var fragment = Xamarin.Forms.Platform.Android.PageExtensions.CreateSupportFragment(searchProductsPage, this);
             if (!IsFinishing)
                 SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_layout, fragment).Commit();
             // Registered after the first commit, so the listener only sees later back stack
@@ -218,7 +218,7 @@ namespace EvdeRio
                 // Back at the root, the title set by an inner fragment is replaced by the search
                 // term again, and the search page view is counted again.
                 SupportActionBar.Title = searchTerm;
-                AnalyticsService.PageView("Search");
+                AnalyticsService.PageView("Search", "Standard");
             }
         }
 

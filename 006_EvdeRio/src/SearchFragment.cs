@@ -11,7 +11,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Talvador.Core;
-using Talvador.Binding.Client;
 using BELLERIA.Data;
 using AndroidX.RecyclerView.Widget;
 using Activity = Android.App.Activity;
@@ -19,7 +18,7 @@ using Android.App;
 using AndroidX.AppCompat.Widget;
 using Talvador.Droid.Shared;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
-using BELLERIA.Data.Refine;
+using static BELLERIA.Data.Refine;
 using System.Net.Security;
 
 namespace EvdeRio

@@ -11,7 +11,7 @@ using Talvador.Core;
 using AndroidX.AppCompat.Widget;
 using BELLERIA.Data;
 using Talvador.Droid.Shared;
-using BELLERIA.Data.Refine;
+using static BELLERIA.Data.Refine;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 
 namespace EvdeRio

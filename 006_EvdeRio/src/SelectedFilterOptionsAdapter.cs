@@ -9,7 +9,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Talvador.Droid.Shared;
-using BELLERIA.Data.Refine;
+using static BELLERIA.Data.Refine;
 
 namespace EvdeRio
 {

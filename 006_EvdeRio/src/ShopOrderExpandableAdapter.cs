@@ -139,7 +139,7 @@ namespace EvdeRio {
                 elv.ExpandGroup(groupPosition);
             }
             catch (Exception ex) {
-                ex.Warn();
+                InsightsHelper.Warn(ex);
             }
             return view;
         }
@@ -161,7 +161,7 @@ namespace EvdeRio {
                     if (hideDetails) {
                         convertView.Click += (sender, e) => { ProductRowClick(sender, e); };
                     }
-                    holder = new ProductViewHolder(convertView);
+                    holder = new ProductViewHolder(convertView, null);
                     if (holder.RecommendButton != null) {
                         holder.RecommendButton.Click += (sender, e) => {
                             holder.RecommendOverlay.Visibility = ViewStates.Gone;

@@ -12,7 +12,6 @@ using SharedForms.Views;
 using Xamarin.Forms.Platform.Android;
 using Talvador.Droid.Shared;
 using Xamarin.Forms;
-using BELLERIA.Data.Schema.Checkout.Request;
 using Android.Content;
 using Talvador.Core;
 using Android.Widget;
@@ -20,21 +19,14 @@ using Android.Text;
 using Android.Graphics;
 using Android.Content.PM;
 using BELLERIA.Data;
-using FormsHelperAndroid;
-using Xamarin.Forms.NRGExtensions.Tools;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static EvdeRio.FormsHelperAndroid;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using Activity = Android.App.Activity;
-using static BELLERIA.Data.HelperMethods;
 using Result = Android.App.Result;
 using ProgressHelperAndroid = Talvador.Droid.Shared.ProgressHelperAndroid;
-using static SharedForms.Models.BillingModel;
 using SharedForms.Models;
-using BELLERIA.Data.Schema.Home;
-using BELLERIA.Data.SelligentModels;
-using static SharedForms.Enums;
-using static SharedForms.Models.HttpClientHandlerData;
 using Plugin.CurrentActivity;
-using BELLERIA.Data.Refine;
+using static BELLERIA.Data.Refine;
 
 namespace EvdeRio
 {

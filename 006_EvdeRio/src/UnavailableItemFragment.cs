@@ -9,6 +9,7 @@ using Android.OS;
 using AndroidX.Fragment.App;
 using BELLERIA.Data;
 using AndroidX.AppCompat.Widget;
+using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 using Talvador.Droid.Shared;
 using Talvador.Core;
 
@@ -102,7 +103,7 @@ namespace EvdeRio
 
             View view = inflater.Inflate(Resource.Layout.fragment_unavailable_item, container, false);
             HelperMethods.HideKeyboard(Activity);
-            var adapter = new ProductCardAdapter((AndroidX.AppCompat.App.AppCompatActivity)Activity, productList, showAddButton: false);
+            var adapter = new ProductCardAdapter((AndroidX.AppCompat.App.AppCompatActivity)Activity, productList, null);
             adapter.hideForDiffAddress = true;
             view.FindViewById<ListView>(Resource.Id.unavailable_listview).Adapter = adapter;
             TextView confirmBtn = view.FindViewById<TextView>(Resource.Id.remove_btn);
@@ -149,7 +150,7 @@ namespace EvdeRio
         private void RevertAddress(object sender, EventArgs e)
         {
             progress_bar.Visibility = ViewStates.Visible;
-            ReconcileTask.SetResult(DarkStoreReconcileUserResponse.AddressRevert);
+            ReconcileTask.SetResult(DarkStoreReconcileUserResponse.OriginalAddress);
             RemoveFragments();
             progress_bar.Visibility = ViewStates.Gone;
             // Activity is looked up after RemoveFragments. On the CheckoutActivity path the
@@ -167,7 +168,7 @@ namespace EvdeRio
             progress_bar.Visibility = ViewStates.Visible;
             // The result is set before the cart refresh and fragment removal, so the address logic
             // can retry while the cart reloads here.
-            ReconcileTask.SetResult(DarkStoreReconcileUserResponse.RemoveNRetry);
+            ReconcileTask.SetResult(DarkStoreReconcileUserResponse.RemoveContinue);
             // Keeps the address the shopper just chose. When selectedAddress is null,
             // CurrentAddress is cleared.
             AddressService.Instance.CurrentAddress = selectedAddress;

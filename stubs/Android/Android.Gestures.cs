@@ -5,7 +5,7 @@ using Android.Runtime;
 namespace Android.Gestures {
 
 	[Register ("android/gesture/Gesture", DoNotGenerateAcw = true)]
-	public class Gesture : Java.Lang.Object {
+	public partial class Gesture : Java.Lang.Object {
 		protected Gesture (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }

@@ -5,7 +5,7 @@ using Android.Runtime;
 namespace Android.Media {
 
 	[Register ("android/media/AudioManager", DoNotGenerateAcw = true)]
-	public class AudioManager : Java.Lang.Object {
+	public partial class AudioManager : Java.Lang.Object {
 		protected AudioManager (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }

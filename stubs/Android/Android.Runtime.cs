@@ -21,7 +21,7 @@ namespace Android.Runtime {
 	}
 
 	[AttributeUsage (AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
-	public class RegisterAttribute : Attribute {
+	public partial class RegisterAttribute : Attribute {
 		public RegisterAttribute (string name)
 		{
 			Name = name;
@@ -42,13 +42,13 @@ namespace Android.Runtime {
 	}
 
 	[AttributeUsage (AttributeTargets.Field | AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.ReturnValue | AttributeTargets.Method, AllowMultiple = true)]
-	public class IntDefAttribute : Attribute {
+	public partial class IntDefAttribute : Attribute {
 		public string? Type { get; set; }
 		public string []? Fields { get; set; }
 	}
 
 	[AttributeUsage (AttributeTargets.Field | AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.ReturnValue | AttributeTargets.Method, AllowMultiple = true)]
-	public class StringDefAttribute : Attribute {
+	public partial class StringDefAttribute : Attribute {
 		public string? Type { get; set; }
 		public string []? Fields { get; set; }
 	}
@@ -67,7 +67,7 @@ namespace Android.Runtime {
 		public JValue (long value) : this () { j = value; }
 	}
 
-	public static class JNINativeWrapper {
+	public static partial class JNINativeWrapper {
 		public static Delegate CreateDelegate (Delegate dlg)
 		{
 			if (dlg == null)
@@ -81,7 +81,7 @@ namespace Android.Runtime {
 	/// object gives a new handle (so GetObject builds a new peer), other calls give 0, false or
 	/// null. Strings made by NewString are kept by handle and come back out of GetString.
 	/// </summary>
-	public static unsafe class JNIEnv {
+	public static unsafe partial class JNIEnv {
 		static long lastHandle = 0x10000;
 		static readonly ConcurrentDictionary<IntPtr, string> strings = new ConcurrentDictionary<IntPtr, string> ();
 		static readonly ConcurrentDictionary<string, IntPtr> classes = new ConcurrentDictionary<string, IntPtr> ();
@@ -291,7 +291,7 @@ namespace Android.Runtime {
 	// holds the items it was made from.
 
 	[Register ("java/util/ArrayList", DoNotGenerateAcw = true)]
-	public class JavaList<T> : Java.Lang.Object, IList<T> {
+	public partial class JavaList<T> : Java.Lang.Object, IList<T> {
 		readonly List<T> items;
 
 		public JavaList (IntPtr handle, JniHandleOwnership transfer)
@@ -335,7 +335,7 @@ namespace Android.Runtime {
 	}
 
 	[Register ("java/util/Collection", DoNotGenerateAcw = true)]
-	public class JavaCollection<T> : JavaList<T> {
+	public partial class JavaCollection<T> : JavaList<T> {
 		public JavaCollection (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 		public JavaCollection (IEnumerable<T> items) : base (items) { }
 
@@ -355,7 +355,7 @@ namespace Android.Runtime {
 	}
 
 	[Register ("java/util/HashSet", DoNotGenerateAcw = true)]
-	public class JavaSet<T> : JavaCollection<T> {
+	public partial class JavaSet<T> : JavaCollection<T> {
 		public JavaSet (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 		public JavaSet (IEnumerable<T> items) : base (new HashSet<T> (items)) { }
 
@@ -375,7 +375,7 @@ namespace Android.Runtime {
 	}
 
 	[Register ("java/lang/Object", DoNotGenerateAcw = true)]
-	public class JavaArray<T> : JavaList<T> {
+	public partial class JavaArray<T> : JavaList<T> {
 		public JavaArray (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 		public JavaArray (IEnumerable<T> items) : base (items) { }
 
@@ -395,7 +395,7 @@ namespace Android.Runtime {
 	}
 
 	[Register ("java/util/Collection", DoNotGenerateAcw = true)]
-	public class JavaCollection : Java.Lang.Object, ICollection {
+	public partial class JavaCollection : Java.Lang.Object, ICollection {
 		readonly ArrayList items;
 
 		public JavaCollection (IntPtr handle, JniHandleOwnership transfer)
@@ -433,7 +433,7 @@ namespace Android.Runtime {
 	}
 
 	[Register ("java/util/HashMap", DoNotGenerateAcw = true)]
-	public class JavaDictionary : Java.Lang.Object, IDictionary {
+	public partial class JavaDictionary : Java.Lang.Object, IDictionary {
 		readonly Hashtable items;
 
 		public JavaDictionary (IntPtr handle, JniHandleOwnership transfer)
@@ -479,7 +479,7 @@ namespace Android.Runtime {
 	}
 
 	[Register ("java/util/HashMap", DoNotGenerateAcw = true)]
-	public class JavaDictionary<K, V> : Java.Lang.Object, IDictionary<K, V> where K : notnull {
+	public partial class JavaDictionary<K, V> : Java.Lang.Object, IDictionary<K, V> where K : notnull {
 		readonly Dictionary<K, V> items;
 
 		public JavaDictionary (IntPtr handle, JniHandleOwnership transfer)
@@ -528,7 +528,7 @@ namespace Android.Runtime {
 	// Streams: each stands for a Java stream over the managed one.
 
 	[Register ("java/io/InputStream", DoNotGenerateAcw = true)]
-	public class InputStreamAdapter : Java.IO.InputStream {
+	public partial class InputStreamAdapter : Java.IO.InputStream {
 		public Stream BaseStream { get; }
 
 		public InputStreamAdapter (Stream stream)
@@ -545,7 +545,7 @@ namespace Android.Runtime {
 	}
 
 	[Register ("java/io/OutputStream", DoNotGenerateAcw = true)]
-	public class OutputStreamAdapter : Java.IO.OutputStream {
+	public partial class OutputStreamAdapter : Java.IO.OutputStream {
 		public Stream BaseStream { get; }
 
 		public OutputStreamAdapter (Stream stream)
@@ -561,10 +561,36 @@ namespace Android.Runtime {
 		}
 	}
 
-	public class XAPeerMembers : JniPeerMembers {
+	public partial class XAPeerMembers : JniPeerMembers {
 		public XAPeerMembers (string jniPeerTypeName, Type managedPeerType)
 			: base (jniPeerTypeName, managedPeerType)
 		{
+		}
+	}
+}
+
+namespace Android.Runtime {
+
+	[AttributeUsage (AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
+	public sealed partial class GeneratedEnumAttribute : Attribute {
+	}
+
+	[AttributeUsage (AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Constructor | AttributeTargets.Field)]
+	public sealed partial class PreserveAttribute : Attribute {
+		public bool AllMembers { get; set; }
+		public bool Conditional { get; set; }
+	}
+
+	public static partial class Extensions {
+		/// <summary>The object as the type asked for: itself when it is one, else a peer of that type over the same handle.</summary>
+		public static TResult JavaCast<TResult> (this IJavaObject instance) where TResult : class, IJavaObject
+		{
+			if (instance == null)
+				return null;
+			if (instance is TResult r)
+				return r;
+			return Java.Lang.Object.GetObject<TResult> (instance.Handle, JniHandleOwnership.DoNotTransfer)
+				?? throw new InvalidCastException ("Unable to convert instance of type '" + instance.GetType () + "' to type '" + typeof (TResult) + "'.");
 		}
 	}
 }

@@ -5,7 +5,7 @@ using Android.Runtime;
 namespace Android.Telephony {
 
 	[Register ("android/telephony/TelephonyManager", DoNotGenerateAcw = true)]
-	public class TelephonyManager : Java.Lang.Object {
+	public partial class TelephonyManager : Java.Lang.Object {
 		protected TelephonyManager (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }

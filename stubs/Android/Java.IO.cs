@@ -1,5 +1,6 @@
 // Stand-in for the Android platform (device not available here): Java.IO as the bindings name it.
 using System;
+using System.Linq;
 using Android.Runtime;
 using Java.Interop;
 
@@ -26,39 +27,71 @@ namespace Java.IO {
 	}
 
 	[Register ("java/io/IOException", DoNotGenerateAcw = true)]
-	public class IOException : Java.Lang.Exception {
+	public partial class IOException : Java.Lang.Exception {
 		protected IOException (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
+		public IOException (string message) : base (message) { }
 	}
 
 	[Register ("java/io/File", DoNotGenerateAcw = true)]
-	public class File : Java.Lang.Object, ISerializable {
+	public partial class File : Java.Lang.Object, ISerializable {
 		protected File (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
+		public File (string pathname) { Path = pathname ?? ""; }
+		public File (string parent, string child) : this (System.IO.Path.Combine (parent ?? "", child ?? "")) { }
+		public File (File parent, string child) : this (parent?.Path, child) { }
+
+		public string Path { get; } = "";
+		public string AbsolutePath => System.IO.Path.GetFullPath (Path);
+		public string CanonicalPath => AbsolutePath;
+		public string Name => System.IO.Path.GetFileName (Path);
+		public string Parent => System.IO.Path.GetDirectoryName (AbsolutePath);
+		public File ParentFile => Parent == null ? null : new File (Parent);
+		public bool Exists () => System.IO.File.Exists (Path) || System.IO.Directory.Exists (Path);
+		public bool IsDirectory => System.IO.Directory.Exists (Path);
+		public bool IsFile => System.IO.File.Exists (Path);
+		public long Length () => System.IO.File.Exists (Path) ? new System.IO.FileInfo (Path).Length : 0;
+		public long LastModified () => Exists () ? new DateTimeOffset (System.IO.File.GetLastWriteTimeUtc (Path)).ToUnixTimeMilliseconds () : 0;
+		public bool Mkdir () { System.IO.Directory.CreateDirectory (Path); return true; }
+		public bool Mkdirs () => Mkdir ();
+		public bool Delete ()
+		{
+			if (System.IO.File.Exists (Path)) { System.IO.File.Delete (Path); return true; }
+			if (System.IO.Directory.Exists (Path)) { System.IO.Directory.Delete (Path, true); return true; }
+			return false;
+		}
+		public string [] List () => IsDirectory ? System.IO.Directory.GetFileSystemEntries (Path).Select (System.IO.Path.GetFileName).ToArray () : null;
+		public File [] ListFiles () => IsDirectory ? System.IO.Directory.GetFileSystemEntries (Path).Select (p => new File (p)).ToArray () : null;
+		public override string ToString () => Path;
+	}
+
+	[Register ("java/io/FileNotFoundException", DoNotGenerateAcw = true)]
+	public partial class FileNotFoundException : IOException {
+		public FileNotFoundException (string message) : base (message) { }
 	}
 
 	[Register ("java/io/Writer", DoNotGenerateAcw = true)]
-	public abstract class Writer : Java.Lang.Object, ICloseable {
+	public abstract partial class Writer : Java.Lang.Object, ICloseable {
 		protected Writer (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 
 	[Register ("java/io/InputStream", DoNotGenerateAcw = true)]
-	public abstract class InputStream : Java.Lang.Object, ICloseable {
+	public abstract partial class InputStream : Java.Lang.Object, ICloseable {
 		protected InputStream (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 		public InputStream () { }
 	}
 
 	[Register ("java/io/OutputStream", DoNotGenerateAcw = true)]
-	public abstract class OutputStream : Java.Lang.Object, ICloseable {
+	public abstract partial class OutputStream : Java.Lang.Object, ICloseable {
 		protected OutputStream (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 		public OutputStream () { }
 	}
 
 	[Register ("java/io/FilterInputStream", DoNotGenerateAcw = true)]
-	public class FilterInputStream : InputStream {
+	public partial class FilterInputStream : InputStream {
 		protected FilterInputStream (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 
 	[Register ("java/io/FilterOutputStream", DoNotGenerateAcw = true)]
-	public class FilterOutputStream : OutputStream {
+	public partial class FilterOutputStream : OutputStream {
 		protected FilterOutputStream (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }

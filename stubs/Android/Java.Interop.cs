@@ -33,7 +33,7 @@ namespace Java.Interop {
 		JniPeerMembers JniPeerMembers { get; }
 	}
 
-	public class JniType {
+	public partial class JniType {
 		public JniObjectReference PeerReference { get; }
 
 		public JniType (string classname)
@@ -42,7 +42,7 @@ namespace Java.Interop {
 		}
 	}
 
-	public class JniPeerMembers {
+	public partial class JniPeerMembers {
 		JniType? jniPeerType;
 
 		public JniPeerMembers (string jniPeerTypeName, Type managedPeerType)
@@ -65,7 +65,7 @@ namespace Java.Interop {
 	}
 
 	/// <summary>Calls on an instance: an object result is a new reference, any other result 0 or false.</summary>
-	public unsafe class JniInstanceMethods {
+	public unsafe partial class JniInstanceMethods {
 		internal JniInstanceMethods ()
 		{
 		}
@@ -97,7 +97,7 @@ namespace Java.Interop {
 		public JniObjectReference InvokeNonvirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => NewObject ();
 	}
 
-	public unsafe class JniStaticMethods {
+	public unsafe partial class JniStaticMethods {
 		internal JniStaticMethods ()
 		{
 		}
@@ -109,7 +109,7 @@ namespace Java.Interop {
 	}
 
 	/// <summary>Instance fields: an object field reads as a new reference, others as 0 or false.</summary>
-	public class JniInstanceFields {
+	public partial class JniInstanceFields {
 		internal JniInstanceFields ()
 		{
 		}
@@ -120,7 +120,7 @@ namespace Java.Interop {
 		public void SetValue (string encodedMember, IJavaPeerable self, bool value) { }
 	}
 
-	public class JniStaticFields {
+	public partial class JniStaticFields {
 		internal JniStaticFields ()
 		{
 		}
@@ -132,7 +132,7 @@ namespace Java.Interop {
 	}
 
 	[AttributeUsage (AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Method | AttributeTargets.Constructor, AllowMultiple = false)]
-	public class JavaTypeParametersAttribute : Attribute {
+	public partial class JavaTypeParametersAttribute : Attribute {
 		public JavaTypeParametersAttribute (string [] typeParameters)
 		{
 			TypeParameters = typeParameters;
@@ -142,7 +142,7 @@ namespace Java.Interop {
 	}
 
 	/// <summary>Adds and removes managed event handlers through one listener implementor per source.</summary>
-	public static class EventHelper {
+	public static partial class EventHelper {
 		public static void AddEventHandler<TInterface, TImplementor> (
 				ref WeakReference? implementor,
 				Func<TImplementor> creator,
@@ -184,7 +184,7 @@ namespace Java.Interop {
 		}
 	}
 
-	public static class TypeManager {
+	public static partial class TypeManager {
 		/// <summary>Java never asks here which managed type a Java class maps to, so nothing is kept.</summary>
 		public static void RegisterPackages (string [] packages, Converter<string, Type> [] lookups)
 		{

@@ -5,12 +5,12 @@ using Android.Runtime;
 namespace Java.Net {
 
 	[Register ("java/net/Socket", DoNotGenerateAcw = true)]
-	public class Socket : Java.Lang.Object {
+	public partial class Socket : Java.Lang.Object {
 		protected Socket (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 
 	[Register ("java/net/InetSocketAddress", DoNotGenerateAcw = true)]
-	public class InetSocketAddress : Java.Lang.Object {
+	public partial class InetSocketAddress : Java.Lang.Object {
 		protected InetSocketAddress (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }

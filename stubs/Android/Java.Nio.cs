@@ -6,12 +6,12 @@ using Java.Interop;
 namespace Java.Nio {
 
 	[Register ("java/nio/ByteBuffer", DoNotGenerateAcw = true)]
-	public abstract class ByteBuffer : Java.Lang.Object {
+	public abstract partial class ByteBuffer : Java.Lang.Object {
 		protected ByteBuffer (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 
 	[Register ("java/nio/CharBuffer", DoNotGenerateAcw = true)]
-	public abstract class CharBuffer : Java.Lang.Object {
+	public abstract partial class CharBuffer : Java.Lang.Object {
 		protected CharBuffer (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }
@@ -35,12 +35,12 @@ namespace Java.Nio.Channels {
 	}
 
 	[Register ("java/nio/channels/SelectionKey", DoNotGenerateAcw = true)]
-	public abstract class SelectionKey : Java.Lang.Object {
+	public abstract partial class SelectionKey : Java.Lang.Object {
 		protected SelectionKey (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 
 	[Register ("java/nio/channels/SocketChannel", DoNotGenerateAcw = true)]
-	public abstract class SocketChannel : Java.Lang.Object, IByteChannel {
+	public abstract partial class SocketChannel : Java.Lang.Object, IByteChannel {
 		protected SocketChannel (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }

@@ -5,7 +5,7 @@ using Android.Runtime;
 namespace Java.Security {
 
 	[Register ("java/security/GeneralSecurityException", DoNotGenerateAcw = true)]
-	public class GeneralSecurityException : Java.Lang.Exception {
+	public partial class GeneralSecurityException : Java.Lang.Exception {
 		protected GeneralSecurityException (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }
@@ -13,7 +13,7 @@ namespace Java.Security {
 namespace Java.Security.Cert {
 
 	[Register ("java/security/cert/CertificateException", DoNotGenerateAcw = true)]
-	public class CertificateException : GeneralSecurityException {
+	public partial class CertificateException : GeneralSecurityException {
 		protected CertificateException (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }

@@ -5,7 +5,7 @@ using Android.Runtime;
 namespace Java.Text {
 
 	[Register ("java/text/DateFormat", DoNotGenerateAcw = true)]
-	public abstract class DateFormat : Java.Lang.Object {
+	public abstract partial class DateFormat : Java.Lang.Object {
 		protected DateFormat (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }

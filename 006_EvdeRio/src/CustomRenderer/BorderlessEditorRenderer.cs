@@ -4,6 +4,7 @@ using Android.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(SharedForms.Controls.BorderlessEditor), typeof(EvdeRio.CustomRenderer.BorderlessEditorRenderer))]
 namespace EvdeRio.CustomRenderer
 {
     public class BorderlessEditorRenderer : EditorRenderer

@@ -6,6 +6,7 @@ using Android.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(SharedForms.Controls.BorderlessEntry), typeof(EvdeRio.CustomRenderer.BorderlessEntryRenderer))]
 namespace EvdeRio.CustomRenderer
 {
     /// <summary>

@@ -5,6 +5,7 @@ using Xamarin.Forms.Platform.Android;
 using SharedForms.Controls;
 using Talvador.Core;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(SharedForms.Controls.BorderlessNativePicker), typeof(EvdeRio.CustomRenderer.BorderlessNativePickerRenderer))]
 namespace EvdeRio.CustomRenderer
 {
     /// <summary>

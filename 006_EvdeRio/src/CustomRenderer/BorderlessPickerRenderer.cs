@@ -4,6 +4,7 @@ using Android.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(SharedForms.Controls.BorderlessPicker), typeof(EvdeRio.CustomRenderer.BorderlessPickerRenderer))]
 namespace EvdeRio.CustomRenderer
 {
     public class BorderlessPickerRenderer : PickerRenderer

@@ -3,6 +3,7 @@ using SharedForms.Controls;
 using System.ComponentModel;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(SharedForms.Controls.HtmlFormattedLabel), typeof(EvdeRio.CustomRenderer.HtmlFormattedLabelRenderer))]
 namespace EvdeRio.CustomRenderer
 {
     public class HtmlFormattedLabelRenderer : LabelRenderer

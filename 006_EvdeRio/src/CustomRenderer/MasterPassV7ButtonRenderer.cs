@@ -7,6 +7,7 @@ using SharedForms.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(SharedForms.Controls.MasterPassV7Button), typeof(EvdeRio.CustomRenderer.MasterPassV7ButtonRenderer))]
 namespace EvdeRio.CustomRenderer
 {
     public class MasterPassV7ButtonRenderer : ViewRenderer, ICheckoutCallback

@@ -13,6 +13,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using ProgressHelper = Talvador.Core.ProgressHelper;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(SharedForms.Controls.WebViewFitContent), typeof(EvdeRio.CustomRenderer.WebViewFitContentRenderer))]
 namespace EvdeRio.CustomRenderer
 {
     public class WebViewFitContentRenderer : WebViewRenderer

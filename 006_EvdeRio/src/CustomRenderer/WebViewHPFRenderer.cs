@@ -8,7 +8,7 @@ using Talvador.Core;
 using BELLERIA.Data;
 using EvdeRio;
 using EvdeRio.CustomRenderer;
-using SharedForms.Interfaces.FormsHelperMethods;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -16,6 +16,7 @@ using System.Web;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(SharedForms.Controls.WebViewHPF), typeof(EvdeRio.CustomRenderer.WebViewHPFRenderer))]
 namespace EvdeRio.CustomRenderer
 {
     /// <summary>

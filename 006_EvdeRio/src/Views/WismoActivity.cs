@@ -15,10 +15,10 @@ using Talvador.Droid.Shared;
 using BELLERIA.Data;
 using Rg.Plugins.Popup.Services;
 using SharedForms;
-using SharedForms.Interfaces.FormsHelperMethods;
-using static SharedForms.Views.DeliverySlotPicker;
+using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Views.CreditRequest;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 
 namespace EvdeRio.Views
 {
@@ -100,7 +100,7 @@ namespace EvdeRio.Views
 
         void OpenMyOrdersPage()
         {
-            FormsHelper.SwitchToTab(BELLERIA.Data.GlobalTabSection.Orders,"Order History");
+            FormsHelper.SwitchToTab(BELLERIA.Data.GlobalTabSection.MyStore,"Order History");
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace EvdeRio.Views
                         // Throws OperationCanceledException once cts is cancelled; the catch below
                         // absorbs it.
                         cts?.Token.ThrowIfCancellationRequested();
-                        FormsHelper.SwitchToTab(BELLERIA.Data.GlobalTabSection.CurrentOrders);
+                        FormsHelper.SwitchToTab(BELLERIA.Data.GlobalTabSection.Bag);
                     }
                     UpdateModifyCounter();
                 }

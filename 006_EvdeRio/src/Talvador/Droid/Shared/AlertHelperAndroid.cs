@@ -7,6 +7,8 @@ using System;
 using System.Threading.Tasks;
 using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
+using AlertDialog = Android.App.AlertDialog;
+using Fragment = AndroidX.Fragment.App.Fragment;
 
 namespace Talvador.Droid.Shared
 {

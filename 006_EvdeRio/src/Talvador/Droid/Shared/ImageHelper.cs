@@ -81,10 +81,10 @@ namespace Talvador.Droid.Shared
                 Bitmap bitmap;
                 try
                 {
-                    var documentsPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                    var documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
                     // The URL-encoded URL is the cache file name. The same URL always hits the
                     // same file, and slashes cannot make subfolders.
-                    string localFilename = Path.Combine(documentsPath, HttpUtility.UrlEncode(url));
+                    string localFilename = System.IO.Path.Combine(documentsPath, HttpUtility.UrlEncode(url));
                     if (File.Exists(localFilename))
                     {
                         bitmap = BitmapFactory.DecodeFile(localFilename);

@@ -56,7 +56,7 @@ namespace Talvador.Droid.Shared
                 PrefEditor.PutString(generic + PRIVATE, privateData);
                 PrefEditor.Commit();
 
-				InsightsHelper.Warn(new Exception("Error saving data for key " + generic + " in keystore, saved in SharedPref", e1.GetFirstException()));
+				InsightsHelper.Warn(new Exception("Error saving data for key " + generic + " in keystore, saved in SharedPref", Log.GetFirstException(e1)));
 			}
 		}
 
@@ -94,7 +94,7 @@ namespace Talvador.Droid.Shared
 			}
 			catch (Exception e1)
 			{
-				InsightsHelper.Warn(new Exception("Error while fetching data for key " + generic + " from keystore", e1.GetFirstException()));
+				InsightsHelper.Warn(new Exception("Error while fetching data for key " + generic + " from keystore", Log.GetFirstException(e1)));
 				return null;
 			}
 		}
@@ -128,7 +128,7 @@ namespace Talvador.Droid.Shared
 			}
 			catch (Exception e1)
 			{
-				InsightsHelper.Warn(new Exception("Error deleting data for key " + generic + " from keystore", e1.GetFirstException()));
+				InsightsHelper.Warn(new Exception("Error deleting data for key " + generic + " from keystore", Log.GetFirstException(e1)));
 			}
 		}
 	}

@@ -22,6 +22,11 @@ namespace Talvador.Droid.Shared
 			return Android.OS.Build.Model;
 		}
 
+		public string GetDeviceModel()
+		{
+			return Android.OS.Build.Model;
+		}
+
 		public string GetBuildNumber()
 		{
 			// This is a fixed string, not a real build number.
