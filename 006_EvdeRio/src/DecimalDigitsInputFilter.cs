@@ -14,13 +14,14 @@ namespace EvdeRio
             pattern = new Regex("^[0-9]{0," + digitsBeforeDecimal + "}(\\.[0-9]{0," + digitsAfterDecimal + "})?$");
         }
 
-        // null keeps the typed text; an empty sequence drops it.
+        // null keeps the typed text; answering the replaced part of dest keeps the field as it was,
+        // which also refuses a deletion.
         public ICharSequence FilterFormatted(ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend)
         {
             string current = dest?.ToString() ?? "";
             string typed = source?.ToString() ?? "";
             string result = current.Substring(0, dstart) + typed.Substring(start, end - start) + current.Substring(dend);
-            return pattern.IsMatch(result) ? null : new Java.Lang.String("");
+            return pattern.IsMatch(result) ? null : new Java.Lang.String(current.Substring(dstart, dend - dstart));
         }
     }
 }
