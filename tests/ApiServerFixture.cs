@@ -26,9 +26,7 @@ namespace EvdeRio.Tests
 
 		public async Task InitializeAsync()
 		{
-			_server = Server.Build(new[] { "--urls", "http://127.0.0.1:0" });
-			await _server.StartAsync();
-			BaseUrl = _server.Urls.First() + "/mobileapi/v/1";
+			(_server, BaseUrl) = await StartServer();
 
 			Directory.CreateDirectory(CachesDirectory);
 			File.WriteAllText(Path.Combine(CachesDirectory, FdApiClientUrl.ApiClientUrlFilename), BaseUrl + "\n");
@@ -50,6 +48,14 @@ namespace EvdeRio.Tests
 			Providers.Keychain = Keychain;
 			// The network reaches this machine only: the app's client pointed elsewhere gets no answer.
 			Providers.NetworkIsReachable = () => FdApiClient.Instance._client.ApiUrlBase is string url && new Uri(url).IsLoopback;
+		}
+
+		/// <summary>The API stand-in on a free loopback port, and the app's base URL of it.</summary>
+		public static async Task<(WebApplication server, string baseUrl)> StartServer()
+		{
+			var server = Server.Build(new[] { "--urls", "http://127.0.0.1:0" });
+			await server.StartAsync();
+			return (server, server.Urls.First() + "/mobileapi/v/1");
 		}
 
 		public async Task DisposeAsync()

@@ -388,7 +388,8 @@ namespace Android.OS {
 	[Register ("android/os/Process", DoNotGenerateAcw = true)]
 	public partial class Process : Java.Lang.Object {
 		public static int MyPid () => System.Environment.ProcessId;
-		public static void KillProcess (int pid) { }
+		// The app killing its own process: its activities and dialogs are gone at once (the host goes on; a new start is the host's).
+		public static void KillProcess (int pid) { if (pid == MyPid ()) Android.App.ActivityStack.Reset (); }
 	}
 
 	[Register ("android/os/StrictMode", DoNotGenerateAcw = true)]

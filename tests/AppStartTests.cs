@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using ApiServer;
+using BELLERIA.Data;
+using Microsoft.AspNetCore.Builder;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+namespace EvdeRio.Tests
+{
+	/// <summary>
+	/// The app started as a user starts it: the API stand-in in this process, the device's storage a temp
+	/// folder holding the server URL file, and the app run through stubs/AndroidHost with commands.
+	/// </summary>
+	public sealed class AppHostFixture : IAsyncLifetime
+	{
+		public string BaseUrl { get; private set; }
+		WebApplication _server;
+		readonly List<string> _devices = new List<string>();
+
+		public async Task InitializeAsync()
+		{
+			(_server, BaseUrl) = await ApiServerFixture.StartServer();
+		}
+
+		/// <summary>A new device storage folder whose URL file names the server.</summary>
+		public string NewDevice(string url = null)
+		{
+			var root = Path.Combine(Path.GetTempPath(), "evderio-device-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(root, "files"));
+			File.WriteAllText(UrlFile(root), (url ?? BaseUrl) + "\n");
+			_devices.Add(root);
+			return root;
+		}
+
+		public static string UrlFile(string device) => Path.Combine(device, "files", FdApiClientUrl.ApiClientUrlFilename);
+
+		/// <summary>Starts the app on the device and runs the commands; the screens printed, the start's first.</summary>
+		public static IList<string> Run(string device, params string[] commands) => AndroidHost.Program.Run(device, false, commands);
+
+		public async Task DisposeAsync()
+		{
+			await _server.StopAsync();
+			await _server.DisposeAsync();
+			// The app's services are this process's singletons: the feed cache the started app leaves (its home page
+			// adds the TodaysPick modules to the cached Feed, so reading it then throws) is dropped, as a new process would.
+			FeedService.Instance.HomeFeedResponseCached = null;
+			FeedService.Instance.HomeTodaysPickResponseCached = null;
+			foreach (var d in _devices)
+				Directory.Delete(d, true);
+		}
+	}
+
+	public class AppStartTests : IClassFixture<AppHostFixture>
+	{
+		readonly AppHostFixture _host;
+
+		public AppStartTests(AppHostFixture host)
+		{
+			_host = host;
+		}
+
+		static void AssertMainScreen(string screen)
+		{
+			Assert.Contains("== BottomNavigationMainActivity", screen);
+			foreach (var tab in new[] { "btnHome TextView \"Home\"", "btnSearch TextView \"Search\"", "btnShop TextView \"Shop\"", "btnMe TextView \"Me\"", "btnCart TextView \"Cart\"" })
+				Assert.Contains(tab, screen);
+		}
+
+		[Fact]
+		public void TheAppStartsToTheMainScreenWithItsTabsAndTheHomeFeed()
+		{
+			var catalog = Catalog.Load(Path.Combine(AppContext.BaseDirectory, "catalog.json"));
+			List<string> shownIds = null;
+			var screens = AndroidHost.Program.Run(_host.NewDevice(), false, new[] { "tap Search", "tap Shop", "tap Cart", "tap Me" }, screen =>
+			{
+				// The home tab's page, read on the device's UI thread as the start's screen is printed.
+				if (shownIds == null)
+				{
+					var home = (SharedForms.Views.Home.HomePage)Pages().Single(p => p is SharedForms.Views.Home.HomePage);
+					shownIds = home.HomeDetailLeftSections.SelectMany(s => s.HomeDetail.Products).Select(p => p.ProductId).ToList();
+				}
+			});
+
+			AssertMainScreen(screens[0]);
+			Assert.Contains("btnHome TextView \"Home\" selected", screens[0]);
+			Assert.Contains("HomePage (forms)", screens[0]);
+			Assert.Equal(_host.BaseUrl, FdApiClient.Instance._client.ApiUrlBase);
+			// The home feed of the server: the first product of each of its product modules (a phone shows two a module).
+			var firsts = catalog.Home.Values.SelectMany(m => m).Where(m => m.ProductIds.Count > 0).Select(m => m.ProductIds[0]).ToList();
+			Assert.NotEmpty(firsts);
+			Assert.All(firsts, id => Assert.Contains(id, shownIds));
+			Assert.All(shownIds, id => Assert.NotNull(catalog.Product(id)));
+
+			// Each tab opens its page on tap (Me, logged out, asks to log in first).
+			Assert.Contains("SearchPage (forms)", screens[1]);
+			Assert.Contains("ShopPage (forms)", screens[2]);
+			Assert.Contains("CartPage (forms)", screens[3]);
+			Assert.Contains("Label \"Your shopping bag is empty.\"", screens[3]);
+			Assert.Contains("== LoginActivity", screens[4]);
+			Assert.Contains("LoginPage (forms)", screens[4]);
+		}
+
+		[Fact]
+		public async Task AServerUrlSavedInThePickerIsUsedOnTheNextStart()
+		{
+			var (other, otherUrl) = await ApiServerFixture.StartServer();
+			var otherState = State.Current;
+			try
+			{
+				var device = _host.NewDevice();
+				var screens = AppHostFixture.Run(device, "hold toolbar_logo", "type proxySelector " + otherUrl, "tap updateApi", "alert OK");
+
+				AssertMainScreen(screens[0]);
+				Assert.Contains("serverList ListView", screens[1]);
+				Assert.Contains("proxySelector EditText \"" + _host.BaseUrl + "\"", screens[1]);
+				Assert.Contains("dialog AlertDialog \"Warning\" \"Please restart for your changes to take effect\"", screens[3]);
+				Assert.Contains("== (no activity)", screens[4]);
+				Assert.Equal(otherUrl, File.ReadAllText(AppHostFixture.UrlFile(device)).Trim());
+				Assert.Empty(otherState.Sessions);
+
+				var next = AppHostFixture.Run(device);
+
+				AssertMainScreen(next[0]);
+				Assert.Equal(otherUrl, FdApiClient.Instance._client.ApiUrlBase);
+				Assert.NotEmpty(otherState.Sessions);
+			}
+			finally
+			{
+				await other.StopAsync();
+				await other.DisposeAsync();
+			}
+		}
+
+		// The Forms pages hosted in the top activity's views.
+		static IEnumerable<Xamarin.Forms.Page> Pages()
+		{
+			var views = new Stack<Android.Views.View>();
+			views.Push(AndroidDevice.Device.CurrentActivity.Window.DecorView);
+			while (views.Count > 0)
+			{
+				var v = views.Pop();
+				if (v is PageHostView host && host.Page != null)
+					yield return host.Page;
+				if (v is Android.Views.ViewGroup g)
+					for (var i = 0; i < g.ChildCount; i++)
+						views.Push(g.GetChildAt(i));
+			}
+		}
+	}
+}
