@@ -18,37 +18,74 @@ namespace EvdeRio.Tests
 	public sealed class AppHostFixture : IAsyncLifetime
 	{
 		public string BaseUrl { get; private set; }
+		/// <summary>The server's state (accounts, sessions...), to read what a job left there.</summary>
+		public State State { get; private set; }
 		WebApplication _server;
 		readonly List<string> _devices = new List<string>();
 
 		public async Task InitializeAsync()
 		{
 			(_server, BaseUrl) = await ApiServerFixture.StartServer();
+			State = State.Current;
 		}
 
-		/// <summary>A new device storage folder whose URL file names the server.</summary>
+		/// <summary>A new device storage folder whose URL file names the server; the app on it starts as a new process does.</summary>
 		public string NewDevice(string url = null)
 		{
+			ResetApp();
 			var root = Path.Combine(Path.GetTempPath(), "evderio-device-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path.Combine(root, "files"));
 			File.WriteAllText(UrlFile(root), (url ?? BaseUrl) + "\n");
+			// The device's network setting: the outside zip lookup the app asks is the server's stand-in of it.
+			File.WriteAllText(Path.Combine(root, "hosts"), "ziptasticapi.com " + new Uri(BaseUrl).GetLeftPart(UriPartial.Authority) + AddressRoutes.ZipLookupPath + "\n");
 			_devices.Add(root);
 			return root;
 		}
 
 		public static string UrlFile(string device) => Path.Combine(device, "files", FdApiClientUrl.ApiClientUrlFilename);
 
-		/// <summary>Starts the app on the device and runs the commands; the screens printed, the start's first.</summary>
-		public static IList<string> Run(string device, params string[] commands) => AndroidHost.Program.Run(device, false, commands);
+		/// <summary>Starts the app on the device (as a new process) and runs the commands; the screens printed, the start's first.</summary>
+		public static IList<string> Run(string device, params string[] commands) => Run(device, null, commands);
+
+		/// <summary>The same, with print told each screen as it is printed (on the device's UI thread).</summary>
+		public static IList<string> Run(string device, Action<string> print, params string[] commands)
+		{
+			ResetApp();
+			return AndroidHost.Program.Run(device, false, commands, print);
+		}
+
+		/// <summary>
+		/// The app's services are this process's singletons: the feed cache a started app leaves (its home page
+		/// adds the TodaysPick modules to the cached Feed, so reading it then throws, and trims each module's
+		/// products to a row) is dropped, as a new process would.
+		/// </summary>
+		static void ResetApp()
+		{
+			FeedService.Instance.HomeFeedResponseCached = null;
+			FeedService.Instance.HomeTodaysPickResponseCached = null;
+			// Nor a popup left open by an earlier run.
+			Rg.Plugins.Popup.Services.PopupNavigation.Instance = null;
+			// Nor the session cookies an earlier run holds in memory (a device keeps its own in its account store).
+			FdApiClient.Instance.Cookies = new Dictionary<string, Talvador.Core.CookieJar>();
+			// Nor an order an earlier run's user was modifying, their order history, delivery time, address or express eligibility.
+			OrderService.Instance.InModifyMode = false;
+			OrderService.Instance.orderHistoryCache = null;
+			TimeSlotService.Instance.Timeslots = null;
+			TimeSlotService.Instance.CurrentTimeSlot = null;
+			AddressService.Instance.CurrentAddress = null;
+			typeof(ExpressService).GetProperty(nameof(ExpressService.ExpressEligible)).SetValue(ExpressService.Instance, false);
+			// Nor the handlers an earlier run's pages and screens left on the services' events (each page adds its own
+			// as it is made, e.g. the home page's reload on login): the services' own, made with them, stay.
+			foreach (var service in new object[] { AccountService.Instance, AddressService.Instance, CartService.Instance, ExpressService.Instance, OrderService.Instance, TimeSlotService.Instance })
+				foreach (var field in service.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Where(f => typeof(MulticastDelegate).IsAssignableFrom(f.FieldType)))
+					field.SetValue(service, Delegate.Combine(((Delegate)field.GetValue(service))?.GetInvocationList().Where(d => d.Method.DeclaringType.Assembly == typeof(AccountService).Assembly).ToArray() ?? new Delegate[0]));
+		}
 
 		public async Task DisposeAsync()
 		{
 			await _server.StopAsync();
 			await _server.DisposeAsync();
-			// The app's services are this process's singletons: the feed cache the started app leaves (its home page
-			// adds the TodaysPick modules to the cached Feed, so reading it then throws) is dropped, as a new process would.
-			FeedService.Instance.HomeFeedResponseCached = null;
-			FeedService.Instance.HomeTodaysPickResponseCached = null;
+			ResetApp();
 			foreach (var d in _devices)
 				Directory.Delete(d, true);
 		}

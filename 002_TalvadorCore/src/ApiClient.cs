@@ -203,7 +203,12 @@ namespace Talvador.Core
 
             var endpoint = ApiUrlBase + theRequest.Endpoint;
 
-            foreach (var cookie in Cookies.Values.ToArray())
+            // Requests run side by side and each saves the cookies it gets: the dictionary is read and
+            // written under its lock.
+            CookieJar[] saved;
+            lock (Cookies)
+                saved = Cookies.Values.ToArray();
+            foreach (var cookie in saved)
             {
                 // Empty values are still sent. They are only reported.
                 if (String.IsNullOrEmpty(cookie.Value))
@@ -404,8 +409,9 @@ namespace Talvador.Core
 							Domain = response.RequestMessage.RequestUri.Host
 
 						};
-						if(ShouldSave(cookie, endpoint))
-							Cookies[cookie.Name] = cookie;
+						lock (Cookies)
+							if(ShouldSave(cookie, endpoint))
+								Cookies[cookie.Name] = cookie;
 					
 					} else {
 						InsightsHelper.Warn(new Exception ("COOKIE VALUE IS EMPTY FOR KEY " + key));

@@ -85,6 +85,8 @@ namespace EvdeRio
             // This shared flag records that a chat is active, for use outside this activity. It is
             // cleared when the session ends.
             HelperMethods.PutSharedBooleanData("isChatSessionStarted", true, this);
+            // The shared help page reads the flag from Xamarin.Essentials' store.
+            Xamarin.Essentials.Preferences.Set("isChatSessionStarted", true);
             
         }
         public void MessageArrived(string message, string sender, Java.Util.Date sent)
@@ -96,6 +98,7 @@ namespace EvdeRio
         public void ChatSessionEnded()
         {
             HelperMethods.PutSharedBooleanData("isChatSessionStarted", false, this);
+            Xamarin.Essentials.Preferences.Set("isChatSessionStarted", false);
             boldChat.RemoveListener();
         }
         public void ChatSessionClosed()

@@ -791,9 +791,8 @@ namespace EvdeRio
                 // CartHelper.SetCartItemCount reads the new contents.
                 await Task.Run(() => { return CartService.Instance.GetCartDetailCached(true); });
 
-                // Even a successful response carries its message in ErrorString. That text tells a
-                // first add apart from an update to an existing line, and picks the toast to show.
-                if (response.ErrorString.Contains("Item has been added to cart successfully."))
+                // A message in ErrorString, else whether a line was added or updated, picks the toast to show.
+                if (response.ErrorString?.Contains("Item has been added to cart successfully.") ?? existingLineItem?.CartLineId == null)
                 {
                     Toast.MakeText(context, Resource.String.added_message_part1, ToastLength.Short).Show();
                 }

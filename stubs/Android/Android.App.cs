@@ -91,6 +91,7 @@ namespace Android.App {
 		internal Result ResultCode = Result.Canceled;
 		internal Intent ResultData;
 		internal ActivityState State;
+		internal bool PauseDue; // finished while resumed, not yet paused
 
 		protected Activity (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 		public Activity () { }
@@ -296,6 +297,8 @@ namespace Android.App {
 			}
 			if (intent.Action == null)
 				return null;
+			if (AppManifest.Components ("activity", intent).FirstOrDefault () is Type declared)
+				return declared;
 			var app = Application.Current?.GetType ().Assembly;
 			if (app == null)
 				return null;
@@ -369,6 +372,12 @@ namespace Android.App {
 
 			if (top != null && top.State == ActivityState.Resumed)
 				Pause (top);
+			// As Android does: an activity that finished while resumed is paused before the next one resumes.
+			foreach (var f in Activities.Where (a => a.PauseDue)) {
+				f.PauseDue = false;
+				f.DoPause ();
+				foreach (var c in Callbacks) c.OnActivityPaused (f);
+			}
 
 			Activity activity;
 			try {
@@ -465,7 +474,7 @@ namespace Android.App {
 		{
 			if (a.State >= ActivityState.Finishing)
 				return;
-			var wasResumed = a.State == ActivityState.Resumed;
+			a.PauseDue = a.State == ActivityState.Resumed;
 			var wasCreated = a.State != ActivityState.New;
 			a.State = ActivityState.Finishing;
 			UiLoop.Post (() => {
@@ -475,7 +484,8 @@ namespace Android.App {
 					a.State = ActivityState.Destroyed;
 					return;
 				}
-				if (wasResumed || Top == null || Index (a) > Index (Top)) {
+				if (a.PauseDue || Top == null || Index (a) > Index (Top)) {
+					a.PauseDue = false;
 					a.DoPause ();
 					foreach (var c in Callbacks) c.OnActivityPaused (a);
 				}

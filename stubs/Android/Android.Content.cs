@@ -271,6 +271,9 @@ namespace Android.Content {
 						|| (intent.Component?.Type != null && intent.Component.Type.IsInstanceOfType (r.receiver))).ToList ();
 			foreach (var t in targets)
 				Android.OS.UiLoop.Post (() => t.receiver.OnReceive (t.context ?? context, intent), 0);
+			// The receivers the manifest declares: a new one for each broadcast, as Android makes them.
+			foreach (var type in Android.App.AppManifest.Components ("receiver", intent))
+				Android.OS.UiLoop.Post (() => ((BroadcastReceiver) Activator.CreateInstance (type)!).OnReceive (context, intent), 0);
 		}
 
 		internal static int Count { get { lock (registered) return registered.Count; } }

@@ -53,12 +53,16 @@ namespace Android.Runtime {
 		public string []? Fields { get; set; }
 	}
 
-	/// <summary>One JNI argument; only the value is kept, nothing reads it.</summary>
+	/// <summary>One JNI argument (the device's record of calls reads it).</summary>
 	[StructLayout (LayoutKind.Explicit)]
 	public struct JValue {
 		[FieldOffset (0)] readonly IntPtr l;
 		[FieldOffset (0)] readonly long j;
 		[FieldOffset (0)] readonly double d;
+
+		internal IntPtr L => l;
+		internal long J => j;
+		internal double D => d;
 
 		public JValue (IntPtr value) : this () { l = value; }
 		public JValue (IJavaObject? value) : this () { l = value == null ? IntPtr.Zero : value.Handle; }
@@ -79,7 +83,7 @@ namespace Android.Runtime {
 	/// <summary>
 	/// The JNI with no Java behind it: lookups give non-zero handles, a call that returns an
 	/// object gives a new handle (so GetObject builds a new peer), other calls give 0, false or
-	/// null. Strings made by NewString are kept by handle and come back out of GetString.
+	/// null. Strings made by NewString are kept by handle and come back out of GetString. Calls are kept (Java.Calls.cs).
 	/// </summary>
 	public static unsafe partial class JNIEnv {
 		static long lastHandle = 0x10000;
@@ -134,8 +138,8 @@ namespace Android.Runtime {
 			return (type.Namespace ?? "").ToLowerInvariant ().Replace ('.', '/') + "/" + type.Name;
 		}
 
-		public static IntPtr GetMethodID (IntPtr kls, string name, string signature) => NewHandle ();
-		public static IntPtr GetStaticMethodID (IntPtr jclass, string name, string sig) => NewHandle ();
+		public static IntPtr GetMethodID (IntPtr kls, string name, string signature) => Method (NewHandle (), name, signature);
+		public static IntPtr GetStaticMethodID (IntPtr jclass, string name, string sig) => Method (NewHandle (), name, sig);
 		public static IntPtr GetFieldID (IntPtr jclass, string name, string sig) => NewHandle ();
 		public static IntPtr GetStaticFieldID (IntPtr jclass, string name, string sig) => NewHandle ();
 
@@ -207,10 +211,10 @@ namespace Android.Runtime {
 		public static IntPtr StartCreateInstance (IntPtr jclass, IntPtr constructorId, JValue* constructorParameters) => NewHandle ();
 		public static IntPtr StartCreateInstance (string jniClassName, string jniCtorSignature, params JValue [] constructorParameters) => NewHandle ();
 
-		public static void FinishCreateInstance (IntPtr instance, string jniCtorSignature, params JValue [] constructorParameters) { }
-		public static void FinishCreateInstance (IntPtr instance, string jniCtorSignature, JValue* constructorParameters) { }
-		public static void FinishCreateInstance (IntPtr instance, IntPtr jclass, IntPtr constructorId, params JValue [] constructorParameters) { }
-		public static void FinishCreateInstance (IntPtr instance, IntPtr jclass, IntPtr constructorId, JValue* constructorParameters) { }
+		public static void FinishCreateInstance (IntPtr instance, string jniCtorSignature, params JValue [] constructorParameters) { fixed (JValue* p = constructorParameters) Record (instance, "<init>", jniCtorSignature, p); }
+		public static void FinishCreateInstance (IntPtr instance, string jniCtorSignature, JValue* constructorParameters) => Record (instance, "<init>", jniCtorSignature, constructorParameters);
+		public static void FinishCreateInstance (IntPtr instance, IntPtr jclass, IntPtr constructorId, params JValue [] constructorParameters) => Record (instance, constructorId, constructorParameters);
+		public static void FinishCreateInstance (IntPtr instance, IntPtr jclass, IntPtr constructorId, JValue* constructorParameters) => Record (instance, constructorId, constructorParameters);
 
 		// Arrays: a handle stands for an empty Java array
 
@@ -230,20 +234,20 @@ namespace Android.Runtime {
 		// Calls: an object result is a new handle, any other result is 0 or false.
 
 		public static bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod) => false;
-		public static bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod, params JValue [] parms) => false;
-		public static bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => false;
+		public static bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod, params JValue [] parms) { Record (jobject, jmethod, parms); return false; }
+		public static bool CallBooleanMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) { Record (jobject, jmethod, parms); return false; }
 
 		public static int CallIntMethod (IntPtr jobject, IntPtr jmethod) => 0;
 
 		public static long CallLongMethod (IntPtr jobject, IntPtr jmethod) => 0;
 		public static long CallLongMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => 0;
 
-		public static IntPtr CallObjectMethod (IntPtr jobject, IntPtr jmethod) => NewHandle ();
-		public static IntPtr CallObjectMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => NewHandle ();
+		public static IntPtr CallObjectMethod (IntPtr jobject, IntPtr jmethod) { var a = Answer (jobject, jmethod); return a != IntPtr.Zero ? a : NewHandle (); }
+		public static IntPtr CallObjectMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) { Record (jobject, jmethod, parms); return NewHandle (); }
 
-		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod) { }
-		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod, params JValue [] parms) { }
-		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) { }
+		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod) => Record (jobject, jmethod, (JValue*) null);
+		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod, params JValue [] parms) => Record (jobject, jmethod, parms);
+		public static void CallVoidMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => Record (jobject, jmethod, parms);
 
 		public static bool CallNonvirtualBooleanMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => false;
 		public static bool CallNonvirtualBooleanMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue [] parms) => false;
@@ -251,12 +255,12 @@ namespace Android.Runtime {
 
 		public static int CallNonvirtualIntMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => 0;
 
-		public static IntPtr CallNonvirtualObjectMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => NewHandle ();
-		public static IntPtr CallNonvirtualObjectMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => NewHandle ();
+		public static IntPtr CallNonvirtualObjectMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) { var a = Answer (jobject, jmethod); return a != IntPtr.Zero ? a : NewHandle (); }
+		public static IntPtr CallNonvirtualObjectMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) { Record (jobject, jmethod, parms); return NewHandle (); }
 
-		public static void CallNonvirtualVoidMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) { }
-		public static void CallNonvirtualVoidMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue [] parms) { }
-		public static void CallNonvirtualVoidMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) { }
+		public static void CallNonvirtualVoidMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod) => Record (jobject, jmethod, (JValue*) null);
+		public static void CallNonvirtualVoidMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue [] parms) => Record (jobject, jmethod, parms);
+		public static void CallNonvirtualVoidMethod (IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => Record (jobject, jmethod, parms);
 
 		public static bool CallStaticBooleanMethod (IntPtr jclass, IntPtr jmethod) => false;
 		public static bool CallStaticBooleanMethod (IntPtr jclass, IntPtr jmethod, params JValue [] parms) => false;
@@ -266,11 +270,11 @@ namespace Android.Runtime {
 		public static long CallStaticLongMethod (IntPtr jclass, IntPtr jmethod) => 0;
 
 		public static IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod) => NewHandle ();
-		public static IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod, params JValue [] parms) => NewHandle ();
-		public static IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) => NewHandle ();
+		public static IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod, params JValue [] parms) { Record (IntPtr.Zero, jmethod, parms); return NewHandle (); }
+		public static IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) { Record (IntPtr.Zero, jmethod, parms); return NewHandle (); }
 
-		public static void CallStaticVoidMethod (IntPtr jclass, IntPtr jmethod) { }
-		public static void CallStaticVoidMethod (IntPtr jclass, IntPtr jmethod, params JValue [] parms) { }
+		public static void CallStaticVoidMethod (IntPtr jclass, IntPtr jmethod) => Record (IntPtr.Zero, jmethod, (JValue*) null);
+		public static void CallStaticVoidMethod (IntPtr jclass, IntPtr jmethod, params JValue [] parms) => Record (IntPtr.Zero, jmethod, parms);
 
 		public static IntPtr GetObjectField (IntPtr jobject, IntPtr jfieldID) => NewHandle ();
 		public static bool GetBooleanField (IntPtr jobject, IntPtr jfieldID) => false;

@@ -126,7 +126,8 @@ namespace Android.Net {
 		}
 
 		public override string Scheme => parsed?.Scheme ?? (text.IndexOf (':') > 0 ? text.Substring (0, text.IndexOf (':')) : null);
-		public override string Host => parsed != null && parsed.IsAbsoluteUri && text.Contains ("://") ? parsed.Host : null;
+		// As written (Android keeps the host's case; System.Uri lowers it).
+		public override string Host => parsed != null && parsed.IsAbsoluteUri && text.Contains ("://") ? text.Substring (text.IndexOf ("://") + 3).Split ('/', '?', '#') [0].Split ('@') is var a ? a [a.Length - 1].Split (':') [0] : null : null;
 		public override string Path => parsed != null && text.Contains ("://") ? System.Uri.UnescapeDataString (parsed.AbsolutePath) : Scheme != null ? null : text.Split ('?') [0];
 		public override string Query => parsed != null && parsed.Query.Length > 1 ? System.Uri.UnescapeDataString (parsed.Query.Substring (1)) : null;
 		public override string Fragment => parsed != null && parsed.Fragment.Length > 1 ? parsed.Fragment.Substring (1) : null;

@@ -174,6 +174,8 @@ namespace Android.Views {
 			} catch (TargetInvocationException e) {
 				throw new InflateException ("Binary XML file: Error inflating class " + type.FullName, e.InnerException);
 			}
+			// A binding's view, whose Java constructor reads the context and attributes (no Java runs here): done here.
+			view.Adopt (Context, attrs);
 			return view;
 		}
 
@@ -246,6 +248,14 @@ namespace Android.Views {
 	}
 
 	public partial class View {
+		internal void Adopt (Context c, IAttributeSet attrs)
+		{
+			if (context != null)
+				return;
+			context = c;
+			InitAttributes (attrs);
+		}
+
 		internal static ViewStates ParseVisibility (string v) => v switch { "gone" => ViewStates.Gone, "invisible" => ViewStates.Invisible, _ => ViewStates.Visible };
 
 		/// <summary>Applies the layout attributes a plain view reads (id, visibility, enabled, tag, description, padding, background).</summary>

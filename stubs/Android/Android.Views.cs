@@ -1233,6 +1233,10 @@ namespace Android.Views {
 					item.SetVisible (false);
 				if ((string) e.Attribute (ns.Android + "enabled") == "false")
 					item.SetEnabled (false);
+				// An item shown as a view of the app's own layout.
+				var actionLayout = res.IdOf ((string) e.Attribute (ns.Android + "actionLayout"));
+				if (actionLayout != 0)
+					item.SetActionView (actionLayout);
 				var sub = e.Element ("menu");
 				if (sub != null && menu is DeviceMenu dm) {
 					var s = new DeviceSubMenu (context, (DeviceMenuItem) item);

@@ -1,6 +1,9 @@
-// Stand-in for the Android platform (device not available here): Android.Webkit, a web view that keeps the URL or HTML it was given and tells its client the page started and finished (nothing is fetched or drawn).
+// Stand-in for the Android platform (device not available here): Android.Webkit, a web view that keeps the URL or HTML it was given and tells its client the page started and finished (nothing is drawn; a page on this machine is fetched, its requests shown to the client, its form filled and sent as a user does).
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -84,7 +87,116 @@ namespace Android.Webkit {
 			if (client != null && history.Count > 0 && client.ShouldOverrideUrlLoading (this, url))
 				return;
 			Data = null;
+			Navigate ("GET", url, null);
+		}
+
+		/// <summary>The page fetched for the URL (null if none: the device reaches only this machine, so pages elsewhere stay unfetched).</summary>
+		public string Html { get; private set; }
+
+		/// <summary>The fields of the page's form (inputs and selects), as a user fills them.</summary>
+		public IReadOnlyList<FormField> FormFields { get; private set; } = new FormField [0];
+
+		/// <summary>The page form's submit buttons.</summary>
+		public IReadOnlyList<FormButton> FormButtons { get; private set; } = new FormButton [0];
+
+		public sealed class FormField {
+			public string Name { get; internal set; }
+			public string Value { get; set; }
+		}
+
+		public sealed class FormButton {
+			internal WebView View;
+			internal string Name, Value;
+			public string Text { get; internal set; }
+			/// <summary>A tap on the button: the form is sent (POST to its action) and the answer followed.</summary>
+			public void Press () => View.SubmitForm (this);
+		}
+
+		string formAction;
+
+		void SubmitForm (FormButton button)
+		{
+			var fields = FormFields.Select (f => new KeyValuePair<string, string> (f.Name, f.Value ?? "")).ToList ();
+			if (button.Name != null)
+				fields.Add (new KeyValuePair<string, string> (button.Name, button.Value ?? ""));
+			Navigate ("POST", new Uri (new Uri (Url), formAction ?? "").ToString (), fields);
+		}
+
+		/// <summary>
+		/// Each request (the page, then each redirect) goes through the client's ShouldInterceptRequest, as on a
+		/// device; a page on this machine is fetched, its form read.
+		/// </summary>
+		void Navigate (string method, string url, List<KeyValuePair<string, string>> form)
+		{
+			Html = null;
+			FormFields = new FormField [0];
+			FormButtons = new FormButton [0];
+			for (var hops = 0; hops < 10; hops++) {
+				var intercepted = client?.ShouldInterceptRequest (this, new DeviceWebRequest (url, method));
+				if (intercepted != null || !Uri.TryCreate (url, UriKind.Absolute, out var uri) || !(uri.Scheme == "http" || uri.Scheme == "https") || !uri.IsLoopback)
+					break;
+				HttpResponseMessageLite answer;
+				try {
+					answer = System.Threading.Tasks.Task.Run (() => Fetch (method, uri, form)).GetAwaiter ().GetResult ();
+				} catch (Exception) {
+					break;
+				}
+				if (answer.Location != null) {
+					url = new Uri (uri, answer.Location).ToString ();
+					method = "GET";
+					form = null;
+					continue;
+				}
+				Html = answer.Body;
+				ReadForm (Html);
+				break;
+			}
 			Load (url);
+		}
+
+		sealed class HttpResponseMessageLite {
+			public string Location, Body;
+		}
+
+		static readonly System.Net.Http.HttpClient http = new System.Net.Http.HttpClient (new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false });
+
+		static async System.Threading.Tasks.Task<HttpResponseMessageLite> Fetch (string method, Uri uri, List<KeyValuePair<string, string>> form)
+		{
+			using (var answer = method == "POST" ? await http.PostAsync (uri, new System.Net.Http.FormUrlEncodedContent (form ?? new List<KeyValuePair<string, string>> ())) : await http.GetAsync (uri)) {
+				var location = (int) answer.StatusCode >= 300 && (int) answer.StatusCode < 400 ? answer.Headers.Location?.ToString () : null;
+				return new HttpResponseMessageLite { Location = location, Body = location == null ? await answer.Content.ReadAsStringAsync () : null };
+			}
+		}
+
+		static string Attribute (string tag, string name)
+		{
+			var m = Regex.Match (tag, "\\b" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+			return m.Success ? WebUtility.HtmlDecode (m.Groups [1].Value) : null;
+		}
+
+		void ReadForm (string html)
+		{
+			var formMatch = Regex.Match (html ?? "", "<form\\b([^>]*)>(.*?)</form>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+			if (!formMatch.Success)
+				return;
+			formAction = Attribute (formMatch.Groups [1].Value, "action");
+			var body = formMatch.Groups [2].Value;
+			FormFields = Regex.Matches (body, "<input\\b[^>]*>|<select\\b[^>]*>.*?</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline)
+				.Cast<Match> ().Select (m => new FormField {
+					Name = Attribute (Regex.Match (m.Value, "^<[^>]*>").Value, "name"),
+					// A select starts on its first option.
+					Value = m.Value.StartsWith ("<select", StringComparison.OrdinalIgnoreCase) ? Attribute (Regex.Match (m.Value, "<option\\b[^>]*>", RegexOptions.IgnoreCase).Value, "value") : Attribute (m.Value, "value"),
+				}).Where (f => f.Name != null).ToList ();
+			FormButtons = Regex.Matches (body, "<button\\b([^>]*)>(.*?)</button>", RegexOptions.IgnoreCase | RegexOptions.Singleline)
+				.Cast<Match> ().Select (m => new FormButton { View = this, Name = Attribute (m.Groups [1].Value, "name"), Value = Attribute (m.Groups [1].Value, "value"), Text = WebUtility.HtmlDecode (Regex.Replace (m.Groups [2].Value, "<[^>]*>", "")).Trim () }).ToList ();
+		}
+
+		sealed class DeviceWebRequest : Java.Lang.Object, IWebResourceRequest {
+			public DeviceWebRequest (string url, string method) { Url = Android.Net.Uri.Parse (url); Method = method; }
+			public Android.Net.Uri Url { get; }
+			public string Method { get; }
+			public bool IsForMainFrame => true;
+			public IDictionary<string, string> RequestHeaders { get; } = new Dictionary<string, string> ();
 		}
 
 		public virtual void LoadUrl (string url, IDictionary<string, string> additionalHttpHeaders) => LoadUrl (url);

@@ -176,9 +176,51 @@ namespace AndroidDevice {
 		/// <summary>Sends a broadcast to the registered receivers (as the system would, e.g. a network change).</summary>
 		public static void SendBroadcast (Intent intent) => Application.Context.SendBroadcast (intent);
 
+		/// <summary>Delivers a link as the system does for a tapped link or a notification's: a VIEW intent to the activity whose manifest filter takes it.</summary>
+		public static void OpenLink (string uri)
+		{
+			var intent = new Intent (Intent.ActionView, Android.Net.Uri.Parse (uri));
+			intent.AddFlags (ActivityFlags.NewTask);
+			Application.Context.StartActivity (intent);
+		}
+
+		/// <summary>The calls the app made into Java SDKs (which don't run here) since the start, oldest first.</summary>
+		public static IReadOnlyList<Android.Runtime.JavaCall> JavaCalls { get { lock (Android.Runtime.JNIEnv.Calls) return Android.Runtime.JNIEnv.Calls.ToList (); } }
+
+		/// <summary>
+		/// A Java SDK's callback, as the SDK delivers it (posted to the UI thread): the method with this Java name on the latest
+		/// object the app handed to Java that implements it; an SDK object or list of them the method takes is made from
+		/// the given getter answers ("getTitle" -> "Sale"), one dictionary an object. False if no object implements it.
+		/// </summary>
+		public static bool SdkCallback (string javaMethod, IList<IDictionary<string, string>> objects)
+		{
+			if (Android.Runtime.JNIEnv.FindCallback (javaMethod) is not var (method, target))
+				return false;
+			var make = typeof (Android.Runtime.JNIEnv).GetMethod (nameof (Android.Runtime.JNIEnv.MakeJavaObject))!;
+			var next = 0;
+			var args = method.GetParameters ().Select (p => {
+				var t = p.ParameterType;
+				var element = t.IsGenericType && t.GetGenericArguments () is { Length: 1 } g && typeof (Android.Runtime.IJavaObject).IsAssignableFrom (g [0]) ? g [0] : null;
+				if (element != null && t.IsAssignableFrom (typeof (Android.Runtime.JavaList<>).MakeGenericType (element))) {
+					var list = (System.Collections.IList) Activator.CreateInstance (typeof (List<>).MakeGenericType (element))!;
+					foreach (var o in objects.Skip (next))
+						list.Add (make.MakeGenericMethod (element).Invoke (null, new object [] { o }));
+					next = objects.Count;
+					return Activator.CreateInstance (typeof (Android.Runtime.JavaList<>).MakeGenericType (element), list);
+				}
+				if (typeof (Android.Runtime.IJavaObject).IsAssignableFrom (t) && t.IsClass)
+					return make.MakeGenericMethod (t).Invoke (null, new object? [] { next < objects.Count ? objects [next++] : null });
+				return t.IsValueType ? Activator.CreateInstance (t) : null;
+			}).ToArray ();
+			Post (() => method.Invoke (target, args));
+			return true;
+		}
+
 		/// <summary>Forgets the activities, dialogs and toasts (a fresh start in the same process).</summary>
 		public static void Reset ()
 		{
+			lock (Android.Runtime.JNIEnv.Calls)
+				Android.Runtime.JNIEnv.Calls.Clear ();
 			ActivityStack.Reset ();
 			TakeToasts ();
 			TakeErrors ();

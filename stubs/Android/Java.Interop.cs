@@ -14,12 +14,14 @@ namespace Java.Interop {
 		}
 	}
 
-	/// <summary>One JNI argument; only the value is kept, nothing reads it.</summary>
+	/// <summary>One JNI argument (the device's record of calls reads it).</summary>
 	[StructLayout (LayoutKind.Explicit)]
 	public struct JniArgumentValue {
 		[FieldOffset (0)] readonly IntPtr l;
 		[FieldOffset (0)] readonly long j;
 		[FieldOffset (0)] readonly double d;
+
+		internal IntPtr L => l;
 
 		public JniArgumentValue (IntPtr value) : this () { l = value; }
 		public JniArgumentValue (bool value) : this () { j = value ? 1 : 0; }
@@ -77,23 +79,24 @@ namespace Java.Interop {
 
 		public void FinishCreateInstance (string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters)
 		{
+			JNIEnv.Record (self.PeerReference.Handle, "<init>." + constructorSignature, parameters);
 		}
 
 		static JniObjectReference NewObject () => new JniObjectReference (JNIEnv.NewHandle ());
 
-		public void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
-		public JniObjectReference InvokeVirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => NewObject ();
+		public void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => JNIEnv.Record (self.PeerReference.Handle, encodedMember, parameters);
+		public JniObjectReference InvokeVirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { JNIEnv.Record (self.PeerReference.Handle, encodedMember, parameters); return NewObject (); }
 		public bool InvokeVirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
 		public int InvokeVirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
 		public long InvokeVirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
 		public double InvokeVirtualDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
 
-		public void InvokeAbstractVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
+		public void InvokeAbstractVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => JNIEnv.Record (self.PeerReference.Handle, encodedMember, parameters);
 		public JniObjectReference InvokeAbstractObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => NewObject ();
 		public bool InvokeAbstractBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
 		public double InvokeAbstractDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
 
-		public void InvokeNonvirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
+		public void InvokeNonvirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => JNIEnv.Record (self.PeerReference.Handle, encodedMember, parameters);
 		public JniObjectReference InvokeNonvirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => NewObject ();
 	}
 
@@ -102,7 +105,7 @@ namespace Java.Interop {
 		{
 		}
 
-		public void InvokeVoidMethod (string encodedMember, JniArgumentValue* parameters) { }
+		public void InvokeVoidMethod (string encodedMember, JniArgumentValue* parameters) => JNIEnv.Record (IntPtr.Zero, encodedMember, parameters);
 		public JniObjectReference InvokeObjectMethod (string encodedMember, JniArgumentValue* parameters) => new JniObjectReference (JNIEnv.NewHandle ());
 		public bool InvokeBooleanMethod (string encodedMember, JniArgumentValue* parameters) => false;
 		public int InvokeInt32Method (string encodedMember, JniArgumentValue* parameters) => 0;

@@ -1,6 +1,7 @@
 // The host's part of Android (not available here): starts the app on the device stand-in (Application.OnCreate, the MainLauncher activity) and gives its screen and touch as text, one command a line.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,7 +18,7 @@ namespace AndroidHost
 		public static readonly string DefaultData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".evderio-device");
 
 		const string Usage = "usage: AndroidHost [--data <folder>] [--tablet]   (default folder ~/.evderio-device)\n" +
-			"commands: screen | tap <target> | hold <target> | type <target> <text> | item <target> <n> | back | menu <target> | alert <button> | wait [ms] | quit";
+			"commands: screen | tap <target> | hold <target> | type <target> <text> | item <target> <n> | back | menu <target> | alert <button> | link <uri> | broadcast <action> [name=value ...] | sdk <javaMethod> [getter=value,...] | wait [ms] | quit";
 
 		public static int Main(string[] args)
 		{
@@ -64,8 +65,11 @@ namespace AndroidHost
 			}
 			var oldContext = SynchronizationContext.Current;
 			var oldDocuments = Environment.GetEnvironmentVariable(Host.DocumentsVariable);
+			var oldCulture = (CultureInfo.CurrentCulture, CultureInfo.DefaultThreadCurrentCulture);
 			try
 			{
+				// As the app's runtime does on a device: .NET's culture is the device's locale (a US phone's, en-US).
+				CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
 				var host = new Host();
 				Print(host.Start(dataRoot, tablet));
 				foreach (var line in commands)
@@ -83,6 +87,7 @@ namespace AndroidHost
 			{
 				Environment.SetEnvironmentVariable(Host.DocumentsVariable, oldDocuments);
 				SynchronizationContext.SetSynchronizationContext(oldContext);
+				(CultureInfo.CurrentCulture, CultureInfo.DefaultThreadCurrentCulture) = oldCulture;
 			}
 			return screens;
 		}
@@ -109,6 +114,8 @@ namespace AndroidHost
 			var files = Path.Combine(Device.DataRoot, "files");
 			Directory.CreateDirectory(files);
 			Environment.SetEnvironmentVariable(DocumentsVariable, files);
+			// Xamarin.Essentials' settings live in the device's storage too.
+			Xamarin.Essentials.Preferences.Folder = Path.Combine(Device.DataRoot, "shared_prefs");
 
 			var app = typeof(EvdeRio.EvdeRioApplication).Assembly;
 			var appType = Types(app).Single(t => typeof(Application).IsAssignableFrom(t) && t.GetCustomAttribute<ApplicationAttribute>() != null);

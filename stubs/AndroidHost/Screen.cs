@@ -246,6 +246,9 @@ namespace AndroidHost
 					break;
 				case Xamarin.Forms.Button button:
 					node.Text = button.Text ?? "";
+					// A button showing an image (and maybe no text): the image's name, as on an image button.
+					if (button.ImageSource is FileImageSource buttonImage)
+						flags.Add("[" + buttonImage.File + "]");
 					break;
 				case Entry entry:
 					node.Text = entry.Text ?? "";
@@ -281,6 +284,17 @@ namespace AndroidHost
 				case TextCell cell:
 					node.Text = cell.Text;
 					break;
+				case Xamarin.Forms.ImageButton image when image.Source is FileImageSource file:
+					// What the user sees on an image button is its image: the file's name.
+					flags.Add("[" + file.File + "]");
+					break;
+				case MenuItem item:
+					node.Text = item.Text;
+					break;
+				case Xamarin.Forms.WebView shownWeb:
+					// What the page shows: an HTML source's text, or the address loaded.
+					node.Text = shownWeb.Source is HtmlWebViewSource html ? System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(html.Html ?? "", "<style.*?</style>|<script.*?</script>", ""), "<[^>]*>", " ").Trim() : (shownWeb.Source as UrlWebViewSource)?.Url;
+					break;
 				case Span _:
 					return;
 				default:
@@ -308,6 +322,12 @@ namespace AndroidHost
 				// The app's code that makes the list's rows failed (a renderer would crash the app here): shown, not fatal.
 				children.Add(new Node { Depth = depth + 1, Type = "error", Text = Describe(e) });
 			}
+			// A web page's form, as its native web view holds it: the fields to type into, the buttons to tap.
+			if (element is Xamarin.Forms.WebView web && Xamarin.Forms.Platform.Android.Platform.GetRenderer(web)?.View is Android.Views.ViewGroup rendered && FindWebView(rendered) is Android.Webkit.WebView page)
+			{
+				children.AddRange(page.FormFields.Select(f => new Node { Depth = depth + 1, Name = f.Name, Type = "input", Text = f.Value ?? "", Target = f, Flags = "" }));
+				children.AddRange(page.FormButtons.Select(b => new Node { Depth = depth + 1, Type = "button", Text = b.Text, Target = b, Flags = "" }));
+			}
 
 			if (!skipSelf && (shows || (element.StyleId != null && children.Count > 0)))
 			{
@@ -320,6 +340,17 @@ namespace AndroidHost
 					c.Depth--;
 				into.AddRange(children);
 			}
+		}
+
+		static Android.Webkit.WebView FindWebView(Android.Views.View view)
+		{
+			if (view is Android.Webkit.WebView web)
+				return web;
+			if (view is Android.Views.ViewGroup group)
+				for (var i = 0; i < group.ChildCount; i++)
+					if (FindWebView(group.GetChildAt(i)) is Android.Webkit.WebView found)
+						return found;
+			return null;
 		}
 
 		/// <summary>A grouped list's rows: each group's header cell (inGroup -1), then its item cells.</summary>
@@ -342,13 +373,23 @@ namespace AndroidHost
 		{
 			switch (element)
 			{
-				case Xamarin.Forms.ListView list when list.IsGroupingEnabled:
-					return Rows(list).Select(r => r.cell);
+				case Xamarin.Forms.ListView list:
+					// The list's header, its rows, then its footer, as the list shows them.
+					var rows = list.IsGroupingEnabled ? Rows(list).Select(r => (Element)r.cell) : ItemViews.Get(element);
+					return new[] { list.HeaderElement }.Concat(rows).Append(list.FooterElement).Where(e => e != null);
+				case StructuredItemsView items:
+					// Its header view, its items, then its footer view, as the list shows them.
+					return new[] { items.Header as Element }.Concat(ItemViews.Get(element)).Append(items.Footer as Element).Where(e => e != null);
 				case ItemsView _:
-				case Xamarin.Forms.ListView _:
 					return ItemViews.Get(element);
 				case ViewCell cell:
 					return cell.View == null ? Enumerable.Empty<Element>() : new Element[] { cell.View };
+				case TableView table:
+					// Its sections' cells, in order.
+					return table.Root == null ? Enumerable.Empty<Element>() : table.Root.SelectMany(section => section).Cast<Element>();
+				case SwipeView swipe:
+					// What a swipe shows beside its content: the items (left, then right), then the content.
+					return swipe.LeftItems.Concat(swipe.RightItems).OfType<Element>().Concat(((IElementController)swipe).LogicalChildren.Where(c => !(c is SwipeItem)));
 				case Page page when !(page is ContentPage):
 					return page is NavigationPage nav ? new Element[] { nav.CurrentPage } : ((IElementController)page).LogicalChildren;
 				default:

@@ -53,8 +53,35 @@ namespace AndroidHost
 					return Menu(rest);
 				case "alert":
 					return Device.PressDialogButton(Unquote(rest)) ? null : "! no dialog button \"" + Unquote(rest) + "\"";
+				case "link":
+					// A link tapped outside the app, or a notification's: the system delivers it.
+					Device.OpenLink(Unquote(rest));
+					return null;
+				case "broadcast":
+				{
+					// A system broadcast (e.g. com.android.vending.INSTALL_REFERRER referrer=...): action, then name=value extras.
+					var words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					if (words.Length == 0)
+						return "! usage: broadcast <action> [name=value ...]";
+					var intent = new Android.Content.Intent(words[0]);
+					foreach (var w in words.Skip(1))
+						intent.PutExtra(w.Split('=')[0], w.Substring(w.IndexOf('=') + 1));
+					Device.SendBroadcast(intent);
+					return null;
+				}
+				case "sdk":
+				{
+					// An outside SDK's callback to the app (chat session started, in-app messages retrieved...): its Java method,
+					// then the SDK objects it hands over, one a word as getter=value pairs (title=Sale,id=m1).
+					var words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					if (words.Length == 0)
+						return "! usage: sdk <javaMethod> [getter=value,... ...]";
+					var objects = words.Skip(1).Select(w => (IDictionary<string, string>)w.Split(',').Where(kv => kv.Contains('='))
+						.ToDictionary(kv => "get" + char.ToUpperInvariant(kv[0]) + kv.Substring(1, kv.IndexOf('=') - 1), kv => kv.Substring(kv.IndexOf('=') + 1))).ToList();
+					return Device.SdkCallback(words[0], objects) ? null : "! sdk: the app handed no listener of " + words[0];
+				}
 				default:
-					return "! unknown command: " + verb + " (screen | tap | hold | type | item | back | menu | alert | wait | quit)";
+					return "! unknown command: " + verb + " (screen | tap | hold | type | item | back | menu | alert | link | broadcast | sdk | wait | quit)";
 			}
 		}
 
@@ -105,6 +132,8 @@ namespace AndroidHost
 				n => n.Text == target,
 				n => string.Equals(n.Text?.Trim(), target, StringComparison.OrdinalIgnoreCase),
 				n => n.Flags != null && n.Flags.Contains("[" + target + "]", StringComparison.OrdinalIgnoreCase),
+				// A control with neither name nor text (a list row's switch): by its type, as printed.
+				n => n.Name == null && string.IsNullOrEmpty(n.Text) && n.Type == target,
 			};
 			foreach (var test in tests)
 			{
@@ -127,6 +156,9 @@ namespace AndroidHost
 					return TapElement(element) ? null : "! tap: " + node.Type + " did nothing";
 				case Dialog dialog:
 					return Device.PressDialogButton(node.Text) ? null : "! tap: nothing";
+				case Android.Webkit.WebView.FormButton button:
+					button.Press();
+					return null;
 				default:
 					return "! tap: nothing to tap";
 			}
@@ -168,10 +200,20 @@ namespace AndroidHost
 				case Xamarin.Forms.RadioButton radio:
 					radio.IsChecked = true;
 					return true;
+				case MenuItem item:
+					// A swipe item or toolbar item: swiped open (or shown), then tapped.
+					if (!item.IsEnabled)
+						return false;
+					((IMenuItemController)item).Activate();
+					return true;
 			}
 			// The tap goes to the nearest element that takes it: a tap gesture, a list's row or item.
 			for (Element e = element, child = null; e != null; child = e, e = e.Parent)
 			{
+				// An input-transparent layer lets the finger through to what lies under it in its grid cell.
+				if (e is VisualElement layer && layer.InputTransparent && e.Parent is Grid grid
+					&& grid.Children.TakeWhile(c => c != e).LastOrDefault(c => Grid.GetRow(c) == Grid.GetRow(layer) && Grid.GetColumn(c) == Grid.GetColumn(layer)) is Element under)
+					return TapElement(under);
 				if (e is FView view && view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is TapGestureRecognizer tap)
 				{
 					if (!view.IsEnabled)
@@ -181,7 +223,8 @@ namespace AndroidHost
 				}
 				if (e is Xamarin.Forms.ListView grouped && grouped.IsGroupingEnabled && child is Cell cell)
 				{
-					var row = Screen.Rows(grouped).FirstOrDefault(r => r.cell == cell);
+					// A list recycling its cells (CachingStrategy RecycleElement) makes a new cell for a row at each read: the row showing the same item.
+					var row = Screen.Rows(grouped).FirstOrDefault(r => r.cell == cell || cell.BindingContext != null && ReferenceEquals(r.cell.BindingContext, cell.BindingContext));
 					if (row.cell == null || row.inGroup < 0)
 						return false;
 					((IListViewController)grouped).NotifyRowTapped(row.group, row.inGroup, cell);
@@ -189,7 +232,9 @@ namespace AndroidHost
 				}
 				if ((e is ItemsView || e is Xamarin.Forms.ListView) && child != null)
 				{
-					var index = ItemViews.Get(e).ToList().IndexOf(child);
+					var views = ItemViews.Get(e).ToList();
+					// A recycling ListView's row, as above: the one showing the same item.
+					var index = e is Xamarin.Forms.ListView && child.BindingContext != null ? views.FindIndex(v => v == child || ReferenceEquals(v.BindingContext, child.BindingContext)) : views.IndexOf(child);
 					if (index >= 0)
 						return ItemViews.Tap(e, index);
 				}
@@ -237,6 +282,9 @@ namespace AndroidHost
 			};
 			switch (into)
 			{
+				case Android.Webkit.WebView.FormField webField:
+					webField.Value = text;
+					return null;
 				case AndroidX.AppCompat.Widget.SearchView search:
 					search.SetQuery(text, submit);
 					return null;
@@ -246,12 +294,13 @@ namespace AndroidHost
 						field.OnEditorAction(field.ImeOptions == 0 ? Android.Views.InputMethods.ImeAction.Done : (Android.Views.InputMethods.ImeAction)field.ImeOptions);
 					return null;
 				case Entry entry:
-					entry.Focus();
+					FocusField(entry);
 					entry.Text = text;
 					if (submit)
 						entry.SendCompleted();
 					return null;
 				case Editor editor:
+					FocusField(editor);
 					editor.Text = text;
 					if (submit)
 						editor.SendCompleted();
@@ -264,6 +313,17 @@ namespace AndroidHost
 				default:
 					return "! type: " + node.Type + " takes no text";
 			}
+		}
+
+		// A finger on a Forms field focuses it, as its renderer would (Focused raised); the field focused before loses focus.
+		static VisualElement focused;
+		static void FocusField(VisualElement field)
+		{
+			if (focused != null && focused != field && focused.IsFocused)
+				((IVisualElementController)focused).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+			if (!field.IsFocused)
+				((IVisualElementController)field).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+			focused = field;
 		}
 
 		// Item: "item <target> <n>", n counted from 0.
@@ -285,6 +345,7 @@ namespace AndroidHost
 				case Picker picker:
 					if (n < 0 || n >= picker.Items.Count)
 						return "! item: no item " + n;
+					FocusField(picker);
 					picker.SelectedIndex = n;
 					return null;
 				case Xamarin.Forms.ListView grouped when grouped.IsGroupingEnabled:

@@ -133,7 +133,8 @@ namespace Google.Android.Material.Snackbar {
 		{
 			this.parent = parent;
 			Duration = duration;
-			var layout = new LinearLayout (context);
+			// Material's bar fills the width of its parent, at the bottom.
+			var layout = new LinearLayout (context) { LayoutParameters = new FrameLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent) };
 			text = new TextView (context) { Id = AppId (context, "snackbar_text"), Text = message };
 			action = new Button (context) { Id = AppId (context, "snackbar_action"), Visibility = ViewStates.Gone };
 			layout.AddView (text);
@@ -349,8 +350,22 @@ namespace Google.Android.Material.Dialog {
 
 namespace Xamarin.Android.Net {
 
-	/// <summary>The platform's HTTP handler: here the .NET handler, which reaches the network the same way.</summary>
+	/// <summary>
+	/// The platform's HTTP handler: here the .NET handler, which reaches the network the same way. The device's
+	/// network setting (the file "hosts" in its storage folder, lines "&lt;host&gt; &lt;url&gt;") points an outside
+	/// service's host at another address, e.g. a stand-in on this machine.
+	/// </summary>
 	public partial class AndroidClientHandler : System.Net.Http.HttpClientHandler {
 		public AndroidClientHandler () { }
+
+		protected override System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> SendAsync (System.Net.Http.HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
+		{
+			var hosts = System.IO.Path.Combine (AndroidDevice.Device.DataRoot, "hosts");
+			var to = System.IO.File.Exists (hosts) ? System.IO.File.ReadAllLines (hosts).Select (l => l.Split ((char[]) null, StringSplitOptions.RemoveEmptyEntries))
+				.FirstOrDefault (f => f.Length == 2 && string.Equals (f [0], request.RequestUri.Host, StringComparison.OrdinalIgnoreCase)) : null;
+			if (to != null)
+				request.RequestUri = new Uri (to [1].TrimEnd ('/') + request.RequestUri.PathAndQuery);
+			return base.SendAsync (request, cancellationToken);
+		}
 	}
 }

@@ -247,6 +247,7 @@ namespace ApiServer
 				TotalOrderCount = user.Orders.Count,
 				FDXOrderCount = user.Orders.Count(o => !o.Canceled),
 				OnMailingList = user.EmailSubscribed,
+				ChefTable = user.ChefTable,
 				PurchaseDlvPassEligible = passEligible,
 				ShowDeliveryPassBanner = passEligible,
 				FDXDPEnabled = catalog.DeliveryPasses.Count > 0,

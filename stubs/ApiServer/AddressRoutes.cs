@@ -1,12 +1,37 @@
-// Stand-in for the shop's mobile API server, which can't be had here: the address book, the delivery-area checks, the address chosen for checkout, express eligibility.
+// Stand-in for the shop's mobile API server, which can't be had here: the address book, the delivery-area checks, the address chosen for checkout, express eligibility; and the outside zip lookup the app asks (ziptasticapi.com, reached through the device's hosts setting).
 using BELLERIA.Data;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Talvador.Core;
 
 namespace ApiServer
 {
 	public static class AddressRoutes
 	{
-		public static void Map(Api api)
+		/// <summary>
+		/// Where the zip lookup stand-in answers: the device's hosts setting points ziptasticapi.com here.
+		/// </summary>
+		public const string ZipLookupPath = "/ziptastic";
+
+		/// <summary>
+		/// The zip lookup's towns, by the zip's first three digits: the delivery area's and a few beyond it.
+		/// </summary>
+		public static readonly Dictionary<string, (string City, string State)> ZipTowns = new Dictionary<string, (string, string)>
 		{
+			{ "100", ("NEW YORK", "NY") }, { "101", ("NEW YORK", "NY") }, { "102", ("NEW YORK", "NY") }, { "104", ("BRONX", "NY") },
+			{ "110", ("FLORAL PARK", "NY") }, { "111", ("LONG ISLAND CITY", "NY") }, { "112", ("BROOKLYN", "NY") }, { "113", ("FLUSHING", "NY") },
+			{ "114", ("JAMAICA", "NY") }, { "116", ("FAR ROCKAWAY", "NY") }, { "070", ("NEWARK", "NJ") }, { "073", ("JERSEY CITY", "NJ") },
+			{ "021", ("BOSTON", "MA") }, { "191", ("PHILADELPHIA", "PA") }, { "606", ("CHICAGO", "IL") }, { "900", ("LOS ANGELES", "CA") },
+		};
+
+		public static void Map(Api api, WebApplication app)
+		{
+			// The outside zip lookup: country, state and town of a zip, as ziptasticapi.com answers.
+			app.MapGet(ZipLookupPath + "/{zip}", (string zip) => Results.Content(
+				zip.Length == 5 && zip.All(char.IsDigit) && ZipTowns.TryGetValue(zip.Substring(0, 3), out var town)
+					? JsonHelper.Serialize(new CountryCityState { Country = "US", City = town.City, State = town.State })
+					: "{\"error\":\"Zip Code not found!\"}", "application/json"));
+
 			api.On<AddressListRequest>(call =>
 			{
 				if (call.User == null)
@@ -186,6 +211,11 @@ namespace ApiServer
 			{
 				var address = Find(call, call.Session.Cart.AddressId);
 				var show = address != null && Shop.ExpressReaches(address.PostalCode) && !call.Session.ExpressContextEnabled;
+				lock (call.Session)
+				{
+					show &= !call.Session.ExpressCalloutShown;
+					call.Session.ExpressCalloutShown |= show;
+				}
 				return new GetExpressCalloutResponse
 				{
 					ShowExpressCallout = show,

@@ -116,7 +116,8 @@ namespace ApiServer
 					return Api.Error<FdResponse>("ERR_COUPON_USED", "You have already used this coupon.");
 				if (!call.Session.Cart.ClippedCoupons.Contains(coupon.Id))
 					call.Session.Cart.ClippedCoupons.Add(coupon.Id);
-				return new FdResponse();
+				// A clip answers OK (the app's clip buttons look for it).
+				return new FdResponse { Status = ResponseStatus.OK };
 			});
 
 			api.On<CartSetTipRequest>(call =>
@@ -231,7 +232,7 @@ namespace ApiServer
 				return new KeyValuePair<string, string>(ApiErrors.QuantityLimit, "Your cart is full: it can hold " + UniqueSkuMaxLimit + " different products.");
 			if (line == null)
 			{
-				line = new CartLine { Id = call.State.NextId(), ProductId = product.Id, SalesUnit = unit.Id };
+				line = new CartLine { Id = call.State.NextId(), ProductId = product.Id, SalesUnit = unit.Id, Options = configuration.Options };
 				cart.Lines.Add(line);
 			}
 			line.Quantity += quantity;
@@ -284,7 +285,7 @@ namespace ApiServer
 
 		public static decimal Subtotal(Catalog catalog, CartState cart)
 		{
-			return cart.Lines.Sum(line => LinePrice(catalog, line));
+			return cart.Lines.Sum(line => LinePrice(catalog, line, cart.Lines));
 		}
 
 		public static CartDetail Detail<T>(Call<T> call)
@@ -392,7 +393,7 @@ namespace ApiServer
 				CartLineId = line.Id.ToString(),
 				Name = (product.Brand + " " + product.Name).Trim(),
 				ImageUrl = product.Image,
-				Price = (double)LinePrice(call.Catalog, line),
+				Price = (double)LinePrice(call.Catalog, line, cart.Lines),
 				UnitPrice = string.Format("{0:$0.00}/{1}", product.Price * unit.Ratio, unit.Name),
 				EstimatedPrice = product.ScaleUnit == "lb",
 				HasTax = product.Alcoholic,
@@ -439,12 +440,12 @@ namespace ApiServer
 		{
 			var catalog = call.Catalog;
 			var lines = cart.Lines.Where(l => catalog.Product(l.ProductId) != null).ToList();
-			var t = new CartTotals { Subtotal = lines.Sum(l => LinePrice(catalog, l)) };
+			var t = new CartTotals { Subtotal = lines.Sum(l => LinePrice(catalog, l, lines)) };
 			t.Slot = cart.TimeslotId is long id ? TimeslotRoutes.Slot(call, id) : null;
 
 			foreach (var coupon in catalog.Coupons.Where(c => cart.ClippedCoupons.Contains(c.Id) && FirstCouponLine(catalog, cart, c) != null && CouponStatus(call, c.Id) == ECoupon.CouponStatus.Clipped))
 			{
-				var amount = Math.Min(coupon.Value, LinePrice(catalog, FirstCouponLine(catalog, cart, coupon)));
+				var amount = Math.Min(coupon.Value, LinePrice(catalog, FirstCouponLine(catalog, cart, coupon), lines));
 				t.Coupons += amount;
 				t.Discounts.Add(new CartDiscount { Code = coupon.Id, Description = coupon.Description, Amount = amount, Label = "Coupon" });
 			}
@@ -463,7 +464,7 @@ namespace ApiServer
 					WarningMessage = met ? null : string.Format("Add {0:$0.00} more to use {1}.", promo.MinSubtotal - t.Subtotal, promo.Code),
 				});
 			}
-			t.Tax = Math.Round(lines.Where(l => catalog.Product(l.ProductId).Alcoholic).Sum(l => LinePrice(catalog, l)) * Shop.TaxRate, 2);
+			t.Tax = Math.Round(lines.Where(l => catalog.Product(l.ProductId).Alcoholic).Sum(l => LinePrice(catalog, l, lines)) * Shop.TaxRate, 2);
 			t.PassApplied = DeliveryPassRoutes.ActivePlan(call) != null && (t.Slot == null || !TimeslotRoutes.IsExpress(t.Slot.Id));
 			var fee = t.Slot?.DeliveryFee ?? Shop.DeliveryFee;
 			t.Delivery = lines.Count == 0 || t.PassApplied ? 0 : fee;
@@ -487,13 +488,18 @@ namespace ApiServer
 			return t;
 		}
 
-		public static decimal LinePrice(Catalog catalog, CartLine line)
+		/// <summary>
+		/// The line's price as the product page gives it (ProductRoutes.Price): its options, and the group
+		/// sale's price counting the other products of the group among lines (the cart's or the order's).
+		/// </summary>
+		public static decimal LinePrice(Catalog catalog, CartLine line, IEnumerable<CartLine> lines = null)
 		{
 			var product = catalog.Product(line.ProductId);
 			if (product == null)
 				return 0;
-			var ratio = product.SalesUnits.FirstOrDefault(u => u.Id == line.SalesUnit)?.Ratio ?? 1;
-			return Math.Round(product.Price * ratio * line.Quantity, 2);
+			var group = catalog.GroupSaleFor(product.Id);
+			var otherInGroup = group == null || lines == null ? 0 : lines.Where(l => l.ProductId != product.Id && group.ProductIds.Contains(l.ProductId)).Sum(l => l.Quantity);
+			return ProductRoutes.Price(catalog, product, UnitOf(product, line.SalesUnit), line.Quantity, line.Options, otherInGroup);
 		}
 	}
 }

@@ -149,6 +149,13 @@ namespace ApiServer
 					});
 				}
 
+				// The DeliveryPass plans are products too (one each): the plans page and GetAllDeliveryPassProducts look them up by id.
+				foreach (var plan in catalog.DeliveryPasses)
+				{
+					db.Insert(new Product { ProdId = plan.Id, FullName = plan.Title, BrandTags = "", Tags = "", Images = "", Description = plan.Title, AvailableQty = 1, QuantityMaximum = 1 });
+					db.Insert(new SkuInfo { ProdId = plan.Id, Sku = plan.Id, BasePrice = plan.TotalPrice, SalesUnit = "EA", BasePriceUnit = "ea", Available = (int)AvailableEnum.Available, Inventory = 1 });
+				}
+
 				foreach (var group in catalog.GroupSales)
 					db.Insert(new GroupInfo { GroupId = group.Id, Description = group.Description, Price = group.Price, MinQty = group.MinQty });
 			});

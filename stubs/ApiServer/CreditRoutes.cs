@@ -60,7 +60,7 @@ namespace ApiServer
 							Quantity = (float)(line.Quantity - Credited(call, order, line.Id)),
 							BasePrice = (float)(product == null ? 0 : product.Price * unit.Ratio),
 							BasePriceUnit = unit?.Name,
-							FinalPrice = (float)CartRoutes.LinePrice(call.Catalog, line),
+							FinalPrice = (float)CartRoutes.LinePrice(call.Catalog, line, order.Lines),
 							ComplaintReasons = reasons,
 							CartonNumbers = new List<long>(),
 						};
@@ -87,7 +87,7 @@ namespace ApiServer
 					var left = line.Quantity - Credited(call, order, line.Id);
 					if (claim.Quantity < 1 || claim.Quantity > left)
 						return Api.Error<SelfCreditIssueCreditResponse>("ERR_QUANTITY", string.Format("You can report 1 to {0} of this item.", left));
-					amount += Math.Round(CartRoutes.LinePrice(call.Catalog, line) * claim.Quantity / line.Quantity, 2);
+					amount += Math.Round(CartRoutes.LinePrice(call.Catalog, line, order.Lines) * claim.Quantity / line.Quantity, 2);
 				}
 				var approved = amount <= AutoApproveLimit;
 				call.User.Credits.Add(new IssuedCredit

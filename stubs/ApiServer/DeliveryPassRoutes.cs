@@ -21,7 +21,8 @@ namespace ApiServer
 				{
 					Name = plan?.Title,
 					ShortName = plan == null ? null : plan.Duration + (plan.Duration == 1 ? " month" : " months"),
-					ReturnType = plan == null ? null : "DLV_PASS",
+					// A free trial running or to be had is the trial's; a plan bought, the pass's.
+					ReturnType = pass.OnFreeTrial && plan != null || plan == null && FreeTrialEligible(call) ? "FREE_TRIAL" : plan == null ? null : "DLV_PASS",
 					DeliveryPassStatus = StatusOf(call),
 					Description = plan?.Title,
 					PurchaseDate = plan == null ? null : Date(pass.PurchaseDate),
@@ -60,7 +61,7 @@ namespace ApiServer
 				if (call.User == null)
 					return TimeslotRoutes.SignInFirst<SetDeliveryPassFreeTrialResponse>();
 				if (call.User.Pass.FreeTrialUsed)
-					return Api.Error<SetDeliveryPassFreeTrialResponse>("ERR_DP_FREE_TRIAL_USED", "You have already used your DeliveryPass free trial.");
+					return Api.Error<SetDeliveryPassFreeTrialResponse>("DPFREETRIAL_OPTIN_FAILED", "You have already used your DeliveryPass free trial.");
 				if (ActivePlan(call) != null)
 					return Api.Error<SetDeliveryPassFreeTrialResponse>("ERR_DP_ACTIVE", "You already have a DeliveryPass.");
 				var now = call.State.Now;
@@ -74,7 +75,8 @@ namespace ApiServer
 					return TimeslotRoutes.SignInFirst<DeliveryPassInfoResponse>();
 				var pass = call.User.Pass;
 				var plan = PlanOf(call, pass.PlanId);
-				if (plan == null)
+				// A free trial opted into is no pass bought (its own page shows it).
+				if (plan == null || plan == Trial)
 					return Api.Error<DeliveryPassInfoResponse>(ApiErrors.DeliveryPassNotFound, "You don't have a DeliveryPass yet.");
 				return new DeliveryPassInfoResponse
 				{
@@ -114,6 +116,7 @@ namespace ApiServer
 							PricePerMonth = p.PricePerMonth,
 							Duration = p.Duration,
 							MidWeekSku = p.MidWeek,
+							Product = new ProductData { ProductId = p.Id, price = (double)p.TotalPrice, AvailableQty = 1 },
 							Selected = chosen == null ? i == 0 : p.Id == chosen,
 						}).ToList(),
 					},

@@ -5,9 +5,10 @@ namespace ApiServer
 {
 	public static class HelpRoutes
 	{
+		// Numbered from 0: the app sends the subject's place in the list it shows (keys in order).
 		static readonly Dictionary<int, string> Subjects = new Dictionary<int, string>
 		{
-			{ 1, "A problem with my order" }, { 2, "Delivery" }, { 3, "Payment and billing" }, { 4, "My account" }, { 5, "Product feedback" }, { 6, "Something else" },
+			{ 0, "A problem with my order" }, { 1, "Delivery" }, { 2, "Payment and billing" }, { 3, "My account" }, { 4, "Product feedback" }, { 5, "Something else" },
 		};
 
 		public static void Map(Api api)

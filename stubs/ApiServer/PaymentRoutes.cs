@@ -172,7 +172,8 @@ namespace ApiServer
 			// GetClientTokenRequest shares this route.
 			api.On<GetClientTokenWithTypeRequest>(call => Wallet<PayPalGetClientTokenResponse>());
 			api.On<MasterPassStatusRequest>(call => new MasterPassStatusResponse { EWalletStatus = "OFF" });
-			api.On<MasterPassCheckoutRequest>(call => Wallet<MasterPassCheckoutResponse>());
+			// The checkout asks on each visit whether to show the Masterpass button: the wallet is off (no button), not an error.
+			api.On<MasterPassCheckoutRequest>(call => new MasterPassCheckoutResponse { EWalletStatus = "OFF" });
 			api.On<MasterPassCheckoutDataRequest>(call => Wallet<MasterPassCheckoutDataResponse>());
 			#endregion
 		}

@@ -106,7 +106,7 @@ namespace ApiServer
 		{
 			// Timeslot's delivery-zone times (written out with the slots) ask the platform for the zone.
 			Talvador.Core.Providers.FindSystemTimeZoneById ??= TimeZoneInfo.FindSystemTimeZoneById;
-			AddressRoutes.Map(api);
+			AddressRoutes.Map(api, app);
 			TimeslotRoutes.Map(api);
 			PaymentRoutes.Map(api, app);
 			CheckoutRoutes.Map(api);

@@ -8,6 +8,8 @@ namespace ApiServer
 		public string Email, Password, FirstName, LastName;
 		public string UserId, CustomerPK;
 		public bool TermsAcknowledged = true;
+		/// <summary>A Chef's Table member (the shop's own service flags its best customers): help lists the members' benefits.</summary>
+		public bool ChefTable;
 		public CartState Cart = new CartState();
 		/// <summary>
 		/// The DeliveryPass cart (DlvPassCart on the cart requests): one plan at most.
@@ -124,6 +126,10 @@ namespace ApiServer
 		/// </summary>
 		public Account User;
 		public bool ExpressContextEnabled;
+		/// <summary>
+		/// The express callout is offered once a session.
+		/// </summary>
+		public bool ExpressCalloutShown;
 		public CartState AnonymousCart = new CartState();
 		/// <summary>
 		/// The address a visitor gave before signing in (session/addanonymousaddress).
@@ -155,6 +161,7 @@ namespace ApiServer
 		public long Id;
 		public string ProductId, SalesUnit;
 		public decimal Quantity;
+		public Dictionary<string, string> Options;
 	}
 
 	public class CartState

@@ -45,6 +45,8 @@ namespace Xamarin.Essentials
 			}
 		}
 
+		public static void Set(string key, bool value) => Set(key, value.ToString());
+
 		public static void Remove(string key)
 		{
 			lock (gate)

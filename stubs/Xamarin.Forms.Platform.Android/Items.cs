@@ -64,11 +64,17 @@ namespace Xamarin.Forms.Platform.Android {
 		static IReadOnlyList<Element> Realize (ItemsView view)
 		{
 			var state = realized.GetValue (view, v => new Realized ());
+			// A header or footer given as a view becomes the list's logical child, so it takes the list's binding context.
+			if (view is StructuredItemsView structured)
+				foreach (var part in new[] { structured.Header, structured.Footer })
+					if (part is Element element && element.Parent == null)
+						view.AddLogicalChild (element);
 			var wanted = new List<object> ();
 			foreach (var item in Items (view.ItemsSource)) {
 				if (view is GroupableItemsView g && g.IsGrouped && item is IEnumerable group && !(item is string)) {
 					wanted.Add (new GroupHeader (item));
 					wanted.AddRange (Items (group));
+					wanted.Add (new GroupHeader (item, true));
 				} else {
 					wanted.Add (item);
 				}
@@ -98,10 +104,12 @@ namespace Xamarin.Forms.Platform.Android {
 			return state.Views.Select (v => v.view).ToList ();
 		}
 
+		/// <summary>A group's header (or, Footer, its footer) in a grouped list.</summary>
 		sealed class GroupHeader {
-			public GroupHeader (object group) { Group = group; }
+			public GroupHeader (object group, bool footer = false) { Group = group; Footer = footer; }
 			public object Group { get; }
-			public override bool Equals (object obj) => obj is GroupHeader h && ReferenceEquals (h.Group, Group);
+			public bool Footer { get; }
+			public override bool Equals (object obj) => obj is GroupHeader h && ReferenceEquals (h.Group, Group) && h.Footer == Footer;
 			public override int GetHashCode () => Group.GetHashCode ();
 		}
 
@@ -110,7 +118,7 @@ namespace Xamarin.Forms.Platform.Android {
 			DataTemplate template;
 			object context = item;
 			if (item is GroupHeader header) {
-				template = (view as GroupableItemsView)?.GroupHeaderTemplate;
+				template = header.Footer ? (view as GroupableItemsView)?.GroupFooterTemplate : (view as GroupableItemsView)?.GroupHeaderTemplate;
 				context = header.Group;
 				if (template == null)
 					return null;

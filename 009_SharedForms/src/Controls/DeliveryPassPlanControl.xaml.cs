@@ -8,17 +8,12 @@ namespace SharedForms.Controls {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DeliveryPassPlanControl : ContentView {
 
-        /// <summary>
-        /// Default mode is OneWayToSource, so an unset hosting binding receives this control's
-        /// value rather than supplying one; the screen must bind explicitly OneWay for its command
-        /// to reach the button.
-        /// </summary>
         public static readonly BindableProperty SignUpCommandProperty = BindableProperty.Create(
             propertyName: "SignUpCommand",
             returnType: typeof(System.Windows.Input.ICommand),
             declaringType: typeof(DeliveryPassPlanControl),
             defaultValue: default(ICommand),
-            defaultBindingMode: BindingMode.OneWayToSource
+            defaultBindingMode: BindingMode.OneWay
         );
 
         public ICommand SignUpCommand {

@@ -5,13 +5,16 @@ namespace SharedForms.Helpers
 {
 	public static class DateHelper
 	{
+		// The invariant calendar reads "50".."99" as 1950..1999: here they are 2050..2099.
+		static readonly CultureInfo ThisCentury = new CultureInfo("") { DateTimeFormat = { Calendar = { TwoDigitYearMax = 2099 } } };
+
 		/// <summary>
 		/// Reads a day/month/year date as the month-year picker writes it, e.g. "01/07/26" or
 		/// "01/7/26" (two-digit years fall in this century); null when the text is no such date.
 		/// </summary>
 		public static DateTime? StringToDate(string date)
 		{
-			if (DateTime.TryParseExact(date?.Trim(), new[] { "d/M/yy", "d/M/yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var result))
+			if (DateTime.TryParseExact(date?.Trim(), new[] { "d/M/yy", "d/M/yyyy" }, ThisCentury, DateTimeStyles.None, out var result))
 				return result;
 			return null;
 		}

@@ -258,8 +258,11 @@ namespace SharedForms.ViewModels
             }
         }
 
-		void OpenDPSettings()
+		async void OpenDPSettings()
         {
+            // The settings screen is chosen from the pass info, which still holds the state from
+            // before the purchase.
+            await AccountService.Instance.GetDeliveryPassInfo();
             FormsHelper.ShowDPSettings();
         }
 

@@ -174,6 +174,9 @@ public class MeViewModel : INotifyPropertyChanged
         Titles.Add("Order History");
         Titles.Add("Delivery Pass");
         Titles.Add("Store Credits");
+        // The tracking steps screen (track any order number, sample statuses) is for test servers only.
+        if (!FdApiClientUrl.IsPointingToProduction)
+            Titles.Add(SharedForms.Models.Enums.MyStoreMenu.TrackOrderSteps);
         AllItems.AddRange(Titles);
         Groups.Add(new Grouping("YOUR ACCOUNT", Titles));
         Titles.Clear();

@@ -39,7 +39,7 @@ namespace SharedForms.Views
             if (response == null || response.HasErrors)
                 AlertHelper.ShowAlert("Whoops", response?.ErrorString ?? "The tip could not be saved.");
             else
-                FormsHelper.NavigateBack();
+                FormsHelper.NavigateBack(true);
         }
     }
 }

@@ -523,7 +523,7 @@ namespace SharedForms.Views
 				// add-payment page.
 				if ((Mode == PaymentViewType.Standard || Mode == PaymentViewType.FromCheckout) && CreditCards.Count == 0 && BankAccounts.Count == 0)
 				{
-					FormsHelper.LoadFormsPageAsFragment(new EditPaymentPage());
+					FormsHelper.LoadFormsPageAsFragment(new EditPaymentPage(false));
 				}
 			}
 			catch (System.Exception ex)

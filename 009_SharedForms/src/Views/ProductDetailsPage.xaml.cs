@@ -479,6 +479,7 @@ namespace SharedForms.Views
             // CheckVariations is updated only for rows that offer more than one choice.
             if (updateConfigOptions)
                 UpdateCheckOptions(data);
+            GetProductPrice();
         }
 
         public void UpdateCheckOptions(Tuple<string, string> options)

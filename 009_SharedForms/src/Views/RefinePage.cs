@@ -251,6 +251,9 @@ namespace SharedForms.Views
         {
             // The handler gets the page's own list rather than a copy, and that list is cleared on
             // the next appearance or on Clear All. The sort and brand arguments may be null.
+            // The choices made on the options pages (their items' flags) are read first: this page
+            // does not appear again when an options page over it closes.
+            SetupSelectedOptionsState();
             SelectRefineOptions?.Invoke(SelectedSortOption, SelectedBrandOption, SelectedFilterOptions);
         }
 

@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ApiServer;
+using BELLERIA.Data;
+using Xunit;
+
+namespace EvdeRio.Tests
+{
+	/// <summary>
+	/// Jobs C1-C7: add to cart, the cart, checkout and placing an order (tablet, express, alcohol, short of stock).
+	/// The shopper's account is kept by the server stand-in (the account jobs are tried apart): a returning user
+	/// whose credentials the device's account store holds, so the app signs in at its start.
+	/// </summary>
+	public class JobsCartTests : IClassFixture<AppHostFixture>
+	{
+		readonly AppHostFixture _host;
+
+		public JobsCartTests(AppHostFixture host)
+		{
+			_host = host;
+		}
+
+		[Fact]
+		public async System.Threading.Tasks.Task C1_AddsFromTheHomeListAndAProductPageAndToAPendingOrder()
+		{
+			var account = Shopper(("dai_mlk_whole", 1));
+			account.Cart.AddressId = account.Addresses[0].Id;
+			// A one-unit card adds at once; a product of two sales units opens its page to pick one.
+			string screen = null;
+			var screens = AndroidHost.Program.Run(DeviceOf(account), false, PastCallout(() => screen, "tap Button#6", "tap Button#1", "item SalesUnitsPicker 1", "tap \"Add to cart\""), s => screen = s);
+			Assert.Contains(screens, s => s.StartsWith("> tap Button#6") && s.Contains("toast \"Added to cart\""));
+			Assert.Contains(screens, s => s.StartsWith("> tap Button#1") && s.Contains("== ProductDetailActivity"));
+			Assert.Equal(new[] { "dai_mlk_whole", "bak_brd_bag", "fru_apl_gala" }, account.Cart.Lines.Select(l => l.ProductId));
+
+			// With an empty cart and an order pending, the add asks: a new order or the pending one.
+			using var shopper = await global::EvdeRio.Tests.Shopper.Register(_host.BaseUrl);
+			await shopper.PlaceOrder(("dai_mlk_whole", 10));
+			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Add to a Pending Order\"" }).ToArray()), s => screen = s);
+			Assert.Contains("Button \"Create a New Order\"", screens[screens.Count - 2]);
+			Assert.Contains("Button \"Review Changes\"", screens[screens.Count - 1]);
+			Assert.Contains("Label \"Corner Bakery Baguette\"", screens[screens.Count - 1]);
+			Assert.Equal(new[] { "dai_mlk_whole", "bak_brd_bag" }, shopper.Account.Cart.Lines.Select(l => l.ProductId));
+		}
+
+		[Fact]
+		public void C5_ExpressToggleShowsItsCutoffInfoAndExpressSlots()
+		{
+			var account = Shopper(("dai_mlk_whole", 1));
+			account.Cart.AddressId = account.Addresses[0].Id;
+			string screen = null;
+			var screens = AndroidHost.Program.Run(DeviceOf(account), false,
+				PastCallout(() => screen, "tap ExpressSwitch", "tap infoButton", "tap ic_close", "tap Cart", "tap CHECKOUT", "tap DeliveryTimeLabel"), s => screen = s);
+			Assert.Contains(screens, s => s.StartsWith("> tap ExpressSwitch") && s.Contains("Label \"By Today "));
+			Assert.Contains(screens, s => s.StartsWith("> tap infoButton") && s.Contains("popup ExpressInfoOverlayPage") && s.Contains("Label \"Select items, and the fastest delivery options.\""));
+			var slots = screens[screens.Count - 1];
+			Assert.Contains("ExpressDeliveryTimePage (forms)", slots);
+			Assert.Contains("Label \"Express, ", slots);
+		}
+
+		/// <summary>The commands, closing the express callout first whenever the home page has shown it.</summary>
+		static IEnumerable<string> PastCallout(Func<string> screen, params string[] commands)
+		{
+			foreach (var c in commands)
+			{
+				if (screen()?.Contains("popup ExpressCalloutNotificationOverlay") == true)
+					yield return "tap Ok";
+				yield return c;
+			}
+		}
+
+		[Fact]
+		public void C2_TheCartShowsTheServersTotalsRemovesALineAndTakesAPromoCode()
+		{
+			var account = Shopper(("dai_mlk_whole", 3), ("dai_egg_lrg", 2), ("bak_brd_sour", 2));
+			var screens = AndroidHost.Program.Run(DeviceOf(account), false, new[] {
+				"tap Cart", "tap Delete#2", "tap CHECKOUT", "tap PromoCodeLabel",
+				"type promoCodeEntry BOGUS", "tap Apply", "type promoCodeEntry FRESH5", "tap Apply" });
+
+			// Lines with the prices and totals the server computed (the bread at its group-sale price).
+			Assert.Contains("Label \"Hen House Large Brown Eggs\"", screens[1]);
+			Assert.Contains("Label \"$11.37\"", screens[1]);
+			Assert.Contains("Label \"$37.32\"", screens[1]);
+			// Swiped away: the eggs leave the server's cart and the totals.
+			Assert.DoesNotContain("Hen House Large Brown Eggs", screens[2]);
+			Assert.DoesNotContain(account.Cart.Lines, l => l.ProductId == "dai_egg_lrg");
+			Assert.Contains("Label \"$27.34\"", screens[2]);
+			// A wrong code is refused with the server's message; a good one comes off the total.
+			Assert.Contains("Label \"Sorry, the promo code BOGUS is not valid.\"", screens[6]);
+			Assert.Equal("FRESH5", account.Cart.PromoCode);
+			Assert.Contains("Label \"$26.27\"", screens[8]);
+		}
+
+		[Fact]
+		public void C3_CheckoutPicksAddressTimePaymentTipAndPlacesTheOrder()
+		{
+			var account = Shopper(("dai_mlk_whole", 3), ("dai_egg_lrg", 2), ("bak_brd_sour", 2));
+			string screen = null, slot = null;
+			IEnumerable<string> Commands()
+			{
+				foreach (var c in new[] { "tap Cart", "tap CHECKOUT", "tap \"Place order\"", "alert OK", "tap AddressDeliveryLabel", "tap \"SAM SHOPPER\"", "tap DeliveryTimeLabel" })
+					yield return c;
+				slot = FirstOpenSlot(screen);
+				foreach (var c in new[] { "tap \"" + slot + "\"", "tap Payment", "tap \"" + Card + "\"", "back",
+					"tap \"Delivery instructions\"", "type MessageEditor Leave with the doorman", "tap SaveButton",
+					"tap \"Mobile number\"", "type MobileNumberEntry 2125550199", "tap SaveButton",
+					"tap Tip", "type TipEntry 5", "tap Save", "tap \"Place order\"", "wait 1000" })
+					yield return c;
+			}
+			var screens = AndroidHost.Program.Run(DeviceOf(account), false, Commands(), s => screen = s);
+
+			// A required row left empty is refused before anything is sent.
+			Assert.Contains("dialog AlertDialog \"Looks like something's missing...\" \" Payment Method Delivery Address Delivery Time Mobile Number\"", screens[3]);
+			var review = screens[screens.Count - 3];
+			Assert.Contains("Label \"11 MADISON AVE 4B\"", review);
+			Assert.Contains("Label \"Visa Ending: 1111", review);
+			Assert.Contains("Label \"Leave with the doorman\"", review);
+			Assert.Contains("Label \"$42.32\"", review);
+			// The order the server placed (the cart emptied), shown on the order-complete page.
+			var order = Assert.Single(account.Orders);
+			Assert.Equal(5m, order.Tip);
+			Assert.Equal(account.Payments[0].Id, order.PaymentId);
+			Assert.Equal("2125550199", account.MobileNumber);
+			Assert.Empty(account.Cart.Lines);
+			var done = screens[screens.Count - 1];
+			Assert.Contains("== OrderCompleteActivity", done);
+			Assert.Contains("Label \"Est. Order Total* $42.32\"", done);
+			Assert.Contains(slot.Replace(" EST", ""), done);
+			Assert.Contains("Label \"Valley Dairy Whole Milk\"", done);
+			Assert.Contains("Label \"Leave with the doorman\"", done);
+		}
+
+		/// <summary>The first delivery window the time page offers that is open (not full or closed), at the standard fee.</summary>
+		internal static string FirstOpenSlot(string screen)
+		{
+			var rows = screen.Split('\n').Select(l => l.Trim()).SkipWhile(l => !l.StartsWith("ItemsListView")).ToList();
+			for (var i = 0; i < rows.Count; i++)
+			{
+				var m = System.Text.RegularExpressions.Regex.Match(rows[i], "^Label \"(\\d+(am|pm) - \\d+(am|pm) \\w+)\"$");
+				if (!m.Success)
+					continue;
+				var notes = rows.Skip(i + 1).TakeWhile(l => !System.Text.RegularExpressions.Regex.IsMatch(l, "^Label \"\\d+(am|pm) - ")).ToList();
+				if (!notes.Any(n => n.Contains("\"Full\"") || n.Contains("\"Unavailable\"") || n.Contains("+ $")) && !m.Groups[1].Value.StartsWith("7am"))
+					return m.Groups[1].Value;
+			}
+			throw new InvalidOperationException("no open delivery window on screen:\n" + screen);
+		}
+
+		/// <summary>
+		/// An account on the server with a Manhattan address and a card, and these lines (product id, quantity) in its cart.
+		/// </summary>
+		internal static Account Shopper(params (string id, decimal quantity)[] lines)
+		{
+			var state = State.Current;
+			var account = state.AddAccount("shopper-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com", "secret12", "Sam", "Shopper");
+			account.Addresses.Add(new Address
+			{
+				Id = state.NextId(), FirstName = "Sam", LastName = "Shopper", Street1 = "11 MADISON AVE", Apartment = "4B", City = "NEW YORK", State = "NY", PostalCode = "10010",
+				Country = "US", Type = "RESIDENTIAL", ContactPhoneNumber = new PhoneNumber { Phone = "2125550142" },
+				AvailableServiceTypes = Shop.ServiceTypes("10010", "RESIDENTIAL"), ExpressEligible = true,
+			});
+			var card = new Payment { Id = state.NextId(), PaymentMethodType = "CC", AccountHolder = "Sam Shopper", ExpirationMonth = 12, ExpirationYear = DateTime.UtcNow.Year + 3 };
+			card.FormatCardNumber("4111111111111111", out var brand);
+			card.CCType = brand;
+			card.MaskedAccountNumber = "xxxxxxxxxxxx1111";
+			account.Payments.Add(card);
+			var catalog = Catalog();
+			foreach (var (id, quantity) in lines)
+			{
+				var product = catalog.Product(id);
+				account.Cart.Lines.Add(new CartLine { Id = state.NextId(), ProductId = id, SalesUnit = product.SalesUnits.FirstOrDefault()?.Id ?? product.ScaleUnit.ToUpperInvariant(), Quantity = quantity });
+			}
+			return account;
+		}
+
+		/// <summary>The shopper's card as the payment pages show it.</summary>
+		internal static string Card => string.Format("Visa Ending: 1111 Exp. 12/{0:00}", (DateTime.UtcNow.Year + 3) % 100);
+
+		internal static Catalog Catalog() => ApiServer.Catalog.Load(Path.Combine(AppContext.BaseDirectory, "catalog.json"));
+
+		/// <summary>A device whose account store holds the shopper's sign-in, as after an earlier login.</summary>
+		internal string DeviceOf(Account account)
+		{
+			var device = _host.NewDevice();
+			File.WriteAllText(Path.Combine(device, "files", "Xamarin.Auth.Accounts.json"),
+				"[{\"Service\":\"fdxkeychain\",\"Username\":null,\"Properties\":{\"fdxkeychainpub\":\"" + account.Email + "\",\"fdxkeychainpriv\":\"" + account.Password + "\"}}]");
+			return device;
+		}
+	}
+}
