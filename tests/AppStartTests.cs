@@ -36,10 +36,22 @@ namespace EvdeRio.Tests
 			var root = Path.Combine(Path.GetTempPath(), "evderio-device-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path.Combine(root, "files"));
 			File.WriteAllText(UrlFile(root), (url ?? BaseUrl) + "\n");
-			// The device's network setting: the outside zip lookup the app asks is the server's stand-in of it.
-			File.WriteAllText(Path.Combine(root, "hosts"), "ziptasticapi.com " + new Uri(BaseUrl).GetLeftPart(UriPartial.Authority) + AddressRoutes.ZipLookupPath + "\n");
+			// The device's network setting: the outside zip lookup and address verification the app asks are the server's stand-ins of them.
+			var server = new Uri(BaseUrl).GetLeftPart(UriPartial.Authority);
+			File.WriteAllText(Path.Combine(root, "hosts"), "ziptasticapi.com " + server + AddressRoutes.ZipLookupPath + "\napi.smartystreets.com " + server + AddressRoutes.AddressVerifyPath + "\n");
 			_devices.Add(root);
 			return root;
+		}
+
+		/// <summary>
+		/// Express windows open in the shop's daytime only: outside it, the server's clock is moved on to the next
+		/// 9 am in the shop's zone (each job test runs in a process of its own).
+		/// </summary>
+		public void InExpressHours()
+		{
+			var shop = TimeZoneInfo.ConvertTimeFromUtc(State.Now, Shop.Zone);
+			if (shop.Hour < 5 || shop.Hour >= 19)
+				State.ClockOffset += TimeZoneInfo.ConvertTimeToUtc(shop.Date.AddDays(shop.Hour < 5 ? 0 : 1).AddHours(9), Shop.Zone) - State.Now;
 		}
 
 		public static string UrlFile(string device) => Path.Combine(device, "files", FdApiClientUrl.ApiClientUrlFilename);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ApiServer;
+using Talvador.Core;
 using Xunit;
 
 namespace EvdeRio.Tests
@@ -33,6 +34,14 @@ namespace EvdeRio.Tests
 
 		Account User(string email) => _host.State.Accounts[email];
 
+		/// <summary>The order, its window a day past: delivered (its window alone, not the server's clock, moves).</summary>
+		internal static PlacedOrder Delivered(PlacedOrder order)
+		{
+			order.Slot = JsonHelper.Deserialize<BELLERIA.Data.Timeslot>(JsonHelper.Serialize(order.Slot));
+			order.Slot.CutoffDate = order.Slot.Start = order.Slot.End = DateTime.Now.AddDays(-1);
+			return order;
+		}
+
 		[Fact]
 		public void A1_SignUpLogOutRefusedPasswordForgotPasswordAndLogIn()
 		{
@@ -63,15 +72,24 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void A3_TermsOfUseAtSignUpAndTheSmsTerms()
+		public void A3_TermsAskedAfterLoginTermsOfUseAtSignUpAndTheSmsTerms()
 		{
-			var email = NewEmail();
-			var screens = AppHostFixture.Run(_host.NewDevice(), Commands("tap Me", "tap CreateAccountTabButton", "tap TermsNConditionLabel", "tap IconClose",
-				SignUp(email).Skip(2).ToArray(), "tap Notification & SMS Alerts", "tap TermsNConditionLabel"));
+			// A customer whose acceptance of the terms the server has no record of.
+			var user = JobsCartTests.Shopper();
+			user.TermsAcknowledged = false;
+			var logIn = new[] { "type EmailEntry " + user.Email, "type PasswordEntry " + user.Password, "tap SignInButton" };
+			var screens = AppHostFixture.Run(_host.NewDevice(), Commands("tap Me", logIn, "tap I Agree", "tap Notification & SMS Alerts", "tap TermsNConditionLabel", "tap IconClose",
+				"back", "tap Logout", "alert Yes", "tap Me", "tap CreateAccountTabButton", "tap TermsNConditionLabel", "tap IconClose", "tap SignInTabButton", logIn));
 
-			Assert.Contains("popup TermsPopupPage", After(screens, "tap TermsNConditionLabel"));
-			Assert.DoesNotContain("popup TermsPopupPage", After(screens, "tap IconClose"));
-			Assert.Contains("TiteLabel Label \"SMS TERMS OF USE\"", After(screens, "tap TermsNConditionLabel", 2));
+			Assert.Contains("textview_tc_header TextView \"Hello Sam, Please accept the terms and conditions.\"", After(screens, "tap SignInButton"));
+			Assert.DoesNotContain("textview_tc_header", After(screens, "tap I Agree"));
+			Assert.True(user.TermsAcknowledged);
+			Assert.Contains("TiteLabel Label \"SMS TERMS OF USE\"", After(screens, "tap TermsNConditionLabel"));
+			Assert.Contains("popup TermsPopupPage", After(screens, "tap TermsNConditionLabel", 2));
+			Assert.DoesNotContain("popup TermsPopupPage", After(screens, "tap IconClose", 2));
+			// Accepted once: the next login goes straight to the account.
+			Assert.Contains("MePage (forms)", screens.Last());
+			Assert.DoesNotContain("textview_tc_header", screens.Last());
 		}
 
 		[Fact]
@@ -114,7 +132,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void A6_AddressBookAddEditRemoveAndAnAreaNotServed()
+		public void A6_AddressBookAnAreaNotServedTheLocatorAndADeliveryAreaChange()
 		{
 			var email = NewEmail();
 			var apartments = new List<string>();
@@ -138,10 +156,29 @@ namespace EvdeRio.Tests
 			Assert.Contains("Label \"Thanks!\"", screens.Last());
 			Assert.Empty(User(email).Addresses);
 			Assert.Contains(new KeyValuePair<string, string>(email, "02108"), _host.State.EmailCaptures);
+
+			// The locator, signed out: a served address becomes the session's; one outside the area asks for an e-mail.
+			var visitor = NewEmail();
+			var locator = AppHostFixture.Run(_host.NewDevice(), "tap toolbar_address_locator", "type autocompleteAddress 23 Main St, New York, NY 10001\\n",
+				"tap toolbar_address_locator", "type autocompleteAddress 1 Beacon St, Boston, MA 02108\\n", "type add_ineligable_email_id_id " + visitor, "tap Notify Me");
+			Assert.Contains("address_locator_current_address TextView \"23 MAIN ST, NEW YORK, NY, 10001\"", After(locator, "tap toolbar_address_locator", 2));
+			Assert.Contains("addressIneligible_title TextView \"SORRY, WE DON'T DELIVER THERE YET\"", After(locator, "type autocompleteAddress 1 Beacon St, Boston, MA 02108\\n"));
+			Assert.Contains("addressIneligible_title TextView \"Thanks!\"", locator.Last());
+			Assert.Contains(new KeyValuePair<string, string>(visitor, "02108"), _host.State.EmailCaptures);
+
+			// Signed in, the locator chooses another saved address: New York's, another delivery area than New Jersey's.
+			var shopper = JobsCartTests.Shopper();
+			shopper.Addresses.Insert(0, new BELLERIA.Data.Address { Id = _host.State.NextId(), FirstName = "Sam", LastName = "Shopper", Street1 = "30 MONTGOMERY ST", City = "JERSEY CITY", State = "NJ", PostalCode = "07302",
+				Country = "US", Type = "RESIDENTIAL", ContactPhoneNumber = new BELLERIA.Data.PhoneNumber { Phone = "2125550142" }, AvailableServiceTypes = Shop.ServiceTypes("07302", "RESIDENTIAL") });
+			shopper.Cart.AddressId = shopper.Addresses[0].Id;
+			var choose = AppHostFixture.Run(new JobsCartTests(_host).DeviceOf(shopper), "tap toolbar_address_locator", "tap autocompleteAddress", "item autocompleteAddress 1", "tap Got It");
+			Assert.Contains("TextView \"Changing delivery address may have affected product availability.\"", After(choose, "item autocompleteAddress 1"));
+			Assert.DoesNotContain("btnGotIt", choose.Last());
+			Assert.Equal(shopper.Addresses[1].Id, shopper.Cart.AddressId);
 		}
 
 		[Fact]
-		public void A7_AddACardThroughTheHostedFormOpenAndRemoveIt()
+		public async System.Threading.Tasks.Task A7_ACardAndABankAccountThroughTheHostedFormAPaymentChosenAndTheWallets()
 		{
 			var email = NewEmail();
 			var cards = new List<int>();
@@ -160,12 +197,49 @@ namespace EvdeRio.Tests
 			Assert.Contains("CurrentEntry BorderlessEntry \"Exp. 12/30\"", After(screens, "tap Edit"));
 			Assert.Contains("dialog AlertDialog \"Remove Payment\" \"Are you sure you want to remove?\"", After(screens, "tap RemoveButton"));
 			Assert.Empty(User(email).Payments);
+
+			// A bank account may be added once an order was delivered; at checkout the card is chosen again, and the wallets
+			// answer as the server does (not linked here).
+			using var shopper = await Shopper.Register(_host.BaseUrl);
+			await shopper.PlaceOrder(("dai_mlk_whole", 10));
+			var order = Delivered(shopper.Account.Orders[0]);
+			shopper.Account.Cart.Lines.Add(new CartLine { Id = _host.State.NextId(), ProductId = "dai_mlk_whole", SalesUnit = order.Lines[0].SalesUnit, Quantity = 10 });
+			var bank = shopper.Run(_host, "tap Payment Methods", "tap Add New#2", "type routing 021000021", "type number 123456789", "type bank Chase", "type name Olga Ordway",
+				"type address 23 Main St", "type city New York", "type state NY", "type zip 10001", "tap Save", "back",
+				"tap Cart", "tap CHECKOUT", "tap Payment", "tap StackLayout#1", "back", "tap LinkPayPalButton", "alert OK", "tap LinkVenmoButton");
+
+			Assert.Contains("TextView \"Add Banking Details\"", bank.After("tap Add New#2"));
+			Assert.Contains("Label \"Checking Ending: 6789\"", bank.After("tap Save"));
+			Assert.Contains("Label \"Checking Ending: 6789\"", bank.After("tap CHECKOUT"));
+			Assert.Contains("CheckoutPage (forms)", bank.After("back"));
+			Assert.Contains("Label \"Visa Ending: 1111 Exp. 12/", bank.After("back"));
+			Assert.Equal(shopper.Account.Payments.Single(p => p.PaymentMethodType == "CC").Id, shopper.Account.Cart.PaymentId);
+			Assert.Contains("dialog AlertDialog \"" + PaymentRoutes.WalletsUnavailable + "\"", bank.After("tap LinkPayPalButton"));
+			Assert.Contains("dialog AlertDialog \"" + PaymentRoutes.WalletsUnavailable + "\"", bank.After("tap LinkVenmoButton"));
 		}
 	}
 
 	/// <summary>Rules the account jobs rest on.</summary>
-	public class AccountRulesTests
+	public class AccountRulesTests : IClassFixture<AppHostFixture>
 	{
+		readonly AppHostFixture _host;
+
+		public AccountRulesTests(AppHostFixture host)
+		{
+			_host = host;
+		}
+
+		[Fact]
+		public async System.Threading.Tasks.Task BankAccountsAreOfferedOnceAnOrderWasDelivered()
+		{
+			using var shopper = await Shopper.Register(_host.BaseUrl);
+			await shopper.PlaceOrder(("dai_mlk_whole", 10));
+			Assert.False((await shopper.Try<BELLERIA.Data.CheckoutPaymentMethodGetAllResponse>(new BELLERIA.Data.CheckoutPaymentMethodGetAllRequest())).CheckEligible);
+
+			JobsAccountTests.Delivered(shopper.Account.Orders[0]);
+			Assert.True((await shopper.Try<BELLERIA.Data.CheckoutPaymentMethodGetAllResponse>(new BELLERIA.Data.CheckoutPaymentMethodGetAllRequest())).CheckEligible);
+		}
+
 		[Fact]
 		public void TheExpiryPickerReadsTwoDigitYearsInThisCentury()
 		{

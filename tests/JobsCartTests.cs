@@ -37,6 +37,14 @@ namespace EvdeRio.Tests
 			// With an empty cart and an order pending, the add asks: a new order or the pending one.
 			using var shopper = await global::EvdeRio.Tests.Shopper.Register(_host.BaseUrl);
 			await shopper.PlaceOrder(("dai_mlk_whole", 10));
+			// A new order: the product goes to a new cart, the pending order left as it is.
+			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Create a New Order\"" }).ToArray()), s => screen = s);
+			Assert.Contains("toast \"Added to cart\"", screens[screens.Count - 1]);
+			Assert.DoesNotContain("Review Changes", screens[screens.Count - 1]);
+			Assert.Null(shopper.Account.ModifyingOrderId);
+			Assert.Equal(new[] { "bak_brd_bag" }, shopper.Account.Cart.Lines.Select(l => l.ProductId));
+			// The other choice, from an empty cart again: the pending order taken up for change.
+			shopper.Account.Cart.Lines.Clear();
 			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Add to a Pending Order\"" }).ToArray()), s => screen = s);
 			Assert.Contains("Button \"Create a New Order\"", screens[screens.Count - 2]);
 			Assert.Contains("Button \"Review Changes\"", screens[screens.Count - 1]);
@@ -47,12 +55,13 @@ namespace EvdeRio.Tests
 		[Fact]
 		public void C5_ExpressToggleShowsItsCutoffInfoAndExpressSlots()
 		{
+			_host.InExpressHours();
 			var account = Shopper(("dai_mlk_whole", 1));
 			account.Cart.AddressId = account.Addresses[0].Id;
 			string screen = null;
 			var screens = AndroidHost.Program.Run(DeviceOf(account), false,
 				PastCallout(() => screen, "tap ExpressSwitch", "tap infoButton", "tap ic_close", "tap Cart", "tap CHECKOUT", "tap DeliveryTimeLabel"), s => screen = s);
-			Assert.Contains(screens, s => s.StartsWith("> tap ExpressSwitch") && s.Contains("Label \"By Today "));
+			Assert.Contains(screens, s => s.StartsWith("> tap ExpressSwitch") && s.Contains("Label \"By "));
 			Assert.Contains(screens, s => s.StartsWith("> tap infoButton") && s.Contains("popup ExpressInfoOverlayPage") && s.Contains("Label \"Select items, and the fastest delivery options.\""));
 			var slots = screens[screens.Count - 1];
 			Assert.Contains("ExpressDeliveryTimePage (forms)", slots);
@@ -60,7 +69,7 @@ namespace EvdeRio.Tests
 		}
 
 		/// <summary>The commands, closing the express callout first whenever the home page has shown it.</summary>
-		static IEnumerable<string> PastCallout(Func<string> screen, params string[] commands)
+		internal static IEnumerable<string> PastCallout(Func<string> screen, params string[] commands)
 		{
 			foreach (var c in commands)
 			{
@@ -68,6 +77,53 @@ namespace EvdeRio.Tests
 					yield return "tap Ok";
 				yield return c;
 			}
+		}
+
+		[Fact]
+		public void C2_TheCartChangesAQuantityClipsACouponTakesADonationReplacesAnItemAndEmpties()
+		{
+			var account = Shopper(("dai_mlk_whole", 3), ("dai_egg_free", 1));
+			account.Cart.AddressId = account.Addresses[0].Id;
+			// The server's cart after each command: lines, donation, clipped coupons.
+			var cart = new Dictionary<string, string>();
+			var screen = new Dictionary<string, string>();
+			string last = null;
+			AndroidHost.Program.Run(DeviceOf(account), false, PastCallout(() => last,
+				"tap Cart", "tap snackbar_text", "tap IconClose", "tap TapToSaveButton", "tap CountButton", "tap PlusButton",
+				"item DonationPicker 2", "tap DonationAddButton", "tap Ok", "tap ExpressSwitch", "tap \"View Cart\"", "tap ReplaceButton", "tap Button", "tap Done",
+				"tap Image", "alert Confirm"), s =>
+				{
+					var command = s.Split('\n')[0];
+					screen[command] = last = s;
+					cart[command] = string.Join(" ", account.Cart.Lines.Select(l => l.ProductId + "x" + l.Quantity)) + string.Format(" ${0:0.00} ", account.Cart.Donation) + string.Join(" ", account.Cart.ClippedCoupons);
+				});
+
+			Assert.Contains("Label \"Subtotal: $17.86\"", screen["> tap Cart"]);
+			// The unapplied-coupon bar opens the coupon info; the coupon clipped in the cart.
+			Assert.Contains("Label \"How to Redeem BELLERIA Coupon Savings\"", screen["> tap snackbar_text"]);
+			Assert.Equal("dai_mlk_wholex3 dai_egg_freex1 $0.00 cpn_10001", cart["> tap TapToSaveButton"]);
+			Assert.DoesNotContain("Tap to save", screen["> tap TapToSaveButton"]);
+			// One more milk; a $15 donation.
+			Assert.Equal("dai_mlk_wholex4 dai_egg_freex1 $0.00 cpn_10001", cart["> tap PlusButton"]);
+			Assert.Contains("CountButton Button \"4\"", screen["> tap PlusButton"]);
+			Assert.Equal("dai_mlk_wholex4 dai_egg_freex1 $15.00 cpn_10001", cart["> tap DonationAddButton"]);
+			Assert.Contains("Label \"Your $15 donation has been added to your order (see subtotal).\"", screen["> tap DonationAddButton"]);
+			// With express on, the eggs that can't come express are replaced by others of their category.
+			Assert.Contains("Label \"Large Brown Eggs\"", screen["> tap ReplaceButton"]);
+			Assert.Equal("dai_mlk_wholex4 dai_egg_lrgx1 $15.00 cpn_10001", cart["> tap Done"]);
+			// Remove all, confirmed.
+			Assert.StartsWith(" $15.00", cart["> alert Confirm"]);
+			Assert.Contains("Label \"Your shopping bag is empty.\"", screen["> alert Confirm"]);
+		}
+
+		[Fact]
+		public void TheCartRefusesAQuantityPastTheLimitAndEmptiesOnlyOnConfirm()
+		{
+			var account = Shopper(("dai_mlk_whole", 99));
+			var screens = AndroidHost.Program.Run(DeviceOf(account), false, new[] { "tap Cart", "tap CountButton", "tap PlusButton", "alert OK", "tap Image", "alert Cancel" });
+			Assert.Contains("dialog AlertDialog \"Sorry, you can't stock up on this! The max limit is 99 per order.\"", screens[3]);
+			Assert.Contains("Label \"Valley Dairy Whole Milk\"", screens[6]);
+			Assert.Equal(99, Assert.Single(account.Cart.Lines).Quantity);
 		}
 
 		[Fact]

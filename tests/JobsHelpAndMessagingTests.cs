@@ -124,24 +124,42 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task M1_ALoginReachesGoogleAnalyticsAndSelligentWithTheShoppersValues()
+		public async Task M1_ALoginProductViewAndOrderReachTheAnalyticsServicesWithTheShoppersValues()
 		{
 			using var shopper = await NewShopper();
-			var screens = AppHostFixture.Run(_host.NewDevice(), With(shopper.LogIn(), "tap Home", "tap \"Gala Apples\""));
+			shopper.Account.Cart.Lines.Add(new CartLine { Id = State.Current.NextId(), ProductId = "mea_fsh_salm", SalesUnit = "LB", Quantity = 3 });
+			string screen = null;
+			IEnumerable<string> Commands()
+			{
+				foreach (var c in With(shopper.LogIn(), "tap Home", "tap \"Gala Apples\"", "back", "tap Button#6", "tap Cart", "tap CHECKOUT",
+					"tap PromoCodeLabel", "type promoCodeEntry BOGUS", "tap Apply", "tap DeliveryTimeLabel"))
+					yield return c;
+				foreach (var c in new[] { "tap \"" + JobsCartTests.FirstOpenSlot(screen) + "\"", "tap \"Place order\"" })
+					yield return c;
+			}
+			var screens = AndroidHost.Program.Run(_host.NewDevice(), false, Commands(), s => screen = s);
 
 			// The started app's tracker (made with the app).
 			var tracker = ((EvdeRioApplication)Android.App.Application.Context).DefaultGATracker;
 			var login = tracker.Hits.Single(h => h.TryGetValue("&ec", out var c) && c == "Login");
 			Assert.Equal("login-success", login["&ea"]);
 			Assert.Equal(shopper.Account.CustomerPK, login["&cd1"]);
-			Assert.Contains("== ProductDetailActivity", screens.Last());
+			Assert.Contains("== ProductDetailActivity", screens[6]);
 			// Selligent: the login event carries the shopper's e-mail, the product view an event of its own.
 			var sent = Calls("sendSMEvent").Select(c => c.Args[0]).ToList();
 			var loginEvent = Assert.Single(sent.OfType<Com.Evlalia.Sdk.SMEventUserLogin>());
 			Assert.Equal(shopper.Email, MadeWith(loginEvent).Args[0]);
 			Assert.Contains(sent, e => e.GetType() == typeof(Com.Evlalia.Sdk.SMEvent) && MadeWith(e).Args[0] is Java.Util.Hashtable);
-			// AppCenter was started with its analytics and crash services.
+			// Firebase: the order placed, with its number and the server's subtotal and delivery fee.
+			Assert.Contains("== OrderCompleteActivity", screens.Last());
+			var order = Assert.Single(shopper.Account.Orders);
+			var purchase = Assert.Single(Firebase.Analytics.FirebaseAnalytics.GetInstance(null).Events).Value;
+			Assert.Equal(order.Id.ToString(), purchase.GetString("transaction_id"));
+			Assert.Equal((41.96, 5.99, "USD"), (purchase.GetDouble("value"), purchase.GetDouble("shipping"), purchase.GetString("currency")));
+			// AppCenter, started with its analytics and crash services: the server's refusal of the code, with the shopper's id.
 			Assert.Contains(typeof(Microsoft.AppCenter.Analytics.Analytics), Microsoft.AppCenter.AppCenter.Services);
+			var refused = Assert.Single(Microsoft.AppCenter.Analytics.Analytics.Events, e => e.Key == "RESPONSE_ERROR: BELLERIA.Data.CartApplyPromoCodeRequest").Value;
+			Assert.Equal(("Sorry, the promo code BOGUS is not valid.", shopper.Account.UserId), (refused["Error String"], refused["UserId"]));
 		}
 
 		[Fact]
@@ -169,24 +187,30 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task S4_TheUiTestBackdoorLogsInAddsAnAddressAndACardAndLogsOut()
+		public async Task S4_TheUiTestBackdoorLogsInAddsAnAddressACardAndAProductLogsOutAndRegisters()
 		{
 			using var shopper = await NewShopper();
 			var results = new List<string>();
 			// The UI test's backdoor steps, called on the app's UI thread as the test harness does between its steps.
-			var steps = new Dictionary<int, string[]> { [0] = new[] { "Login_" + shopper.Email + "-" + Shopper.Password }, [1] = new[] { "AddAddress_1", "AddPaymentMethod_1" }, [2] = new[] { "Logout_1" } };
+			var steps = new Dictionary<int, string[]> { [0] = new[] { "Login_" + shopper.Email + "-" + Shopper.Password }, [1] = new[] { "AddAddress_1", "AddPaymentMethod_1", "AddProductWithQty_1" },
+				[2] = new[] { "Logout_1" }, [5] = new[] { "Register_1" } };
 			var n = 0;
+			var before = State.Current.Accounts.Keys.ToList();
 			var screens = AppHostFixture.Run(_host.NewDevice(), s =>
 			{
 				if (steps.TryGetValue(n++, out var names))
 					results.AddRange(names.Select(UITestsHelper.Instance.SetupAppForTest));
-			}, "wait", "tap Me", "wait", "tap Home", "tap Me");
+			}, "wait", "tap Me", "wait", "tap Home", "tap Me", "wait");
 
 			Assert.All(results, Assert.Null);
 			Assert.DoesNotContain("== LoginActivity", screens[2]);
 			Assert.Contains(shopper.Account.Addresses, a => a.Street1 == "10 SAMPLE STREET" && a.PostalCode == "11201");
 			Assert.Equal(2, shopper.Account.Payments.Count);
+			var line = Assert.Single(shopper.Account.Cart.Lines);
+			Assert.Equal(("br_strwbrry_or", 15m), (line.ProductId, line.Quantity));
 			Assert.Contains("== LoginActivity", screens[5]);
+			// Registered: the server holds the new test account.
+			Assert.Matches("^testuser\\d{14}@test\\.com$", Assert.Single(State.Current.Accounts.Keys.Except(before)));
 			Assert.Equal("", UITestsHelper.Instance.SetupAppForTest("Unknown_1"));
 		}
 
@@ -208,6 +232,32 @@ namespace EvdeRio.Tests
 			Assert.Contains("== DeliveryPassActivity", screens[11]);
 			Assert.Contains("== LoginActivity", screens[13]);
 			Assert.Contains("popup WebViewOverlay", screens[15]);
+		}
+
+		[Fact]
+		public async Task S3_AShoppersLinksOpenTheirOrderHistoryListsItemsReservationAndExpress()
+		{
+			_host.InExpressHours();
+			using var shopper = await Shopper.Register(_host.BaseUrl);
+			var orderId = await shopper.PlaceOrder(("fru_apl_gala", 40));
+			var screens = AppHostFixture.Run(_host.NewDevice(), With(shopper.LogIn(), "tap Ok", "link caltaro://orderdetails?id=" + orderId, "back",
+				"link caltaro://pastorders", "link caltaro://home", "link caltaro://shoporders", "link caltaro://shoplists", "link caltaro://shopitems",
+				"link caltaro://OTR", "back", "link caltaro://showexpressproducts", "link caltaro://apprating"));
+
+			Assert.Contains("OrderReceiptPage (forms)", screens[6]);
+			Assert.Contains("Label \"" + orderId + "\"", screens[6]);
+			Assert.Contains("OrderHistoryPage (forms)", screens[8]);
+			Assert.Contains("Label \"$41.59\"", screens[8]);
+			Assert.Contains("btnHome TextView \"Home\" selected", screens[9]);
+			Assert.Contains("OrderHistoryPage (forms)", screens[10]);
+			Assert.Contains("Label \"Weekly Basics\"", screens[11]);
+			Assert.Contains("MyItemsPage (forms)", screens[12]);
+			Assert.Contains("Label \"Gala Apples\"", screens[12]);
+			Assert.Contains("== TimeslotReservationActivity", screens[13]);
+			Assert.Contains("DeliveryTimePage (forms)", screens[13]);
+			// Express switched on for the shopper's address, and the store's review asked for on the main screen.
+			Assert.Contains("Label \"By ", screens[15]);
+			Assert.IsType<BottomNavigationMainActivity>(Assert.Single(Com.Google.Android.Play.Core.Review.ReviewManagerFactory.Launches));
 		}
 	}
 }

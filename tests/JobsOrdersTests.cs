@@ -133,11 +133,11 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task O2_AShoppingListShowsItsProducts()
+		public async Task O2_AShoppingListShowsItsProductsAndAddsOneToTheCart()
 		{
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 
-			var screens = shopper.Run(_host, "tap Shopping Lists", "tap Weekly Basics");
+			var screens = shopper.Run(_host, "tap Shopping Lists", "tap Weekly Basics", "tap Button#2");
 
 			var lists = screens.After("tap Shopping Lists");
 			Assert.Contains("MyListPage (forms)", lists);
@@ -148,6 +148,9 @@ namespace EvdeRio.Tests
 			var list = shopper.Account.Lists(State.Current, null).First(l => l.Name == "Weekly Basics");
 			Assert.Equal(list.Items.Count, System.Text.RegularExpressions.Regex.Matches(products, "ProductCell ProductCardColumnControl").Count);
 			Assert.Contains("Label \"Large Brown Eggs\"", products);
+			// A list's product goes to the cart from its card.
+			Assert.Contains("toast \"Added to cart\"", screens.After("tap Button#2"));
+			Assert.Equal(new[] { "dai_egg_lrg" }, shopper.Account.Cart.Lines.Select(l => l.ProductId));
 		}
 
 		[Fact]

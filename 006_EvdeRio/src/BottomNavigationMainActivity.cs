@@ -791,6 +791,17 @@ namespace EvdeRio
             });
         }
 
+        async void AcknowledgeTerms()
+        {
+            var termsPopupView = new TCPopupFragment();
+            termsPopupView.Show(SupportFragmentManager, null);
+            termsPopupView.Cancelable = true;
+            FdResponse result = await termsPopupView.ClickedButtonTask;
+            AccountService.Instance.AcknowledgedTerms = result?.HasErrors == false;
+            if (AccountService.Instance.AcknowledgedTerms)
+                termsPopupView.Dismiss();
+        }
+
         void ShowLogin(int sourceId)
         {
             var intent = new Intent(this, typeof(LoginActivity));
@@ -928,6 +939,10 @@ namespace EvdeRio
                 {
                     SelectBottomNavigationItem(Resource.Id.btnMe);
                     LoadFragment(Resource.Id.btnMe);
+                    // The hosted login form closes without LoginActivity's terms step: the terms the
+                    // server says are not accepted are asked for here, as LoginActivity asks them.
+                    if (!AccountService.Instance.AcknowledgedTerms)
+                        AcknowledgeTerms();
                 }
                 else if (requestCode == (int)HelperMethods.RequestCodes.HomeMe && resultCode == Result.Canceled)
                 {

@@ -619,10 +619,12 @@ namespace EvdeRio
             // cleared so the next show builds a new bar.
             if (UnappliedCouponsSnackbar != null && UnappliedCouponsSnackbar.IsShown)
             {
+                // The bar this hide slides away: a second hide may clear the field before this one ends.
+                var snackbar = UnappliedCouponsSnackbar;
                 Action onComplete = () =>
                 {
-                    UnappliedCouponsSnackbar.View.Visibility = ViewStates.Gone;
-                    UnappliedCouponsSnackbar.Dismiss();
+                    snackbar.View.Visibility = ViewStates.Gone;
+                    snackbar.Dismiss();
                     UnappliedCouponsSnackbar = null;
                 };
                 UnappliedCouponsSnackbar.View.Animate().TranslationY(-UnappliedCouponsSnackbar.View.Height).WithEndAction(new Java.Lang.Runnable(onComplete));

@@ -123,7 +123,7 @@ namespace Android.Util {
 
 	[Register ("android/util/Patterns", DoNotGenerateAcw = true)]
 	public sealed partial class Patterns : Java.Lang.Object {
-		public static Java.Util.Regex.Pattern EmailAddress => new Java.Util.Regex.Pattern (@"[a-zA-Z0-9\+\.\_\%\-\+]{1,256}\@[a-zA-Z0-9][a-zA-Z0-9\-]{0,64}(\.[a-zA-Z0-9][a-zA-Z0-9\-]{0,25})+");
+		public static Java.Util.Regex.Pattern EmailAddress => new Java.Util.Regex.Pattern (@"[a-zA-Z0-9\+\._%\-\+]{1,256}\@[a-zA-Z0-9][a-zA-Z0-9\-]{0,64}(\.[a-zA-Z0-9][a-zA-Z0-9\-]{0,25})+");
 		public static Java.Util.Regex.Pattern Phone => new Java.Util.Regex.Pattern (@"(\+[0-9]+[\- \.]*)?(\([0-9]+\)[\- \.]*)?([0-9][0-9\- \.]+[0-9])");
 		public static Java.Util.Regex.Pattern WebUrl => new Java.Util.Regex.Pattern (@"(https?://)?[a-zA-Z0-9\-\.]+\.[a-zA-Z]{2,}(/\S*)?");
 	}

@@ -69,7 +69,10 @@ namespace AndroidHost
 			try
 			{
 				// As the app's runtime does on a device: .NET's culture is the device's locale (a US phone's, en-US).
-				CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
+				// Its numbers as the phone's runtime gives them: "N" with two decimals (this machine's ICU data gives three).
+				var culture = new CultureInfo("en-US");
+				culture.NumberFormat.NumberDecimalDigits = 2;
+				CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = culture;
 				var host = new Host();
 				Print(host.Start(dataRoot, tablet));
 				foreach (var line in commands)

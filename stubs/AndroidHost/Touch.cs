@@ -223,7 +223,7 @@ namespace AndroidHost
 				}
 				if (e is Xamarin.Forms.ListView grouped && grouped.IsGroupingEnabled && child is Cell cell)
 				{
-					// A list recycling its cells (CachingStrategy RecycleElement) makes a new cell for a row at each read: the row showing the same item.
+					// A list recycling its cells (CachingStrategy RecycleElement) binds a row's cell anew when its item changes: the row showing the same item.
 					var row = Screen.Rows(grouped).FirstOrDefault(r => r.cell == cell || cell.BindingContext != null && ReferenceEquals(r.cell.BindingContext, cell.BindingContext));
 					if (row.cell == null || row.inGroup < 0)
 						return false;

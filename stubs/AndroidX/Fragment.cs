@@ -271,12 +271,18 @@ namespace AndroidX.Fragment.App {
 				manager.BeginTransaction ().Remove (this).CommitAllowingStateLoss ();
 		}
 
+		// Called by the manager before the fragment's view is made (as Android's onGetLayoutInflater makes the dialog).
+		internal void CreateDialog ()
+		{
+			if (ShowsDialog)
+				Dialog = OnCreateDialog (null);
+		}
+
 		// Called by the manager when the fragment's view is made: the dialog holds the view.
 		internal View MakeDialog (View view)
 		{
 			if (!ShowsDialog)
 				return view;
-			Dialog = OnCreateDialog (null);
 			if (Dialog == null)
 				return view;
 			if (view != null)
@@ -632,6 +638,7 @@ namespace AndroidX.Fragment.App {
 				if (container == null)
 					throw new ArgumentException ("No view found for id 0x" + f.containerId.ToString ("x") + " for fragment " + f);
 			}
+			(f as DialogFragment)?.CreateDialog ();
 			var view = f.OnCreateView (LayoutInflater.From (host), container, null);
 			if (f is DialogFragment d)
 				view = d.MakeDialog (view);

@@ -1,4 +1,4 @@
-// Stand-in for the shop's mobile API server, which can't be had here: the address book, the delivery-area checks, the address chosen for checkout, express eligibility; and the outside zip lookup the app asks (ziptasticapi.com, reached through the device's hosts setting).
+// Stand-in for the shop's mobile API server, which can't be had here: the address book, the delivery-area checks, the address chosen for checkout, express eligibility; and the outside zip lookup and address verification the app asks (ziptasticapi.com, api.smartystreets.com, reached through the device's hosts setting).
 using BELLERIA.Data;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -12,6 +12,11 @@ namespace ApiServer
 		/// Where the zip lookup stand-in answers: the device's hosts setting points ziptasticapi.com here.
 		/// </summary>
 		public const string ZipLookupPath = "/ziptastic";
+
+		/// <summary>
+		/// Where the address verification stand-in answers: the device's hosts setting points api.smartystreets.com here.
+		/// </summary>
+		public const string AddressVerifyPath = "/smarty";
 
 		/// <summary>
 		/// The zip lookup's towns, by the zip's first three digits: the delivery area's and a few beyond it.
@@ -31,6 +36,22 @@ namespace ApiServer
 				zip.Length == 5 && zip.All(char.IsDigit) && ZipTowns.TryGetValue(zip.Substring(0, 3), out var town)
 					? JsonHelper.Serialize(new CountryCityState { Country = "US", City = town.City, State = town.State })
 					: "{\"error\":\"Zip Code not found!\"}", "application/json"));
+
+			// The outside address verification (street-address): a street with a known zip is one candidate, its town
+			// the zip lookup's; anything else none. The street may be typed free-form: "12 Main St, Town, ST 10001".
+			app.MapGet(AddressVerifyPath + "/street-address", (string street, string secondary, string zipcode) =>
+			{
+				var zip = System.Text.RegularExpressions.Regex.Match((street ?? "") + " " + zipcode, @"\b\d{5}\b").Value;
+				var line = System.Text.RegularExpressions.Regex.Match((street ?? "").Split(',')[0].Trim().ToUpperInvariant(), @"^(\d+)\s+(.+?)(?:\s+(ST|AVE|RD|BLVD|PL|DR|LN|WAY))?$");
+				if (zip == "" || !line.Success || !ZipTowns.TryGetValue(zip.Substring(0, 3), out var town))
+					return Results.Content("[]", "application/json");
+				return Results.Content(JsonHelper.Serialize(new SmartyAddressResponse { new SmartyAddressResponse.Result
+				{
+					components = new SmartyAddressResponse.Result.ResultComponents { primary_number = line.Groups[1].Value, street_name = line.Groups[2].Value, street_suffix = line.Groups[3].Value, secondary_number = secondary, city_name = town.City, state_abbreviation = town.State, zipcode = zip },
+					metadata = new SmartyAddressResponse.Result.ResultMetadata { record_type = "S", rdi = "Residential" },
+					analysis = new SmartyAddressResponse.Result.ResultAnalysis { dpv_match_code = "Y" },
+				} }), "application/json");
+			});
 
 			api.On<AddressListRequest>(call =>
 			{
@@ -134,15 +155,20 @@ namespace ApiServer
 				if (address == null)
 					return Api.Error<AddressSetResponse>("ERR_ADDRESS_NOT_FOUND", "This address is no longer in your address book.");
 				var cart = call.User.Cart;
+				var before = call.User.Addresses.FirstOrDefault(a => a.Id == cart.AddressId);
 				if (cart.AddressId != address.Id)
 				{
 					// Another address: the window reserved for the old one is let go.
 					cart.AddressId = address.Id;
 					cart.TimeslotId = null;
 				}
+				// An address in another state's part of the area is stocked from another plant.
+				var chosen = JsonHelper.Deserialize<Address>(JsonHelper.Serialize(address));
+				if (before != null && Shop.ZipState(before.PostalCode) != Shop.ZipState(address.PostalCode))
+					chosen.PlantSwitchMessage = "Changing delivery address may have affected product availability.";
 				return new AddressSetResponse
 				{
-					Address = address,
+					Address = chosen,
 					CartDetail = CartRoutes.Detail(call),
 					TimeSlots = Shop.Delivers(address.PostalCode) ? TimeslotRoutes.SlotsFor(call, address, call.Session.ExpressContextEnabled && address.ExpressEligible) : new List<Timeslot>(),
 				};

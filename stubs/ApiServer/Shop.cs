@@ -19,7 +19,7 @@ namespace ApiServer
 		public const decimal MaxTip = 50m, MaxDonation = 100m;
 
 		/// <summary>
-		/// Zip prefixes delivered to, and the state each lies in.
+		/// Zip prefixes delivered to, and the state each lies in: each state's part of the area is stocked from its own plant.
 		/// </summary>
 		public static readonly Dictionary<string, string> ServedZipPrefixes = new Dictionary<string, string>
 		{

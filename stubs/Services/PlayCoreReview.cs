@@ -1,4 +1,5 @@
-// Stand-in for Play Core's in-app review (a Play Store service, not rebuilt here): the review flow is requested and launched and ends without a review.
+// Stand-in for Play Core's in-app review (a Play Store service, not rebuilt here): the review flow is requested and launched (the launches kept) and ends without a review.
+using System.Collections.Generic;
 using Android.App;
 using Android.Content;
 using Com.Google.Android.Play.Core.Tasks;
@@ -53,12 +54,20 @@ namespace Com.Google.Android.Play.Core.Review
 	{
 		public static IReviewManager Create(Context context) => new NoReviewManager();
 
+		/// <summary>The activities a review flow was launched on, so a run or a test can read them.</summary>
+		public static List<Activity> Launches { get; } = new List<Activity>();
+
 		/// <summary>The request gets a review info; the launch shows nothing and ends with no review made (not successful).</summary>
 		class NoReviewManager : IReviewManager
 		{
 			public Task RequestReviewFlow() => new Task(true, new ReviewInfo());
 
-			public Task LaunchReviewFlow(Activity activity, ReviewInfo reviewInfo) => new Task(false, null);
+			public Task LaunchReviewFlow(Activity activity, ReviewInfo reviewInfo)
+			{
+				lock (Launches)
+					Launches.Add(activity);
+				return new Task(false, null);
+			}
 		}
 	}
 }

@@ -66,7 +66,8 @@ namespace SharedForms.Views
 			{
 				if(_viewModel.Groups == null || _viewModel.Groups?.Count < 1)
 				{
-					tasks.Add(Task.Run(() => _viewModel.SetupNavigationAsync()));
+					// Built here, on the UI thread: the list follows each change of its groups.
+					_viewModel.SetupNavigationAsync();
 				}
 
 				// Skipped while a load is running, so returning to the page does not start a
