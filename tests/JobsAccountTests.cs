@@ -171,7 +171,9 @@ namespace EvdeRio.Tests
 			shopper.Addresses.Insert(0, new BELLERIA.Data.Address { Id = _host.State.NextId(), FirstName = "Sam", LastName = "Shopper", Street1 = "30 MONTGOMERY ST", City = "JERSEY CITY", State = "NJ", PostalCode = "07302",
 				Country = "US", Type = "RESIDENTIAL", ContactPhoneNumber = new BELLERIA.Data.PhoneNumber { Phone = "2125550142" }, AvailableServiceTypes = Shop.ServiceTypes("07302", "RESIDENTIAL") });
 			shopper.Cart.AddressId = shopper.Addresses[0].Id;
-			var choose = AppHostFixture.Run(new JobsCartTests(_host).DeviceOf(shopper), "tap toolbar_address_locator", "tap autocompleteAddress", "item autocompleteAddress 1", "tap Got It");
+			string shown = null;
+			var choose = AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(shopper), false,
+				JobsCartTests.PastCallout(() => shown, "tap toolbar_address_locator", "tap autocompleteAddress", "item autocompleteAddress 1", "tap Got It"), s => shown = s);
 			Assert.Contains("TextView \"Changing delivery address may have affected product availability.\"", After(choose, "item autocompleteAddress 1"));
 			Assert.DoesNotContain("btnGotIt", choose.Last());
 			Assert.Equal(shopper.Addresses[1].Id, shopper.Cart.AddressId);
@@ -198,15 +200,17 @@ namespace EvdeRio.Tests
 			Assert.Contains("dialog AlertDialog \"Remove Payment\" \"Are you sure you want to remove?\"", After(screens, "tap RemoveButton"));
 			Assert.Empty(User(email).Payments);
 
-			// A bank account may be added once an order was delivered; at checkout the card is chosen again, and the wallets
-			// answer as the server does (not linked here).
+			// A bank account may be added once an order was delivered; at checkout the card is chosen again. The wallets start
+			// and are left: PayPal and Venmo through Braintree, Masterpass (its own button calls the app for the cart to pay, then
+			// returns with no transaction); the checkout stays as it was and nothing is saved.
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			await shopper.PlaceOrder(("dai_mlk_whole", 10));
 			var order = Delivered(shopper.Account.Orders[0]);
 			shopper.Account.Cart.Lines.Add(new CartLine { Id = _host.State.NextId(), ProductId = "dai_mlk_whole", SalesUnit = order.Lines[0].SalesUnit, Quantity = 10 });
 			var bank = shopper.Run(_host, "tap Payment Methods", "tap Add New#2", "type routing 021000021", "type number 123456789", "type bank Chase", "type name Olga Ordway",
 				"type address 23 Main St", "type city New York", "type state NY", "type zip 10001", "tap Save", "back",
-				"tap Cart", "tap CHECKOUT", "tap Payment", "tap StackLayout#1", "back", "tap LinkPayPalButton", "alert OK", "tap LinkVenmoButton");
+				"tap Cart", "tap CHECKOUT", "tap Payment", "tap StackLayout#1", "back", "tap LinkPayPalButton", "tap LinkVenmoButton",
+				"sdk getCheckoutRequest", "link caltaro://evderio");
 
 			Assert.Contains("TextView \"Add Banking Details\"", bank.After("tap Add New#2"));
 			Assert.Contains("Label \"Checking Ending: 6789\"", bank.After("tap Save"));
@@ -214,8 +218,13 @@ namespace EvdeRio.Tests
 			Assert.Contains("CheckoutPage (forms)", bank.After("back"));
 			Assert.Contains("Label \"Visa Ending: 1111 Exp. 12/", bank.After("back"));
 			Assert.Equal(shopper.Account.Payments.Single(p => p.PaymentMethodType == "CC").Id, shopper.Account.Cart.PaymentId);
-			Assert.Contains("dialog AlertDialog \"" + PaymentRoutes.WalletsUnavailable + "\"", bank.After("tap LinkPayPalButton"));
-			Assert.Contains("dialog AlertDialog \"" + PaymentRoutes.WalletsUnavailable + "\"", bank.After("tap LinkVenmoButton"));
+			foreach (var wallet in new[] { "tap LinkPayPalButton", "tap LinkVenmoButton", "sdk getCheckoutRequest", "link caltaro://evderio" })
+			{
+				Assert.Contains("Label \"Visa Ending: 1111 Exp. 12/", bank.After(wallet));
+				Assert.DoesNotContain("dialog ", bank.After(wallet));
+			}
+			Assert.Contains(AndroidDevice.Device.JavaCalls, c => c.Name == "checkout");
+			Assert.Equal(new[] { "CC", "EC" }, shopper.Account.Payments.Select(p => p.PaymentMethodType));
 		}
 	}
 

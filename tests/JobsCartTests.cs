@@ -68,6 +68,14 @@ namespace EvdeRio.Tests
 			Assert.Contains("Label \"Express, ", slots);
 		}
 
+		/// <summary>Starts the app for the account and runs the commands past the express callout; the screens printed, by index (the callout's closing left out).</summary>
+		IList<string> RunPastCallout(Account account, params string[] commands)
+		{
+			string screen = null;
+			var screens = AndroidHost.Program.Run(DeviceOf(account), false, commands.SelectMany(c => PastCallout(() => screen, c)), s => screen = s);
+			return screens.Where((s, i) => !(i > 0 && s.StartsWith("> tap Ok\n") && screens[i - 1].Contains("popup ExpressCalloutNotificationOverlay"))).ToList();
+		}
+
 		/// <summary>The commands, closing the express callout first whenever the home page has shown it.</summary>
 		internal static IEnumerable<string> PastCallout(Func<string> screen, params string[] commands)
 		{
@@ -120,7 +128,7 @@ namespace EvdeRio.Tests
 		public void TheCartRefusesAQuantityPastTheLimitAndEmptiesOnlyOnConfirm()
 		{
 			var account = Shopper(("dai_mlk_whole", 99));
-			var screens = AndroidHost.Program.Run(DeviceOf(account), false, new[] { "tap Cart", "tap CountButton", "tap PlusButton", "alert OK", "tap Image", "alert Cancel" });
+			var screens = RunPastCallout(account, "tap Cart", "tap CountButton", "tap PlusButton", "alert OK", "tap Image", "alert Cancel");
 			Assert.Contains("dialog AlertDialog \"Sorry, you can't stock up on this! The max limit is 99 per order.\"", screens[3]);
 			Assert.Contains("Label \"Valley Dairy Whole Milk\"", screens[6]);
 			Assert.Equal(99, Assert.Single(account.Cart.Lines).Quantity);
@@ -130,9 +138,9 @@ namespace EvdeRio.Tests
 		public void C2_TheCartShowsTheServersTotalsRemovesALineAndTakesAPromoCode()
 		{
 			var account = Shopper(("dai_mlk_whole", 3), ("dai_egg_lrg", 2), ("bak_brd_sour", 2));
-			var screens = AndroidHost.Program.Run(DeviceOf(account), false, new[] {
+			var screens = RunPastCallout(account,
 				"tap Cart", "tap Delete#2", "tap CHECKOUT", "tap PromoCodeLabel",
-				"type promoCodeEntry BOGUS", "tap Apply", "type promoCodeEntry FRESH5", "tap Apply" });
+				"type promoCodeEntry BOGUS", "tap Apply", "type promoCodeEntry FRESH5", "tap Apply");
 
 			// Lines with the prices and totals the server computed (the bread at its group-sale price).
 			Assert.Contains("Label \"Hen House Large Brown Eggs\"", screens[1]);
@@ -164,11 +172,11 @@ namespace EvdeRio.Tests
 					"tap Tip", "type TipEntry 5", "tap Save", "tap \"Place order\"", "wait 1000" })
 					yield return c;
 			}
-			var screens = AndroidHost.Program.Run(DeviceOf(account), false, Commands(), s => screen = s);
+			var screens = AndroidHost.Program.Run(DeviceOf(account), false, Commands().SelectMany(c => PastCallout(() => screen, c)), s => screen = s);
 
 			// A required row left empty is refused before anything is sent.
-			Assert.Contains("dialog AlertDialog \"Looks like something's missing...\" \" Payment Method Delivery Address Delivery Time Mobile Number\"", screens[3]);
-			var review = screens[screens.Count - 3];
+			Assert.Contains("dialog AlertDialog \"Looks like something's missing...\" \" Payment Method Delivery Address Delivery Time Mobile Number\"", JobsCheckoutTests.After(screens, "tap \"Place order\""));
+			var review = JobsCheckoutTests.After(screens, "tap Save");
 			Assert.Contains("Label \"11 MADISON AVE 4B\"", review);
 			Assert.Contains("Label \"Visa Ending: 1111", review);
 			Assert.Contains("Label \"Leave with the doorman\"", review);

@@ -48,7 +48,7 @@ namespace EvdeRio.Tests
 		}
 
 		/// <summary>The screen after the first run of this command.</summary>
-		static string After(IList<string> screens, string command) => screens.First(s => s.StartsWith("> " + command + "\n"));
+		internal static string After(IList<string> screens, string command) => screens.First(s => s.StartsWith("> " + command + "\n"));
 
 		[Fact]
 		public void C6_WineIsAddedPastTheHealthWarningAndOrderedOnceTheAgeIsConfirmed()

@@ -31,10 +31,10 @@ namespace EvdeRio.Tests
 				yield return "tap \"" + JobsCartTests.FirstOpenSlot(screen) + "\"";
 				yield return "tap \"Place order\"";
 			}
-			var screens = AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(account), true, Commands(), s => screen = s);
+			var screens = AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(account), true, Commands().SelectMany(c => JobsCartTests.PastCallout(() => screen, c)), s => screen = s);
 
 			// One page on the tab: the cart's lines in its left pane, the checkout's rows and button in its right.
-			var both = screens[1];
+			var both = JobsCheckoutTests.After(screens, "tap Cart");
 			Assert.Contains("CartWithCheckoutPage (forms)", both);
 			var cart = both.Substring(both.IndexOf("Cart StackLayout"));
 			var checkout = cart.Substring(cart.IndexOf("Checkout StackLayout"));
@@ -43,10 +43,11 @@ namespace EvdeRio.Tests
 			Assert.Contains("Label \"$37.32\"", checkout);
 			Assert.Contains("PlaceOrderButton Button \"Place order\"", checkout);
 			// A row's page comes back to the side-by-side tab with its choice.
-			Assert.Contains("AddressPage (forms)", screens[2]);
-			Assert.Contains("CartWithCheckoutPage (forms)", screens[3]);
-			Assert.Contains("Label \"11 MADISON AVE 4B\"", screens[3]);
-			Assert.Contains("Label \"Corner Bakery Sourdough Loaf\"", screens[3]);
+			Assert.Contains("AddressPage (forms)", JobsCheckoutTests.After(screens, "tap AddressDeliveryLabel"));
+			var chosen = JobsCheckoutTests.After(screens, "tap \"SAM SHOPPER\"");
+			Assert.Contains("CartWithCheckoutPage (forms)", chosen);
+			Assert.Contains("Label \"11 MADISON AVE 4B\"", chosen);
+			Assert.Contains("Label \"Corner Bakery Sourdough Loaf\"", chosen);
 			// Placed from the tab: the server's order, the cart emptied, the order-complete page.
 			var order = Assert.Single(account.Orders);
 			Assert.Equal(account.Payments[0].Id, order.PaymentId);

@@ -1,4 +1,4 @@
-// Stand-in for the shop's mobile API server, which can't be had here: payment methods (cards, bank accounts), the hosted card form, and the wallets (PayPal, Venmo, Masterpass), which are not rebuilt and answer unpaired.
+// Stand-in for the shop's mobile API server, which can't be had here: payment methods (cards, bank accounts), the hosted card form, and the wallets (PayPal, Venmo, Masterpass): their sign-in and checkout start here, while what comes back from them (PayPal's, Venmo's, Mastercard's services are not rebuilt) answers unpaired.
 using System.Net;
 using BELLERIA.Data;
 using Microsoft.AspNetCore.Builder;
@@ -169,15 +169,32 @@ namespace ApiServer
 			api.On<isPayPalPairedRequest>(call => new PayPalResponse { EWalletStatus = "NOT_PAIRED" });
 			api.On<UpdateWalletTokenRequest>(call => Wallet<PayPalResponse>());
 			api.On<DisconnectWalletRequest>(call => new PayPalResponse { EWalletStatus = "NOT_PAIRED" });
-			// GetClientTokenRequest shares this route.
-			api.On<GetClientTokenWithTypeRequest>(call => Wallet<PayPalGetClientTokenResponse>());
+			// GetClientTokenRequest shares this route. The token a signed-in customer's PayPal or Venmo sign-in starts with.
+			api.On<GetClientTokenWithTypeRequest>(call =>
+			{
+				if (call.User == null)
+					return TimeslotRoutes.SignInFirst<PayPalGetClientTokenResponse>();
+				return new PayPalGetClientTokenResponse { EWalletStatus = "NOT_PAIRED", TokenType = call.Request.EWalletType, RequestToken = Guid.NewGuid().ToString("N") };
+			});
 			api.On<MasterPassStatusRequest>(call => new MasterPassStatusResponse { EWalletStatus = "OFF" });
-			// The checkout asks on each visit whether to show the Masterpass button: the wallet is off (no button), not an error.
-			api.On<MasterPassCheckoutRequest>(call => new MasterPassCheckoutResponse { EWalletStatus = "OFF" });
+			// MasterPassCheckoutRequest shares this route. The checkout asks on each visit whether to show the Masterpass button:
+			// on for a signed-in customer's cart (its amount to pay), off (no button) otherwise, not an error.
+			api.On<MasterPassCheckoutRequestV7>(call =>
+			{
+				if (call.User == null)
+					return new MasterPassCheckoutResponseV7 { EWalletStatus = "OFF" };
+				var cart = call.Session.CartFor(call.Session.PassCartInUse);
+				return new MasterPassCheckoutResponseV7
+				{
+					EWalletStatus = "ON", SrcEnabled = true, Version = call.Request.MasterPassVersion, MerchantCheckoutId = MerchantCheckoutId, SuppressShippingEnable = true,
+					CartId = call.State.NextId().ToString(), Amount = CartRoutes.Totals(call, cart).Total.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture),
+				};
+			});
 			api.On<MasterPassCheckoutDataRequest>(call => Wallet<MasterPassCheckoutDataResponse>());
 			#endregion
 		}
 
+		const string MerchantCheckoutId = "evderio-checkout";
 		const string FormPath = "/hpf/form/";
 		const string DonePath = "/hpf/done";
 
