@@ -27,6 +27,10 @@ namespace EvdeRio.Tests
 		{
 			(_server, BaseUrl) = await ApiServerFixture.StartServer();
 			State = State.Current;
+			// The delivery windows, standard and express, follow the shop's time of day: the server's clock starts at
+			// its next 7:30 am, so each job test (a process of its own) meets the same day's windows whenever it runs.
+			var shop = TimeZoneInfo.ConvertTimeFromUtc(State.Now, Shop.Zone);
+			State.ClockOffset = TimeZoneInfo.ConvertTimeToUtc(shop.Date.AddDays(shop.Hour < 7 ? 0 : 1).AddHours(7.5), Shop.Zone) - DateTime.UtcNow;
 		}
 
 		/// <summary>A new device storage folder whose URL file names the server; the app on it starts as a new process does.</summary>
@@ -41,17 +45,6 @@ namespace EvdeRio.Tests
 			File.WriteAllText(Path.Combine(root, "hosts"), "ziptasticapi.com " + server + AddressRoutes.ZipLookupPath + "\napi.smartystreets.com " + server + AddressRoutes.AddressVerifyPath + "\n");
 			_devices.Add(root);
 			return root;
-		}
-
-		/// <summary>
-		/// Express windows open in the shop's daytime only: outside it, the server's clock is moved on to the next
-		/// 9 am in the shop's zone (each job test runs in a process of its own).
-		/// </summary>
-		public void InExpressHours()
-		{
-			var shop = TimeZoneInfo.ConvertTimeFromUtc(State.Now, Shop.Zone);
-			if (shop.Hour < 5 || shop.Hour >= 19)
-				State.ClockOffset += TimeZoneInfo.ConvertTimeToUtc(shop.Date.AddDays(shop.Hour < 5 ? 0 : 1).AddHours(9), Shop.Zone) - State.Now;
 		}
 
 		public static string UrlFile(string device) => Path.Combine(device, "files", FdApiClientUrl.ApiClientUrlFilename);

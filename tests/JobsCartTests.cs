@@ -55,7 +55,6 @@ namespace EvdeRio.Tests
 		[Fact]
 		public void C5_ExpressToggleShowsItsCutoffInfoAndExpressSlots()
 		{
-			_host.InExpressHours();
 			var account = Shopper(("dai_mlk_whole", 1));
 			account.Cart.AddressId = account.Addresses[0].Id;
 			string screen = null;

@@ -196,11 +196,14 @@ namespace EvdeRio.Tests
 				[2] = new[] { "Logout_1" }, [5] = new[] { "Register_1" } };
 			var n = 0;
 			var before = State.Current.Accounts.Keys.ToList();
-			var screens = AppHostFixture.Run(_host.NewDevice(), s =>
+			// The express callout the added address brings is closed wherever it shows, its screens not counted.
+			string last = null;
+			var screens = AndroidHost.Program.Run(_host.NewDevice(), false, JobsCartTests.PastCallout(() => last, "wait", "tap Me", "wait", "tap Home", "tap Me", "wait"), s =>
 			{
-				if (steps.TryGetValue(n++, out var names))
+				last = s;
+				if (!s.StartsWith("> tap Ok\n") && steps.TryGetValue(n++, out var names))
 					results.AddRange(names.Select(UITestsHelper.Instance.SetupAppForTest));
-			}, "wait", "tap Me", "wait", "tap Home", "tap Me", "wait");
+			}).Where(s => !s.StartsWith("> tap Ok\n")).ToList();
 
 			Assert.All(results, Assert.Null);
 			Assert.DoesNotContain("== LoginActivity", screens[2]);
@@ -237,7 +240,6 @@ namespace EvdeRio.Tests
 		[Fact]
 		public async Task S3_AShoppersLinksOpenTheirOrderHistoryListsItemsReservationAndExpress()
 		{
-			_host.InExpressHours();
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			var orderId = await shopper.PlaceOrder(("fru_apl_gala", 40));
 			var screens = AppHostFixture.Run(_host.NewDevice(), With(shopper.LogIn(), "tap Ok", "link caltaro://orderdetails?id=" + orderId, "back",

@@ -486,11 +486,11 @@ namespace SharedForms.Views.Cart
             Subtotal = CartService.Instance._cachedCartDetail.Subtotal;
             InModifyMode = OrderService.Instance.InModifyMode;
 
-            // Only the first load after LoadCartPage completes the source. The IsCompleted check
-            // stops a second SetResult, which would throw InvalidOperationException.
+            // Only the first load after LoadCartPage completes the source: a second, even one
+            // finishing at the same time on another thread, leaves it as it is.
             if (LoadCartDetails != null && LoadCartDetails.Task != null && !LoadCartDetails.Task.IsCompleted)
             {
-                LoadCartDetails.SetResult(cartDetail);
+                LoadCartDetails.TrySetResult(cartDetail);
             }
 
             // Closes an open unapplied-coupons alert once a reload shows no unapplied coupons are
