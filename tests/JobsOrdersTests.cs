@@ -212,6 +212,7 @@ namespace EvdeRio.Tests
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			var id = await shopper.PlaceOrder(Groceries);
 			var order = shopper.Account.Orders.Single();
+			var clock = State.Current.ClockOffset;
 			State.Current.ClockOffset = order.Slot.Start.ToUniversalTime() - DateTime.UtcNow + TimeSpan.FromMinutes(5);
 			try
 			{
@@ -229,7 +230,7 @@ namespace EvdeRio.Tests
 			}
 			finally
 			{
-				State.Current.ClockOffset = TimeSpan.Zero;
+				State.Current.ClockOffset = clock;
 			}
 		}
 
@@ -312,6 +313,7 @@ namespace EvdeRio.Tests
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			var id = await shopper.PlaceOrder(Groceries);
 			var order = shopper.Account.Orders.Single();
+			var clock = State.Current.ClockOffset;
 			State.Current.ClockOffset = order.Slot.End.ToUniversalTime() - DateTime.UtcNow + TimeSpan.FromHours(1);
 			try
 			{
@@ -336,7 +338,7 @@ namespace EvdeRio.Tests
 			}
 			finally
 			{
-				State.Current.ClockOffset = TimeSpan.Zero;
+				State.Current.ClockOffset = clock;
 			}
 		}
 	}
@@ -368,6 +370,7 @@ namespace EvdeRio.Tests
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			var id = await shopper.PlaceOrder(("fru_ber_straw", 10));
 			var order = shopper.Account.Orders.Single();
+			var clock = State.Current.ClockOffset;
 			State.Current.ClockOffset = order.Slot.CutoffDate.ToUniversalTime() - DateTime.UtcNow + TimeSpan.FromMinutes(1);
 			try
 			{
@@ -380,7 +383,7 @@ namespace EvdeRio.Tests
 			}
 			finally
 			{
-				State.Current.ClockOffset = TimeSpan.Zero;
+				State.Current.ClockOffset = clock;
 			}
 		}
 
