@@ -38,14 +38,14 @@ namespace EvdeRio.Tests
 			using var shopper = await global::EvdeRio.Tests.Shopper.Register(_host.BaseUrl);
 			await shopper.PlaceOrder(("dai_mlk_whole", 10));
 			// A new order: the product goes to a new cart, the pending order left as it is.
-			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Create a New Order\"" }).ToArray()), s => screen = s);
+			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Create a New Order\"" })), s => screen = s);
 			Assert.Contains("toast \"Added to cart\"", screens[screens.Count - 1]);
 			Assert.DoesNotContain("Review Changes", screens[screens.Count - 1]);
 			Assert.Null(shopper.Account.ModifyingOrderId);
 			Assert.Equal(new[] { "bak_brd_bag" }, shopper.Account.Cart.Lines.Select(l => l.ProductId));
 			// The other choice, from an empty cart again: the pending order taken up for change.
 			shopper.Account.Cart.Lines.Clear();
-			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Add to a Pending Order\"" }).ToArray()), s => screen = s);
+			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Add to a Pending Order\"" })), s => screen = s);
 			Assert.Contains("Button \"Create a New Order\"", screens[screens.Count - 2]);
 			Assert.Contains("Button \"Review Changes\"", screens[screens.Count - 1]);
 			Assert.Contains("Label \"Corner Bakery Baguette\"", screens[screens.Count - 1]);
@@ -71,12 +71,12 @@ namespace EvdeRio.Tests
 		IList<string> RunPastCallout(Account account, params string[] commands)
 		{
 			string screen = null;
-			var screens = AndroidHost.Program.Run(DeviceOf(account), false, commands.SelectMany(c => PastCallout(() => screen, c)), s => screen = s);
+			var screens = AndroidHost.Program.Run(DeviceOf(account), false, PastCallout(() => screen, commands), s => screen = s);
 			return screens.Where((s, i) => !(i > 0 && s.StartsWith("> tap Ok\n") && screens[i - 1].Contains("popup ExpressCalloutNotificationOverlay"))).ToList();
 		}
 
 		/// <summary>The commands, closing the express callout first whenever the home page has shown it.</summary>
-		internal static IEnumerable<string> PastCallout(Func<string> screen, params string[] commands)
+		internal static IEnumerable<string> PastCallout(Func<string> screen, params IEnumerable<string> commands)
 		{
 			foreach (var c in commands)
 			{
@@ -171,7 +171,7 @@ namespace EvdeRio.Tests
 					"tap Tip", "type TipEntry 5", "tap Save", "tap \"Place order\"", "wait 1000" })
 					yield return c;
 			}
-			var screens = AndroidHost.Program.Run(DeviceOf(account), false, Commands().SelectMany(c => PastCallout(() => screen, c)), s => screen = s);
+			var screens = AndroidHost.Program.Run(DeviceOf(account), false, PastCallout(() => screen, Commands()), s => screen = s);
 
 			// A required row left empty is refused before anything is sent.
 			Assert.Contains("dialog AlertDialog \"Looks like something's missing...\" \" Payment Method Delivery Address Delivery Time Mobile Number\"", JobsCheckoutTests.After(screens, "tap \"Place order\""));

@@ -44,7 +44,7 @@ namespace EvdeRio.Tests
 						yield return "tap \"" + FirstOpenSlot(screen) + "\"";
 				}
 			}
-			return AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(account), false, Commands().SelectMany(c => PastCallout(() => screen, c)), s => screen = s);
+			return AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(account), false, PastCallout(() => screen, Commands()), s => screen = s);
 		}
 
 		/// <summary>The screen after the first run of this command.</summary>

@@ -31,7 +31,7 @@ namespace EvdeRio.Tests
 				yield return "tap \"" + JobsCartTests.FirstOpenSlot(screen) + "\"";
 				yield return "tap \"Place order\"";
 			}
-			var screens = AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(account), true, Commands().SelectMany(c => JobsCartTests.PastCallout(() => screen, c)), s => screen = s);
+			var screens = AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(account), true, JobsCartTests.PastCallout(() => screen, Commands()), s => screen = s);
 
 			// One page on the tab: the cart's lines in its left pane, the checkout's rows and button in its right.
 			var both = JobsCheckoutTests.After(screens, "tap Cart");
