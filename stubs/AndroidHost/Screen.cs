@@ -216,17 +216,7 @@ namespace AndroidHost
 
 			var shows = node.Text != null || node.Flags != null || clickable || view is EditText || view is CompoundButton
 				|| (id != null && (view is ImageView || view is AdapterView || view is AndroidX.RecyclerView.Widget.RecyclerView));
-			if (shows || (id != null && children.Count > 0))
-			{
-				into.Add(node);
-				into.AddRange(children);
-			}
-			else
-			{
-				foreach (var c in children)
-					c.Depth--;
-				into.AddRange(children);
-			}
+			Add(into, node, children, shows || (id != null && children.Count > 0));
 		}
 
 		// Forms elements: printed if named (x:Name), showing text, or taking input or taps; layouts are transparent.
@@ -329,17 +319,18 @@ namespace AndroidHost
 				children.AddRange(page.FormButtons.Select(b => new Node { Depth = depth + 1, Type = "button", Text = b.Text, Target = b, Flags = "" }));
 			}
 
-			if (!skipSelf && (shows || (element.StyleId != null && children.Count > 0)))
-			{
+			Add(into, node, children, !skipSelf && (shows || (element.StyleId != null && children.Count > 0)));
+		}
+
+		/// <summary>The node and its children, or, a node that shows nothing, its children a level up.</summary>
+		static void Add(List<Node> into, Node node, List<Node> children, bool keep)
+		{
+			if (keep)
 				into.Add(node);
-				into.AddRange(children);
-			}
 			else
-			{
 				foreach (var c in children)
 					c.Depth--;
-				into.AddRange(children);
-			}
+			into.AddRange(children);
 		}
 
 		static Android.Webkit.WebView FindWebView(Android.Views.View view)
