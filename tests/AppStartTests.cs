@@ -117,7 +117,7 @@ namespace EvdeRio.Tests
 		{
 			var catalog = Catalog.Load(Path.Combine(AppContext.BaseDirectory, "catalog.json"));
 			List<string> shownIds = null;
-			var screens = AndroidHost.Program.Run(_host.NewDevice(), false, new[] { "tap Search", "tap Shop", "tap Cart", "tap Me" }, screen =>
+			var screens = AndroidHost.Program.Run(_host.NewDevice(), false, new[] { "tap Search", "tap Shop", "tap Cart", "tap Me", "back", "tap Me" }, screen =>
 			{
 				// The home tab's page, read on the device's UI thread as the start's screen is printed.
 				if (shownIds == null)
@@ -144,6 +144,10 @@ namespace EvdeRio.Tests
 			Assert.Contains("Label \"Your shopping bag is empty.\"", screens[3]);
 			Assert.Contains("== LoginActivity", screens[4]);
 			Assert.Contains("LoginPage (forms)", screens[4]);
+			// Backing out of the login, the tab shown is selected again, and Me asks again.
+			Assert.Contains("btnCart TextView \"Cart\" selected", screens[5]);
+			Assert.Contains("CartPage (forms)", screens[5]);
+			Assert.Contains("== LoginActivity", screens[6]);
 		}
 
 		[Fact]
@@ -159,6 +163,7 @@ namespace EvdeRio.Tests
 				AssertMainScreen(screens[0]);
 				Assert.Contains("serverList ListView", screens[1]);
 				Assert.Contains("proxySelector EditText \"" + _host.BaseUrl + "\"", screens[1]);
+				Assert.Contains("updateApi Button \"Save\"", screens[1]);
 				Assert.Contains("dialog AlertDialog \"Warning\" \"Please restart for your changes to take effect\"", screens[3]);
 				Assert.Contains("== (no activity)", screens[4]);
 				Assert.Equal(otherUrl, File.ReadAllText(AppHostFixture.UrlFile(device)).Trim());

@@ -180,6 +180,8 @@ namespace EvdeRio.Tests
 			// Modify, then leave the change: the modify bar's cancel.
 			var left = shopper.Run(_host, "tap Order History", "tap Modify", "tap Ok", "tap Ok", "tap cancelView", "alert Exit modify");
 
+			// The modify bar shows only while an order is modified.
+			Assert.DoesNotContain("cancelView", left.After("tap SignInButton"));
 			var modifying = left.After("tap Modify");
 			Assert.Contains("orderDateView TextView \"" + TimeslotRoutes.Wall(order.Slot.Start).ToString("ddd, ") + TimeslotRoutes.Range(order.Slot) + "\"", modifying);
 			Assert.Contains("CartPage (forms)", modifying);
@@ -190,10 +192,11 @@ namespace EvdeRio.Tests
 			Assert.Empty(shopper.Account.Cart.Lines);
 
 			// Modify, then save through checkout.
-			var saved = shopper.Run(_host, "tap Order History", "tap Modify", "tap Ok", "tap Ok", "tap saveView", "tap SaveChangesButton");
+			var saved = shopper.Run(_host, "tap Order History", "tap Modify", "tap Ok", "tap Ok", "tap saveView", "tap SaveChangesButton", "back");
 
 			Assert.Contains("Button \"Save changes\"", saved.After("tap saveView"));
 			Assert.Contains("Label \"Changes Saved\"", saved.After("tap SaveChangesButton"));
+			Assert.DoesNotContain("orderDateView", saved.After("back"));
 			Assert.Equal(1, order.ModifyCount);
 			Assert.Null(shopper.Account.ModifyingOrderId);
 
@@ -212,6 +215,10 @@ namespace EvdeRio.Tests
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			var id = await shopper.PlaceOrder(Groceries);
 			var order = shopper.Account.Orders.Single();
+			// While it is only confirmed, its tracking offers SMS updates: the number given is saved.
+			var sms = shopper.Run(_host, "tap Home", "tap TrackHeaderButton", "tap SMS Updates", "type edit_mobile_number 2125550177", "tap Continue");
+			Assert.Contains("edit_mobile_number EditText \"2125550102\"", sms.After("tap SMS Updates"));
+			Assert.Equal("2125550177", shopper.Account.MobileNumber);
 			var clock = State.Current.ClockOffset;
 			State.Current.ClockOffset = order.Slot.Start.ToUniversalTime() - DateTime.UtcNow + TimeSpan.FromMinutes(5);
 			try

@@ -6,10 +6,10 @@ namespace EvdeRio
     /// </summary>
     public enum MainNavigationMenu
     {
-        HOME = Resource.Id.navigation_home,
-        SEARCH = Resource.Id.navigation_search,
-        SHOP = Resource.Id.navigation_shop,
-        ME = Resource.Id.navigation_me,
-        CART = Resource.Id.navigation_cart
+        HOME = Resource.Id.btnHome,
+        SEARCH = Resource.Id.btnSearch,
+        SHOP = Resource.Id.btnShop,
+        ME = Resource.Id.btnMe,
+        CART = Resource.Id.btnCart
     }
 }

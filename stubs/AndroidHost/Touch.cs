@@ -165,12 +165,13 @@ namespace AndroidHost
 		}
 
 		// A finger on a view: the first view under it (itself, then its parents) that takes clicks, or a list row.
+		// A disabled one takes the touch and does nothing, as Android's View.onTouchEvent does.
 		static bool TapView(AView view)
 		{
 			for (var v = view; v != null; v = v.Parent as AView)
 			{
 				if (v.Parent is AdapterView || v.HasOnClickListeners || v is CompoundButton)
-					return Device.Tap(v);
+					return v.Enabled && Device.Tap(v);
 				if (v.Parent is AndroidX.RecyclerView.Widget.RecyclerView)
 					return v.PerformClick();
 			}

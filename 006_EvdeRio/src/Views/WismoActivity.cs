@@ -65,7 +65,7 @@ namespace EvdeRio.Views
             }
             SetContentView(Resource.Layout.ActivityFrameLayout);
             AlertHelperAndroid.AlertContainerId = Resource.Id.popFrameLayout;
-            var toolbar = FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar_actionbar);
+            var toolbar = FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar);
             SetSupportActionBar(toolbar);
             SupportActionBar.Title = "ORDER TRACKING";
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
