@@ -82,6 +82,20 @@ namespace EvdeRio.Tests
 			Assert.Contains("CouponSaveButton Button", screens[13]);
 			Assert.DoesNotContain("CouponSaveButton Button", screens[14]);
 			Assert.Contains(State.Current.Sessions.Values, s => s.Cart.ClippedCoupons.Contains(coupon.Id));
+			// No coupon or group sale where the product has none.
+			Assert.DoesNotContain("Label \"Coupon\"", screens[4]);
+			Assert.DoesNotContain("Label \"Group sale\"", screens[4]);
+
+			// Signed in, a clipped coupon is no more offered on another product it is for; berries link to their group sale.
+			var shopper = JobsCartTests.Shopper();
+			string screen = null;
+			var signedIn = AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(shopper), false, JobsCartTests.PastCallout(() => screen, "tap Shop", "tap \"Dairy & Eggs\"", "tap \"Milk & Cream\"",
+				"tap \"" + milk.Name + "\"", "tap Coupon", "tap \"Save coupon\"", "back", "tap \"Fat Free Milk\"", "tap Coupon", "back", "back", "back", "tap Fruit", "tap Berries", "tap Strawberries", "tap \"Group sale\""), s => screen = s);
+			var skim = signedIn.Last(s => s.StartsWith("> tap Coupon\n"));
+			Assert.Contains("Label \"Fat Free Milk\"", skim);
+			Assert.Contains("Label \"" + coupon.Description + "\"", skim);
+			Assert.DoesNotContain("CouponSaveButton", skim);
+			Assert.Contains("group_desc_body TextView \"" + Catalog.GroupSales.Single(g => g.Id == "GRP_BERRIES").Description + "\"", signedIn.Last());
 		}
 
 		[Fact]

@@ -136,7 +136,10 @@ namespace EvdeRio.Tests
 		[Fact]
 		public void C2_TheCartShowsTheServersTotalsRemovesALineAndTakesAPromoCode()
 		{
-			var account = Shopper(("dai_mlk_whole", 3), ("dai_egg_lrg", 2), ("bak_brd_sour", 2));
+			// With a clipped coupon, a taxed bottle of wine and a store credit.
+			var account = Shopper(("dai_mlk_whole", 3), ("dai_egg_lrg", 2), ("bak_brd_sour", 2), ("bev_win_red", 1));
+			account.Cart.ClippedCoupons.Add("cpn_10001");
+			account.Credits.Add(new IssuedCredit { Amount = 2m, Remaining = 2m });
 			var screens = RunPastCallout(account,
 				"tap Cart", "tap Delete#2", "tap CHECKOUT", "tap PromoCodeLabel",
 				"type promoCodeEntry BOGUS", "tap Apply", "type promoCodeEntry FRESH5", "tap Apply");
@@ -144,15 +147,31 @@ namespace EvdeRio.Tests
 			// Lines with the prices and totals the server computed (the bread at its group-sale price).
 			Assert.Contains("Label \"Hen House Large Brown Eggs\"", screens[1]);
 			Assert.Contains("Label \"$11.37\"", screens[1]);
-			Assert.Contains("Label \"$37.32\"", screens[1]);
+			Assert.Contains("Label \"$51.14\"", screens[1]);
 			// Swiped away: the eggs leave the server's cart and the totals.
 			Assert.DoesNotContain("Hen House Large Brown Eggs", screens[2]);
 			Assert.DoesNotContain(account.Cart.Lines, l => l.ProductId == "dai_egg_lrg");
-			Assert.Contains("Label \"$27.34\"", screens[2]);
+			Assert.Contains("Label \"$41.16\"", screens[2]);
 			// A wrong code is refused with the server's message; a good one comes off the total.
 			Assert.Contains("Label \"Sorry, the promo code BOGUS is not valid.\"", screens[6]);
 			Assert.Equal("FRESH5", account.Cart.PromoCode);
-			Assert.Contains("Label \"$26.27\"", screens[8]);
+			Assert.Contains("Label \"$39.34\"", screens[8]);
+			// Each charge and saving has its row, and the rows add up to the estimated total.
+			var summary = Summary(screens[8]);
+			Assert.Equal(new[] { "Subtotal", "Promo code & coupons", "Delivery", "Tax", "Tip", "Donation", "Store credit", "Estimated total" }, summary.Select(r => r.Label));
+			Assert.Equal(summary.Last().Amount, summary.SkipLast(1).Sum(r => r.Amount));
+		}
+
+		/// <summary>The cart summary's rows as the screen shows them (label, amount), the estimated total last.</summary>
+		static List<(string Label, decimal Amount)> Summary(string screen)
+		{
+			var labels = screen.Substring(screen.IndexOf("Footer CartSummaryFooter")).Split('\n')
+				.Select(l => System.Text.RegularExpressions.Regex.Match(l.Trim(), "^Label \"(.*)\"$")).Where(m => m.Success).Select(m => m.Groups[1].Value).ToList();
+			var rows = new List<(string, decimal)>();
+			for (var i = 0; i + 1 < labels.Count && (rows.Count == 0 || rows[rows.Count - 1].Item1 != "Estimated total"); i++)
+				if (decimal.TryParse(labels[i + 1].Replace("$", ""), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var amount))
+					rows.Add((labels[i++], amount));
+			return rows;
 		}
 
 		[Fact]

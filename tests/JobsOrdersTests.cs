@@ -284,12 +284,16 @@ namespace EvdeRio.Tests
 		[Fact]
 		public async Task P1_APlanIsBoughtAndAFreeTrialStartedWithAutoRenewOff()
 		{
-			// A shopper who had the free trial before sees the plans and buys one.
+			// A shopper who had the free trial before sees the plans (the cart's "Get free delivery" opens them too),
+			// buys one and turns its auto-renew off.
 			using var buyer = await Shopper.Register(_host.BaseUrl);
 			buyer.Account.Pass.FreeTrialUsed = true;
+			await buyer.Try<CartAddResponse>(new CartAddRequest { ProductConfiguration = new ProductConfiguration { Product = new ProductConfiguration.ProductId { Id = "dai_mlk_whole" }, Quantity = 2 } });
 
-			var bought = buyer.Run(_host, "tap Delivery Pass", "tap Sign Up", "tap PurchasePlanButton", "tap DeliveryPass Settings");
+			var bought = buyer.Run(_host, "tap Cart", "tap GetFreeDeliveryLink", "back", "tap Me", "tap Delivery Pass", "tap Sign Up", "tap PurchasePlanButton",
+				"tap DeliveryPass Settings", "tap AutoRenewalSwitch", "back", "tap DeliveryPass Settings");
 
+			Assert.Contains("DeliveryPassPlansPage (forms)", bought.After("tap GetFreeDeliveryLink"));
 			var plans = bought.After("tap Delivery Pass");
 			Assert.Contains("DeliveryPassPlansPage (forms)", plans);
 			Assert.Contains("Label \"6-Month Midweek DeliveryPass\"", plans);
@@ -298,6 +302,9 @@ namespace EvdeRio.Tests
 			var settings = bought.After("tap DeliveryPass Settings");
 			Assert.Contains("DeliveryPassSettingsPage (forms)", settings);
 			Assert.Contains("Label \"Monthly DeliveryPass Membership\"", settings);
+			Assert.Contains("AutoRenewalSwitch ExpressToggle off", bought.After("tap AutoRenewalSwitch"));
+			Assert.Contains("AutoRenewalSwitch ExpressToggle off", settings);
+			Assert.False(buyer.Account.Pass.AutoRenew);
 			Assert.Equal("MKT0074001", buyer.Account.Pass.PlanId);
 			Assert.Single(buyer.Account.PassOrders);
 
