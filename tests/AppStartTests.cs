@@ -72,13 +72,14 @@ namespace EvdeRio.Tests
 			Rg.Plugins.Popup.Services.PopupNavigation.Instance = null;
 			// Nor the session cookies an earlier run holds in memory (a device keeps its own in its account store).
 			FdApiClient.Instance.Cookies = new Dictionary<string, Talvador.Core.CookieJar>();
-			// Nor an order an earlier run's user was modifying, their order history, delivery time, address or express eligibility.
+			// Nor an order an earlier run's user was modifying, their order history, delivery time, address, express eligibility or express products.
 			OrderService.Instance.InModifyMode = false;
 			OrderService.Instance.orderHistoryCache = null;
 			TimeSlotService.Instance.Timeslots = null;
 			TimeSlotService.Instance.CurrentTimeSlot = null;
 			AddressService.Instance.CurrentAddress = null;
 			typeof(ExpressService).GetProperty(nameof(ExpressService.ExpressEligible)).SetValue(ExpressService.Instance, false);
+			typeof(ExpressService).GetField("_expressLookup", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(ExpressService.Instance, new Dictionary<string, bool>());
 			// Nor the handlers an earlier run's pages and screens left on the services' events (each page adds its own
 			// as it is made, e.g. the home page's reload on login): the services' own, made with them, stay.
 			foreach (var service in new object[] { AccountService.Instance, AddressService.Instance, CartService.Instance, ExpressService.Instance, OrderService.Instance, TimeSlotService.Instance })

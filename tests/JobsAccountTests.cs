@@ -225,6 +225,27 @@ namespace EvdeRio.Tests
 			}
 			Assert.Contains(AndroidDevice.Device.JavaCalls, c => c.Name == "checkout");
 			Assert.Equal(new[] { "CC", "EC" }, shopper.Account.Payments.Select(p => p.PaymentMethodType));
+
+			// With the shop's hosted form off, the app's own fields add the card (its scan is offered, and cancelled). The form's
+			// expiry is the device's month: the shop's clock is the device's for it.
+			var own = NewEmail();
+			var clock = _host.State.ClockOffset;
+			Catalog.Current.Store.HostedPaymentForm = false;
+			_host.State.ClockOffset = TimeSpan.Zero;
+			try
+			{
+				screens = AppHostFixture.Run(_host.NewDevice(), Commands(SignUp(own), "tap Payment Methods", "tap CANCEL", "tap Add New", "tap SCAN YOUR CARD", "type AccountHolderNameEntry1 Ann Lee",
+					"type CardNumberEntry 4111111111111111", "type CVVEntry 123", "type StreetAddressEntry 1 Main St", "type CityEntry New York", "type ZipCodeEntry 10001", "tap SAVE"));
+			}
+			finally
+			{
+				Catalog.Current.Store.HostedPaymentForm = true;
+				_host.State.ClockOffset = clock;
+			}
+			Assert.Contains("EditPaymentPage (forms)", After(screens, "tap SCAN YOUR CARD"));
+			Assert.Equal("Ann Lee", User(own).Payments.Single().AccountHolder);
+			var listed = AppHostFixture.Run(_host.NewDevice(), "tap Me", "type EmailEntry " + own, "type PasswordEntry secret1", "tap SignInButton", "tap Payment Methods");
+			Assert.Contains("Label \"Visa Ending: 1111 Exp. " + DateTime.Now.ToString("MM/yy") + "\"", listed.Last());
 		}
 	}
 

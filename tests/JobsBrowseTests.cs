@@ -37,6 +37,11 @@ namespace EvdeRio.Tests
 				Assert.Contains("Label \"" + module.Subtitle + "\"", screens[0]);
 			Assert.Contains("== FDRProductListActivity", screens[1]);
 			Assert.Contains("HomeSectionPage (forms)", screens[1]);
+			// Each card with its sales unit, the Top-Rated badge only on a rated product.
+			string Card(string id) => screens[0].Substring(screens[0].IndexOf(Shown(id))).Split("control AnimationButtonControl")[0];
+			Assert.Contains("SalesUnitDesc Label \"" + Catalog.Product("fru_apl_gala").PackageDescription + "\"", Card("fru_apl_gala"));
+			Assert.Contains("Label \"Top-Rated\"", Card("fru_apl_gala"));
+			Assert.DoesNotContain("Top-Rated", Card("bak_brd_sour"));
 			// The section's whole list, not only the two products a phone's home row shows.
 			var products = Catalog.ProductsIn(first.CategoryId);
 			Assert.True(products.Count > 2);
@@ -71,6 +76,8 @@ namespace EvdeRio.Tests
 				"item SalesUnitsPicker 1", "item VariationPicker 1", "back", "back", "back",
 				"tap \"Dairy & Eggs\"", "tap \"Milk & Cream\"", "tap \"" + milk.Name + "\"", "tap Coupon", "tap \"Save coupon\"");
 
+			// The category's list (B2): a whole chicken's price by the pound, and its own ("($" is the app's).
+			Assert.Contains("UnitPrice Label \"($9.96/about 4 lb each)\"", screens[3]);
 			Assert.Contains("ProductDetailsPage (forms)", screens[4]);
 			Assert.Contains("Subtotal Label \"EST TOTAL: $6.99 ", screens[4]);
 			// The bigger unit, then the cubed preparation's surcharge: the server's price of that choice.

@@ -53,18 +53,37 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void C5_ExpressToggleShowsItsCutoffInfoAndExpressSlots()
+		public void C5_ExpressToggleShowsItsCutoffInfoAndExpressSlotsAndOrdersTheExpressItems()
 		{
-			var account = Shopper(("dai_mlk_whole", 1));
+			// Milk comes express, the free-range eggs don't: the order takes the milk, the eggs stay in the cart.
+			var account = Shopper(("dai_mlk_whole", 8), ("dai_egg_free", 1));
 			account.Cart.AddressId = account.Addresses[0].Id;
-			string screen = null;
-			var screens = AndroidHost.Program.Run(DeviceOf(account), false,
-				PastCallout(() => screen, "tap ExpressSwitch", "tap infoButton", "tap ic_close", "tap Cart", "tap CHECKOUT", "tap DeliveryTimeLabel"), s => screen = s);
+			account.Cart.PaymentId = account.Payments[0].Id;
+			account.MobileNumber = "2125550142";
+			string screen = null, slot = null;
+			IEnumerable<string> Commands()
+			{
+				foreach (var c in new[] { "tap ExpressSwitch", "tap \"View Cart\"", "tap infoButton", "tap ic_close", "tap CHECKOUT", "tap DeliveryTimeLabel" })
+					yield return c;
+				yield return "tap \"" + (slot = FirstOpenSlot(screen)) + "\"";
+				yield return "tap \"Place order\"";
+				yield return "wait 1000";
+			}
+			var screens = AndroidHost.Program.Run(DeviceOf(account), false, PastCallout(() => screen, Commands()), s => screen = s);
 			Assert.Contains(screens, s => s.StartsWith("> tap ExpressSwitch") && s.Contains("Label \"By "));
 			Assert.Contains(screens, s => s.StartsWith("> tap infoButton") && s.Contains("popup ExpressInfoOverlayPage") && s.Contains("Label \"Select items, and the fastest delivery options.\""));
-			var slots = screens[screens.Count - 1];
+			Assert.Contains("Label \"Estimated Total: $30.32\"", JobsCheckoutTests.After(screens, "tap \"View Cart\""));
+			var slots = JobsCheckoutTests.After(screens, "tap DeliveryTimeLabel");
 			Assert.Contains("ExpressDeliveryTimePage (forms)", slots);
 			Assert.Contains("Label \"Express, ", slots);
+			// The milk and the express fee.
+			Assert.Contains("Label \"$40.31\"", JobsCheckoutTests.After(screens, "tap \"" + slot + "\""));
+			var order = Assert.Single(account.Orders);
+			Assert.True(order.Express);
+			Assert.Equal(new[] { "dai_mlk_whole" }, order.Lines.Select(l => l.ProductId));
+			Assert.Equal(40.31m, order.Detail.EstimatedTotal);
+			Assert.Equal(new[] { "dai_egg_free" }, account.Cart.Lines.Select(l => l.ProductId));
+			Assert.Contains("== OrderCompleteActivity", screens[screens.Count - 1]);
 		}
 
 		/// <summary>Starts the app for the account and runs the commands past the express callout; the screens printed, by index (the callout's closing left out).</summary>
@@ -121,6 +140,13 @@ namespace EvdeRio.Tests
 			// Remove all, confirmed.
 			Assert.StartsWith(" $15.00", cart["> alert Confirm"]);
 			Assert.Contains("Label \"Your shopping bag is empty.\"", screen["> alert Confirm"]);
+
+			// Signed in with no address but the one the address locator gave: express goes by it, and only the eggs can't come.
+			var located = Shopper(("dai_mlk_whole", 3), ("dai_egg_free", 1));
+			located.Addresses.Clear();
+			var express = AndroidHost.Program.Run(DeviceOf(located), false, PastCallout(() => last,
+				"tap toolbar_address_locator", "type autocompleteAddress 23 Main St, New York, NY 10001\\n", "tap Cart", "tap ExpressSwitch"), s => last = s);
+			Assert.Contains("Label \"1 item is unavailable for Express Delivery\"", express[express.Count - 1]);
 		}
 
 		[Fact]

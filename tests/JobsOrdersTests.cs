@@ -305,13 +305,43 @@ namespace EvdeRio.Tests
 			Assert.Contains("AutoRenewalSwitch ExpressToggle off", started.After("tap AutoRenewalSwitch"));
 			Assert.True(trial.Account.Pass.OnFreeTrial);
 			Assert.False(trial.Account.Pass.AutoRenew);
+
+			// From the cart (the free trial had): the plan joins the order, begins when it is placed and frees its delivery.
+			using var member = await Shopper.Register(_host.BaseUrl);
+			member.Account.Pass.FreeTrialUsed = true;
+			await member.Try<CartAddResponse>(new CartAddRequest { ProductConfiguration = new ProductConfiguration { Product = new ProductConfiguration.ProductId { Id = "dai_mlk_whole" }, Quantity = 10 } });
+
+			var added = member.Run(_host, "tap Cart", "tap GetFreeDeliveryLink", "tap Sign Up");
+
+			Assert.Contains("DeliveryPassPlansPage (forms)", added.After("tap GetFreeDeliveryLink"));
+			Assert.Contains("Label \"Place your order to begin your membership!\"", added.After("tap Sign Up"));
+			Assert.Contains("MKT0074001", member.Account.Cart.Lines.Select(l => l.ProductId));
+			string screen = null;
+			IEnumerable<string> Checkout()
+			{
+				foreach (var c in member.LogIn().Concat(new[] { "tap Cart", "tap CHECKOUT", "tap DeliveryTimeLabel" }))
+					yield return c;
+				yield return "tap \"" + JobsCartTests.FirstOpenSlot(screen) + "\"";
+				yield return "tap \"Place order\"";
+				yield return "wait 1000";
+			}
+			var placed = AndroidHost.Program.Run(_host.NewDevice(), false, JobsCartTests.PastCallout(() => screen, Checkout()), s => screen = s);
+
+			Assert.Contains("== OrderCompleteActivity", placed.Last());
+			var order = member.Account.Orders.Single();
+			Assert.Equal(new[] { "dai_mlk_whole" }, order.Lines.Select(l => l.ProductId));
+			Assert.Equal(37.90m + 12.99m, order.Detail.EstimatedTotal);
+			Assert.Equal("MKT0074001", member.Account.Pass.PlanId);
+			Assert.Equal(order.Id, member.Account.Pass.OrderId);
+			Assert.True(member.Account.Pass.ExpDate > _host.State.Now);
 		}
 
 		[Fact]
 		public async Task P2_AnIssueWithADeliveredOrderIsReportedForAStoreCredit()
 		{
+			// Two loaves under the group sale: $4.99 each paid, not the catalog's $5.99.
 			using var shopper = await Shopper.Register(_host.BaseUrl);
-			var id = await shopper.PlaceOrder(Groceries);
+			var id = await shopper.PlaceOrder(Groceries.Prepend(("bak_brd_sour", 2m)).ToArray());
 			var order = shopper.Account.Orders.Single();
 			var clock = State.Current.ClockOffset;
 			State.Current.ClockOffset = order.Slot.End.ToUniversalTime() - DateTime.UtcNow + TimeSpan.FromHours(1);
@@ -325,16 +355,16 @@ namespace EvdeRio.Tests
 				Assert.Contains("CreditRequestIssueReportPage (forms)", screens.After("tap ContinueButton"));
 				var review = Below(screens.After("tap Review Request"), "CreditRequestReviewPage (forms)");
 				Assert.Contains("Label \"Issue: Damaged\"", review);
-				Assert.Contains("Label \"$3.99\"", review);
+				Assert.Contains("Label \"TOTAL STORE CREDIT:\"\n      Label \"$4.99\"", review);
 				Assert.Contains("Label \"Credit Request Submitted\"", screens.After("tap Submit Request"));
 				var credit = Assert.Single(shopper.Account.Credits);
 				Assert.Equal(id, credit.OrderId);
-				Assert.Equal(3.99m, credit.Amount);
+				Assert.Equal(4.99m, credit.Amount);
 
 				var credits = shopper.Run(_host, "tap Store Credits").After("tap Store Credits");
 
 				Assert.Contains("CreditRequestAccountPage (forms)", credits);
-				Assert.Contains("Label \"$3.99\"", credits);
+				Assert.Contains("Label \"$4.99\"", credits);
 			}
 			finally
 			{

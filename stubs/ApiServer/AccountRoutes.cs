@@ -20,7 +20,7 @@ namespace ApiServer
 					StoreVersion = call.Catalog.Store.StoreVersion,
 					EcouponEnabled = call.Catalog.Coupons.Count > 0,
 					SelfCreditEnabled = true,
-					HpfEnabled = true,
+					HpfEnabled = call.Catalog.Store.HostedPaymentForm,
 					SocialLoginEnabled = true,
 					MasterPassEnabled = true,
 					VenmoEnabled = true,

@@ -224,7 +224,7 @@ namespace ApiServer
 
 			api.On<GetExpressEligibleRequest>(call =>
 			{
-				var address = Find(call, call.Session.Cart.AddressId);
+				var address = ExpressAddress(call);
 				var eligible = address != null && Shop.ExpressReaches(address.PostalCode);
 				return new GetExpressEligibleResponse
 				{
@@ -235,7 +235,7 @@ namespace ApiServer
 
 			api.On<GetExpressCalloutRequest>(call =>
 			{
-				var address = Find(call, call.Session.Cart.AddressId);
+				var address = ExpressAddress(call);
 				var show = address != null && Shop.ExpressReaches(address.PostalCode) && !call.Session.ExpressContextEnabled;
 				lock (call.Session)
 				{
@@ -252,7 +252,7 @@ namespace ApiServer
 
 			api.On<GetExpressProductsRequest>(call =>
 			{
-				var zip = call.Request.ZipCode ?? Find(call, call.Session.Cart.AddressId)?.PostalCode;
+				var zip = call.Request.ZipCode ?? ExpressAddress(call)?.PostalCode;
 				var ids = zip != null && !Shop.ExpressReaches(zip)
 					? new List<string>()
 					: call.Catalog.Products.Where(p => p.ExpressEligible && p.Available).Select(p => p.Id).ToList();
@@ -269,6 +269,15 @@ namespace ApiServer
 			if (call.User == null)
 				return call.Session.AnonymousAddress;
 			return id == null ? null : call.User.Addresses.FirstOrDefault(a => a.Id == id);
+		}
+
+		/// <summary>
+		/// The address express eligibility is judged by: the one chosen, else the one the address
+		/// locator gave on this session (a signed-in shopper's too).
+		/// </summary>
+		static Address ExpressAddress<T>(Call<T> call)
+		{
+			return Find(call, call.Session.Cart.AddressId) ?? call.Session.AnonymousAddress;
 		}
 	}
 }

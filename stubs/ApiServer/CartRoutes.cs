@@ -23,8 +23,9 @@ namespace ApiServer
 
 			api.On<CartAddRequest>(call =>
 			{
-				if (call.Request.DlvPassCart)
-					return DeliveryPassRoutes.AddToPassCart(call, call.Request.ProductConfiguration);
+				// A plan added to the grocery cart begins with that order.
+				if (call.Request.DlvPassCart || call.Catalog.DeliveryPasses.Any(p => p.Id == call.Request.ProductConfiguration?.Product?.Id))
+					return DeliveryPassRoutes.AddToPassCart(call, call.Request.ProductConfiguration, call.Request.DlvPassCart);
 				call.Session.PassCartInUse = false;
 				var error = Add(call, call.Request.ProductConfiguration);
 				return error == null ? new CartAddResponse() : Api.Error<CartAddResponse>(error.Value.Key, error.Value.Value);
@@ -98,7 +99,7 @@ namespace ApiServer
 				if (promo == null)
 					return Api.Error<CartApplyPromoCodeResponse>("ERR_INVALID_PROMO_CODE", "Sorry, the promo code " + code + " is not valid.");
 				var cart = call.Session.Cart;
-				var subtotal = Subtotal(call.Catalog, cart);
+				var subtotal = Subtotal(call, cart);
 				if (subtotal < promo.MinSubtotal)
 					return Api.Error<CartApplyPromoCodeResponse>("ERR_PROMO_MINIMUM", string.Format("The promo code {0} needs a subtotal of {1:$0.00} or more.", promo.Code, promo.MinSubtotal));
 				cart.PromoCode = promo.Code;
@@ -283,9 +284,22 @@ namespace ApiServer
 			return call.Session.Cart.ClippedCoupons.Contains(couponId) ? ECoupon.CouponStatus.Clipped : ECoupon.CouponStatus.Clippable;
 		}
 
-		public static decimal Subtotal(Catalog catalog, CartState cart)
+		/// <summary>
+		/// What the order's lines cost (Ordered).
+		/// </summary>
+		public static decimal Subtotal<T>(Call<T> call, CartState cart)
 		{
-			return cart.Lines.Sum(line => LinePrice(catalog, line, cart.Lines));
+			var lines = Ordered(call, cart);
+			return lines.Sum(line => LinePrice(call.Catalog, line, lines));
+		}
+
+		/// <summary>
+		/// The lines an order from the cart takes: its products; while express is on, the express ones
+		/// (the others stay in the cart).
+		/// </summary>
+		public static List<CartLine> Ordered<T>(Call<T> call, CartState cart)
+		{
+			return cart.Lines.Where(l => call.Catalog.Product(l.ProductId) is CatalogProduct p && (!call.Session.ExpressContextEnabled || p.ExpressEligible)).ToList();
 		}
 
 		public static CartDetail Detail<T>(Call<T> call)
@@ -302,8 +316,8 @@ namespace ApiServer
 			if (call.User != null && cart == call.User.PassCart)
 				return DeliveryPassRoutes.PassCartDetail(call, cart);
 			var catalog = call.Catalog;
-			var express = call.Session.ExpressContextEnabled;
 			var lines = cart.Lines.Where(l => catalog.Product(l.ProductId) != null).ToList();
+			var ordered = Ordered(call, cart);
 
 			var main = new CartAffiliate { Name = Shop.Name };
 			var wines = new CartAffiliate { Name = Shop.WinesAffiliate };
@@ -314,8 +328,9 @@ namespace ApiServer
 				foreach (var line in lines.Where(l => catalog.DepartmentOf(catalog.Product(l.ProductId)) == department))
 				{
 					var product = catalog.Product(line.ProductId);
-					var item = LineItemOf(call, cart, line);
-					if (express && !product.ExpressEligible)
+					// Priced among the lines ordered with it (a group sale counts those alone).
+					var item = LineItemOf(call, cart, line, ordered.Contains(line) ? ordered : lines.Except(ordered));
+					if (!ordered.Contains(line))
 						remaining.LineItems.Add(item);
 					else if (product.Alcoholic)
 						wines.LineItems.Add(item);
@@ -326,7 +341,10 @@ namespace ApiServer
 					main.LineItems.Add(section);
 			}
 			foreach (var line in lines.Where(l => catalog.DepartmentOf(catalog.Product(l.ProductId)) == null))
-				main.LineItems.Add(LineItemOf(call, cart, line));
+				main.LineItems.Add(LineItemOf(call, cart, line, lines));
+			var plans = DeliveryPassRoutes.PlanSection(call, cart);
+			if (plans.LineItems.Count > 0)
+				main.LineItems.Add(plans);
 
 			main.Subtotal = (decimal)main.LineItems.Sum(s => s.LineItems.Sum(i => i.Price) + (s.ProductConfiguration != null ? s.Price : 0));
 			wines.Subtotal = (decimal)wines.LineItems.Sum(i => i.Price);
@@ -340,7 +358,8 @@ namespace ApiServer
 			{
 				Affiliates = new List<CartAffiliate> { main },
 				RemainingLineItems = remaining,
-				Subtotal = totals.Subtotal,
+				Subtotal = totals.Subtotal + totals.Plan,
+				DlvPassCharge = totals.Plan,
 				EstimatedPrice = lines.Any(l => catalog.Product(l.ProductId).ScaleUnit == "lb"),
 				EstimatedTotal = totals.Total,
 				TotalSavedAmount = totals.Saved,
@@ -358,14 +377,14 @@ namespace ApiServer
 				MobileNumber = call.User?.MobileNumber,
 				ReservationCutoff = totals.Slot?.CutoffDate ?? default,
 				PriceLockCutoff = totals.Slot?.CutoffDate ?? default,
-				DlvPassTimeslotNotMatched = totals.PassApplied && DeliveryPassRoutes.ActivePlan(call)?.MidWeek == true && totals.Slot != null && !totals.Slot.MidWeekDlvPassApplicable,
+				DlvPassTimeslotNotMatched = totals.PassApplied && (DeliveryPassRoutes.ActivePlan(call) ?? totals.PlanBought)?.MidWeek == true && totals.Slot != null && !totals.Slot.MidWeekDlvPassApplicable,
 				DpFreeTrialEligible = DeliveryPassRoutes.FreeTrialEligible(call),
 				UniqueSkuCount = lines.Select(l => l.ProductId).Distinct().Count(),
 				UniqueSkuMaxLimit = UniqueSkuMaxLimit,
 				ShowUniqueSkusLimitMsg = lines.Select(l => l.ProductId).Distinct().Count() >= UniqueSkuMaxLimit,
 				UniqueSkuLimitMsg = "Your cart holds the most different products it can (" + UniqueSkuMaxLimit + ").",
 				DonationRowEnabled = true,
-				ExpressReplacementsEnabled = express,
+				ExpressReplacementsEnabled = call.Session.ExpressContextEnabled,
 				ExpCouponDeliveryDate = totals.Slot == null ? null : TimeslotRoutes.Wall(totals.Slot.Start).ToString("MM/dd/yyyy"),
 				Unavailability = new Unavailability
 				{
@@ -379,7 +398,7 @@ namespace ApiServer
 			return detail;
 		}
 
-		static LineItem LineItemOf<T>(Call<T> call, CartState cart, CartLine line)
+		static LineItem LineItemOf<T>(Call<T> call, CartState cart, CartLine line, IEnumerable<CartLine> orderedWith)
 		{
 			var product = call.Catalog.Product(line.ProductId);
 			var unit = UnitOf(product, line.SalesUnit);
@@ -393,7 +412,7 @@ namespace ApiServer
 				CartLineId = line.Id.ToString(),
 				Name = (product.Brand + " " + product.Name).Trim(),
 				ImageUrl = product.Image,
-				Price = (double)LinePrice(call.Catalog, line, cart.Lines),
+				Price = (double)LinePrice(call.Catalog, line, orderedWith),
 				UnitPrice = string.Format("{0:$0.00}/{1}", product.Price * unit.Ratio, unit.Name),
 				EstimatedPrice = product.ScaleUnit == "lb",
 				HasTax = product.Alcoholic,
@@ -426,6 +445,11 @@ namespace ApiServer
 		public class CartTotals
 		{
 			public decimal Subtotal, Coupons, Promo, Tax, Delivery, Premium, Credit, Total, Saved;
+			/// <summary>
+			/// A DeliveryPass plan bought with the order, and its price.
+			/// </summary>
+			public CatalogDeliveryPass PlanBought;
+			public decimal Plan;
 			public bool PassApplied;
 			public Timeslot Slot;
 			public List<CartDiscount> Discounts = new List<CartDiscount>();
@@ -433,17 +457,19 @@ namespace ApiServer
 		}
 
 		/// <summary>
-		/// What the cart costs: lines, less clipped coupons and the promo code, plus tax on alcohol,
-		/// delivery (waived with a DeliveryPass), a premium window, tip and donation, less store credit.
+		/// What the order from the cart costs: its lines, less clipped coupons and the promo code, plus tax
+		/// on alcohol, a plan bought with it, delivery (waived with a DeliveryPass, that one too), a premium
+		/// window, tip and donation, less store credit.
 		/// </summary>
 		public static CartTotals Totals<T>(Call<T> call, CartState cart)
 		{
 			var catalog = call.Catalog;
-			var lines = cart.Lines.Where(l => catalog.Product(l.ProductId) != null).ToList();
-			var t = new CartTotals { Subtotal = lines.Sum(l => LinePrice(catalog, l, lines)) };
+			var lines = Ordered(call, cart);
+			var t = new CartTotals { Subtotal = lines.Sum(l => LinePrice(catalog, l, lines)), PlanBought = cart.Lines.Select(l => DeliveryPassRoutes.PlanIn(call, l)).FirstOrDefault(p => p != null) };
+			t.Plan = t.PlanBought?.TotalPrice ?? 0;
 			t.Slot = cart.TimeslotId is long id ? TimeslotRoutes.Slot(call, id) : null;
 
-			foreach (var coupon in catalog.Coupons.Where(c => cart.ClippedCoupons.Contains(c.Id) && FirstCouponLine(catalog, cart, c) != null && CouponStatus(call, c.Id) == ECoupon.CouponStatus.Clipped))
+			foreach (var coupon in catalog.Coupons.Where(c => cart.ClippedCoupons.Contains(c.Id) && lines.Contains(FirstCouponLine(catalog, cart, c)) && CouponStatus(call, c.Id) == ECoupon.CouponStatus.Clipped))
 			{
 				var amount = Math.Min(coupon.Value, LinePrice(catalog, FirstCouponLine(catalog, cart, coupon), lines));
 				t.Coupons += amount;
@@ -465,11 +491,11 @@ namespace ApiServer
 				});
 			}
 			t.Tax = Math.Round(lines.Where(l => catalog.Product(l.ProductId).Alcoholic).Sum(l => LinePrice(catalog, l, lines)) * Shop.TaxRate, 2);
-			t.PassApplied = DeliveryPassRoutes.ActivePlan(call) != null && (t.Slot == null || !TimeslotRoutes.IsExpress(t.Slot.Id));
+			t.PassApplied = (DeliveryPassRoutes.ActivePlan(call) ?? t.PlanBought) != null && (t.Slot == null || !TimeslotRoutes.IsExpress(t.Slot.Id));
 			var fee = t.Slot?.DeliveryFee ?? Shop.DeliveryFee;
 			t.Delivery = lines.Count == 0 || t.PassApplied ? 0 : fee;
 			t.Premium = lines.Count > 0 && t.Slot?.PremiumSlot == true ? t.Slot.PremiumAmount : 0;
-			var beforeCredit = t.Subtotal - t.Coupons - t.Promo + t.Tax + t.Delivery + t.Premium + cart.Tip + cart.Donation;
+			var beforeCredit = t.Subtotal + t.Plan - t.Coupons - t.Promo + t.Tax + t.Delivery + t.Premium + cart.Tip + cart.Donation;
 			var credit = call.User?.Credits.Sum(c => c.Remaining) ?? 0;
 			t.Credit = lines.Count == 0 ? 0 : Math.Min(credit, beforeCredit);
 			t.Total = beforeCredit - t.Credit;

@@ -1,10 +1,16 @@
 // Stand-in for the shop's mobile API server, which can't be had here: the shop's catalog, read at start from catalog.json beside the server.
+using BELLERIA.Data;
 using Talvador.Core;
 
 namespace ApiServer
 {
 	public class Catalog
 	{
+		/// <summary>
+		/// The catalog of the server started last, for a test in the same process to reach.
+		/// </summary>
+		public static Catalog Current { get; set; }
+
 		public StoreInfo Store;
 		/// <summary>
 		/// The alert every caller gets from globalalerts; none when null.
@@ -28,6 +34,10 @@ namespace ApiServer
 		/// Home feed modules by page type ("Feed", "TodaysPick").
 		/// </summary>
 		public Dictionary<string, List<HomeModule>> Home = new Dictionary<string, List<HomeModule>>();
+		/// <summary>
+		/// The shop's customers from before the server started (Shoppers.Seed).
+		/// </summary>
+		public List<CatalogShopper> Shoppers = new List<CatalogShopper>();
 
 		public static Catalog Load(string path)
 		{
@@ -80,6 +90,10 @@ namespace ApiServer
 	public class StoreInfo
 	{
 		public string Name, CatalogKey, CustomerServicePhone, ApiCodeVersion, StoreVersion;
+		/// <summary>
+		/// Cards and bank accounts are added through the shop's hosted form; when off, through the app's own fields.
+		/// </summary>
+		public bool HostedPaymentForm = true;
 	}
 
 	public class AlertText
@@ -237,5 +251,28 @@ namespace ApiServer
 	{
 		public string Id, Title, Subtitle, CategoryId;
 		public List<string> ProductIds = new List<string>();
+	}
+
+	/// <summary>
+	/// A customer as their own app set them up (the requests it sent), with what the shop's own
+	/// service records of them, and the orders they placed before.
+	/// </summary>
+	public class CatalogShopper
+	{
+		public RegistrationRequest Registration;
+		public AddressSaveRequest Address;
+		public CheckoutPaymentMethodAddRequest Card;
+		public SetMobilePreferencesRequest Mobile;
+		public bool TermsAcknowledged = true, ChefTable, FreeTrialUsed;
+		public List<CatalogPastOrder> Orders = new List<CatalogPastOrder>();
+	}
+
+	public class CatalogPastOrder
+	{
+		/// <summary>
+		/// How long before the server's start the order was placed; it went to the first open window from then.
+		/// </summary>
+		public int DaysAgo;
+		public List<CatalogListItem> Items = new List<CatalogListItem>();
 	}
 }

@@ -137,7 +137,8 @@ namespace ApiServer
 						SalesUnit = product.ScaleUnit.ToUpperInvariant(),
 						BasePriceUnit = product.ScaleUnit,
 						SalesUnitDesc = product.PackageDescription,
-						UnitPriceText = unit.Ratio != 1 ? string.Format(CultureInfo.InvariantCulture, "{0:$0.00}/{1}", product.Price * unit.Ratio, unit.Name) : null,
+						// The app writes it as "($" + this + ")".
+						UnitPriceText = unit.Ratio != 1 ? string.Format(CultureInfo.InvariantCulture, "{0:0.00}/{1}", product.Price * unit.Ratio, unit.Name) : null,
 						Rating = product.Rating > 0 ? product.Rating : null,
 						Freshness = product.CatId.StartsWith("fru") || product.CatId.StartsWith("veg") ? 5 : null,
 						Taxable = product.Alcoholic,

@@ -37,7 +37,7 @@ namespace ApiServer
 			var user = call.User;
 			var cart = user.Cart;
 			var catalog = call.Catalog;
-			var lines = cart.Lines.Where(l => catalog.Product(l.ProductId) != null).ToList();
+			var lines = CartRoutes.Ordered(call, cart);
 			if (lines.Count == 0)
 				return Fail("ERR_CART_EMPTY", "Your cart is empty.");
 			var address = AddressRoutes.Find(call, cart.AddressId);
@@ -53,7 +53,7 @@ namespace ApiServer
 				return Fail("ERR_NO_PAYMENT_METHOD", "Please choose a payment method.");
 			if (PaymentRoutes.Expired(call, payment))
 				return Fail(ApiErrors.CreditCardFailedUponCheckout, "Your card ending in " + payment.MaskedAccountNumber?.Substring(Math.Max(0, payment.MaskedAccountNumber.Length - 4)) + " has expired. Please update it or choose another payment method.");
-			var subtotal = CartRoutes.Subtotal(catalog, cart);
+			var subtotal = CartRoutes.Subtotal(call, cart);
 			if (subtotal < Shop.OrderMinimum)
 				return Fail(ApiErrors.OrderMinimum, string.Format("Your subtotal is {0:$0.00}: orders must be at least {1:$0.00}.", subtotal, Shop.OrderMinimum));
 
@@ -130,9 +130,12 @@ namespace ApiServer
 				credit -= take;
 				order.CreditsTaken.Add(new KeyValuePair<IssuedCredit, decimal>(issued, take));
 			}
+			if (totals.PlanBought != null)
+				DeliveryPassRoutes.Start(call, totals.PlanBought, order.Id);
 
-			// The next cart starts empty, keeping the address and payment method chosen.
+			// The next cart holds what the order left (not for express), keeping the address and payment method chosen.
 			var next = user.ModifyingOrderId != null ? user.CartBeforeModify ?? new CartState() : new CartState();
+			next.Lines.AddRange(cart.Lines.Where(l => catalog.Product(l.ProductId) != null && !lines.Contains(l)));
 			next.AddressId ??= cart.AddressId;
 			next.PaymentId ??= cart.PaymentId;
 			next.ClippedCoupons.RemoveAll(order.ClippedCoupons.Contains);

@@ -58,7 +58,7 @@ namespace ApiServer
 							ProductName = product?.Name ?? line.ProductId,
 							ProductImage = product?.Image,
 							Quantity = (float)(line.Quantity - Credited(call, order, line.Id)),
-							BasePrice = (float)(product == null ? 0 : product.Price * unit.Ratio),
+							BasePrice = (float)PaidEach(call, order, line),
 							BasePriceUnit = unit?.Name,
 							FinalPrice = (float)CartRoutes.LinePrice(call.Catalog, line, order.Lines),
 							ComplaintReasons = reasons,
@@ -87,7 +87,7 @@ namespace ApiServer
 					var left = line.Quantity - Credited(call, order, line.Id);
 					if (claim.Quantity < 1 || claim.Quantity > left)
 						return Api.Error<SelfCreditIssueCreditResponse>("ERR_QUANTITY", string.Format("You can report 1 to {0} of this item.", left));
-					amount += Math.Round(CartRoutes.LinePrice(call.Catalog, line, order.Lines) * claim.Quantity / line.Quantity, 2);
+					amount += PaidEach(call, order, line) * claim.Quantity;
 				}
 				var approved = amount <= AutoApproveLimit;
 				call.User.Credits.Add(new IssuedCredit
@@ -140,6 +140,14 @@ namespace ApiServer
 		static PlacedOrder Find<T>(Call<T> call, long id)
 		{
 			return call.User == null ? null : Reportable(call).FirstOrDefault(o => o.Id == id);
+		}
+
+		/// <summary>
+		/// The price paid for one of the line's units (a group sale's or an option's price counted), which the credit gives back.
+		/// </summary>
+		static decimal PaidEach<T>(Call<T> call, PlacedOrder order, CartLine line)
+		{
+			return Math.Round(CartRoutes.LinePrice(call.Catalog, line, order.Lines) / line.Quantity, 2);
 		}
 
 		static decimal Credited<T>(Call<T> call, PlacedOrder order, long lineId)

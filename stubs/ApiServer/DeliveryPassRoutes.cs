@@ -174,20 +174,27 @@ namespace ApiServer
 		}
 
 		/// <summary>
-		/// Puts a plan in the DeliveryPass cart (in place of any there).
+		/// The plan a line of a cart holds, or null for a product.
 		/// </summary>
-		public static FdResponse AddToPassCart<T>(Call<T> call, ProductConfiguration configuration)
+		public static CatalogDeliveryPass PlanIn<T>(Call<T> call, CartLine line)
+		{
+			return call.Catalog.DeliveryPasses.FirstOrDefault(p => p.Id == line.ProductId);
+		}
+
+		/// <summary>
+		/// Puts a plan in the DeliveryPass cart, or in the grocery cart to begin with that order (in place of any there).
+		/// </summary>
+		public static FdResponse AddToPassCart<T>(Call<T> call, ProductConfiguration configuration, bool passCart = true)
 		{
 			if (call.User == null)
 				return TimeslotRoutes.SignInFirst<CartAddResponse>();
 			var plan = call.Catalog.DeliveryPasses.FirstOrDefault(p => p.Id == configuration?.Product?.Id);
 			if (plan == null)
 				return Api.Error<CartAddResponse>("ERR_PRODUCT_NOT_FOUND", "This DeliveryPass plan is no longer offered.");
-			var active = ActivePlan(call);
-			if (active != null && active.Id != TrialId)
+			if (PassActive(call))
 				return Api.Error<CartAddResponse>("ERR_DP_ACTIVE", "You already have an active DeliveryPass until " + Date(call.User.Pass.ExpDate) + ".");
-			var cart = call.Session.CartFor(true);
-			cart.Lines.Clear();
+			var cart = call.Session.CartFor(passCart);
+			cart.Lines.RemoveAll(l => PlanIn(call, l) != null);
 			var line = new CartLine { Id = call.State.NextId(), ProductId = plan.Id, SalesUnit = "EA", Quantity = 1 };
 			cart.Lines.Add(line);
 			cart.RecentlyAdded.Add(line.Id);
@@ -195,12 +202,15 @@ namespace ApiServer
 			return new CartAddResponse();
 		}
 
-		public static CartDetail PassCartDetail<T>(Call<T> call, CartState cart)
+		/// <summary>
+		/// The cart's plan as a section of its own.
+		/// </summary>
+		public static LineItem PlanSection<T>(Call<T> call, CartState cart)
 		{
 			var section = new LineItem { Type = "DEPT", Name = "DeliveryPass", Id = "deliverypass" };
 			foreach (var line in cart.Lines)
 			{
-				var plan = call.Catalog.DeliveryPasses.FirstOrDefault(p => p.Id == line.ProductId);
+				var plan = PlanIn(call, line);
 				if (plan == null)
 					continue;
 				section.LineItems.Add(new LineItem
@@ -220,6 +230,12 @@ namespace ApiServer
 					},
 				});
 			}
+			return section;
+		}
+
+		public static CartDetail PassCartDetail<T>(Call<T> call, CartState cart)
+		{
+			var section = PlanSection(call, cart);
 			var price = (decimal)section.LineItems.Sum(i => i.Price);
 			return new CartDetail
 			{
@@ -256,15 +272,13 @@ namespace ApiServer
 				return Fail("ERR_NO_PAYMENT_METHOD", "Please choose a payment method.");
 			if (PaymentRoutes.Expired(call, payment))
 				return Fail(ApiErrors.CreditCardFailedUponCheckout, "This card has expired. Please update it or choose another payment method.");
-			var active = ActivePlan(call);
-			if (active != null && active.Id != TrialId)
+			if (PassActive(call))
 				return Fail("ERR_DP_ACTIVE", "You already have an active DeliveryPass.");
 
-			var now = call.State.Now;
 			var order = new PlacedOrder
 			{
 				Id = call.State.NextId(),
-				PlacedAt = now,
+				PlacedAt = call.State.Now,
 				Lines = cart.Lines.ToList(),
 				PassOnly = true,
 				PaymentId = payment.Id,
@@ -274,12 +288,31 @@ namespace ApiServer
 			};
 			order.Detail.OrderNumber = order.Id;
 			user.PassOrders.Add(order);
-			var start = active != null && user.Pass.ExpDate > now ? user.Pass.ExpDate : now;
-			user.Pass = new PassState { PlanId = plan.Id, PurchaseDate = now, ExpDate = start.AddMonths(plan.Duration), PricePaid = plan.TotalPrice, OrderId = order.Id, AutoRenew = true, FreeTrialUsed = user.Pass.FreeTrialUsed };
+			Start(call, plan, order.Id);
 			user.PassCart = new CartState { PaymentId = payment.Id };
 			call.Session.PassCartInUse = false;
 
 			return CheckoutRoutes.Passed(new SubmitOrderResponse { OrderNumber = order.Id, OrderDetails = OrderRoutes.DetailOf(call, order) });
+		}
+
+		/// <summary>
+		/// A plan bought (not the free trial) runs: another can't be bought.
+		/// </summary>
+		public static bool PassActive<T>(Call<T> call)
+		{
+			var active = ActivePlan(call);
+			return active != null && active.Id != TrialId;
+		}
+
+		/// <summary>
+		/// The plan bought with the order begins (after a free trial running).
+		/// </summary>
+		public static void Start<T>(Call<T> call, CatalogDeliveryPass plan, long orderId)
+		{
+			var user = call.User;
+			var now = call.State.Now;
+			var start = ActivePlan(call) != null ? user.Pass.ExpDate : now;
+			user.Pass = new PassState { PlanId = plan.Id, PurchaseDate = now, ExpDate = start.AddMonths(plan.Duration), PricePaid = plan.TotalPrice, OrderId = orderId, AutoRenew = true, FreeTrialUsed = user.Pass.FreeTrialUsed };
 		}
 	}
 }

@@ -97,6 +97,10 @@ namespace ApiServer
 				ProductImage = product.Image,
 				ProductDetailImage = product.Image,
 				PackageDescription = product.PackageDescription,
+				SalesUnitDescrPdp = product.PackageDescription,
+				// Out of 10 on the wire, as the product lists send it (the app keeps half: stars); this class's setter halves what it is given.
+				ExpertRating = product.Rating * 2,
+				ShowRatings = product.Rating > 0,
 				CatId = product.CatId,
 				DepartmentId = call.Catalog.DepartmentOf(product)?.Id,
 				SkuCode = product.Sku,

@@ -98,7 +98,7 @@ namespace ApiServer
 			// The department's best rated products, for everyone.
 			api.On<SmartstoreCarouselRequest>("/{username}/smartstore/carousel/{dept}/", call =>
 			{
-				var products = call.Catalog.ProductsIn(call.Route("dept")).Where(p => InStock(call, p) && Shown(call, p)).OrderByDescending(p => p.Rating).Take(8).ToList();
+				var products = call.Catalog.ProductsIn(call.Route("dept")).Where(p => p.Rating > 0 && InStock(call, p) && Shown(call, p)).OrderByDescending(p => p.Rating).Take(8).ToList();
 				return Carousel(call, "Top rated", "SMARTSTORE", products);
 			});
 		}

@@ -20,7 +20,7 @@ namespace ApiServer
 			builder.Logging.SetMinimumLevel(LogLevel.Warning);
 
 			var app = builder.Build();
-			var api = new Api(app, Catalog.Load(Path.Combine(AppContext.BaseDirectory, "catalog.json")));
+			var api = new Api(app, Catalog.Current = Catalog.Load(Path.Combine(AppContext.BaseDirectory, "catalog.json")));
 
 			// One file per area; each adds its routes here.
 			AccountRoutes.Map(api);
@@ -28,6 +28,8 @@ namespace ApiServer
 			FeedRoutes.Map(api);
 			CartRoutes.Map(api);
 			Shop.Map(api, app);
+			// The shop's customers from before, set up through the routes just mapped.
+			Shoppers.Seed(api);
 
 			return app;
 		}

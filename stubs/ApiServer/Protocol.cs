@@ -26,6 +26,7 @@ namespace ApiServer
 		static readonly string[] Methods = { "GET", "POST", "PUT" };
 
 		readonly WebApplication _app;
+		readonly Dictionary<Type, Func<object, Session, FdResponse>> _handlers = new Dictionary<Type, Func<object, Session, FdResponse>>();
 		public readonly Catalog Catalog;
 		public readonly State State = new State();
 
@@ -70,6 +71,17 @@ namespace ApiServer
 				await http.Response.WriteAsync(JsonHelper.Serialize(response));
 			};
 			_app.MapMethods(Base + route, Methods, handle);
+			_handlers[typeof(TRequest)] = (request, session) => handler(new Call<TRequest> { Api = this, Http = new DefaultHttpContext(), Request = (TRequest)request, Session = session });
+		}
+
+		/// <summary>
+		/// A request made in this process on the session, answered by its handler as the app's
+		/// would be (the data file's shoppers are set up this way, as their own app would).
+		/// </summary>
+		public FdResponse Send<TRequest>(Session session, TRequest request) where TRequest : BaseRequest
+		{
+			lock (State)
+				return _handlers[typeof(TRequest)](request, session);
 		}
 
 		static async Task<string> ReadData(HttpRequest request)

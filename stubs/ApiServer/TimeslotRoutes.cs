@@ -89,7 +89,7 @@ namespace ApiServer
 					ReservedTimeslotId = slots.Any(s => s.Id == call.User?.ReservedTimeslotId) ? call.User.ReservedTimeslotId : null,
 					ShowPremiumSlots = true,
 					ShowDPTermsAndConditions = call.Catalog.DeliveryPasses.Count > 0,
-					MinOrderReqd = CartRoutes.Subtotal(call.Catalog, cart) < Shop.OrderMinimum,
+					MinOrderReqd = CartRoutes.Subtotal(call, cart) < Shop.OrderMinimum,
 					Restrictions = restrictions,
 				},
 			};
@@ -117,7 +117,7 @@ namespace ApiServer
 					foreach (var hour in Shop.WindowStartHours)
 						ids.Add(IdOf(today.AddDays(day), hour, false));
 			}
-			var subtotal = CartRoutes.Subtotal(call.Catalog, call.Session.Cart);
+			var subtotal = CartRoutes.Subtotal(call, call.Session.Cart);
 			return ids.Select(id => Slot(call, id, subtotal)).Where(s => s != null && s.CutoffDate.ToUniversalTime() > now).ToList();
 		}
 
@@ -151,7 +151,7 @@ namespace ApiServer
 			var capacity = seed == 3 ? 0 : Shop.SlotCapacity;
 			var booked = call.State.Accounts.Values.Where(a => a != call.User).Sum(a => a.Orders.Count(o => !o.Canceled && o.Slot?.Id == id) + (a.ReservedTimeslotId == id ? 1 : 0));
 			var premium = !express && hour >= 19;
-			var total = subtotal ?? CartRoutes.Subtotal(call.Catalog, call.Session.Cart);
+			var total = subtotal ?? CartRoutes.Subtotal(call, call.Session.Cart);
 			return new Timeslot
 			{
 				Id = id,
