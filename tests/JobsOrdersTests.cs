@@ -334,6 +334,8 @@ namespace EvdeRio.Tests
 			Assert.Equal("MKT0074001", member.Account.Pass.PlanId);
 			Assert.Equal(order.Id, member.Account.Pass.OrderId);
 			Assert.True(member.Account.Pass.ExpDate > _host.State.Now);
+			var pass = await member.Try<DeliveryPassInfoResponse>(new DeliveryPassInfoRequest());
+			Assert.Equal((1, 5.99), (pass.NumberOfOrders, pass.DPSavings));
 		}
 
 		[Fact]

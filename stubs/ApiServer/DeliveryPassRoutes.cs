@@ -165,7 +165,8 @@ namespace ApiServer
 
 		static IEnumerable<PlacedOrder> OrdersWithPass<T>(Call<T> call)
 		{
-			return call.User.Orders.Where(o => !o.Canceled && o.Detail?.DlvPassApplied == true && o.PlacedAt >= call.User.Pass.PurchaseDate);
+			// The order that bought the plan counts too.
+			return call.User.Orders.Where(o => !o.Canceled && o.Detail?.DlvPassApplied == true && (o.PlacedAt >= call.User.Pass.PurchaseDate || o.Id == call.User.Pass.OrderId));
 		}
 
 		static decimal Savings<T>(Call<T> call)
