@@ -36,19 +36,24 @@ namespace EvdeRio.Tests
 
 			// With an empty cart and an order pending, the add asks: a new order or the pending one.
 			using var shopper = await global::EvdeRio.Tests.Shopper.Register(_host.BaseUrl);
-			await shopper.PlaceOrder(("dai_mlk_whole", 10));
+			var older = await shopper.PlaceOrder(("dai_mlk_whole", 10));
 			// A new order: the product goes to a new cart, the pending order left as it is.
 			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Create a New Order\"" })), s => screen = s);
 			Assert.Contains("toast \"Added to cart\"", screens[screens.Count - 1]);
 			Assert.DoesNotContain("Review Changes", screens[screens.Count - 1]);
 			Assert.Null(shopper.Account.ModifyingOrderId);
 			Assert.Equal(new[] { "bak_brd_bag" }, shopper.Account.Cart.Lines.Select(l => l.ProductId));
-			// The other choice, from an empty cart again: the pending order taken up for change.
+			// The other choice, from an empty cart again, with a second order pending: the older one chosen in the
+			// order picker's dialog and taken up for change.
 			shopper.Account.Cart.Lines.Clear();
-			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Add to a Pending Order\"" })), s => screen = s);
-			Assert.Contains("Button \"Create a New Order\"", screens[screens.Count - 2]);
+			await shopper.PlaceOrder(("dai_egg_lrg", 10));
+			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Add to a Pending Order\"",
+				"tap OrderPickerLabel", "item NumberPicker 1", "alert OK", "tap \"Add Items to Order\"" })), s => screen = s);
+			Assert.Contains("Button \"Create a New Order\"", screens[screens.Count - 6]);
+			Assert.Matches("NumberPicker\n +value \"[^\n]+\" selected\n +value \"[^\n]+\"\n +button \"Cancel\"\n +button \"OK\"", screens[screens.Count - 4]);
 			Assert.Contains("Button \"Review Changes\"", screens[screens.Count - 1]);
 			Assert.Contains("Label \"Corner Bakery Baguette\"", screens[screens.Count - 1]);
+			Assert.Equal(older, shopper.Account.ModifyingOrderId);
 			Assert.Equal(new[] { "dai_mlk_whole", "bak_brd_bag" }, shopper.Account.Cart.Lines.Select(l => l.ProductId));
 		}
 

@@ -356,7 +356,8 @@ namespace Android.Content.Res {
 		/// <summary>Text for a view attribute: a literal, or a string resource.</summary>
 		internal string ResolveText (string value) => value != null && value.StartsWith ("@string/") || value != null && value.StartsWith ("@android:string/") ? Resolve (value) : value;
 
-		public string GetString (int id) => Resolve (Text (Value ("string", id)));
+		// The framework's own strings (android.R.string.ok: "OK") by their lower-case resource names.
+		public string GetString (int id) => NameOf (id) is ("android:string", string name) && framework.TryGetValue ("string/" + name.ToLowerInvariant (), out var f) ? f : Resolve (Text (Value ("string", id)));
 		public string GetString (int id, params Java.Lang.Object [] formatArgs) => JavaFormat.Format (GetString (id), formatArgs?.Select (Unbox).ToArray ());
 		public string GetText (int id) => GetString (id);
 		public string GetText (int id, string def) { try { return GetString (id); } catch (NotFoundException) { return def; } }

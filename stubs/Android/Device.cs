@@ -140,7 +140,7 @@ namespace AndroidDevice {
 			_ => new List<View> (),
 		};
 
-		/// <summary>Chooses item n: a spinner selects it, a suggestion field takes it, a list gets an item click.</summary>
+		/// <summary>Chooses item n: a spinner selects it, a suggestion field takes it, a number picker turns to it, a list gets an item click.</summary>
 		public static bool ChooseItem (View view, int n)
 		{
 			switch (view) {
@@ -149,6 +149,9 @@ namespace AndroidDevice {
 				return true;
 			case AutoCompleteTextView t:
 				t.ChooseItem (n);
+				return true;
+			case NumberPicker p when n >= 0 && p.MinValue + n <= p.MaxValue:
+				p.Value = p.MinValue + n;
 				return true;
 			case ExpandableListView e:
 				return e.PerformItemClick (e.GetChildAt (n), n, n);

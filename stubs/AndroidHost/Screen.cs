@@ -47,7 +47,7 @@ namespace AndroidHost
 
 		readonly HashSet<Intent> seenExternal = new HashSet<Intent>();
 
-		/// <summary>The layers on screen, bottom first: the activity, its dialogs, then popups; each a list of nodes.</summary>
+		/// <summary>The layers on screen, bottom first: the activity, the popups in its window, then dialogs (windows of their own); each a list of nodes.</summary>
 		public List<List<Node>> Layers { get; private set; } = new List<List<Node>>();
 
 		/// <summary>Lets posted work and open requests finish (until the screen stays the same), then prints it.</summary>
@@ -104,7 +104,7 @@ namespace AndroidHost
 			return e.GetType().Name + ": " + e.Message.Split('\n')[0] + (frame == null ? "" : " at " + frame);
 		}
 
-		/// <summary>The screen now: the top activity, then each dialog, then each popup.</summary>
+		/// <summary>The screen now: the top activity, then each popup, then each dialog.</summary>
 		public string Render()
 		{
 			Layers = new List<List<Node>>();
@@ -131,6 +131,15 @@ namespace AndroidHost
 			foreach (var n in top)
 				s.Append(n).Append('\n');
 
+			foreach (var popup in Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack)
+			{
+				var layer = new List<Node> { new Node { Type = "popup " + popup.GetType().Name, Target = popup } };
+				WalkForms(popup, 1, layer, skipSelf: true);
+				Layers.Add(layer);
+				foreach (var n in layer)
+					s.Append(n).Append('\n');
+			}
+
 			foreach (var d in Device.Dialogs)
 			{
 				var layer = new List<Node>();
@@ -150,14 +159,6 @@ namespace AndroidHost
 					s.Append(n).Append('\n');
 			}
 
-			foreach (var popup in Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack)
-			{
-				var layer = new List<Node> { new Node { Type = "popup " + popup.GetType().Name, Target = popup } };
-				WalkForms(popup, 1, layer, skipSelf: true);
-				Layers.Add(layer);
-				foreach (var n in layer)
-					s.Append(n).Append('\n');
-			}
 			return s.ToString();
 		}
 
@@ -213,8 +214,11 @@ namespace AndroidHost
 			if (view is ViewGroup group)
 				for (var i = 0; i < group.ChildCount; i++)
 					Walk(group.GetChildAt(i), depth + 1, children);
+			// A number picker: each value it turns to, the one it shows selected.
+			if (view is NumberPicker wheel && wheel.GetDisplayedValues() is string[] values)
+				children.AddRange(values.Select((v, i) => new Node { Depth = depth + 1, Type = "value", Text = v, Target = wheel, Flags = i == wheel.Value - wheel.MinValue ? "selected" : null }));
 
-			var shows = node.Text != null || node.Flags != null || clickable || view is EditText || view is CompoundButton
+			var shows = node.Text != null || node.Flags != null || clickable || view is EditText || view is CompoundButton || view is NumberPicker
 				|| (id != null && (view is ImageView || view is AdapterView || view is AndroidX.RecyclerView.Widget.RecyclerView));
 			Add(into, node, children, shows || (id != null && children.Count > 0));
 		}

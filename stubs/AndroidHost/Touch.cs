@@ -150,6 +150,9 @@ namespace AndroidHost
 		{
 			switch (node.Target)
 			{
+				case NumberPicker wheel when node.Type == "value":
+					// A finger on a value the wheel shows turns the wheel to it.
+					return Device.ChooseItem(wheel, Array.IndexOf(wheel.GetDisplayedValues(), node.Text)) ? null : "! tap: nothing";
 				case AView view:
 					return TapView(view) ? null : "! tap: " + node.Type + " did nothing";
 				case Element element:

@@ -15,6 +15,12 @@ namespace Rg.Plugins.Popup.Contracts
 		Task PopAsync(bool animate = true);
 	}
 
+	/// <summary>The platform's part (DependencyService): a popup pushed is put on screen, its elements' renderers made.</summary>
+	public interface IPopupPlatform
+	{
+		Task AddAsync(PopupPage page);
+	}
+
 	/// <summary>The look of a popup coming in and going out, as the XAML sets it.</summary>
 	public interface IPopupAnimation
 	{
@@ -52,6 +58,7 @@ namespace Rg.Plugins.Popup.Services
 					throw new InvalidOperationException("The page has been pushed already. Pop or remove the page before to push it again");
 				stack.Add(page);
 			}
+			Xamarin.Forms.DependencyService.Get<IPopupPlatform>()?.AddAsync(page);
 			page.SendAppearing();
 			return Task.CompletedTask;
 		}

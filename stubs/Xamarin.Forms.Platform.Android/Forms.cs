@@ -32,6 +32,7 @@ namespace Xamarin.Forms.Platform.Android {
 			Device.Info = new AndroidDeviceInfo (activity);
 			Device.SetIdiom (IsTablet (activity) ? TargetIdiom.Tablet : TargetIdiom.Phone);
 			DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider> ();
+			DependencyService.Register<Rg.Plugins.Popup.Contracts.IPopupPlatform, PopupPlatformDroid> ();
 			Registrar.RegisterAll (new [] { typeof (ExportRendererAttribute) });
 			IsInitialized = true;
 		}

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms' Android platform (not available here): the renderer bases the app's custom renderers derive from, ExportRenderer, and the renderers made for hosted pages.
+// Stand-in for Xamarin.Forms' Android platform (not available here): the renderer bases the app's custom renderers derive from, ExportRenderer, and the renderers made for hosted pages and popups.
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -61,11 +61,14 @@ namespace Xamarin.Forms.Platform.Android {
 		public void SetElement (TElement element)
 		{
 			var old = Element;
-			if (old != null)
+			if (old != null) {
 				old.PropertyChanged -= OnPropertyChanged;
+				old.FocusChangeRequested -= OnFocusChangeRequested;
+			}
 			Element = element;
 			if (element != null) {
 				element.PropertyChanged += OnPropertyChanged;
+				element.FocusChangeRequested += OnFocusChangeRequested;
 				Platform.SetRenderer (element, this);
 			}
 			OnElementChanged (new ElementChangedEventArgs<TElement> (old, element));
@@ -81,6 +84,17 @@ namespace Xamarin.Forms.Platform.Android {
 		protected virtual void OnElementChanged (ElementChangedEventArgs<TElement> e) { }
 
 		protected virtual void OnElementPropertyChanged (object sender, PropertyChangedEventArgs e) { }
+
+		// Element.Focus() and Unfocus(): the native view takes or gives up the focus.
+		protected virtual void OnFocusChangeRequested (object sender, VisualElement.FocusRequestArgs e)
+		{
+			if (e.Focus)
+				e.Result = RequestFocus ();
+			else {
+				e.Result = true;
+				ClearFocus ();
+			}
+		}
 
 		public virtual SizeRequest GetDesiredSize (int widthConstraint, int heightConstraint) => new SizeRequest (new Size (widthConstraint, heightConstraint));
 
@@ -193,8 +207,13 @@ namespace Xamarin.Forms.Platform.Android {
 		}
 	}
 
+	/// <summary>A Picker's chosen item in an edit text; focused (Focus(), or a tap), it opens a dialog of its items to choose one.</summary>
 	public class PickerRenderer : ViewRenderer<Picker, EditText> {
+		global::Android.App.AlertDialog dialog;
+
 		public PickerRenderer (Context context) : base (context) { }
+
+		IElementController ElementController => Element;
 
 		protected override void OnElementChanged (ElementChangedEventArgs<Picker> e)
 		{
@@ -211,6 +230,56 @@ namespace Xamarin.Forms.Platform.Android {
 			base.OnElementPropertyChanged (sender, e);
 			if (Control != null && e.PropertyName == Picker.SelectedIndexProperty.PropertyName)
 				Control.Text = Element.SelectedItem?.ToString () ?? "";
+		}
+
+		protected override void OnFocusChangeRequested (object sender, VisualElement.FocusRequestArgs e)
+		{
+			base.OnFocusChangeRequested (sender, e);
+			if (e.Focus)
+				OnClick ();
+			else if (dialog != null) {
+				dialog.Hide ();
+				ElementController.SetValueFromRenderer (VisualElement.IsFocusedPropertyKey, false);
+				dialog = null;
+			}
+		}
+
+		// The items on a number picker in an alert (Cancel, OK); OK chooses the item shown.
+		void OnClick ()
+		{
+			var model = Element;
+			if (dialog != null)
+				return;
+			var picker = new NumberPicker (Context);
+			if (model.Items != null && model.Items.Any ()) {
+				picker.MaxValue = model.Items.Count - 1;
+				picker.MinValue = 0;
+				picker.SetDisplayedValues (model.Items.ToArray ());
+				picker.WrapSelectorWheel = false;
+				picker.Value = model.SelectedIndex;
+			}
+			var layout = new LinearLayout (Context) { Orientation = Orientation.Vertical };
+			layout.AddView (picker);
+			ElementController.SetValueFromRenderer (VisualElement.IsFocusedPropertyKey, true);
+			var builder = new global::Android.App.AlertDialog.Builder (Context);
+			builder.SetView (layout);
+			builder.SetTitle (model.Title ?? "");
+			builder.SetNegativeButton (global::Android.Resource.String.Cancel, (s, a) => {
+				ElementController.SetValueFromRenderer (VisualElement.IsFocusedPropertyKey, false);
+				dialog = null;
+			});
+			builder.SetPositiveButton (global::Android.Resource.String.Ok, (s, a) => {
+				ElementController.SetValueFromRenderer (Picker.SelectedIndexProperty, picker.Value);
+				if (Element != null)
+					ElementController.SetValueFromRenderer (VisualElement.IsFocusedPropertyKey, false);
+				dialog = null;
+			});
+			dialog = builder.Create ();
+			dialog.DismissEvent += (s, a) => {
+				ElementController?.SetValueFromRenderer (VisualElement.IsFocusedPropertyKey, false);
+				dialog = null;
+			};
+			dialog.Show ();
 		}
 	}
 
@@ -373,6 +442,15 @@ namespace Xamarin.Forms.Platform.Android {
 			} catch (Exception e) {
 				System.Diagnostics.Debug.WriteLine ("Renderer for " + element + " failed: " + e);
 			}
+		}
+	}
+
+	/// <summary>Rg.Plugins.Popup's Android part: a popup pushed is rendered over the activity given to Popup.Init.</summary>
+	sealed class PopupPlatformDroid : Rg.Plugins.Popup.Contracts.IPopupPlatform {
+		public System.Threading.Tasks.Task AddAsync (Rg.Plugins.Popup.Pages.PopupPage page)
+		{
+			Platform.AttachRenderers (page, Rg.Plugins.Popup.Popup.Context as Context ?? Forms.Context);
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 	}
 }
