@@ -85,7 +85,7 @@ namespace EvdeRio.Tests
 			_host.State.Stock["fru_ber_rasp"] = 3;
 			var account = ReadyShopper(("dai_mlk_whole", 10), ("fru_ber_rasp", 5));
 			var screens = Run(account, "tap Cart", "tap CHECKOUT", "tap DeliveryTimeLabel", "tap \"Place order\"", "tap AddToCartGreenImage",
-				"tap \"Add To Bag & Continue\"", "tap \"Place order\"");
+				"tap PlusButton", "tap \"Add To Bag & Continue\"", "tap \"Place order\"");
 
 			// The server refuses the order: the short line and the alternatives from its category.
 			var page = After(screens, "tap \"Place order\"");
@@ -94,10 +94,11 @@ namespace EvdeRio.Tests
 			Assert.Contains("Label \"Berry Farm Raspberries\"", page);
 			Assert.Contains("Label \"Keep 3 available\"", page);
 			Assert.Contains("Label \"Berry Farm Strawberries\"", page);
-			// Keeping the 3 and adding the first alternative go to the server's cart; the order then goes through.
+			// Keeping the 3 and adding the first alternative, raised to 2 with its +, go to the server's cart; the order then goes through.
+			Assert.Contains("CountLabel Label \"2\"", After(screens, "tap PlusButton"));
 			Assert.Contains("== OrderCompleteActivity", screens.Last());
 			var order = Assert.Single(account.Orders);
-			Assert.Equal(new[] { ("dai_mlk_whole", 10m), ("fru_ber_rasp", 3m), ("fru_ber_straw", 1m) }, order.Lines.Select(l => (l.ProductId, l.Quantity)).OrderBy(l => l.ProductId));
+			Assert.Equal(new[] { ("dai_mlk_whole", 10m), ("fru_ber_rasp", 3m), ("fru_ber_straw", 2m) }, order.Lines.Select(l => (l.ProductId, l.Quantity)).OrderBy(l => l.ProductId));
 			Assert.Equal(0, _host.State.Stock["fru_ber_rasp"]);
 		}
 

@@ -25,10 +25,28 @@ namespace Xamarin.Forms.Platform.Android {
 				return Realize (items);
 			case ListView lv:
 				var cells = ((ITemplatedItemsView<Cell>) lv).TemplatedItems;
-				return Enumerable.Range (0, Math.Min (cells.Count, MaxItems)).Select (i => (Element) cells [i]).ToList ();
+				return Enumerable.Range (0, Math.Min (cells.Count, MaxItems)).Select (i => (Element) Row (lv, i)).ToList ();
 			default:
 				return Array.Empty<Element> ();
 			}
+		}
+
+		static readonly ConditionalWeakTable<ListView, Dictionary<int, Cell>> kept = new ConditionalWeakTable<ListView, Dictionary<int, Cell>> ();
+
+		// A ListView's cell of row n. A recycling list (RecycleElement, whose templated items make a new cell at each
+		// ask) keeps the cell of a row on screen, bound anew when the row's item changes.
+		static Cell Row (ListView lv, int n)
+		{
+			var cells = ((ITemplatedItemsView<Cell>) lv).TemplatedItems;
+			if (lv.CachingStrategy != ListViewCachingStrategy.RecycleElement)
+				return cells [n];
+			var rows = kept.GetOrCreateValue (lv);
+			var item = cells.ListProxy [n];
+			if (!rows.TryGetValue (n, out var cell))
+				rows [n] = cell = cells [n];
+			else if (!ReferenceEquals (cell.BindingContext, item))
+				cell.BindingContext = item;
+			return cell;
 		}
 
 		/// <summary>A tap on the n-th item, as the list's renderer reports it: a ListView row tap, or selection of a CollectionView item.</summary>
@@ -39,7 +57,7 @@ namespace Xamarin.Forms.Platform.Android {
 				var cells = ((ITemplatedItemsView<Cell>) lv).TemplatedItems;
 				if (index < 0 || index >= cells.Count)
 					return false;
-				((IListViewController) lv).NotifyRowTapped (index, cells [index]);
+				((IListViewController) lv).NotifyRowTapped (index, Row (lv, index));
 				return true;
 			}
 			case SelectableItemsView sv: {
