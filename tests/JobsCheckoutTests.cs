@@ -55,7 +55,7 @@ namespace EvdeRio.Tests
 		{
 			var account = ReadyShopper(("dai_mlk_whole", 10));
 			var screens = Run(account, "tap Search", "type SearchBar cabernet\\n", "tap \"Cabernet Sauvignon\"", "tap \"Add to cart\"", "tap Continue",
-				"back", "back", "tap Cart", "tap CHECKOUT", "tap DeliveryTimeLabel", "tap \"Place order\"", "tap age_switch", "tap Submit");
+				"back", "back", "tap Cart", "tap CHECKOUT", "tap DeliveryTimeLabel", "tap \"Place order\"", "tap age_switch", "tap age_switch", "tap Submit", "tap age_switch", "tap Submit");
 
 			// The first add of wine is refused until the health warning is acknowledged; Continue adds it.
 			Assert.Contains("txtContinue TextView \"Continue\"", After(screens, "tap \"Add to cart\""));
@@ -63,6 +63,9 @@ namespace EvdeRio.Tests
 			Assert.True(account.HealthWarningAcknowledged);
 			// At checkout the server asks for the age; confirmed, the order goes with the wine.
 			Assert.Contains("age_switch Switch \"\" off", After(screens, "tap \"Place order\""));
+			// Submit, disabled while the switch is off, takes no tap: no order goes.
+			Assert.Contains("alcohol_btn_right TextView \"Submit\" disabled", After(screens, "tap Submit"));
+			Assert.DoesNotContain("== OrderCompleteActivity", After(screens, "tap Submit"));
 			Assert.Contains("== OrderCompleteActivity", screens.Last());
 			Assert.True(account.AgeVerified);
 			Assert.Equal(new[] { "bev_win_red", "dai_mlk_whole" }, Assert.Single(account.Orders).Lines.Select(l => l.ProductId).OrderBy(p => p));

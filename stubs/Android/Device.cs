@@ -117,9 +117,11 @@ namespace AndroidDevice {
 			return list;
 		}
 
-		/// <summary>A tap on a view: a list row is an item click of its list, anything else PerformClick.</summary>
+		/// <summary>A tap on a view: a list row is an item click of its list, anything else PerformClick; a disabled view takes none.</summary>
 		public static bool Tap (View view)
 		{
+			if (view?.Enabled == false)
+				return false;
 			if (view?.Parent is AdapterView list && list.RawAdapter != null)
 				return list.PerformItemClick (view, list.IndexOfChild (view), list.GetItemIdAtPosition (list.IndexOfChild (view)));
 			return view?.PerformClick () ?? false;
