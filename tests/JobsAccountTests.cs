@@ -78,10 +78,12 @@ namespace EvdeRio.Tests
 			var user = JobsCartTests.Shopper();
 			user.TermsAcknowledged = false;
 			var logIn = new[] { "type EmailEntry " + user.Email, "type PasswordEntry " + user.Password, "tap SignInButton" };
-			var screens = AppHostFixture.Run(_host.NewDevice(), Commands("tap Me", logIn, "tap I Agree", "tap Notification & SMS Alerts", "tap TermsNConditionLabel", "tap IconClose",
+			var screens = AppHostFixture.Run(_host.NewDevice(), Commands("tap Me", logIn, "tap textview_tc_viewcustagreement", "alert OK", "tap I Agree", "tap Notification & SMS Alerts", "tap TermsNConditionLabel", "tap IconClose",
 				"back", "tap Logout", "alert Yes", "tap Me", "tap CreateAccountTabButton", "tap TermsNConditionLabel", "tap IconClose", "tap SignInTabButton", logIn));
 
 			Assert.Contains("textview_tc_header TextView \"Hello Sam, Please accept the terms and conditions.\"", After(screens, "tap SignInButton"));
+			// The Customer Agreement, the server's text on a web view in a dialog over the terms.
+			Assert.Contains("webViewSms WebView \"By creating an account you agree to the EvdeRio Customer Agreement and Privacy Policy.\"", After(screens, "tap textview_tc_viewcustagreement"));
 			Assert.DoesNotContain("textview_tc_header", After(screens, "tap I Agree"));
 			Assert.True(user.TermsAcknowledged);
 			Assert.Contains("TiteLabel Label \"SMS TERMS OF USE\"", After(screens, "tap TermsNConditionLabel"));

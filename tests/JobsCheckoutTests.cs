@@ -59,6 +59,7 @@ namespace EvdeRio.Tests
 
 			// The first add of wine is refused until the health warning is acknowledged; Continue adds it.
 			Assert.Contains("txtContinue TextView \"Continue\"", After(screens, "tap \"Add to cart\""));
+			Assert.Contains("webWarning WebView \"Hi there! When shopping for wines and spirits, we want to make sure you know:", After(screens, "tap \"Add to cart\""));
 			Assert.Contains("toast \"Item was added to bag\"", After(screens, "tap Continue"));
 			Assert.True(account.HealthWarningAcknowledged);
 			// At checkout the server asks for the age; confirmed, the order goes with the wine.

@@ -60,7 +60,8 @@ namespace EvdeRio.Tests
 			Assert.Contains("detailWebView WebViewFitContent \"" + texts["privacyPolicy"] + "\"", screens[13]);
 			Assert.DoesNotContain("detailWebView", screens[15]);
 			Assert.Contains("detailWebView WebViewFitContent \"" + texts["foodSafety"] + "\"", screens[17]);
-			Assert.Contains("TextCell \"App Version\"", screens[20]);
+			Assert.Contains("TextCell \"App Version\" \"1.0(1)\"", screens[20]);
+			Assert.Contains("TextCell \"Android Version\" \"13\"", screens[20]);
 			Assert.Contains("ChefTableBenefitsPage (forms)", screens[22]);
 			Assert.Contains("Product Guarantee", screens[22]);
 		}

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
 using Android.Views;
@@ -204,6 +205,10 @@ namespace AndroidHost
 				case AndroidX.AppCompat.Widget.SearchView search:
 					node.Text = search.Query;
 					break;
+				case Android.Webkit.WebView web:
+					// What the page shows: its loaded HTML's text, or the address loaded.
+					node.Text = (web.Data ?? web.Html) is string html ? PageText(html) : web.Url;
+					break;
 			}
 			if (node.Text == null && !string.IsNullOrEmpty(view.ContentDescription))
 				node.Flags = "[" + view.ContentDescription + "]";
@@ -277,6 +282,8 @@ namespace AndroidHost
 					break;
 				case TextCell cell:
 					node.Text = cell.Text;
+					if (!string.IsNullOrEmpty(cell.Detail))
+						flags.Add("\"" + cell.Detail + "\"");
 					break;
 				case Xamarin.Forms.ImageButton image when image.Source is FileImageSource file:
 					// What the user sees on an image button is its image: the file's name.
@@ -287,7 +294,7 @@ namespace AndroidHost
 					break;
 				case Xamarin.Forms.WebView shownWeb:
 					// What the page shows: an HTML source's text, or the address loaded.
-					node.Text = shownWeb.Source is HtmlWebViewSource html ? System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(html.Html ?? "", "<style.*?</style>|<script.*?</script>", ""), "<[^>]*>", " ").Trim() : (shownWeb.Source as UrlWebViewSource)?.Url;
+					node.Text = shownWeb.Source is HtmlWebViewSource html ? PageText(html.Html ?? "") : (shownWeb.Source as UrlWebViewSource)?.Url;
 					break;
 				case Span _:
 					return;
@@ -324,6 +331,13 @@ namespace AndroidHost
 			}
 
 			Add(into, node, children, !skipSelf && (shows || (element.StyleId != null && children.Count > 0)));
+		}
+
+		/// <summary>The text a web page shows: its HTML without styles, scripts and tags, its entities read, its spaces run together.</summary>
+		static string PageText(string html)
+		{
+			var shown = Regex.Replace(html, "<style.*?</style>|<script.*?</script>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+			return Regex.Replace(System.Net.WebUtility.HtmlDecode(Regex.Replace(shown, "<[^>]*>", " ")), "\\s+", " ").Trim();
 		}
 
 		/// <summary>The node and its children, or, a node that shows nothing, its children a level up.</summary>
