@@ -70,6 +70,9 @@ namespace EvdeRio.Tests
 			var slots = screens[screens.Count - 1];
 			Assert.Contains("ExpressDeliveryTimePage (forms)", slots);
 			Assert.Contains("Label \"Express, ", slots);
+			// The toggle's "By" time is the end of the first express window open, in the shop's (the device's) time.
+			var open = System.Text.RegularExpressions.Regex.Match(slots, "Label \"\\d+[ap]m - (\\d+)([ap]m)\"\n(?! +Label \"Full\")");
+			Assert.Contains(screens, s => s.StartsWith("> tap ExpressSwitch") && System.Text.RegularExpressions.Regex.IsMatch(s, "Label \"By (Today|Tomorrow) " + open.Groups[1].Value + ":00 " + open.Groups[2].Value.ToUpperInvariant() + "\""));
 		}
 
 		/// <summary>Starts the app for the account and runs the commands past the express callout; the screens printed, by index (the callout's closing left out).</summary>
@@ -194,7 +197,10 @@ namespace EvdeRio.Tests
 			var done = screens[screens.Count - 1];
 			Assert.Contains("== OrderCompleteActivity", done);
 			Assert.Contains("Label \"Est. Order Total* $42.32\"", done);
-			Assert.Contains(slot.Replace(" EST", ""), done);
+			Assert.Contains(slot, done);
+			// Changes close two hours before the window, in the shop's (the device's) time.
+			var cutoff = DateTime.ParseExact(slot.Split(' ')[0], "htt", System.Globalization.CultureInfo.InvariantCulture).AddHours(-2);
+			Assert.Matches("Label \"Modify Order Before:\"\n +Label \"\\w+, " + cutoff.ToString("hh:mm tt", System.Globalization.CultureInfo.InvariantCulture) + "\"", done);
 			Assert.Contains("Label \"Valley Dairy Whole Milk\"", done);
 			Assert.Contains("Label \"Leave with the doorman\"", done);
 		}
@@ -205,7 +211,7 @@ namespace EvdeRio.Tests
 			var rows = screen.Split('\n').Select(l => l.Trim()).SkipWhile(l => !l.StartsWith("ItemsListView")).ToList();
 			for (var i = 0; i < rows.Count; i++)
 			{
-				var m = System.Text.RegularExpressions.Regex.Match(rows[i], "^Label \"(\\d+(am|pm) - \\d+(am|pm) \\w+)\"$");
+				var m = System.Text.RegularExpressions.Regex.Match(rows[i], "^Label \"(\\d+(am|pm) - \\d+(am|pm))\"$");
 				if (!m.Success)
 					continue;
 				var notes = rows.Skip(i + 1).TakeWhile(l => !System.Text.RegularExpressions.Regex.IsMatch(l, "^Label \"\\d+(am|pm) - ")).ToList();

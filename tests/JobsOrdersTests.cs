@@ -256,9 +256,9 @@ namespace EvdeRio.Tests
 		{
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			var id = await shopper.PlaceOrder(Groceries);
-			// The first window open, as the delivery time page shows it ("1pm - 3pm EST").
+			// The first window open, as the delivery time page shows it on a device in the shop's time zone ("1pm - 3pm").
 			var slot = (await shopper.Try<AccountTimeslotsResponse>(new AccountTimeslotsRequest { Endpoint = "/u/account/timeslots/timezone/" })).DeliveryTimeslots.TimeSlots.First(t => !t.Full && !t.Unavailable);
-			var window = TimeslotRoutes.Range(slot) + (Shop.Zone.IsDaylightSavingTime(TimeslotRoutes.Wall(slot.Start)) ? " EDT" : " EST");
+			var window = TimeslotRoutes.Range(slot);
 
 			var screens = shopper.Run(_host, "tap Home", "tap Ok", "tap toolbar_address_locator", "tap view_timeslots_button", "tap " + window, "tap OK", "tap Ok", "tap SingleHeaderButton");
 

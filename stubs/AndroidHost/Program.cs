@@ -66,8 +66,12 @@ namespace AndroidHost
 			var oldContext = SynchronizationContext.Current;
 			var oldDocuments = Environment.GetEnvironmentVariable(Host.DocumentsVariable);
 			var oldCulture = (CultureInfo.CurrentCulture, CultureInfo.DefaultThreadCurrentCulture);
+			var oldZone = Environment.GetEnvironmentVariable("TZ");
 			try
 			{
+				// The device's time zone is the shop's (a phone in New York): the app's local times are its.
+				Environment.SetEnvironmentVariable("TZ", "America/New_York");
+				TimeZoneInfo.ClearCachedData();
 				// As the app's runtime does on a device: .NET's culture is the device's locale (a US phone's, en-US).
 				// Its numbers as the phone's runtime gives them: "N" with two decimals (this machine's ICU data gives three).
 				var culture = new CultureInfo("en-US");
@@ -91,6 +95,8 @@ namespace AndroidHost
 				Environment.SetEnvironmentVariable(Host.DocumentsVariable, oldDocuments);
 				SynchronizationContext.SetSynchronizationContext(oldContext);
 				(CultureInfo.CurrentCulture, CultureInfo.DefaultThreadCurrentCulture) = oldCulture;
+				Environment.SetEnvironmentVariable("TZ", oldZone);
+				TimeZoneInfo.ClearCachedData();
 			}
 			return screens;
 		}

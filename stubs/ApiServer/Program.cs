@@ -14,6 +14,9 @@ namespace ApiServer
 		/// </summary>
 		public static WebApplication Build(string[] args)
 		{
+			// The shop's server runs in New York: the local times it sends (windows, cutoffs) are the shop's.
+			Environment.SetEnvironmentVariable("TZ", "America/New_York");
+			TimeZoneInfo.ClearCachedData();
 			var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
 			if (string.IsNullOrEmpty(builder.Configuration["urls"]))
 				builder.WebHost.UseUrls(DefaultUrl);
