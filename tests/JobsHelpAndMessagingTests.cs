@@ -191,31 +191,30 @@ namespace EvdeRio.Tests
 		public async Task S4_TheUiTestBackdoorLogsInAddsAnAddressACardAndAProductLogsOutAndRegisters()
 		{
 			using var shopper = await NewShopper();
-			var results = new List<string>();
-			// The UI test's backdoor steps, called on the app's UI thread as the test harness does between its steps.
-			var steps = new Dictionary<int, string[]> { [0] = new[] { "Login_" + shopper.Email + "-" + Shopper.Password }, [1] = new[] { "AddAddress_1", "AddPaymentMethod_1", "AddProductWithQty_1" },
-				[2] = new[] { "Logout_1" }, [5] = new[] { "Register_1" } };
-			var n = 0;
 			var before = State.Current.Accounts.Keys.ToList();
+			// The UI test's back door, reached as Xamarin.UITest's app.Invoke reaches it: the current activity's exported method.
+			static string Step(string name) => "invoke SetupAppForTest " + name;
 			// The express callout the added address brings is closed wherever it shows, its screens not counted.
 			string last = null;
-			var screens = AndroidHost.Program.Run(_host.NewDevice(), false, JobsCartTests.PastCallout(() => last, "wait", "tap Me", "wait", "tap Home", "tap Me", "wait"), s =>
-			{
-				last = s;
-				if (!s.StartsWith("> tap Ok\n") && steps.TryGetValue(n++, out var names))
-					results.AddRange(names.Select(UITestsHelper.Instance.SetupAppForTest));
-			}).Where(s => !s.StartsWith("> tap Ok\n")).ToList();
+			var screens = AndroidHost.Program.Run(_host.NewDevice(), false, JobsCartTests.PastCallout(() => last, Step("Login_" + shopper.Email + "-" + Shopper.Password), "tap Me",
+				Step("AddAddress_1"), "tap Delivery Addresses", "back", Step("AddPaymentMethod_1"), "tap Payment Methods", "back", Step("AddProductWithQty_1"), "tap Cart",
+				Step("Unknown_1"), Step("Logout_1"), "tap Me", Step("Register_1"), "wait"), s => last = s).Where(s => !s.StartsWith("> tap Ok\n")).ToList();
+			string After(string command) => JobsCheckoutTests.After(screens, command);
 
-			Assert.All(results, Assert.Null);
-			Assert.DoesNotContain("== LoginActivity", screens[2]);
+			// Each step's answer is printed, and what it did shows on the next screen.
+			Assert.StartsWith("answer null\n", After(Step("Login_" + shopper.Email + "-" + Shopper.Password)).Split('\n', 2)[1]);
+			Assert.Contains("MePage (forms)", After("tap Me"));
+			Assert.Contains("Label \"10 SAMPLE STREET (555) 555-0100\"", After("tap Delivery Addresses"));
 			Assert.Contains(shopper.Account.Addresses, a => a.Street1 == "10 SAMPLE STREET" && a.PostalCode == "11201");
+			Assert.Contains("Label \"Visa Ending: 4448 Exp. 12/28\"", After("tap Payment Methods"));
 			Assert.Equal(2, shopper.Account.Payments.Count);
+			Assert.Contains("CountButton Button \"15\"", After("tap Cart"));
 			var line = Assert.Single(shopper.Account.Cart.Lines);
 			Assert.Equal(("br_strwbrry_or", 15m), (line.ProductId, line.Quantity));
-			Assert.Contains("== LoginActivity", screens[5]);
+			Assert.StartsWith("answer \"\"\n", After(Step("Unknown_1")).Split('\n', 2)[1]);
+			Assert.Contains("== LoginActivity", screens.Last(s => s.StartsWith("> tap Me\n")));
 			// Registered: the server holds the new test account.
 			Assert.Matches("^testuser\\d{14}@test\\.com$", Assert.Single(State.Current.Accounts.Keys.Except(before)));
-			Assert.Equal("", UITestsHelper.Instance.SetupAppForTest("Unknown_1"));
 		}
 
 		[Fact]

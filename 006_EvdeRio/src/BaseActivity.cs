@@ -120,6 +120,16 @@ namespace EvdeRio
             CartHelper.SetCartItemCount();
         }
 
+        /// <summary>
+        /// The UI tests' back door: Xamarin.UITest's app.Invoke("SetupAppForTest", "Login_1") calls
+        /// this on the screen shown.
+        /// </summary>
+        [Java.Interop.Export("SetupAppForTest")]
+        public string SetupAppForTest(string testName_stepNumber)
+        {
+            return UITestsHelper.Instance.SetupAppForTest(testName_stepNumber);
+        }
+
         protected override async void OnResume()
         {
             base.OnResume();

@@ -221,6 +221,21 @@ namespace AndroidDevice {
 			return true;
 		}
 
+		/// <summary>
+		/// A UI test's Invoke (Xamarin.UITest's app.Invoke): the current activity's method exported to Java under this name,
+		/// called with the argument; its answer. False if the activity exports none.
+		/// </summary>
+		public static bool Invoke (string javaMethod, string argument, out object answer)
+		{
+			answer = null;
+			var activity = CurrentActivity;
+			var method = activity?.GetType ().GetMethods ().FirstOrDefault (m => m.GetCustomAttributes (typeof (Java.Interop.ExportAttribute), true).Cast<Java.Interop.ExportAttribute> ().Any (e => e.Name == javaMethod));
+			if (method == null)
+				return false;
+			answer = method.Invoke (activity, method.GetParameters ().Length == 0 ? null : new object [] { argument });
+			return true;
+		}
+
 		/// <summary>Forgets the activities, dialogs and toasts (a fresh start in the same process).</summary>
 		public static void Reset ()
 		{

@@ -144,6 +144,17 @@ namespace Java.Interop {
 		public string [] TypeParameters { get; }
 	}
 
+	/// <summary>A managed method Java calls by this name (a UI test's Invoke reaches the current activity's; Device.Invoke).</summary>
+	[AttributeUsage (AttributeTargets.Method, AllowMultiple = false)]
+	public partial class ExportAttribute : Attribute {
+		public ExportAttribute (string name)
+		{
+			Name = name;
+		}
+
+		public string Name { get; }
+	}
+
 	/// <summary>Adds and removes managed event handlers through one listener implementor per source.</summary>
 	public static partial class EventHelper {
 		public static void AddEventHandler<TInterface, TImplementor> (

@@ -18,7 +18,7 @@ namespace AndroidHost
 		public static readonly string DefaultData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".evderio-device");
 
 		const string Usage = "usage: AndroidHost [--data <folder>] [--tablet]   (default folder ~/.evderio-device)\n" +
-			"commands: screen | tap <target> | hold <target> | type <target> <text> | item <target> <n> | back | menu <target> | alert <button> | link <uri> | broadcast <action> [name=value ...] | sdk <javaMethod> [getter=value,...] | wait [ms] | quit";
+			"commands: screen | tap <target> | hold <target> | type <target> <text> | item <target> <n> | back | menu <target> | alert <button> | link <uri> | broadcast <action> [name=value ...] | sdk <javaMethod> [getter=value,...] | invoke <method> <argument> | wait [ms] | quit";
 
 		public static int Main(string[] args)
 		{

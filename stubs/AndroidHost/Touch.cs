@@ -80,8 +80,18 @@ namespace AndroidHost
 						.ToDictionary(kv => "get" + char.ToUpperInvariant(kv[0]) + kv.Substring(1, kv.IndexOf('=') - 1), kv => kv.Substring(kv.IndexOf('=') + 1))).ToList();
 					return Device.SdkCallback(words[0], objects) ? null : "! sdk: the app handed no listener of " + words[0];
 				}
+				case "invoke":
+				{
+					// A UI test's back door (Xamarin.UITest's app.Invoke): the current activity's exported method, its answer printed.
+					var (method, argument) = Split(rest);
+					if (method.Length == 0)
+						return "! usage: invoke <method> <argument>";
+					if (!Device.Invoke(method, Unquote(argument), out var answer))
+						return "! invoke: " + Device.CurrentActivity?.GetType().Name + " exports no " + method;
+					return "answer " + (answer == null ? "null" : "\"" + answer + "\"");
+				}
 				default:
-					return "! unknown command: " + verb + " (screen | tap | hold | type | item | back | menu | alert | link | broadcast | sdk | wait | quit)";
+					return "! unknown command: " + verb + " (screen | tap | hold | type | item | back | menu | alert | link | broadcast | sdk | invoke | wait | quit)";
 			}
 		}
 
