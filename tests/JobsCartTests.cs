@@ -36,19 +36,24 @@ namespace EvdeRio.Tests
 
 			// With an empty cart and an order pending, the add asks: a new order or the pending one.
 			using var shopper = await global::EvdeRio.Tests.Shopper.Register(_host.BaseUrl);
-			await shopper.PlaceOrder(("dai_mlk_whole", 10));
+			var older = await shopper.PlaceOrder(("dai_mlk_whole", 10));
 			// A new order: the product goes to a new cart, the pending order left as it is.
 			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Create a New Order\"" })), s => screen = s);
 			Assert.Contains("toast \"Added to cart\"", screens[screens.Count - 1]);
 			Assert.DoesNotContain("Review Changes", screens[screens.Count - 1]);
 			Assert.Null(shopper.Account.ModifyingOrderId);
 			Assert.Equal(new[] { "bak_brd_bag" }, shopper.Account.Cart.Lines.Select(l => l.ProductId));
-			// The other choice, from an empty cart again: the pending order taken up for change.
+			// The other choice, from an empty cart again, with a second order pending: the older one chosen in the
+			// order picker's dialog and taken up for change.
 			shopper.Account.Cart.Lines.Clear();
-			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Add to a Pending Order\"" })), s => screen = s);
-			Assert.Contains("Button \"Create a New Order\"", screens[screens.Count - 2]);
+			await shopper.PlaceOrder(("dai_egg_lrg", 10));
+			screens = AndroidHost.Program.Run(_host.NewDevice(), false, PastCallout(() => screen, shopper.LogIn().Concat(new[] { "tap Home", "tap Button#6", "tap \"Add to a Pending Order\"",
+				"tap OrderPickerLabel", "item NumberPicker 1", "alert OK", "tap \"Add Items to Order\"" })), s => screen = s);
+			Assert.Contains("Button \"Create a New Order\"", screens[screens.Count - 6]);
+			Assert.Matches("NumberPicker\n +value \"[^\n]+\" selected\n +value \"[^\n]+\"\n +button \"Cancel\"\n +button \"OK\"", screens[screens.Count - 4]);
 			Assert.Contains("Button \"Review Changes\"", screens[screens.Count - 1]);
 			Assert.Contains("Label \"Corner Bakery Baguette\"", screens[screens.Count - 1]);
+			Assert.Equal(older, shopper.Account.ModifyingOrderId);
 			Assert.Equal(new[] { "dai_mlk_whole", "bak_brd_bag" }, shopper.Account.Cart.Lines.Select(l => l.ProductId));
 		}
 
@@ -84,6 +89,9 @@ namespace EvdeRio.Tests
 			Assert.Equal(40.31m, order.Detail.EstimatedTotal);
 			Assert.Equal(new[] { "dai_egg_free" }, account.Cart.Lines.Select(l => l.ProductId));
 			Assert.Contains("== OrderCompleteActivity", screens[screens.Count - 1]);
+			// The toggle's "By" time is the end of the first express window open, in the shop's (the device's) time.
+			var open = System.Text.RegularExpressions.Regex.Match(slots, "Label \"\\d+[ap]m - (\\d+)([ap]m)\"\n(?! +Label \"Full\")");
+			Assert.Contains(screens, s => s.StartsWith("> tap ExpressSwitch") && System.Text.RegularExpressions.Regex.IsMatch(s, "Label \"By (Today|Tomorrow) " + open.Groups[1].Value + ":00 " + open.Groups[2].Value.ToUpperInvariant() + "\""));
 		}
 
 		/// <summary>Starts the app for the account and runs the commands past the express callout; the screens printed, by index (the callout's closing left out).</summary>
@@ -234,7 +242,10 @@ namespace EvdeRio.Tests
 			var done = screens[screens.Count - 1];
 			Assert.Contains("== OrderCompleteActivity", done);
 			Assert.Contains("Label \"Est. Order Total* $42.32\"", done);
-			Assert.Contains(slot.Replace(" EST", ""), done);
+			Assert.Contains(slot, done);
+			// Changes close two hours before the window, in the shop's (the device's) time.
+			var cutoff = DateTime.ParseExact(slot.Split(' ')[0], "htt", System.Globalization.CultureInfo.InvariantCulture).AddHours(-2);
+			Assert.Matches("Label \"Modify Order Before:\"\n +Label \"\\w+, " + cutoff.ToString("hh:mm tt", System.Globalization.CultureInfo.InvariantCulture) + "\"", done);
 			Assert.Contains("Label \"Valley Dairy Whole Milk\"", done);
 			Assert.Contains("Label \"Leave with the doorman\"", done);
 		}
@@ -245,7 +256,7 @@ namespace EvdeRio.Tests
 			var rows = screen.Split('\n').Select(l => l.Trim()).SkipWhile(l => !l.StartsWith("ItemsListView")).ToList();
 			for (var i = 0; i < rows.Count; i++)
 			{
-				var m = System.Text.RegularExpressions.Regex.Match(rows[i], "^Label \"(\\d+(am|pm) - \\d+(am|pm) \\w+)\"$");
+				var m = System.Text.RegularExpressions.Regex.Match(rows[i], "^Label \"(\\d+(am|pm) - \\d+(am|pm))\"$");
 				if (!m.Success)
 					continue;
 				var notes = rows.Skip(i + 1).TakeWhile(l => !System.Text.RegularExpressions.Regex.IsMatch(l, "^Label \"\\d+(am|pm) - ")).ToList();

@@ -59,12 +59,14 @@ namespace EvdeRio.Tests
 
 			// The first add of wine is refused until the health warning is acknowledged; Continue adds it.
 			Assert.Contains("txtContinue TextView \"Continue\"", After(screens, "tap \"Add to cart\""));
+			Assert.Contains("webWarning WebView \"Hi there! When shopping for wines and spirits, we want to make sure you know:", After(screens, "tap \"Add to cart\""));
 			Assert.Contains("toast \"Item was added to bag\"", After(screens, "tap Continue"));
 			Assert.True(account.HealthWarningAcknowledged);
 			// At checkout the server asks for the age; confirmed, the order goes with the wine.
 			Assert.Contains("age_switch Switch \"\" off", After(screens, "tap \"Place order\""));
-			// Submit does nothing until the switch says the shopper is of age.
-			Assert.Contains("age_switch Switch \"\" off", After(screens, "tap Submit"));
+			// Submit, disabled while the switch is off, takes no tap: no order goes.
+			Assert.Contains("alcohol_btn_right TextView \"Submit\" disabled", After(screens, "tap Submit"));
+			Assert.DoesNotContain("== OrderCompleteActivity", After(screens, "tap Submit"));
 			Assert.Contains("== OrderCompleteActivity", screens.Last());
 			Assert.True(account.AgeVerified);
 			Assert.Equal(new[] { "bev_win_red", "dai_mlk_whole" }, Assert.Single(account.Orders).Lines.Select(l => l.ProductId).OrderBy(p => p));
@@ -87,7 +89,7 @@ namespace EvdeRio.Tests
 			_host.State.Stock["fru_ber_rasp"] = 3;
 			var account = ReadyShopper(("dai_mlk_whole", 10), ("fru_ber_rasp", 5));
 			var screens = Run(account, "tap Cart", "tap CHECKOUT", "tap DeliveryTimeLabel", "tap \"Place order\"", "tap AddToCartGreenImage",
-				"tap \"Add To Bag & Continue\"", "tap \"Place order\"");
+				"tap PlusButton", "tap \"Add To Bag & Continue\"", "tap \"Place order\"");
 
 			// The server refuses the order: the short line and the alternatives from its category.
 			var page = After(screens, "tap \"Place order\"");
@@ -96,10 +98,11 @@ namespace EvdeRio.Tests
 			Assert.Contains("Label \"Berry Farm Raspberries\"", page);
 			Assert.Contains("Label \"Keep 3 available\"", page);
 			Assert.Contains("Label \"Berry Farm Strawberries\"", page);
-			// Keeping the 3 and adding the first alternative go to the server's cart; the order then goes through.
+			// Keeping the 3 and adding the first alternative, raised to 2 with its +, go to the server's cart; the order then goes through.
+			Assert.Contains("CountLabel Label \"2\"", After(screens, "tap PlusButton"));
 			Assert.Contains("== OrderCompleteActivity", screens.Last());
 			var order = Assert.Single(account.Orders);
-			Assert.Equal(new[] { ("dai_mlk_whole", 10m), ("fru_ber_rasp", 3m), ("fru_ber_straw", 1m) }, order.Lines.Select(l => (l.ProductId, l.Quantity)).OrderBy(l => l.ProductId));
+			Assert.Equal(new[] { ("dai_mlk_whole", 10m), ("fru_ber_rasp", 3m), ("fru_ber_straw", 2m) }, order.Lines.Select(l => (l.ProductId, l.Quantity)).OrderBy(l => l.ProductId));
 			Assert.Equal(0, _host.State.Stock["fru_ber_rasp"]);
 		}
 

@@ -117,9 +117,11 @@ namespace AndroidDevice {
 			return list;
 		}
 
-		/// <summary>A tap on a view: a list row is an item click of its list, anything else PerformClick.</summary>
+		/// <summary>A tap on a view: a list row is an item click of its list, anything else PerformClick; a disabled view takes none.</summary>
 		public static bool Tap (View view)
 		{
+			if (view?.Enabled == false)
+				return false;
 			if (view?.Parent is AdapterView list && list.RawAdapter != null)
 				return list.PerformItemClick (view, list.IndexOfChild (view), list.GetItemIdAtPosition (list.IndexOfChild (view)));
 			return view?.PerformClick () ?? false;
@@ -140,7 +142,7 @@ namespace AndroidDevice {
 			_ => new List<View> (),
 		};
 
-		/// <summary>Chooses item n: a spinner selects it, a suggestion field takes it, a list gets an item click.</summary>
+		/// <summary>Chooses item n: a spinner selects it, a suggestion field takes it, a number picker turns to it, a list gets an item click.</summary>
 		public static bool ChooseItem (View view, int n)
 		{
 			switch (view) {
@@ -149,6 +151,9 @@ namespace AndroidDevice {
 				return true;
 			case AutoCompleteTextView t:
 				t.ChooseItem (n);
+				return true;
+			case NumberPicker p when n >= 0 && p.MinValue + n <= p.MaxValue:
+				p.Value = p.MinValue + n;
 				return true;
 			case ExpandableListView e:
 				return e.PerformItemClick (e.GetChildAt (n), n, n);
@@ -213,6 +218,21 @@ namespace AndroidDevice {
 				return t.IsValueType ? Activator.CreateInstance (t) : null;
 			}).ToArray ();
 			Post (() => method.Invoke (target, args));
+			return true;
+		}
+
+		/// <summary>
+		/// A UI test's Invoke (Xamarin.UITest's app.Invoke): the current activity's method exported to Java under this name,
+		/// called with the argument; its answer. False if the activity exports none.
+		/// </summary>
+		public static bool Invoke (string javaMethod, string argument, out object answer)
+		{
+			answer = null;
+			var activity = CurrentActivity;
+			var method = activity?.GetType ().GetMethods ().FirstOrDefault (m => m.GetCustomAttributes (typeof (Java.Interop.ExportAttribute), true).Cast<Java.Interop.ExportAttribute> ().Any (e => e.Name == javaMethod));
+			if (method == null)
+				return false;
+			answer = method.Invoke (activity, method.GetParameters ().Length == 0 ? null : new object [] { argument });
 			return true;
 		}
 

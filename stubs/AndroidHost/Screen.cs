@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
 using Android.Views;
@@ -47,7 +48,7 @@ namespace AndroidHost
 
 		readonly HashSet<Intent> seenExternal = new HashSet<Intent>();
 
-		/// <summary>The layers on screen, bottom first: the activity, its dialogs, then popups; each a list of nodes.</summary>
+		/// <summary>The layers on screen, bottom first: the activity, the popups in its window, then dialogs (windows of their own); each a list of nodes.</summary>
 		public List<List<Node>> Layers { get; private set; } = new List<List<Node>>();
 
 		/// <summary>Lets posted work and open requests finish (until the screen stays the same), then prints it.</summary>
@@ -104,7 +105,7 @@ namespace AndroidHost
 			return e.GetType().Name + ": " + e.Message.Split('\n')[0] + (frame == null ? "" : " at " + frame);
 		}
 
-		/// <summary>The screen now: the top activity, then each dialog, then each popup.</summary>
+		/// <summary>The screen now: the top activity, then each popup, then each dialog.</summary>
 		public string Render()
 		{
 			Layers = new List<List<Node>>();
@@ -131,6 +132,15 @@ namespace AndroidHost
 			foreach (var n in top)
 				s.Append(n).Append('\n');
 
+			foreach (var popup in Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack)
+			{
+				var layer = new List<Node> { new Node { Type = "popup " + popup.GetType().Name, Target = popup } };
+				WalkForms(popup, 1, layer, skipSelf: true);
+				Layers.Add(layer);
+				foreach (var n in layer)
+					s.Append(n).Append('\n');
+			}
+
 			foreach (var d in Device.Dialogs)
 			{
 				var layer = new List<Node>();
@@ -150,14 +160,6 @@ namespace AndroidHost
 					s.Append(n).Append('\n');
 			}
 
-			foreach (var popup in Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack)
-			{
-				var layer = new List<Node> { new Node { Type = "popup " + popup.GetType().Name, Target = popup } };
-				WalkForms(popup, 1, layer, skipSelf: true);
-				Layers.Add(layer);
-				foreach (var n in layer)
-					s.Append(n).Append('\n');
-			}
 			return s.ToString();
 		}
 
@@ -203,6 +205,10 @@ namespace AndroidHost
 				case AndroidX.AppCompat.Widget.SearchView search:
 					node.Text = search.Query;
 					break;
+				case Android.Webkit.WebView web:
+					// What the page shows: its loaded HTML's text, or the address loaded.
+					node.Text = (web.Data ?? web.Html) is string html ? PageText(html) : web.Url;
+					break;
 			}
 			if (node.Text == null && !string.IsNullOrEmpty(view.ContentDescription))
 				node.Flags = "[" + view.ContentDescription + "]";
@@ -213,8 +219,11 @@ namespace AndroidHost
 			if (view is ViewGroup group)
 				for (var i = 0; i < group.ChildCount; i++)
 					Walk(group.GetChildAt(i), depth + 1, children);
+			// A number picker: each value it turns to, the one it shows selected.
+			if (view is NumberPicker wheel && wheel.GetDisplayedValues() is string[] values)
+				children.AddRange(values.Select((v, i) => new Node { Depth = depth + 1, Type = "value", Text = v, Target = wheel, Flags = i == wheel.Value - wheel.MinValue ? "selected" : null }));
 
-			var shows = node.Text != null || node.Flags != null || clickable || view is EditText || view is CompoundButton
+			var shows = node.Text != null || node.Flags != null || clickable || view is EditText || view is CompoundButton || view is NumberPicker
 				|| (id != null && (view is ImageView || view is AdapterView || view is AndroidX.RecyclerView.Widget.RecyclerView));
 			Add(into, node, children, shows || (id != null && children.Count > 0));
 		}
@@ -273,6 +282,8 @@ namespace AndroidHost
 					break;
 				case TextCell cell:
 					node.Text = cell.Text;
+					if (!string.IsNullOrEmpty(cell.Detail))
+						flags.Add("\"" + cell.Detail + "\"");
 					break;
 				case Xamarin.Forms.ImageButton image when image.Source is FileImageSource file:
 					// What the user sees on an image button is its image: the file's name.
@@ -283,7 +294,7 @@ namespace AndroidHost
 					break;
 				case Xamarin.Forms.WebView shownWeb:
 					// What the page shows: an HTML source's text, or the address loaded.
-					node.Text = shownWeb.Source is HtmlWebViewSource html ? System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(html.Html ?? "", "<style.*?</style>|<script.*?</script>", ""), "<[^>]*>", " ").Trim() : (shownWeb.Source as UrlWebViewSource)?.Url;
+					node.Text = shownWeb.Source is HtmlWebViewSource html ? PageText(html.Html ?? "") : (shownWeb.Source as UrlWebViewSource)?.Url;
 					break;
 				case Span _:
 					return;
@@ -320,6 +331,13 @@ namespace AndroidHost
 			}
 
 			Add(into, node, children, !skipSelf && (shows || (element.StyleId != null && children.Count > 0)));
+		}
+
+		/// <summary>The text a web page shows: its HTML without styles, scripts and tags, its entities read, its spaces run together.</summary>
+		static string PageText(string html)
+		{
+			var shown = Regex.Replace(html, "<style.*?</style>|<script.*?</script>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+			return Regex.Replace(System.Net.WebUtility.HtmlDecode(Regex.Replace(shown, "<[^>]*>", " ")), "\\s+", " ").Trim();
 		}
 
 		/// <summary>The node and its children, or, a node that shows nothing, its children a level up.</summary>

@@ -80,8 +80,18 @@ namespace AndroidHost
 						.ToDictionary(kv => "get" + char.ToUpperInvariant(kv[0]) + kv.Substring(1, kv.IndexOf('=') - 1), kv => kv.Substring(kv.IndexOf('=') + 1))).ToList();
 					return Device.SdkCallback(words[0], objects) ? null : "! sdk: the app handed no listener of " + words[0];
 				}
+				case "invoke":
+				{
+					// A UI test's back door (Xamarin.UITest's app.Invoke): the current activity's exported method, its answer printed.
+					var (method, argument) = Split(rest);
+					if (method.Length == 0)
+						return "! usage: invoke <method> <argument>";
+					if (!Device.Invoke(method, Unquote(argument), out var answer))
+						return "! invoke: " + Device.CurrentActivity?.GetType().Name + " exports no " + method;
+					return "answer " + (answer == null ? "null" : "\"" + answer + "\"");
+				}
 				default:
-					return "! unknown command: " + verb + " (screen | tap | hold | type | item | back | menu | alert | link | broadcast | sdk | wait | quit)";
+					return "! unknown command: " + verb + " (screen | tap | hold | type | item | back | menu | alert | link | broadcast | sdk | invoke | wait | quit)";
 			}
 		}
 
@@ -150,6 +160,9 @@ namespace AndroidHost
 		{
 			switch (node.Target)
 			{
+				case NumberPicker wheel when node.Type == "value":
+					// A finger on a value the wheel shows turns the wheel to it.
+					return Device.ChooseItem(wheel, Array.IndexOf(wheel.GetDisplayedValues(), node.Text)) ? null : "! tap: nothing";
 				case AView view:
 					return TapView(view) ? null : "! tap: " + node.Type + " did nothing";
 				case Element element:
@@ -165,13 +178,12 @@ namespace AndroidHost
 		}
 
 		// A finger on a view: the first view under it (itself, then its parents) that takes clicks, or a list row.
-		// A disabled one takes the touch and does nothing, as Android's View.onTouchEvent does.
 		static bool TapView(AView view)
 		{
 			for (var v = view; v != null; v = v.Parent as AView)
 			{
 				if (v.Parent is AdapterView || v.HasOnClickListeners || v is CompoundButton)
-					return v.Enabled && Device.Tap(v);
+					return Device.Tap(v);
 				if (v.Parent is AndroidX.RecyclerView.Widget.RecyclerView)
 					return v.PerformClick();
 			}
