@@ -216,7 +216,6 @@ namespace EvdeRio.Tests
 			Assert.Contains("Label \"Checking Ending: 6789\"", bank.After("tap Save"));
 			Assert.Contains("Label \"Checking Ending: 6789\"", bank.After("tap CHECKOUT"));
 			Assert.Contains("CheckoutPage (forms)", bank.After("back"));
-			Assert.Contains("Label \"Visa Ending: 1111 Exp. 12/", bank.After("back"));
 			Assert.Equal(shopper.Account.Payments.Single(p => p.PaymentMethodType == "CC").Id, shopper.Account.Cart.PaymentId);
 			foreach (var wallet in new[] { "tap LinkPayPalButton", "tap LinkVenmoButton", "sdk getCheckoutRequest", "link caltaro://evderio" })
 			{

@@ -57,7 +57,8 @@ namespace EvdeRio
         public const int Request_Code_SubCategoryActivity = FDConstants.START_SHOPACTIVITY;
         public const int Request_Code_Order_Stop = FDConstants.START_WISMO_ACTIVITY;
         public const int Request_Code_OrderComplete = FDConstants.ORDER_CONFIRMED;
-        public const int Request_Code_Checkout = FDConstants.START_CHECKOUTACTIVITY;
+        // A checkout step opened from the checkout: CheckoutActivity refreshes the checkout page on its result.
+        public const int Request_Code_Checkout = FDConstants.UPDATE_CHECKOUT_DATA;
         public const int Request_Code_Checkout_DP = FDConstants.DP_CHECKOUT_FROM_ME;
         public const int Request_Code_Timeslot = FDConstants.TIMESLOT_RESERVATION;
         public const int Request_Code_Timeslot_Confirmation = FDConstants.TIMESLOT_RESERVATION_CONFIRMED;

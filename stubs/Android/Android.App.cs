@@ -99,7 +99,7 @@ namespace Android.App {
 		public virtual Intent Intent { get => intent; set => intent = value; }
 		public Application Application => Application.Current;
 		public override Context BaseContext => Application.Current ?? (Context) this;
-		public virtual Window Window => window ??= new Window (this);
+		public virtual Window Window => window ??= new Window (this, false);
 		public virtual IWindowManager WindowManager => Android.Views.WindowManagerImpl.Instance;
 		public virtual LayoutInflater LayoutInflater => LayoutInflater.From (this);
 		public virtual MenuInflater MenuInflater => new MenuInflater (this);
@@ -392,7 +392,9 @@ namespace Android.App {
 				stack.Add (activity);
 			try {
 				activity.DoCreate (null);
-				activity.State = ActivityState.Created;
+				// An activity that finished in its OnCreate keeps its finishing state: it is neither started nor resumed.
+				if (activity.State < ActivityState.Finishing)
+					activity.State = ActivityState.Created;
 				foreach (var c in Callbacks) c.OnActivityCreated (activity, null);
 				if (activity.State >= ActivityState.Finishing)
 					return;
@@ -404,8 +406,10 @@ namespace Android.App {
 				activity.State = ActivityState.Resumed;
 				foreach (var c in Callbacks) c.OnActivityResumed (activity);
 				activity.DoPostResume ();
+				activity.Window.Decor.DispatchAttach (true);
 			} finally {
-				if (top != null && top != activity && top.State == ActivityState.Paused)
+				// The activity under one that finished at once is not stopped: it is resumed when that one goes.
+				if (top != null && top != activity && top.State == ActivityState.Paused && activity.State < ActivityState.Finishing)
 					Stop (top);
 			}
 		}
@@ -462,6 +466,8 @@ namespace Android.App {
 				Stop (a);
 			a.State = ActivityState.Finishing;
 			a.DoDestroy ();
+			// Its window goes: the views still in it are detached.
+			a.Window.Decor.DispatchAttach (false);
 			a.State = ActivityState.Destroyed;
 			foreach (var c in Callbacks) c.OnActivityDestroyed (a);
 			foreach (var d in Dialog.Shown.Where (d => d.Context == a).ToList ())
@@ -475,16 +481,11 @@ namespace Android.App {
 			if (a.State >= ActivityState.Finishing)
 				return;
 			a.PauseDue = a.State == ActivityState.Resumed;
+			// Finished in its OnCreate: never started, so neither paused nor stopped; destroyed, and the one under it resumed.
 			var wasCreated = a.State != ActivityState.New;
 			a.State = ActivityState.Finishing;
 			UiLoop.Post (() => {
-				if (!wasCreated) {
-					lock (stack)
-						stack.Remove (a);
-					a.State = ActivityState.Destroyed;
-					return;
-				}
-				if (a.PauseDue || Top == null || Index (a) > Index (Top)) {
+				if (wasCreated && (a.PauseDue || Top == null || Index (a) > Index (Top))) {
 					a.PauseDue = false;
 					a.DoPause ();
 					foreach (var c in Callbacks) c.OnActivityPaused (a);
@@ -499,10 +500,13 @@ namespace Android.App {
 				} else if (a.Caller != null && a.RequestCode >= 0 && a.Caller.State < ActivityState.Finishing) {
 					a.Caller.DoActivityResult (a.RequestCode, a.ResultCode, a.ResultData);
 				}
-				a.DoStop ();
+				if (wasCreated)
+					a.DoStop ();
 				a.DoDestroy ();
+				a.Window.Decor.DispatchAttach (false);
 				a.State = ActivityState.Destroyed;
-				foreach (var c in Callbacks) c.OnActivityStopped (a);
+				if (wasCreated)
+					foreach (var c in Callbacks) c.OnActivityStopped (a);
 				foreach (var c in Callbacks) c.OnActivityDestroyed (a);
 				foreach (var d in Dialog.Shown.Where (d => d.Context == a).ToList ())
 					Dialog.Shown.Remove (d);

@@ -976,13 +976,14 @@ namespace Android.Views {
 		internal readonly Android.Widget.FrameLayout Decor;
 		internal readonly Android.Widget.FrameLayout ContentParent;
 
-		internal Window (Context context)
+		// An activity's window is added to the screen once the activity first resumes (attached: false until then).
+		internal Window (Context context, bool attached = true)
 		{
 			Context = context;
 			Decor = new Android.Widget.FrameLayout (context) { Id = Android.Resource.Id.Decor };
 			ContentParent = new Android.Widget.FrameLayout (context) { Id = Android.Resource.Id.Content };
 			Decor.AddView (ContentParent, new ViewGroup.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
-			Decor.DispatchAttach (true);
+			Decor.DispatchAttach (attached);
 		}
 
 		public Context Context { get; }

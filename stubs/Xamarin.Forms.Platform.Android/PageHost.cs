@@ -18,7 +18,7 @@ namespace Xamarin.Forms.Platform.Android {
 		public static AFragment CreateSupportFragment (this Page view, Context context) => new PageFragment (view);
 	}
 
-	/// <summary>A fragment whose view hosts a Forms page (and the pages pushed over it).</summary>
+	/// <summary>A fragment whose view hosts a Forms page (and the pages pushed over it); the fragment hands over the view and nothing more.</summary>
 	public class PageFragment : AFragment {
 		public PageFragment (Page page)
 		{
@@ -34,26 +34,6 @@ namespace Xamarin.Forms.Platform.Android {
 		public Page Page => Navigation.CurrentPage;
 
 		public override AView OnCreateView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => new PageHostView (inflater.Context, Navigation);
-
-		public override void OnResume ()
-		{
-			base.OnResume ();
-			if (!IsHidden)
-				Navigation.SetVisible (true);
-		}
-
-		public override void OnPause ()
-		{
-			Navigation.SetVisible (false);
-			base.OnPause ();
-		}
-
-		public override void OnHiddenChanged (bool hidden)
-		{
-			base.OnHiddenChanged (hidden);
-			if (IsResumed)
-				Navigation.SetVisible (!hidden);
-		}
 
 		public override void OnDestroyView ()
 		{
@@ -78,6 +58,19 @@ namespace Xamarin.Forms.Platform.Android {
 		public PageHostView (Context context, Page page) : this (context, new PageNavigation (page)) { }
 
 		public PageNavigation Navigation => navigation;
+
+		// As Xamarin.Forms' page renderer: the page appears when its view is attached to the window and disappears when detached.
+		protected override void OnAttachedToWindow ()
+		{
+			base.OnAttachedToWindow ();
+			navigation?.SetVisible (true);
+		}
+
+		protected override void OnDetachedFromWindow ()
+		{
+			navigation?.SetVisible (false);
+			base.OnDetachedFromWindow ();
+		}
 
 		/// <summary>The Forms page shown now.</summary>
 		public Page Page => navigation?.CurrentPage;
