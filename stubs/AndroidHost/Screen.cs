@@ -50,6 +50,8 @@ namespace AndroidHost
 		/// <summary>The layers on screen, bottom first: the activity, its dialogs, then popups; each a list of nodes.</summary>
 		public List<List<Node>> Layers { get; private set; } = new List<List<Node>>();
 
+		int popups;
+
 		/// <summary>Lets posted work and open requests finish (until the screen stays the same), then prints it.</summary>
 		public string Settle()
 		{
@@ -69,7 +71,7 @@ namespace AndroidHost
 					continue;
 				}
 				// Open work while a dialog or popup waits for an answer is the app waiting on the user.
-				var asking = Device.Dialogs.Count > 0 || Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Count > 0;
+				var asking = Device.Dialogs.Count > 0 || popups > 0;
 				if (idle || asking || stable.ElapsedMilliseconds >= BusyMillis || total.ElapsedMilliseconds >= TimeoutMillis)
 					return last + Events();
 			}
@@ -150,7 +152,10 @@ namespace AndroidHost
 					s.Append(n).Append('\n');
 			}
 
-			foreach (var popup in Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack)
+			// The popups in the activity's window, in the order they went in.
+			var shown = activity == null ? new List<PageHostView>() : Children((ViewGroup)activity.Window.DecorView).OfType<PageHostView>().Where(Popup).ToList();
+			popups = shown.Count;
+			foreach (var popup in shown.Select(h => h.Navigation.Root))
 			{
 				var layer = new List<Node> { new Node { Type = "popup " + popup.GetType().Name, Target = popup } };
 				WalkForms(popup, 1, layer, skipSelf: true);
@@ -175,6 +180,8 @@ namespace AndroidHost
 
 			if (view is PageHostView host)
 			{
+				if (Popup(host))
+					return;
 				var page = host.Page;
 				node.Type = page == null ? "PageHostView" : page.GetType().Name;
 				node.Flags = "(forms)";
@@ -372,6 +379,10 @@ namespace AndroidHost
 		}
 
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Xamarin.Forms.ListView, Dictionary<(int, int), Cell>> Kept = new System.Runtime.CompilerServices.ConditionalWeakTable<Xamarin.Forms.ListView, Dictionary<(int, int), Cell>>();
+
+		static bool Popup(PageHostView host) => host.Navigation.Root is Rg.Plugins.Popup.Pages.PopupPage;
+
+		static IEnumerable<AView> Children(ViewGroup group) => Enumerable.Range(0, group.ChildCount).Select(group.GetChildAt);
 
 		public static bool Tappable(Element element) =>
 			element is FView view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();

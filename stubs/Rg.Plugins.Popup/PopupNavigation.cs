@@ -1,4 +1,4 @@
-// Stand-in for Rg.Plugins.Popup's PopupNavigation: a real stack of the popups shown, each sent its Appearing/Disappearing.
+// Stand-in for Rg.Plugins.Popup's PopupNavigation: a real stack of the popups pushed, each shown (on a device: over the activity Popup.Init was last given) and sent its Appearing/Disappearing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +25,7 @@ namespace Rg.Plugins.Popup.Contracts
 
 namespace Rg.Plugins.Popup.Services
 {
-	public class PopupNavigation : IPopupNavigation
+	public partial class PopupNavigation : IPopupNavigation
 	{
 		static IPopupNavigation instance;
 
@@ -52,7 +52,7 @@ namespace Rg.Plugins.Popup.Services
 					throw new InvalidOperationException("The page has been pushed already. Pop or remove the page before to push it again");
 				stack.Add(page);
 			}
-			page.SendAppearing();
+			Add(page);
 			return Task.CompletedTask;
 		}
 
@@ -66,9 +66,16 @@ namespace Rg.Plugins.Popup.Services
 				page = stack[stack.Count - 1];
 				stack.RemoveAt(stack.Count - 1);
 			}
-			page.SendDisappearing();
+			Remove(page);
 			return Task.CompletedTask;
 		}
+
+#if NETSTANDARD
+		// With no device, a popup is on screen from its push to its pop.
+		static void Add(PopupPage page) => page.SendAppearing();
+
+		static void Remove(PopupPage page) => page.SendDisappearing();
+#endif
 	}
 }
 
