@@ -97,21 +97,24 @@ namespace EvdeRio.Tests
 		{
 			var email = NewEmail();
 			var newEmail = "new-" + email;
-			var password = AppHostFixture.Run(_host.NewDevice(), Commands(SignUp(email), "tap Password",
+			string[] LogIn(string address) => new[] { "tap Me", "type EmailEntry " + address, "type PasswordEntry secret2", "tap SignInButton" };
+			var screens = AppHostFixture.Run(_host.NewDevice(), Commands(SignUp(email), "tap Password",
 				"type CurrentPasswordEntry secret1", "type NewPasswordEntry secret2", "type ConfirmPasswordEntry secret3", "tap SaveButton", "alert OK",
-				"type ConfirmPasswordEntry secret2", "tap SaveButton"));
+				"type ConfirmPasswordEntry secret2", "tap SaveButton", "tap IconCloseWhite", "tap Logout", "alert Yes", LogIn(email), "tap Email",
+				"type NewEmailEntry " + newEmail, "type ConfirmEmailEntry " + newEmail, "type PasswordEntry secret2", "tap SaveButton", "tap IconCloseWhite",
+				"tap Logout", "alert Yes", LogIn(newEmail)));
 
-			Assert.Contains("dialog AlertDialog \"Passwords must match\"", After(password, "tap SaveButton"));
-			Assert.Contains("Label \"Your password has been successfully updated.\"", password.Last());
-			Assert.Equal("secret2", User(email).Password);
-
-			var change = AppHostFixture.Run(_host.NewDevice(), "tap Me", "type EmailEntry " + email, "type PasswordEntry secret2", "tap SignInButton", "tap Email",
-				"type NewEmailEntry " + newEmail, "type ConfirmEmailEntry " + newEmail, "type PasswordEntry secret2", "tap SaveButton");
-
-			Assert.Contains("ChangeEmailSetting (forms)", After(change, "tap Email"));
-			Assert.Contains("Label \"Your email has been successfully updated.\"", change.Last());
-			Assert.Equal(newEmail, User(newEmail).Email);
+			Assert.Contains("dialog AlertDialog \"Passwords must match\"", After(screens, "tap SaveButton"));
+			Assert.Contains("Label \"Your password has been successfully updated.\"", After(screens, "tap SaveButton", 2));
+			// Closed, the popup goes with its screen: the account under it takes the taps.
+			Assert.Contains("MePage (forms)", After(screens, "tap IconCloseWhite"));
+			Assert.DoesNotContain("popup", After(screens, "tap IconCloseWhite"));
+			Assert.Contains("MePage (forms)", After(screens, "tap SignInButton"));
+			Assert.Contains("ChangeEmailSetting (forms)", After(screens, "tap Email"));
+			Assert.Contains("Label \"Your email has been successfully updated.\"", After(screens, "tap SaveButton", 3));
+			Assert.Equal(("secret2", newEmail), (User(newEmail).Password, User(newEmail).Email));
 			Assert.False(_host.State.Accounts.ContainsKey(email));
+			Assert.Contains("MePage (forms)", screens.Last());
 		}
 
 		[Fact]
@@ -210,7 +213,7 @@ namespace EvdeRio.Tests
 			var bank = shopper.Run(_host, "tap Payment Methods", "tap Add New#2", "type routing 021000021", "type number 123456789", "type bank Chase", "type name Olga Ordway",
 				"type address 23 Main St", "type city New York", "type state NY", "type zip 10001", "tap Save", "back",
 				"tap Cart", "tap CHECKOUT", "tap Payment", "tap StackLayout#1", "back", "tap LinkPayPalButton", "tap LinkVenmoButton",
-				"sdk getCheckoutRequest", "link caltaro://evderio");
+				"sdk getCheckoutRequest", "link caltaro://evderio", "menu home", "tap Me", "tap Delivery Addresses");
 
 			Assert.Contains("TextView \"Add Banking Details\"", bank.After("tap Add New#2"));
 			Assert.Contains("Label \"Checking Ending: 6789\"", bank.After("tap Save"));
@@ -223,6 +226,8 @@ namespace EvdeRio.Tests
 				Assert.DoesNotContain("dialog ", bank.After(wallet));
 			}
 			Assert.Contains(AndroidDevice.Device.JavaCalls, c => c.Name == "checkout");
+			// The Masterpass return's screen finished at once: the account's pages open as before.
+			Assert.Contains("Label \"OLGA ORDWAY\"", bank.After("tap Delivery Addresses"));
 			Assert.Equal(new[] { "CC", "EC" }, shopper.Account.Payments.Select(p => p.PaymentMethodType));
 		}
 	}

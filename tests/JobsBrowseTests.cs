@@ -48,7 +48,9 @@ namespace EvdeRio.Tests
 		{
 			var fruit = Catalog.Departments.Single(d => d.Id == "fru");
 			var berries = fruit.Categories.Single(c => c.Id == "fru_ber");
-			var screens = AppHostFixture.Run(_host.NewDevice(), "tap Shop", "tap \"" + fruit.Name + "\"", "tap \"" + berries.Name + "\"", "back", "back", "tap \"Fresh Deals\"");
+			var screens = AppHostFixture.Run(_host.NewDevice(), "tap Shop", "tap \"" + fruit.Name + "\"", "tap \"" + berries.Name + "\"",
+				"menu Refine", "tap \"SORT BY\"", "tap \"Name (A-Z)\"", "tap Apply", "menu Refine", "tap Brand", "tap \"Berry Farm\"", "tap Apply",
+				"back", "back", "tap \"Fresh Deals\"");
 
 			Assert.Contains("ShopPage (forms)", screens[1]);
 			Assert.DoesNotContain("error", screens[1]);
@@ -57,8 +59,13 @@ namespace EvdeRio.Tests
 			Assert.All(fruit.Categories, c => Assert.Contains("Label \"" + c.Name + "\"", screens[2]));
 			Assert.Contains("ProductsPage (forms)", screens[3]);
 			Assert.All(Catalog.ProductsIn(berries.Id), p => Assert.Contains(Shown(p.Id), screens[3]));
-			Assert.Contains("TextView \"Fresh Deals\"", screens[6]);
-			Assert.All(Catalog.Deals(), p => Assert.Contains(Shown(p.Id), screens[6]));
+			// Refined, the list comes back sorted by name, then only the brand's.
+			var byName = Catalog.ProductsIn(berries.Id).OrderBy(p => p.Name, StringComparer.Ordinal).Select(p => screens[7].IndexOf(Shown(p.Id))).ToList();
+			Assert.DoesNotContain(-1, byName);
+			Assert.Equal(byName.OrderBy(i => i), byName);
+			Assert.All(Catalog.ProductsIn(berries.Id), p => Assert.Equal(p.Brand == "Berry Farm", screens[11].Contains(Shown(p.Id))));
+			Assert.Contains("TextView \"Fresh Deals\"", screens[14]);
+			Assert.All(Catalog.Deals(), p => Assert.Contains(Shown(p.Id), screens[14]));
 		}
 
 		[Fact]
@@ -68,7 +75,7 @@ namespace EvdeRio.Tests
 			var milk = Catalog.Product("dai_mlk_whole");
 			var coupon = Catalog.CouponFor(milk.Id);
 			var screens = AppHostFixture.Run(_host.NewDevice(), "tap Shop", "tap \"Meat & Seafood\"", "tap Chicken", "tap \"" + chicken.Name + "\"",
-				"item SalesUnitsPicker 1", "item VariationPicker 1", "back", "back", "back",
+				"item SalesUnitsPicker 1", "item VariationPicker 1", "tap Ratings", "back", "back", "back",
 				"tap \"Dairy & Eggs\"", "tap \"Milk & Cream\"", "tap \"" + milk.Name + "\"", "tap Coupon", "tap \"Save coupon\"");
 
 			Assert.Contains("ProductDetailsPage (forms)", screens[4]);
@@ -78,9 +85,12 @@ namespace EvdeRio.Tests
 			Assert.Contains("Subtotal Label \"EST TOTAL: $13.98 ", screens[5]);
 			var price = ProductRoutes.Price(Catalog, chicken, chicken.SalesUnits[1], 1, new Dictionary<string, string> { ["Preparation"] = "cubed" });
 			Assert.Contains("Subtotal Label \"EST TOTAL: " + price.ToString("$0.00") + " ", screens[6]);
-			Assert.Contains("Label \"" + coupon.Description + "\"", screens[13]);
-			Assert.Contains("CouponSaveButton Button", screens[13]);
-			Assert.DoesNotContain("CouponSaveButton Button", screens[14]);
+			// The ratings popup, over the product page only: gone with it.
+			Assert.Contains("popup ProductRatingDetailsPage", screens[7]);
+			Assert.DoesNotContain("popup", screens[8]);
+			Assert.Contains("Label \"" + coupon.Description + "\"", screens[14]);
+			Assert.Contains("CouponSaveButton Button", screens[14]);
+			Assert.DoesNotContain("CouponSaveButton Button", screens[15]);
 			Assert.Contains(State.Current.Sessions.Values, s => s.Cart.ClippedCoupons.Contains(coupon.Id));
 		}
 

@@ -192,6 +192,14 @@ namespace EvdeRio.Tests
 			Assert.Contains(slot.Replace(" EST", ""), done);
 			Assert.Contains("Label \"Valley Dairy Whole Milk\"", done);
 			Assert.Contains("Label \"Leave with the doorman\"", done);
+
+			// With no card saved, the payment step opens the card form; its billing address chosen from the address book fills it.
+			var cardless = Shopper(("dai_mlk_whole", 3));
+			cardless.Payments.Clear();
+			var form = AndroidHost.Program.Run(DeviceOf(cardless), false, PastCallout(() => screen,
+				"tap Cart", "tap CHECKOUT", "tap Payment", "tap \"SELECT FROM EXISTING ADDRESSES\"", "tap \"SAM SHOPPER\""), s => screen = s).Last();
+			Assert.Contains("Label \"New Card\"", form);
+			Assert.Contains("CurrentEntry BorderlessEntry \"11 MADISON AVE\" hint \"Street Address\"", form);
 		}
 
 		/// <summary>The first delivery window the time page offers that is open (not full or closed), at the standard fee.</summary>

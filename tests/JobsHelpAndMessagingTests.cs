@@ -222,7 +222,8 @@ namespace EvdeRio.Tests
 		{
 			var screens = AppHostFixture.Run(_host.NewDevice(), "link caltaro://product?id=fru_apl_gala", "back", "link caltaro://category?id=fru_ber&name=Berries", "back",
 				"link caltaro://feedsection?moduleid=mod_fresh_fruit&modulecontainerid=Feed", "back", "link caltaro://contact", "back", "link caltaro://bag",
-				"link caltaro://shop", "link caltaro://dpfreetrial", "back", "link caltaro://me", "back", "link caltaro://webpage?id=https://www.grocer.example/about");
+				"link caltaro://shop", "link caltaro://dpfreetrial", "back", "link caltaro://me", "back", "link caltaro://webpage?id=https://www.grocer.example/about",
+				"back", "link caltaro://contact");
 
 			Assert.Contains("ProductDetailsPage (forms)", screens[1]);
 			Assert.Contains("Gala Apples", screens[1]);
@@ -235,6 +236,9 @@ namespace EvdeRio.Tests
 			Assert.Contains("== DeliveryPassActivity", screens[11]);
 			Assert.Contains("== LoginActivity", screens[13]);
 			Assert.Contains("popup WebViewOverlay", screens[15]);
+			// The web page's overlay went with the screen it was shown over.
+			Assert.Contains("ContactUsPage (forms)", screens[17]);
+			Assert.DoesNotContain("popup", screens[17]);
 		}
 
 		[Fact]
