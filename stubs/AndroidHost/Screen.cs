@@ -50,6 +50,7 @@ namespace AndroidHost
 		/// <summary>The layers on screen, bottom first: the activity, its dialogs, then popups; each a list of nodes.</summary>
 		public List<List<Node>> Layers { get; private set; } = new List<List<Node>>();
 
+		/// <summary>How many popups the last render found over the activity on screen.</summary>
 		int popups;
 
 		/// <summary>Lets posted work and open requests finish (until the screen stays the same), then prints it.</summary>
