@@ -1,4 +1,4 @@
-// Stand-in for Rg.Plugins.Popup's PopupNavigation: a real stack of the popups shown, each sent its Appearing/Disappearing.
+// Stand-in for Rg.Plugins.Popup's PopupNavigation: a real stack of the popups pushed, each shown (on a device: over the activity Popup.Init was last given) and sent its Appearing/Disappearing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,12 +15,6 @@ namespace Rg.Plugins.Popup.Contracts
 		Task PopAsync(bool animate = true);
 	}
 
-	/// <summary>The platform's part (DependencyService): a popup pushed is put on screen, its elements' renderers made.</summary>
-	public interface IPopupPlatform
-	{
-		Task AddAsync(PopupPage page);
-	}
-
 	/// <summary>The look of a popup coming in and going out, as the XAML sets it.</summary>
 	public interface IPopupAnimation
 	{
@@ -31,7 +25,7 @@ namespace Rg.Plugins.Popup.Contracts
 
 namespace Rg.Plugins.Popup.Services
 {
-	public class PopupNavigation : IPopupNavigation
+	public partial class PopupNavigation : IPopupNavigation
 	{
 		static IPopupNavigation instance;
 
@@ -58,8 +52,7 @@ namespace Rg.Plugins.Popup.Services
 					throw new InvalidOperationException("The page has been pushed already. Pop or remove the page before to push it again");
 				stack.Add(page);
 			}
-			Xamarin.Forms.DependencyService.Get<IPopupPlatform>()?.AddAsync(page);
-			page.SendAppearing();
+			Add(page);
 			return Task.CompletedTask;
 		}
 
@@ -73,9 +66,16 @@ namespace Rg.Plugins.Popup.Services
 				page = stack[stack.Count - 1];
 				stack.RemoveAt(stack.Count - 1);
 			}
-			page.SendDisappearing();
+			Remove(page);
 			return Task.CompletedTask;
 		}
+
+#if NETSTANDARD
+		// With no device, a popup is on screen from its push to its pop.
+		static void Add(PopupPage page) => page.SendAppearing();
+
+		static void Remove(PopupPage page) => page.SendDisappearing();
+#endif
 	}
 }
 

@@ -444,13 +444,4 @@ namespace Xamarin.Forms.Platform.Android {
 			}
 		}
 	}
-
-	/// <summary>Rg.Plugins.Popup's Android part: a popup pushed is rendered over the activity given to Popup.Init.</summary>
-	sealed class PopupPlatformDroid : Rg.Plugins.Popup.Contracts.IPopupPlatform {
-		public System.Threading.Tasks.Task AddAsync (Rg.Plugins.Popup.Pages.PopupPage page)
-		{
-			Platform.AttachRenderers (page, Rg.Plugins.Popup.Popup.Context as Context ?? Forms.Context);
-			return System.Threading.Tasks.Task.CompletedTask;
-		}
-	}
 }
