@@ -53,7 +53,7 @@ namespace EvdeRio.Tests
 		public static IList<string> Run(string device, params string[] commands) => Run(device, null, commands);
 
 		/// <summary>The same, with print told each screen as it is printed (on the device's UI thread).</summary>
-		public static IList<string> Run(string device, Action<string> print, params string[] commands)
+		public static IList<string> Run(string device, Action<string> print, params IEnumerable<string> commands)
 		{
 			ResetApp();
 			return AndroidHost.Program.Run(device, false, commands, print);

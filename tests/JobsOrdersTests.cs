@@ -74,12 +74,13 @@ namespace EvdeRio.Tests
 		public string[] LogIn() => new[] { "tap Me", "type EmailEntry " + Email, "type PasswordEntry " + Password, "tap SignInButton" };
 
 		/// <summary>
-		/// Starts the app on a new device, logs this shopper in from the Me tab (which asks first), closes the
-		/// express callout the home page may show, then runs the commands; the screens printed, by command.
+		/// Starts the app on a new device, logs this shopper in from the Me tab (which asks first), then runs the
+		/// commands, closing the express callout whenever the home page has shown it; the screens printed, by command.
 		/// </summary>
 		public Screens Run(AppHostFixture host, params string[] commands)
 		{
-			return new Screens(AppHostFixture.Run(host.NewDevice(), LogIn().Append("tap Ok").Concat(commands).ToArray()));
+			string screen = null;
+			return new Screens(AppHostFixture.Run(host.NewDevice(), s => screen = s, JobsCartTests.PastCallout(() => screen, LogIn().Concat(commands))));
 		}
 	}
 
