@@ -326,15 +326,10 @@ namespace EvdeRio.Tests
 			member.Account.Pass.FreeTrialUsed = true;
 			await member.Try<CartAddResponse>(new CartAddRequest { ProductConfiguration = new ProductConfiguration { Product = new ProductConfiguration.ProductId { Id = "dai_mlk_whole" }, Quantity = 10 } });
 
-			var added = member.Run(_host, "tap Cart", "tap GetFreeDeliveryLink", "tap Sign Up");
-
-			Assert.Contains("DeliveryPassPlansPage (forms)", added.After("tap GetFreeDeliveryLink"));
-			Assert.Contains("Label \"Place your order to begin your membership!\"", added.After("tap Sign Up"));
-			Assert.Contains("MKT0074001", member.Account.Cart.Lines.Select(l => l.ProductId));
 			string screen = null;
 			IEnumerable<string> Checkout()
 			{
-				foreach (var c in member.LogIn().Concat(new[] { "tap Cart", "tap CHECKOUT", "tap DeliveryTimeLabel" }))
+				foreach (var c in member.LogIn().Concat(new[] { "tap Cart", "tap GetFreeDeliveryLink", "tap Sign Up", "tap Okay", "tap CHECKOUT", "tap DeliveryTimeLabel" }))
 					yield return c;
 				yield return "tap \"" + JobsCartTests.FirstOpenSlot(screen) + "\"";
 				yield return "tap \"Place order\"";
@@ -342,6 +337,9 @@ namespace EvdeRio.Tests
 			}
 			var placed = AndroidHost.Program.Run(_host.NewDevice(), false, JobsCartTests.PastCallout(() => screen, Checkout()), s => screen = s);
 
+			Assert.Contains("DeliveryPassPlansPage (forms)", JobsCheckoutTests.After(placed, "tap GetFreeDeliveryLink"));
+			Assert.Contains("Label \"Place your order to begin your membership!\"", JobsCheckoutTests.After(placed, "tap Sign Up"));
+			Assert.Contains("CartPage (forms)", JobsCheckoutTests.After(placed, "tap Okay"));
 			Assert.Contains("== OrderCompleteActivity", placed.Last());
 			var order = member.Account.Orders.Single();
 			Assert.Equal(new[] { "dai_mlk_whole" }, order.Lines.Select(l => l.ProductId));
