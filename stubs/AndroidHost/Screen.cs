@@ -374,30 +374,14 @@ namespace AndroidHost
 		public static IEnumerable<(Cell cell, int group, int inGroup)> Rows(Xamarin.Forms.ListView list)
 		{
 			var groups = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
-			var kept = Kept.GetOrCreateValue(list);
 			for (var g = 0; g < groups.Count; g++)
 			{
 				yield return (groups[g], g, -1);
 				var items = groups.GetGroup(g);
 				for (var i = 0; i < items.Count && i < ItemViews.MaxItems; i++)
-				{
-					if (list.CachingStrategy != ListViewCachingStrategy.RecycleElement)
-					{
-						yield return (items[i], g, i);
-						continue;
-					}
-					// A recycling list's renderer keeps the cell of a row on screen, bound anew when the row's item changes.
-					var item = items.ListProxy[i];
-					if (!kept.TryGetValue((g, i), out var cell))
-						kept[(g, i)] = cell = items[i];
-					else if (!ReferenceEquals(cell.BindingContext, item))
-						cell.BindingContext = item;
-					yield return (cell, g, i);
-				}
+					yield return (ItemViews.Row(list, i, g), g, i);
 			}
 		}
-
-		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Xamarin.Forms.ListView, Dictionary<(int, int), Cell>> Kept = new System.Runtime.CompilerServices.ConditionalWeakTable<Xamarin.Forms.ListView, Dictionary<(int, int), Cell>>();
 
 		static bool Popup(PageHostView host) => host.Navigation.Root is Rg.Plugins.Popup.Pages.PopupPage;
 

@@ -31,19 +31,21 @@ namespace Xamarin.Forms.Platform.Android {
 			}
 		}
 
-		static readonly ConditionalWeakTable<ListView, Dictionary<int, Cell>> kept = new ConditionalWeakTable<ListView, Dictionary<int, Cell>> ();
+		static readonly ConditionalWeakTable<ListView, Dictionary<(int, int), Cell>> kept = new ConditionalWeakTable<ListView, Dictionary<(int, int), Cell>> ();
 
-		// A ListView's cell of row n. A recycling list (RecycleElement, whose templated items make a new cell at each
-		// ask) keeps the cell of a row on screen, bound anew when the row's item changes.
-		static Cell Row (ListView lv, int n)
+		/// <summary>
+		/// A ListView's cell of row n (of a group's rows, or with group -1 of a flat list's). A recycling list (RecycleElement,
+		/// whose templated items make a new cell at each ask) keeps the cell of a row on screen, bound anew when the row's item changes.
+		/// </summary>
+		public static Cell Row (ListView lv, int n, int group = -1)
 		{
-			var cells = ((ITemplatedItemsView<Cell>) lv).TemplatedItems;
+			var cells = group < 0 ? ((ITemplatedItemsView<Cell>) lv).TemplatedItems : ((ITemplatedItemsView<Cell>) lv).TemplatedItems.GetGroup (group);
 			if (lv.CachingStrategy != ListViewCachingStrategy.RecycleElement)
 				return cells [n];
 			var rows = kept.GetOrCreateValue (lv);
 			var item = cells.ListProxy [n];
-			if (!rows.TryGetValue (n, out var cell))
-				rows [n] = cell = cells [n];
+			if (!rows.TryGetValue ((group, n), out var cell))
+				rows [(group, n)] = cell = cells [n];
 			else if (!ReferenceEquals (cell.BindingContext, item))
 				cell.BindingContext = item;
 			return cell;
