@@ -32,7 +32,10 @@ namespace EvdeRio.Tests
 		}
 
 		/// <summary>Starts the app on the shopper's device and runs the commands (a delivery window picked after "tap DeliveryTimeLabel"); the screens printed.</summary>
-		IList<string> Run(Account account, params string[] commands)
+		IList<string> Run(Account account, params string[] commands) => Run(new JobsCartTests(_host).DeviceOf(account), commands);
+
+		/// <summary>The same on a device: the commands past the express callout, a delivery window picked after "tap DeliveryTimeLabel".</summary>
+		internal static IList<string> Run(string device, params string[] commands)
 		{
 			string screen = null;
 			IEnumerable<string> Commands()
@@ -44,7 +47,7 @@ namespace EvdeRio.Tests
 						yield return "tap \"" + FirstOpenSlot(screen) + "\"";
 				}
 			}
-			return AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(account), false, PastCallout(() => screen, Commands()), s => screen = s);
+			return AndroidHost.Program.Run(device, false, PastCallout(() => screen, Commands()), s => screen = s);
 		}
 
 		/// <summary>The screen after the first run of this command.</summary>

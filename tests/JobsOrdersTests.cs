@@ -326,16 +326,8 @@ namespace EvdeRio.Tests
 			member.Account.Pass.FreeTrialUsed = true;
 			await member.Try<CartAddResponse>(new CartAddRequest { ProductConfiguration = new ProductConfiguration { Product = new ProductConfiguration.ProductId { Id = "dai_mlk_whole" }, Quantity = 10 } });
 
-			string screen = null;
-			IEnumerable<string> Checkout()
-			{
-				foreach (var c in member.LogIn().Concat(new[] { "tap Cart", "tap GetFreeDeliveryLink", "tap Sign Up", "tap Okay", "tap CHECKOUT", "tap DeliveryTimeLabel" }))
-					yield return c;
-				yield return "tap \"" + JobsCartTests.FirstOpenSlot(screen) + "\"";
-				yield return "tap \"Place order\"";
-				yield return "wait 1000";
-			}
-			var placed = AndroidHost.Program.Run(_host.NewDevice(), false, JobsCartTests.PastCallout(() => screen, Checkout()), s => screen = s);
+			var placed = JobsCheckoutTests.Run(_host.NewDevice(), member.LogIn().Concat(new[] { "tap Cart", "tap GetFreeDeliveryLink", "tap Sign Up", "tap Okay", "tap CHECKOUT",
+				"tap DeliveryTimeLabel", "tap \"Place order\"", "wait 1000" }).ToArray());
 
 			Assert.Contains("DeliveryPassPlansPage (forms)", JobsCheckoutTests.After(placed, "tap GetFreeDeliveryLink"));
 			Assert.Contains("Label \"Place your order to begin your membership!\"", JobsCheckoutTests.After(placed, "tap Sign Up"));
