@@ -147,7 +147,7 @@ namespace EvdeRio.Tests
 					apartments.AddRange(user.Addresses.Select(a => a.Apartment ?? ""));
 			}, Commands(SignUp(email), "tap Delivery Addresses", "tap ADD NEW",
 				"type FirstNameEntry Ann", "type LastNameEntry Lee", "type StreetAddressEntry 1 Main St", "type ZipCodeEntry 11375", "type PhoneEntry 2125551234", "tap SaveButton",
-				"back", "tap Delivery Addresses", "tap Edit", "type AptEntry 4B", "tap SaveButton",
+				"tap Edit", "type FirstNameEntry Jo", "type AptEntry 4B", "tap SaveButton",
 				"tap Edit", "tap RemoveButton", "alert Confirm",
 				"tap ADD NEW", "type FirstNameEntry Ann", "type LastNameEntry Lee", "type StreetAddressEntry 1 Beacon St", "type ZipCodeEntry 02108", "type PhoneEntry 2125551234", "tap SaveButton",
 				"type EmailEntry " + email, "tap NOTIFY ME"));
@@ -155,7 +155,10 @@ namespace EvdeRio.Tests
 			// The zip lookup filled in the town and state.
 			Assert.Contains("CurrentEntry BorderlessEntry \"FLUSHING\"", After(screens, "type ZipCodeEntry 11375"));
 			Assert.Contains("StateEntry BorderlessPicker \"New York\"", After(screens, "type ZipCodeEntry 11375"));
-			Assert.Contains("Label \"ANN LEE\"", After(screens, "tap Delivery Addresses", 2));
+			// The book shows each step at once: the address added, edited, then removed.
+			Assert.Contains("Label \"ANN LEE\"", After(screens, "tap SaveButton"));
+			Assert.Contains("Label \"JO LEE\"", After(screens, "tap SaveButton", 2));
+			Assert.DoesNotContain("LEE\"", After(screens, "alert Confirm"));
 			Assert.Equal(new[] { "", "4B" }, apartments.Take(2));
 			Assert.Contains("AddressInEligiblePage (forms)", After(screens, "tap SaveButton", 3));
 			Assert.Contains("Label \"Thanks!\"", screens.Last());
@@ -182,6 +185,12 @@ namespace EvdeRio.Tests
 			Assert.Contains("TextView \"Changing delivery address may have affected product availability.\"", After(choose, "item autocompleteAddress 1"));
 			Assert.DoesNotContain("btnGotIt", choose.Last());
 			Assert.Equal(shopper.Addresses[1].Id, shopper.Cart.AddressId);
+
+			// The checkout's address step lists an address added there at once.
+			var buyer = JobsCartTests.Shopper(("dai_mlk_whole", 3));
+			var added = AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(buyer), false, JobsCartTests.PastCallout(() => shown, "tap Cart", "tap CHECKOUT", "tap AddressDeliveryLabel", "tap ADD NEW",
+				"type FirstNameEntry Ann", "type LastNameEntry Lee", "type StreetAddressEntry 23 Main St", "type ZipCodeEntry 10001", "type PhoneEntry 2125551234", "tap SaveButton"), s => shown = s);
+			Assert.Contains("Label \"23 MAIN ST (212) 555-1234\"", added.Last());
 		}
 
 		[Fact]
@@ -197,12 +206,14 @@ namespace EvdeRio.Tests
 				"type number 4111111111111111", "type month 12", "type year 2030", "type name Ann Lee", "type address 1 Main St", "type city New York", "type state NY", "type zip 10001",
 				"tap Save", "tap Edit", "tap RemoveButton", "alert Confirm"));
 
+			Assert.DoesNotContain("EditPaymentPage (forms)", After(screens, "tap CANCEL"));
 			Assert.Contains("HPFPage (forms)", After(screens, "tap Add New"));
 			Assert.Contains("button \"Save\"", After(screens, "tap Add New"));
 			Assert.Contains("Label \"Visa Ending: 1111 Exp. 12/30\"", After(screens, "tap Save"));
 			Assert.Equal(new[] { 1 }, cards);
 			Assert.Contains("CurrentEntry BorderlessEntry \"Exp. 12/30\"", After(screens, "tap Edit"));
 			Assert.Contains("dialog AlertDialog \"Remove Payment\" \"Are you sure you want to remove?\"", After(screens, "tap RemoveButton"));
+			Assert.DoesNotContain("Label \"Visa Ending", After(screens, "alert Confirm"));
 			Assert.Empty(User(email).Payments);
 
 			// A bank account may be added once an order was delivered; at checkout the card is chosen again. The wallets start
@@ -213,14 +224,17 @@ namespace EvdeRio.Tests
 			var order = Delivered(shopper.Account.Orders[0]);
 			shopper.Account.Cart.Lines.Add(new CartLine { Id = _host.State.NextId(), ProductId = "dai_mlk_whole", SalesUnit = order.Lines[0].SalesUnit, Quantity = 10 });
 			var bank = shopper.Run(_host, "tap Payment Methods", "tap Add New#2", "type routing 021000021", "type number 123456789", "type bank Chase", "type name Olga Ordway",
-				"type address 23 Main St", "type city New York", "type state NY", "type zip 10001", "tap Save", "back",
+				"type address 23 Main St", "type city New York", "type state NY", "type zip 10001", "tap Save", "tap Edit#2", "tap SavingsAccount", "tap DONE", "back",
 				"tap Cart", "tap CHECKOUT", "tap Payment", "tap StackLayout#1", "back", "tap LinkPayPalButton", "tap LinkVenmoButton",
 				"sdk getCheckoutRequest", "link caltaro://evderio", "menu home", "tap Me", "tap Delivery Addresses");
 
 			Assert.Contains("TextView \"Add Banking Details\"", bank.After("tap Add New#2"));
 			Assert.Contains("Label \"Checking Ending: 6789\"", bank.After("tap Save"));
-			Assert.Contains("Label \"Checking Ending: 6789\"", bank.After("tap CHECKOUT"));
+			Assert.Contains("Label \"Savings Ending: 6789\"", bank.After("tap DONE"));
+			Assert.Contains("Label \"Savings Ending: 6789\"", bank.After("tap CHECKOUT"));
+			// The card chosen at checkout is shown there on going back.
 			Assert.Contains("CheckoutPage (forms)", bank.After("back"));
+			Assert.Contains("Label \"Visa Ending: 1111 Exp. 12/", bank.After("back"));
 			Assert.Equal(shopper.Account.Payments.Single(p => p.PaymentMethodType == "CC").Id, shopper.Account.Cart.PaymentId);
 			foreach (var wallet in new[] { "tap LinkPayPalButton", "tap LinkVenmoButton", "sdk getCheckoutRequest", "link caltaro://evderio" })
 			{
@@ -250,8 +264,7 @@ namespace EvdeRio.Tests
 			}
 			Assert.Contains("EditPaymentPage (forms)", After(screens, "tap SCAN YOUR CARD"));
 			Assert.Equal("Ann Lee", User(own).Payments.Single().AccountHolder);
-			var listed = AppHostFixture.Run(_host.NewDevice(), "tap Me", "type EmailEntry " + own, "type PasswordEntry secret1", "tap SignInButton", "tap Payment Methods");
-			Assert.Contains("Label \"Visa Ending: 1111 Exp. " + DateTime.Now.ToString("MM/yy") + "\"", listed.Last());
+			Assert.Contains("Label \"Visa Ending: 1111 Exp. " + DateTime.Now.ToString("MM/yy") + "\"", screens.Last());
 		}
 	}
 

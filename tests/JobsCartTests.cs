@@ -228,6 +228,8 @@ namespace EvdeRio.Tests
 
 			// A required row left empty is refused before anything is sent.
 			Assert.Contains("dialog AlertDialog \"Looks like something's missing...\" \" Payment Method Delivery Address Delivery Time Mobile Number\"", JobsCheckoutTests.After(screens, "tap \"Place order\""));
+			// The card chosen is on the checkout on going back.
+			Assert.Contains("Label \"" + Card + "\"", JobsCheckoutTests.After(screens, "back"));
 			var review = JobsCheckoutTests.After(screens, "tap Save");
 			Assert.Contains("Label \"11 MADISON AVE 4B\"", review);
 			Assert.Contains("Label \"Visa Ending: 1111", review);

@@ -109,7 +109,10 @@ namespace Xamarin.Forms.Platform.Android {
 			foreach (var item in wanted) {
 				int at = old.FindIndex (o => Equals (o.item, item));
 				if (at >= 0) {
-					state.Views.Add (old [at]);
+					// An equal item that is another object (a reloaded list's) is bound to its view, as a new ItemsSource rebinds.
+					if (!ReferenceEquals (old [at].item, item) && !(item is GroupHeader))
+						old [at].view.BindingContext = item;
+					state.Views.Add ((item, old [at].view));
 					old.RemoveAt (at);
 					continue;
 				}

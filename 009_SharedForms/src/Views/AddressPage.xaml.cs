@@ -121,6 +121,8 @@ namespace SharedForms.Views
             }
         }
 
+        public static Action AddressReload;
+
         public AddressPage(AddressViewType mode)
         {
             InitializeComponent();
@@ -143,6 +145,10 @@ namespace SharedForms.Views
             // Remembers the address that was active when the page opened, so a tap can tell
             // whether it changed.
             CurrentlySelectedAddress = CurrentAddress = AddressService.Instance.CurrentAddress;
+
+            // Each constructed page adds its own LoadAddresses, so the edit page's save or delete
+            // reloads every open address book.
+            AddressReload += LoadAddresses;
 
             // The page binds to itself, so the XAML reads these properties directly.
             BindingContext = this;

@@ -169,6 +169,7 @@ namespace SharedForms.Views
                     else
                     {
                         FormsHelper.NavigateBack();
+                        AddressPage.AddressReload?.Invoke();
                         // The checkout page is told to refresh only after a successful delete.
                         CheckoutPage.RefreshCheckout?.Invoke(true);
                     }
@@ -658,6 +659,7 @@ namespace SharedForms.Views
                     }
 
                     BackAsync();
+                    AddressPage.AddressReload?.Invoke();
 
                 }
                 catch (Exception ex)

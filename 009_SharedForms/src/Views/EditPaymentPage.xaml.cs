@@ -396,6 +396,7 @@ namespace SharedForms.Views
                 {
                     AnalyticsService.PageView((PaymentMethod.Id == 0 ? "Add " : "Edit ") + (IsBankAccount ? "eCheck" : "Credit Card") + " Payment Saved", "Settings");
                     FormsHelper.NavigateBack();
+                    PaymentsPage.PaymentRelaod?.Invoke();
                 }
 
                 IsBusy = false;
@@ -436,6 +437,7 @@ namespace SharedForms.Views
                     else
                     {
                         FormsHelper.NavigateBack();
+                        PaymentsPage.PaymentRelaod?.Invoke();
                         // The checkout page is told to refresh because the payment it may be
                         // showing was just deleted.
                         CheckoutPage.RefreshCheckout?.Invoke(true);

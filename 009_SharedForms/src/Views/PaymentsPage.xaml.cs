@@ -565,6 +565,7 @@ namespace SharedForms.Views
 					// From the menu the page stays open after a change; from every other mode it
 					// closes once the method is set.
 					if (Mode != PaymentViewType.Standard) FormsHelper.NavigateBack();
+					if (Mode == PaymentViewType.FromCheckout) CheckoutPage.RefreshCheckout?.Invoke(false);
 				}
 			}
 			catch (Exception exp)
