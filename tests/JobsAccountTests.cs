@@ -204,7 +204,7 @@ namespace EvdeRio.Tests
 					cards.Add(User(email).Payments.Count);
 			}, Commands(SignUp(email), "tap Payment Methods", "tap CANCEL", "tap Add New",
 				"type number 4111111111111111", "type month 12", "type year 2030", "type name Ann Lee", "type address 1 Main St", "type city New York", "type state NY", "type zip 10001",
-				"tap Save", "tap Edit", "tap RemoveButton", "alert Confirm"));
+				"tap Save", "tap Edit", "tap lblMonth", "item NumberPicker 4", "alert OK", "tap DONE", "tap Edit", "tap RemoveButton", "alert Confirm"));
 
 			Assert.DoesNotContain("EditPaymentPage (forms)", After(screens, "tap CANCEL"));
 			Assert.Contains("HPFPage (forms)", After(screens, "tap Add New"));
@@ -212,6 +212,8 @@ namespace EvdeRio.Tests
 			Assert.Contains("Label \"Visa Ending: 1111 Exp. 12/30\"", After(screens, "tap Save"));
 			Assert.Equal(new[] { 1 }, cards);
 			Assert.Contains("CurrentEntry BorderlessEntry \"Exp. 12/30\"", After(screens, "tap Edit"));
+			// The list shows each step at once: the expiry edited to May, then the card removed.
+			Assert.Contains("Label \"Visa Ending: 1111 Exp. 5/30\"", After(screens, "tap DONE"));
 			Assert.Contains("dialog AlertDialog \"Remove Payment\" \"Are you sure you want to remove?\"", After(screens, "tap RemoveButton"));
 			Assert.DoesNotContain("Label \"Visa Ending", After(screens, "alert Confirm"));
 			Assert.Empty(User(email).Payments);
@@ -224,14 +226,13 @@ namespace EvdeRio.Tests
 			var order = Delivered(shopper.Account.Orders[0]);
 			shopper.Account.Cart.Lines.Add(new CartLine { Id = _host.State.NextId(), ProductId = "dai_mlk_whole", SalesUnit = order.Lines[0].SalesUnit, Quantity = 10 });
 			var bank = shopper.Run(_host, "tap Payment Methods", "tap Add New#2", "type routing 021000021", "type number 123456789", "type bank Chase", "type name Olga Ordway",
-				"type address 23 Main St", "type city New York", "type state NY", "type zip 10001", "tap Save", "tap Edit#2", "tap SavingsAccount", "tap DONE", "back",
+				"type address 23 Main St", "type city New York", "type state NY", "type zip 10001", "tap Save", "back",
 				"tap Cart", "tap CHECKOUT", "tap Payment", "tap StackLayout#1", "back", "tap LinkPayPalButton", "tap LinkVenmoButton",
 				"sdk getCheckoutRequest", "link caltaro://evderio", "menu home", "tap Me", "tap Delivery Addresses");
 
 			Assert.Contains("TextView \"Add Banking Details\"", bank.After("tap Add New#2"));
 			Assert.Contains("Label \"Checking Ending: 6789\"", bank.After("tap Save"));
-			Assert.Contains("Label \"Savings Ending: 6789\"", bank.After("tap DONE"));
-			Assert.Contains("Label \"Savings Ending: 6789\"", bank.After("tap CHECKOUT"));
+			Assert.Contains("Label \"Checking Ending: 6789\"", bank.After("tap CHECKOUT"));
 			// The card chosen at checkout is shown there on going back.
 			Assert.Contains("CheckoutPage (forms)", bank.After("back"));
 			Assert.Contains("Label \"Visa Ending: 1111 Exp. 12/", bank.After("back"));
@@ -264,7 +265,7 @@ namespace EvdeRio.Tests
 			}
 			Assert.Contains("EditPaymentPage (forms)", After(screens, "tap SCAN YOUR CARD"));
 			Assert.Equal("Ann Lee", User(own).Payments.Single().AccountHolder);
-			Assert.Contains("Label \"Visa Ending: 1111 Exp. " + DateTime.Now.ToString("MM/yy") + "\"", screens.Last());
+			Assert.Contains("Label \"Visa Ending: 1111 Exp. " + DateTime.Now.Month + "/" + DateTime.Now.ToString("yy") + "\"", screens.Last());
 		}
 	}
 

@@ -119,16 +119,13 @@ namespace SharedForms.Controls
 		}
 
 		/// <summary>
-		/// Shows the selected month and year in the labels, then moves both properties back one
-		/// month unless it is already January, and selects the matching picker items. Example: a
-		/// Date of 05/26 shows "05" and "26", and the pickers then hold "04" and "26".
+		/// Shows the selected month and year in the labels and selects the matching picker items.
+		/// Example: a Date of 05/26 shows "05" and "26", and the pickers hold "05" and "26".
 		/// </summary>
 		private void SetDateFormat()
 		{
 			lblMonth.Text = this.SelectedMonth.ToString("MM");
 			lblYear.Text = this.SelectedYear.ToString("yy");
-			this.SelectedMonth = SelectedMonth.Month != 1 ? this.SelectedMonth.AddMonths(-1) : SelectedMonth;
-			this.SelectedYear = SelectedYear.Month != 1 ? this.SelectedYear.AddMonths(-1) : SelectedYear;
 
 			monthPicker.SelectedItem = SelectedMonth.ToString("MM");
 			yearPicker.SelectedItem = SelectedYear.ToString("yy");
