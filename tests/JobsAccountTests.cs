@@ -188,8 +188,9 @@ namespace EvdeRio.Tests
 
 			// The checkout's address step lists an address added there at once.
 			var buyer = JobsCartTests.Shopper(("dai_mlk_whole", 3));
-			var added = AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(buyer), false, JobsCartTests.PastCallout(() => shown, "tap Cart", "tap CHECKOUT", "tap AddressDeliveryLabel", "tap ADD NEW",
-				"type FirstNameEntry Ann", "type LastNameEntry Lee", "type StreetAddressEntry 23 Main St", "type ZipCodeEntry 10001", "type PhoneEntry 2125551234", "tap SaveButton"), s => shown = s);
+			string checkout = null;
+			var added = AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(buyer), false, JobsCartTests.PastCallout(() => checkout, "tap Cart", "tap CHECKOUT", "tap AddressDeliveryLabel", "tap ADD NEW",
+				"type FirstNameEntry Ann", "type LastNameEntry Lee", "type StreetAddressEntry 23 Main St", "type ZipCodeEntry 10001", "type PhoneEntry 2125551234", "tap SaveButton"), s => checkout = s);
 			Assert.Contains("Label \"23 MAIN ST (212) 555-1234\"", added.Last());
 		}
 
