@@ -207,6 +207,8 @@ namespace EvdeRio.Tests
 				"type number 4111111111111111", "type month 12", "type year 2030", "type name Ann Lee", "type address 1 Main St", "type city New York", "type state NY", "type zip 10001",
 				"tap Save", "tap Edit", "tap lblMonth", "item NumberPicker 4", "alert OK", "tap DONE", "tap Edit", "tap RemoveButton", "alert Confirm"));
 
+			// A new card's form opens with no error: the expiry picker reads the one-digit year it writes for year 1.
+			Assert.DoesNotContain("error ", After(screens, "tap Payment Methods"));
 			Assert.DoesNotContain("EditPaymentPage (forms)", After(screens, "tap CANCEL"));
 			Assert.Contains("HPFPage (forms)", After(screens, "tap Add New"));
 			Assert.Contains("button \"Save\"", After(screens, "tap Add New"));

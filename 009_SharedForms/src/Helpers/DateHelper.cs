@@ -9,12 +9,12 @@ namespace SharedForms.Helpers
 		static readonly CultureInfo ThisCentury = new CultureInfo("") { DateTimeFormat = { Calendar = { TwoDigitYearMax = 2099 } } };
 
 		/// <summary>
-		/// Reads a day/month/year date as the month-year picker writes it, e.g. "01/07/26" or
-		/// "01/7/26" (two-digit years fall in this century); null when the text is no such date.
+		/// Reads a day/month/year date as the month-year picker writes it, e.g. "01/07/26", "01/7/26" or
+		/// "01/1/1" (one- and two-digit years fall in this century); null when the text is no such date.
 		/// </summary>
 		public static DateTime? StringToDate(string date)
 		{
-			if (DateTime.TryParseExact(date?.Trim(), new[] { "d/M/yy", "d/M/yyyy" }, ThisCentury, DateTimeStyles.None, out var result))
+			if (DateTime.TryParseExact(date?.Trim(), new[] { "d/M/y", "d/M/yyyy" }, ThisCentury, DateTimeStyles.None, out var result))
 				return result;
 			return null;
 		}
