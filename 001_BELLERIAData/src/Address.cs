@@ -279,9 +279,9 @@ namespace BELLERIA.Data
 
 		public override bool Equals (Object address)
 		{
-			// A non-Address argument throws InvalidCastException. Null is cast fine but then fails
-			// inside the overload.
-			return this.Equals ((Address)address, true);
+			// Null or a non-Address argument is never equal.
+			var other = address as Address;
+			return other != null && this.Equals (other, true);
 		}
 
 		/// <summary>
