@@ -321,8 +321,8 @@ namespace BELLERIA.Data
 				}
 
 				// remove from cached list
-				Addresses.ResidentialAddresses.RemoveAll(a => a.Id == addr.Id);
-				Addresses.CorporateAddresses.RemoveAll(a => a.Id == addr.Id);
+				Addresses?.ResidentialAddresses.RemoveAll(a => a.Id == addr.Id);
+				Addresses?.CorporateAddresses.RemoveAll(a => a.Id == addr.Id);
 			}
 
 			return resp;
@@ -334,7 +334,7 @@ namespace BELLERIA.Data
             var addresses = await ListAddressesCached();
             // Lookup by Id in the cached list; an unknown Id gives null and no set request is
             // sent.
-            var address = addresses[id];
+            var address = addresses?[id];
 
             if (address == null)
             {
