@@ -706,10 +706,9 @@ namespace BELLERIA.Data
 		/// <summary>Gets or sets the SKU code of of this possible corresponding product.</summary>
 		public string SkuCode {
 			get {
-				// Throws if Product is null, while the setter below creates a Product and Sku on
-				// demand. Because the setter first reads SkuCode, it also throws when Product is
-				// null.
-				return this.Product.Sku?.Code;
+				// Returns null if Product or its Sku is null, while the setter below creates a
+				// Product and Sku on demand.
+				return this.Product?.Sku?.Code;
 			}
 			set {
 				if (string.Equals (SkuCode, value, StringComparison.Ordinal)) {
@@ -867,10 +866,10 @@ namespace BELLERIA.Data
 				if ((Options?.Count ?? 0) == 0)
 					return true;
 			
-			// Checks one direction only: every key in this object's Options must be in the
-			// argument with the same value, but extra keys in the argument are ignored. Example:
-			// {a:1} against {a:1,b:2} gives true, and the reverse gives false.
-			return options != null && Options != null &&  Options.All(o => options.ContainsKey(o.Key) && options[o.Key] == o.Value);
+			// Both must hold the same number of entries, and every key in this object's Options
+			// must be in the argument with the same value. Example: {a:1} against {a:1,b:2}
+			// gives false, and so does the reverse.
+			return options != null && Options != null && options.Count == Options.Count && Options.All(o => options.ContainsKey(o.Key) && options[o.Key] == o.Value);
 	    
 		}
 
