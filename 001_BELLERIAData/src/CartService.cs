@@ -41,7 +41,7 @@ namespace BELLERIA.Data
                     if (_cachedCartDetail == null || forceUpdate)
                     {
                         var response = await GetCartDetail(IsDeliveryPassCart);
-                        if (!response.HasErrors)
+                        if (response != null && !response.HasErrors)
                         {
                             this._cachedCartDetail = response.CartDetail;
                         }
@@ -77,7 +77,7 @@ namespace BELLERIA.Data
         /// <summary>
         /// Runs one cart mutation under cartLock, then reloads the cart and raises the change
         /// events. Mutations never overlap, and each one is followed by a refresh. If an exception
-        /// is thrown, the result is null, so callers that read HasErrors on it would fail.
+        /// is thrown before the mutation returns, the result is an error response instead of null.
         /// </summary>
         async Task<T> ThreadSafeCartAction<T>(Func<Task<T>> action, CartChangeType type) where T : FdResponse, new()
         {
@@ -107,10 +107,11 @@ namespace BELLERIA.Data
                 var updatedCartDetailResponse = await GetCartDetail(IsDeliveryPassCart);
 
                 // This runs before the error check, so it reads CartDetail from a failed reload
-                // too.
-                DisplayMaxNumberOfItemsAlertIfNeeded(updatedCartDetailResponse.CartDetail);
+                // too, whenever one was returned.
+                if (updatedCartDetailResponse?.CartDetail != null)
+                    DisplayMaxNumberOfItemsAlertIfNeeded(updatedCartDetailResponse.CartDetail);
 
-                if (!updatedCartDetailResponse.HasErrors)
+                if (updatedCartDetailResponse != null && !updatedCartDetailResponse.HasErrors)
                 {
                     this._cachedCartDetail = updatedCartDetailResponse.CartDetail;
                 }
@@ -126,6 +127,8 @@ namespace BELLERIA.Data
             catch (Exception ex)
             {
                 Log.Exception(ex, "Is there an exception here?");
+                if (result == null)
+                    result = new T { ErrorString = ex.Message };
             }
             finally
             {
@@ -557,7 +560,7 @@ namespace BELLERIA.Data
                 // The line id is cleared whether or not the removal worked, so this LineItem is no
                 // longer treated as being in the cart.
                 existingLineItem.CartLineId = null;
-                if (!result.HasErrors)
+                if (result != null && !result.HasErrors)
                 {
 					 showAddedToCartAlert.Invoke("Item was removed from bag");
 
@@ -570,7 +573,7 @@ namespace BELLERIA.Data
                                      .AddToCart(newProductConfig, analyticsChannel,
                                                 analyticsLocation, analyticsTitle);
 
-                if (!result.HasErrors)
+                if (result != null && !result.HasErrors)
                 {
 					showAddedToCartAlert.Invoke("Item was added to bag");
 
@@ -582,27 +585,29 @@ namespace BELLERIA.Data
 		            await CartService.Instance
 		                             .UpdateCart(newProductConfig, existingLineItem.CartLineId,
 		                                         analyticsChannel, analyticsLocation, analyticsTitle);
-	            if (!result.HasErrors)
+	            if (result != null && !result.HasErrors)
 	            {
 		            showAddedToCartAlert.Invoke("Item was updated to bag");
 
 	            }
             }
 
-            // Great Additions are added after the main change, and their result replaces the main
-            // result. An error in the main change can then be hidden by this later response.
+            // Great Additions are added after the main change. Their result replaces the main
+            // result only when the main change did not report an error.
             if (newProductConfig.GreatAdditions?.Any() == true)
             {
-                result =
+                var additionsResult =
 					await CartService.Instance
 	                                 .AddToCart(newProductConfig.GreatAdditions, analyticsChannel,
 	                                            analyticsLocation, analyticsTitle);
-	            if (!result.HasErrors)
+	            if (additionsResult != null && !additionsResult.HasErrors)
 	            {
 		            showAddedToCartAlert.Invoke("Great Additions added to bag");
 
 	            }
 
+                if (result == null || !result.HasErrors)
+                    result = additionsResult;
             }
             return result;
         }
