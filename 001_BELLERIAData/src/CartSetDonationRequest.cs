@@ -1,3 +1,4 @@
+using System.Globalization;
 using Talvador.Core;
 
 namespace BELLERIA.Data
@@ -23,9 +24,9 @@ namespace BELLERIA.Data
         protected override string GetFullEndpoint(string endpointUri)
         {
             ValidatePropertyFilled(Donation, "Donation");
-            // Decimal.ToString uses the current culture, so a culture with a comma separator puts
+            // The invariant culture is used so that a culture with a comma separator does not put
             // "2,50" into the path instead of "2.50".
-            endpointUri = endpointUri.Replace("{donation}", Donation.ToString());
+            endpointUri = endpointUri.Replace("{donation}", Donation.ToString(CultureInfo.InvariantCulture));
             return endpointUri;
         }
     }
