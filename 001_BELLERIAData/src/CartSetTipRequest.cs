@@ -1,3 +1,4 @@
+using System.Globalization;
 using Talvador.Core;
 
 namespace BELLERIA.Data
@@ -14,13 +15,13 @@ namespace BELLERIA.Data
 
         /// <summary>
         /// Uses the raw endpoint without base.GetFullEndpoint, unlike the timeslot request;
-        /// Tip.ToString() follows the current culture.
+        /// Tip is formatted with the invariant culture.
         /// </summary>
         protected override string GetFullEndpoint(string endpointUri)
         {
             ValidatePropertyFilled(Tip, nameof(Tip));
 
-            return endpointUri.Replace("{tip}", Tip.ToString());
+            return endpointUri.Replace("{tip}", Tip.ToString(CultureInfo.InvariantCulture));
         }
     }
 }
