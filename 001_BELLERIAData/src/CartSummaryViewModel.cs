@@ -89,8 +89,8 @@ namespace BELLERIA.Data
 
         int _totalItems;
         /// <summary>
-        /// Cached on first non-zero count; Update does not reset it, so a replaced cart keeps the
-        /// old count. An empty cart is recounted each read.
+        /// Cached on first non-zero count; Update resets it so a replaced cart is recounted.
+        /// An empty cart is recounted each read.
         /// </summary>
         public int TotalItems {
             get {
@@ -126,6 +126,7 @@ namespace BELLERIA.Data
         public CartSummaryViewModel Update(CartDetail cartDetail)
         {
             _cartDetail = cartDetail;
+            _totalItems = 0;
 
             return this;
         }
