@@ -36,10 +36,10 @@ namespace BELLERIA.Data
 
                 // Places a "Subtotal" section before the last section. With three sections, Count
                 // - 1 is 2, so it lands between the second and third.
-                if (showSubtotal)
+                if (showSubtotal && CartItems.Count > 0)
                 {
-                    // Throws when CartItems is empty, because Count() - 1 is -1 and Insert rejects
-                    // a negative index.
+                    // Skipped when CartItems is empty, because Count() - 1 would be -1 and Insert
+                    // rejects a negative index.
                     CartItems.Insert(CartItems.Count() - 1, new CartLineItemSection()
                     {
                         DepartmentName = "Subtotal"
@@ -191,8 +191,8 @@ namespace BELLERIA.Data
                                     fdWinesLineItemSection.Add(cartLineItem);
 
                                     // Unlike the department branch, any non-empty status counts
-                                    // here, and there is no try/catch, so a failure propagates out
-                                    // of the setter.
+                                    // here. A failure while building the substitute row is logged
+                                    // and only that row is skipped.
                                     if (outerLineItem.SubSkuStatus != "" && outerLineItem.SubSkuStatus != null)
                                     {
                                         Product substituteProduct = ProductService.Instance.GetProductById(outerLineItem.SubstituteProduct);
@@ -203,6 +203,8 @@ namespace BELLERIA.Data
                                             // product has been found.
                                             cartLineItem.WasSubstituted = true;
 
+                                            try
+                                            {
                                             var defaultPrice = outerLineItem.SusbtituteProductDefaultPrice.Contains("$") ? outerLineItem.SusbtituteProductDefaultPrice.ToLower() : "$" + outerLineItem.SusbtituteProductDefaultPrice + "/" + (outerLineItem.ProductConfiguration.SalesUnit.Name).ToString().ToLower();
 
                                             var subLineItemModel = new SubstituteLineItem()
@@ -222,6 +224,11 @@ namespace BELLERIA.Data
                                                 IsSubstitutionItem = true,
                                                 WasSubstituted = false
                                             });
+                                            }
+                                            catch (Exception ex)
+                                            {
+                                                Log.Exception(ex);
+                                            }
                                         }
                                     }
                                 }
