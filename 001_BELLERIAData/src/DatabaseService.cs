@@ -17,6 +17,7 @@ namespace BELLERIA.Data
 	public static class DatabaseService
 	{
 		private const int DownloadNumRetries = 2;
+		private static bool retryingInvalidDownload;
 
 		public static string CurrentVersion = "V6";
 		public static string CurrentCatalogKey;
@@ -193,11 +194,13 @@ namespace BELLERIA.Data
 					}
 				}
 
+				FileHelper.DeleteFiles(FileHelper.GetCachesDirectory(), GetZipFileName(catalogKey));
 				await DoDownload(catalogKey);
 
-				// The stamp is written only after the download so the next check compares against
-				// it.
-				FileHelper.WriteAllBytes(GetLocalUpdatePath(catalogKey), needsUpdate.Item2);
+				// The stamp is written only after a download that wrote the zip so the next check
+				// compares against it.
+				if (FileHelper.FileExists(GetLocalZipPath(catalogKey)))
+					FileHelper.WriteAllBytes(GetLocalUpdatePath(catalogKey), needsUpdate.Item2);
 
 				try
 				{
@@ -210,9 +213,19 @@ namespace BELLERIA.Data
 				{
 					Log.Warn(ex, "Database isn't valid. What To Do?!?!?");
 					DeleteAllDBFiles();
-					// Retries from scratch with the current key after clearing files; repeated
-					// invalid downloads keep recursing.
-					await DownloadUpdatedDatabase();
+					// Retries once from scratch with the current key after clearing files.
+					if (!retryingInvalidDownload)
+					{
+						retryingInvalidDownload = true;
+						try
+						{
+							await DownloadUpdatedDatabase();
+						}
+						finally
+						{
+							retryingInvalidDownload = false;
+						}
+					}
 				}
 
 				if (!HasInitialCatalog.Task.IsCompleted)
@@ -258,7 +271,7 @@ namespace BELLERIA.Data
 			{
 				// An unreachable stamp forces a download, using today's date as the stamp to
 				// store.
-				return new Tuple<bool, string>(true, DateTime.Today.Date.ToString());
+				return new Tuple<bool, string>(true, DateTime.Today.Date.ToString(CultureInfo.InvariantCulture));
 			}
 
 			var parts = serverInfo.Split('|');
@@ -292,7 +305,7 @@ namespace BELLERIA.Data
 
 			string databaseurl = GetServerZipUrl(catalogKey);
 
-			// Without a middle tier URL nothing is downloaded, and the caller still writes the
+			// Without a middle tier URL nothing is downloaded, and the caller skips writing the
 			// stamp.
 			if (databaseurl == null)
 				return;
