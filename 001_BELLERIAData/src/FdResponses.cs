@@ -429,13 +429,12 @@ namespace BELLERIA.Data
 		}
 
 		/// <summary>
-		/// Only {cartId} is replaced here, and the base builder is not called, so the {username}
-		/// token is left in the returned path.
+		/// The base builder fills {username}, as for the other cart requests.
 		/// </summary>
 		protected override string GetFullEndpoint(string endpointUri)
 		{
 			ValidatePropertyFilled(CartItemId, "CartItemId");
-			return endpointUri.Replace("{cartId}", CartItemId);
+			return base.GetFullEndpoint(endpointUri).Replace("{cartId}", CartItemId);
 		}
 	}
 
