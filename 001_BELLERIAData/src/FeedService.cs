@@ -70,7 +70,7 @@ namespace BELLERIA.Data
 
 					// Only sections that still have products get an analytics position, so the
 					// position numbers skip sections with empty product lists.
-					if (section != null && section.ProductList.Any()) {
+					if (section != null && section.ProductList != null && section.ProductList.Any()) {
 						SetUpAnalytics (section);
 					}
 				} catch(Exception ex){
@@ -103,7 +103,7 @@ namespace BELLERIA.Data
 
 					if (FeedGreetingOrder != null && FeedGreetingOrder.Orders?.Count > 0 &&
 						(onGreeting?.Count > 1 || 
-							(onGreeting?.Count == 0 ||(onGreeting?.Count == 1 && !(order.Trackable && order.Modifiable))))){
+							(onGreeting?.Count == 0 ||(onGreeting?.Count == 1 && !(order != null && order.Trackable && order.Modifiable))))){
 						// Every card is inserted at index 1, so the last one inserted ends up
 						// directly under the greeting. For a single order, Modify appears above
 						// TrackOrder and both appear above PastOrders.
