@@ -57,10 +57,10 @@ namespace BELLERIA.Data
         public SectionContainer SectionContainer { get; set; } = new SectionContainer();
 
         /// <summary>
-        /// Throws when ModuleVirtualCategory is null. The match is case-sensitive.
+        /// Returns false when ModuleVirtualCategory is null. The match is case-sensitive.
         /// </summary>
         [IgnoreDataMember]
-        public bool IsTodaysPick => (ModuleVirtualCategory.Contains("TodaysPick") == true) ? true : false;
+        public bool IsTodaysPick => (ModuleVirtualCategory?.Contains("TodaysPick") == true) ? true : false;
 
     }
 
