@@ -97,6 +97,8 @@ namespace BELLERIA.Data
         void RefreshAll()
         {
             orderHistoryCache = null;
+            _pendingOrderCache = null;
+            LastCreatedOrder = null;
             CurrentOrderModificationCutoffTime = null;
             OrderModifyFirstWarning = null;
             OrderModifyLastChanceWarning = null;
@@ -199,7 +201,7 @@ namespace BELLERIA.Data
         /// </summary>
         public async Task<OrderHistoryResponse> GetOrderHistory(bool refreshCached = false)
         {
-            if (orderHistoryCache != null && !refreshCached)
+            if (orderHistoryCache != null && !orderHistoryCache.HasErrors && !refreshCached)
             {
                 return orderHistoryCache;
             }
@@ -309,15 +311,14 @@ namespace BELLERIA.Data
                     //Set overlay visuals
                     CurrentOrderModificationTimeslotString = response.ReservationDateTime.ToString("ddd") + ", " + response.ReservationTimeRange;
                     CurrentOrderModificationCutoffTime = response.ModificationCutoffTime;
-                    // A warning is set only when the cutoff's minute-of-hour is at least the
-                    // offset. For a 14:02 cutoff the first warning is skipped but the last-chance
-                    // warning lands at 14:01.
-                    if (CurrentOrderModificationCutoffTime.Value.Minute >= 3)
+                    // Each warning is set at its offset before the cutoff. For a 14:02 cutoff the
+                    // first warning lands at 13:59 and the last-chance warning at 14:01.
+                    if (CurrentOrderModificationCutoffTime.HasValue)
                     {
                         OrderModifyFirstWarning = CurrentOrderModificationCutoffTime.Value.Subtract(TimeSpan.FromMinutes(3));
                     }
 
-                    if (CurrentOrderModificationCutoffTime.Value.Minute >= 1)
+                    if (CurrentOrderModificationCutoffTime.HasValue)
                     {
                         OrderModifyLastChanceWarning = CurrentOrderModificationCutoffTime.Value.Subtract(TimeSpan.FromMinutes(1));
                     }
