@@ -92,11 +92,12 @@ namespace BELLERIA.Data
 				Enum.TryParse(CardTypeFormatted == "American Express" ? "Amex" : CardTypeFormatted, out ccType); return ccType; 
 			} 
             // The enum name becomes the cached label, and the brand code is set to match. For any
-            // value outside the four brands, the code is left as it was.
+            // value outside the four brands, the code is cleared.
             set { cardTypeFormatted = value.ToString();
 				switch (value)
 				{
 					default:
+						cardType = null;
 						break;
 					case BELLERIA.Data.CCType.Mastercard:
 						cardType = "MC";
