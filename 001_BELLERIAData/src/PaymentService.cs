@@ -276,10 +276,9 @@ namespace BELLERIA.Data
                     BillingCtry = payment.BillingAddress.Country, 
                 });
           
-            // The cached entry is replaced with the edited object even when the server reports
-            // errors, so the cache can show edits the server rejected. Only the first list that
-            // has the id is changed.
-            if (Payments != null)
+            // The cached entry is replaced with the edited object only when the server reports
+            // no errors. Only the first list that has the id is changed.
+            if (Payments != null && !response.HasErrors)
            {
                 foreach (var paymentSet in Payments.PaymentLists)
                 {
@@ -522,8 +521,7 @@ namespace BELLERIA.Data
         }
 
         /// <summary>
-        /// responseAction is called twice, once inside onFinished and once after it. Callers
-        /// receive the same response both times.
+        /// responseAction is called once, inside onFinished, with the response.
         /// </summary>
         public static async Task<PayPalResponse> UpdatePayPalWalletToken(string eWalletType, string nonce, string deviceId, string email, string firstName, string lastName, Action<PayPalResponse> responseAction = null)
         {
@@ -561,10 +559,6 @@ namespace BELLERIA.Data
             {
                 var response = await FdApiClient.Instance.GetResponse<PayPalResponse>(task);
                 onFinished (response);
-                if (responseAction != null)
-                {
-                    responseAction(response);
-                }
                 return response;
             }
         }
