@@ -539,7 +539,7 @@ namespace BELLERIA.Data
         {
             this.detail = null;
             await this.detailLoadLock.WaitAsync();
-            _detailCacheLite.Clear();
+            lock (_detailCacheLite) _detailCacheLite.Clear();
             try {
                 if (this.detail == null) {
                     await RefreshDetailInner();
@@ -565,7 +565,7 @@ namespace BELLERIA.Data
                     {
                         // Before calling the service, looks for another Product instance with the
                         // same ProdId among the recently loaded ones and shares its detail object.
-                        this.detail = _detailCacheLite?.FirstOrDefault(p => p != null && p.ProdId == this.ProdId)?.detail;
+                        lock (_detailCacheLite) this.detail = _detailCacheLite?.FirstOrDefault(p => p != null && p.ProdId == this.ProdId)?.detail;
                         if (this.detail == null) {
                             await RefreshDetailInner();
                         }
@@ -589,13 +589,15 @@ namespace BELLERIA.Data
         async Task RefreshDetailInner()
         {
             this.detail = await ProductService.Instance.GetProductDetailsById(ProdId);
-            // The queue is static and shared by every Product, and no lock guards it:
-            // detailLoadLock is per instance, so two different products can enqueue at the same
-            // time.
-            _detailCacheLite.Enqueue(this);
-            if (_detailCacheLite.Count > 10)
+            // The queue is static and shared by every Product, and detailLoadLock is per instance,
+            // so access to the queue is guarded by a lock on the queue itself.
+            lock (_detailCacheLite)
             {
-                _detailCacheLite.Dequeue();
+                _detailCacheLite.Enqueue(this);
+                if (_detailCacheLite.Count > 10)
+                {
+                    _detailCacheLite.Dequeue();
+                }
             }
         }
 
@@ -606,10 +608,13 @@ namespace BELLERIA.Data
         /// </summary>
         public static void ClearDetailCache()
         {
-            foreach (var prod in _detailCacheLite) {
-                prod.detail = null;
+            lock (_detailCacheLite)
+            {
+                foreach (var prod in _detailCacheLite) {
+                    prod.detail = null;
+                }
+                _detailCacheLite?.Clear();
             }
-            _detailCacheLite?.Clear();
         }
 
         public override string ToString()
