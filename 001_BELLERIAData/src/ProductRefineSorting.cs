@@ -175,15 +175,16 @@ namespace BELLERIA.Data
 
 				}
 
-				// A product matching several filters is added once per match, so the result can
-				// hold duplicates; products with null Tags never pass, even on a brand match.
+				// A product matching several filters is added once, in sorted order;
+				// products with null Tags never pass, even on a brand match.
 				if (filters.Count > 0) {
 					List<Product> filteredList = new List<Product> ();
-					for (int f = 0; filters.Count > f; f++) {
-						for (int p = 0; sortedList.Count > p; p++) {
+					for (int p = 0; sortedList.Count > p; p++) {
+						for (int f = 0; filters.Count > f; f++) {
 							if (sortedList [p].Tags != null) {
 								if (sortedList [p].Tags.Contains (filters [f]) || sortedList [p].BrandName == filters [f]) {
 									filteredList.Add (sortedList [p]);
+									break;
 								}
 							}
 						}
