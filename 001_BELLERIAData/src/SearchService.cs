@@ -115,13 +115,13 @@ namespace BELLERIA.Data
 				return new List<Product> ();
 			}
 			var prods = await ProductService.Instance.GetProductsByPidListRetainDuplicates (search.ProductIds, "Search", search.FavProductIds);
-			var prodsAd = await ProductService.Instance.GetProductsByPidListRetainDuplicates (search.AdProducts.Select (s => s.ID).ToList(), "Search", null);
+			var prodsAd = await ProductService.Instance.GetProductsByPidListRetainDuplicates ((search.AdProducts ?? Enumerable.Empty<AdProductInfo> ()).Select (s => s.ID).ToList(), "Search", null);
 
 			// Sponsored items are appended after the regular results, limited to
 			// featuredIndices.Count available ads. If that count is 0, the limit never reaches 0
 			// and all available ads are added.
 			int limit = HookLogicHelper.instance.featuredIndices.Count;
-			var dict = search.AdProducts.ToDictionary (s => s.ID);
+			var dict = (search.AdProducts ?? Enumerable.Empty<AdProductInfo> ()).ToDictionary (s => s.ID);
 			foreach (var prod in prodsAd) {
 				if(prod.Available){
 				AdProductInfo adInfo;
