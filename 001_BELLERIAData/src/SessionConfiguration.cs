@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace BELLERIA.Data
@@ -66,7 +67,7 @@ namespace BELLERIA.Data
         public List<double> TipOptions(double max)
         {
             var options = new SortedSet<double>();
-            var ranges = TipRange.Split(new []{ ';'}, StringSplitOptions.RemoveEmptyEntries).Select(range => range.Split(',').Select(s => { double d = 0; if (s.ToLower() == "x") { d = max;options.Add(max); } else { double.TryParse(s, out d); } return d; }).ToArray());
+            var ranges = TipRange.Split(new []{ ';'}, StringSplitOptions.RemoveEmptyEntries).Select(range => range.Split(',').Select(s => { double d = 0; if (s.ToLower() == "x") { d = max;options.Add(max); } else { double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d); } return d; }).ToArray());
 
             foreach (var r in ranges)
             {
