@@ -294,7 +294,14 @@ namespace BELLERIA.Data
         public async Task<FdResponse> ReserveNextAvailable()
         {
             var slot = await NextAvailableTimeslot();
-            // Passes a null slot through when nothing is available.
+            // Returns an error response when nothing is available.
+            if (slot == null)
+            {
+                return new AccountTimeslotsReserveResponse()
+                {
+                    ErrorString = "No timeslot is available for this address. Please choose another."
+                };
+            }
             return await ReserveTimeslot(slot);
         }
 
@@ -358,8 +365,8 @@ namespace BELLERIA.Data
 		public async Task<FdResponse> ReserveTimeslot(Timeslot slot, string addressId = null, string cmSourse = null)
 		{
 		    FdResponse fdResponse;
-		    // Anonymous addresses are refused locally and never sent to the server.
-		    if (AddressService.Instance.CurrentAddress.IsAnonymousAddress)
+		    // Missing and anonymous addresses are refused locally and never sent to the server.
+		    if (AddressService.Instance.CurrentAddress == null || AddressService.Instance.CurrentAddress.IsAnonymousAddress)
 		    {
 				fdResponse = new FdResponse();
 				fdResponse.Errors["deliveryAddress"] = "Can't reserve with anonymous address.";
@@ -386,7 +393,7 @@ namespace BELLERIA.Data
 				await GetTimeslotsCached(forceRefresh: true);
 
 				//make sure they still have the slot
-				if (Timeslots.TimeSlots.FirstOrDefault(t => t.Id == slot.Id) == null)
+				if (Timeslots?.TimeSlots?.FirstOrDefault(t => t.Id == slot.Id) == null)
 				{
 					return new AccountTimeslotsReserveResponse()
 					{
