@@ -132,12 +132,14 @@ namespace Talvador.Core
                     }
                     else
                     {
-                        throw tcEx;
+                        if (i == numberOfRetries - 1)
+                            throw tcEx;
                     }
                 }
                 catch (Exception ex)
                 {
-                    throw ex;
+                    if (i == numberOfRetries - 1)
+                        throw ex;
                 }
             }
 
@@ -394,7 +396,7 @@ namespace Talvador.Core
 					// Only the first name=value pair of each Set-Cookie value is used. Path is
 					// forced to "/" and Domain to the request host, so "sid=abc; Path=/x" is
 					// stored as SID=abc with Path "/".
-					string[][] firstCol = value.Split(';').Select(s => s.Split('=')).ToArray();
+					string[][] firstCol = value.Split(';').Select(s => s.Split(new[] { '=' }, 2)).ToArray();
 
 					var key = firstCol[0][0];
 					var val = firstCol[0][1];
