@@ -334,9 +334,12 @@ namespace Talvador.Core
 		/// </summary>
 		public void ResetConnection()
 		{
-			_connection?.Close();
-			_connection?.Dispose();
-			_connection = null;
+			lock (DatabaseLock)
+			{
+				_connection?.Close();
+				_connection?.Dispose();
+				_connection = null;
+			}
 		}
 
 
