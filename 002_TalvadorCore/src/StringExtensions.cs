@@ -67,6 +67,8 @@ namespace Talvador.Core
 				return String.Empty;
 			if (str.Length <= len)
 				return str;
+			if (start + len > str.Length)
+				return str.Substring(start);
 			return str.Substring(start, len);
 		}
 
