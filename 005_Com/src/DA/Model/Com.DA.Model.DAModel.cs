@@ -108,7 +108,10 @@ namespace Com.DA.Model {
 
 					// The JSON object is taken from the Java side on every access, so changes made
 					// to the model later show up in the next read.
-					return global::Java.Lang.Object.GetObject<global::Org.Json.JSONObject> (JNIEnv.CallObjectMethod  (Handle, id_getJSON), JniHandleOwnership.TransferLocalRef);
+					if (GetType () == ThresholdType)
+						return global::Java.Lang.Object.GetObject<global::Org.Json.JSONObject> (JNIEnv.CallObjectMethod  (Handle, id_getJSON), JniHandleOwnership.TransferLocalRef);
+					else
+						return global::Java.Lang.Object.GetObject<global::Org.Json.JSONObject> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, id_getJSON), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
 			}
