@@ -171,17 +171,20 @@ namespace EvdeRio
 
         private ReplaceLineItem product;
         private LineItem cartProduct;
+        private bool isContinuing;
 
         private async void RemoveContinue()
         {
+            if (isContinuing) { return; }
+            isContinuing = true;
             atp_progressbar.Visibility = ViewStates.Visible;
 
             if (totalUnavailableItems != null && totalUnavailableItems.Count > 0)
             {
                 product = totalUnavailableItems[currentItem];
-                // First throws if the cart no longer holds this line. LoadProduct uses
-                // FirstOrDefault for the same lookup.
-                cartProduct = cart.GetAllLineItems().First(a => a.CartLineId == product.CartLineId);
+                // FirstOrDefault leaves cartProduct null if the cart no longer holds this line, as
+                // in LoadProduct.
+                cartProduct = cart.GetAllLineItems().FirstOrDefault(a => a.CartLineId == product.CartLineId);
             }
 
             // An item with zero available is always removed, whatever the radio choice. Otherwise
@@ -196,10 +199,15 @@ namespace EvdeRio
                 {
                     FdAlertHelper.ShowResponseAlert(items);
                     atp_progressbar.Visibility = ViewStates.Gone;
+                    isContinuing = false;
                     return;
                 }
                 ++this.currentItem;
 
+            }
+            else if (cartProduct == null)
+            {
+                ++this.currentItem;
             }
             else
             {
@@ -211,12 +219,14 @@ namespace EvdeRio
                 {
                     FdAlertHelper.ShowResponseAlert(items);
                     atp_progressbar.Visibility = ViewStates.Gone;
+                    isContinuing = false;
                     return;
                 }
                 ++this.currentItem;
             }
             // After each successful action, shows the next item, or closes the screen once all are
             // handled.
+            isContinuing = false;
             LoadProduct();
         }
 
@@ -407,6 +417,7 @@ namespace EvdeRio
             // Recommendations load even when cartProduct is null. With no results, the "try these"
             // section and its separator are hidden.
             List<Product> RecommendedproductList = await product.RecommendedProductList();
+            if (Activity == null) { return; }
             ProductCardAdapter pregrid = new ProductCardAdapter((AndroidX.AppCompat.App.AppCompatActivity)Activity, RecommendedproductList, this.cart, false, false);
             pregrid.hidePDP = true;
             recommendationList.Adapter = pregrid;
