@@ -148,6 +148,7 @@ namespace EvdeRio
                     var overlay = new DeliveryAreaChangeOverlay();
                     overlay.OverlayDismissed += () => closeFragment();
                     overlay.Show(Activity.SupportFragmentManager, "DeliveryAreaChangeOverlay");
+                    return;
                 }
 
                 // Outside activity mode, errors are not inspected and the fragment closes as if
