@@ -234,6 +234,10 @@ namespace EvdeRio
                     // as well, so the thanks state cannot be undone on this screen.
                     handler.Post(() =>
                     {
+                        if (rootView == null)
+                        {
+                            return;
+                        }
                         titleView.Text = "Thanks!";
                         noticeView.Text = "We hope to see you soon.";
                         noticeView.SetTypeface(null, Android.Graphics.TypefaceStyle.Normal);
