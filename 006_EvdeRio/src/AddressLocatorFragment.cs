@@ -137,6 +137,7 @@ namespace EvdeRio
                 };
 
                 var response = await AddressService.Instance.CheckAddress(address);
+                if (!IsAdded || Activity == null) return;
 
                 //Reference: JIRA-2881
                 //just sending the normally generate the request instead of EX
@@ -155,6 +156,7 @@ namespace EvdeRio
                     if (response.DoesDeliver(ServiceType.HOME))
                     {
                         FdResponse addResponse = await AddressService.Instance.AddAnonAddress(address);
+                        if (!IsAdded || Activity == null) return;
                         if (addResponse.HasErrors)
                         {
 
