@@ -33,20 +33,35 @@ namespace EvdeRio
         private bool success;
         private bool canDeliverFD;
 
+        public AddressLocatorSubmitFragment()
+        {
+        }
+
         /// <summary>
-        /// Fragments built with constructor arguments lose them when the system recreates the
-        /// fragment, since it is rebuilt through the default constructor.
+        /// The constructor arguments are also kept in the Arguments bundle, so they are restored
+        /// when the system recreates the fragment through the default constructor.
         /// </summary>
         public AddressLocatorSubmitFragment(bool complete, bool success, bool canDeliverFD)
         {
             this.complete = complete;
             this.success = success;
             this.canDeliverFD = canDeliverFD;
+            var args = new Bundle();
+            args.PutBoolean("complete", complete);
+            args.PutBoolean("success", success);
+            args.PutBoolean("canDeliverFD", canDeliverFD);
+            Arguments = args;
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (Arguments != null)
+            {
+                complete = Arguments.GetBoolean("complete");
+                success = Arguments.GetBoolean("success");
+                canDeliverFD = Arguments.GetBoolean("canDeliverFD");
+            }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -145,6 +160,11 @@ namespace EvdeRio
                 inputMethodManager.HideSoftInputFromWindow(notifyEmail.WindowToken, 0);
 
                 var response = await AccountService.Instance.EmailCaptureExRequest(notifyEmail.Text, null);
+
+                if (this.Activity == null)
+                {
+                    return;
+                }
 
                 // Submit email
                 if (response.HasErrors)
