@@ -20,7 +20,7 @@ namespace EvdeRio
         public static void RegisterPopup()
         {
             // The handler is installed into CartService. The cart awaits the returned task until
-            // the user taps Continue or Close.
+            // the user taps Continue or Close, or cancels the dialog.
             CartService.Instance.ShowFirstAlcoholWarningPopup = async () =>
             {
                 try
@@ -51,6 +51,7 @@ namespace EvdeRio
 
                     //Present the built dialoge
                     dialog = builder.Show();
+                    dialog.CancelEvent += CloseClicked;
                 }
                 catch (Exception e)
                 {
