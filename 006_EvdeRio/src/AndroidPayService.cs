@@ -93,7 +93,7 @@ namespace EvdeRio
                     }
                 }
             }
-
+            payTcs?.TrySetException(error);
         }
 
 
