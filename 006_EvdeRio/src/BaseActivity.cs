@@ -102,8 +102,10 @@ namespace EvdeRio
             RegisterReceiver(receiver, receiver.IntentFilter);
 
             SMManager.Instance.CheckAndDisplayMessage(Intent, this);
-            // Handlers are added on every start but removed only in destroy, so a screen started
-            // several times receives each event more than once.
+            // Handlers are removed before being added on every start, so a screen started
+            // several times receives each event only once.
+            ExpressService.Instance.OnExpressContextUpdated -= OnExpressContextUpdated;
+            CartService.Instance.CartUpdated -= OnCartUpdated;
             ExpressService.Instance.OnExpressContextUpdated += OnExpressContextUpdated;
             CartService.Instance.CartUpdated += OnCartUpdated;
         }
@@ -343,9 +345,15 @@ namespace EvdeRio
                 return clickedButton;
             }
             var spinner = ProgressHelper.ShowGlobalProgressSpinner();
-            await OrderService.Instance?.OrderModifyCancel();
-            AnalyticsService.TrackModifyOrderCancelClick("banner modal cancel changes");
-            spinner?.HideSpinner();
+            try
+            {
+                await OrderService.Instance?.OrderModifyCancel();
+                AnalyticsService.TrackModifyOrderCancelClick("banner modal cancel changes");
+            }
+            finally
+            {
+                spinner?.HideSpinner();
+            }
             //If modifying a past order from the My Store page, Keep the user on the My Store page, otherwise go to past orders
             if (RegisterActivity.CurrentActivity?.GetType() != typeof(MyStoreActivity))
             {
@@ -393,8 +401,14 @@ namespace EvdeRio
                         }
                     }
                     var spinner = ProgressHelper.ShowGlobalProgressSpinner();
-                    await CheckoutService.Instance.ReviewOrderDetail();
-                    spinner.HideSpinner();
+                    try
+                    {
+                        await CheckoutService.Instance.ReviewOrderDetail();
+                    }
+                    finally
+                    {
+                        spinner.HideSpinner();
+                    }
 
                     //Find and update checkout activity handling
                     var activity = RegisterActivity.CurrentActivity;
