@@ -192,8 +192,10 @@ namespace EvdeRio
 
             cartList.ChildClick += CartList_ChildClick;
 
+            AddressService.Instance.CurrentAddressChanged -= RefreshViewAferDbUpdate;
             AddressService.Instance.CurrentAddressChanged += RefreshViewAferDbUpdate;
 
+            ExpressService.Instance.OnExpressContextUpdated -= OnExpressContextUpdated;
             ExpressService.Instance.OnExpressContextUpdated += OnExpressContextUpdated;
 
             return cartView;
@@ -243,7 +245,10 @@ namespace EvdeRio
                 }
 
                 this.LoadCart(cartView);
-                HidePromo(null, null);
+                if (IsAdded)
+                {
+                    HidePromo(null, null);
+                }
             }
         }
 
@@ -386,10 +391,9 @@ namespace EvdeRio
                 }
                 else
                 {
-                    // If the cart is empty and the remaining-items count is unknown (null), no
-                    // container is shown, so neither the empty screen nor the product list
-                    // appears.
-                    if (cartDetail?.RemainingLineItems?.LineItems?.Count == 0)
+                    // If the cart is empty and there are no remaining line items (or the count is
+                    // unknown), the empty screen is shown.
+                    if (!(cartDetail?.RemainingLineItems?.LineItems?.Count > 0))
                     {
                         emptyCartText.Typeface = FontHelper.SecondaryTypeface;
                         cartStartShopping.Typeface = FontHelper.SecondaryTypeface;
