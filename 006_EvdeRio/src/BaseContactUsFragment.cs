@@ -65,6 +65,10 @@ namespace EvdeRio
         public override void OnResume()
         {
             base.OnResume();
+            if (AccountService.Instance.IsLoggedIn)
+            {
+                toolbar = Activity?.FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar);
+            }
             if(toolbar != null)
             {
                 toolbar.SetTitle(Resource.String.order_view_feedback_item_contact_us);
@@ -161,6 +165,7 @@ namespace EvdeRio
             base.OnDestroyView();
             this.view = null;
             this.contactData = null;
+            this.toolbar = null;
         }
     }
 }
