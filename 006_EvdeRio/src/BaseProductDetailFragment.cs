@@ -283,7 +283,7 @@ namespace EvdeRio
                 Guaranteedfreshbody.Click += GuaranteedFreshBody_Click;
 
                 // Freshness is nullable; the guarantee appears only for a positive day count.
-                if (product.SkuInfo.Freshness != null)
+                if (product.SkuInfo?.Freshness != null)
                 {
                     if (product.SkuInfo.Freshness > 0)
                     {
@@ -857,7 +857,7 @@ namespace EvdeRio
                     preparationInstructionHeader.Visibility = ViewStates.Visible;
                     heatingInstruction.TextFormatted = HelperMethods.FromHtml(productDetail.HeatingInstructions);
                 }
-                else if (!String.IsNullOrEmpty(productDetail.ProductExtraData.LinkText) && !String.IsNullOrEmpty(productDetail.ProductExtraData.ProductAboutMediaPath))
+                else if (!String.IsNullOrEmpty(productDetail.ProductExtraData?.LinkText) && !String.IsNullOrEmpty(productDetail.ProductExtraData?.ProductAboutMediaPath))
                 {
                     preparationInstructionHeader.Visibility = ViewStates.Visible;
                     heatingInstruction.TextFormatted = HelperMethods.FromHtml(productDetail.ProductExtraData.LinkText);
@@ -1188,6 +1188,7 @@ namespace EvdeRio
                 // From here on every quantity change writes into the cart line's own configuration
                 // object, not the one built in the constructor.
                 productConfig = existingLineItem.ProductConfiguration;
+                notUpdatedQuantity = productConfig.Quantity;
                 var quantity = string.Format("{0:0.##}", existingLineItem.ProductConfiguration.Quantity);
                 currentQty.Text = quantity;
 
@@ -1229,9 +1230,9 @@ namespace EvdeRio
                             variationKey.SelectedOption = variationKey.VariationOptions.First(p => p.ProductId == productToDiplay.ProdId);
                             if (!productConfig.Options.ContainsValue(variationKey.SelectedOption.Name))
                             {
-                                // The clicked position indexes this variation's option list
-                                // directly.
-                                productConfig.Options[variationKey.VariationName] = variationKey.VariationOptions[position].Name;
+                                // The option matched to the carousel's selected product is
+                                // recorded, not the one at the clicked position.
+                                productConfig.Options[variationKey.VariationName] = variationKey.SelectedOption.Name;
                             }
                         }
                         catch (Exception e)
@@ -1562,14 +1563,16 @@ namespace EvdeRio
 
 
                 // Reached for failures and warnings too, so the button comes back after any
-                // outcome. When the awaited call throws, the catch only logs and the spinner
-                // remains.
+                // outcome. When the awaited call throws, the catch logs and restores the button
+                // as well.
                 addButton.Visibility = ViewStates.Visible;
                 addButtonSpinner.Visibility = ViewStates.Gone;
             }
             catch(Exception e)
             {
                 InsightsHelper.Warn(e);
+                addButton.Visibility = ViewStates.Visible;
+                addButtonSpinner.Visibility = ViewStates.Gone;
             }
             
         }
