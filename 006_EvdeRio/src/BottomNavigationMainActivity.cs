@@ -303,6 +303,8 @@ namespace EvdeRio
 
         protected override void OnDestroy()
         {
+            OrderService.Instance.OrderModifyStatusChanged -= OnOrderModifyStatusChanged;
+
             Instance = null;
 
             base.OnDestroy();
