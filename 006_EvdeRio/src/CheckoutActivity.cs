@@ -43,7 +43,7 @@ namespace EvdeRio
 
         /// <summary>
         /// Null unless modify mode found the order in the history cache; the modify branch for
-        /// delivery time dereferences it without a check.
+        /// delivery time falls back to the express context when it is null.
         /// </summary>
         private Order currentModifyingOrder;
 
@@ -105,7 +105,7 @@ namespace EvdeRio
                         resultFragment = PageExtensions.CreateSupportFragment(new AddressPage(AddressViewType.FromCheckout), this);
                         break;
                     case Resource.String.deliveryTime:
-                        if (OrderService.Instance.InModifyMode)
+                        if (OrderService.Instance.InModifyMode && currentModifyingOrder != null)
                         {
                             if (currentModifyingOrder.ExpressOrder)
                             {
