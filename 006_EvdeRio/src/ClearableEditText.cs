@@ -175,6 +175,7 @@ namespace EvdeRio
                     edit_text.RemoveTextChangedListener(this);
                     string maskedPhone = String.Format("({0}) {1}-{2}", phone.Substring(0, 3), phone.Substring(3, 3), phone.Substring(6, 4));
                     edit_text.Text = maskedPhone;
+                    edit_text.SetSelection(edit_text.Text.Length);
                     edit_text.AddTextChangedListener(this);
                 }
                 // Between one and nine digits shows the incomplete message. Zero digits or more
