@@ -113,6 +113,7 @@ namespace EvdeRio.CustomRenderer
                     Android.Net.Uri uri = request.Url;
                     var intent = new Intent(Intent.ActionDial, uri);
                     RegisterActivity.CurrentActivity.StartActivity(intent);
+                    return true;
                 }
                 return base.ShouldOverrideUrlLoading(view, request);
             }
