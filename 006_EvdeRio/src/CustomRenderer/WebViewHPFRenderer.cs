@@ -244,6 +244,7 @@ namespace EvdeRio.CustomRenderer
             catch (Exception ex)
             {
                 Log.Exception(ex, "");
+                return;
             }
 
             var webView = Element as SharedForms.Controls.WebViewHPF;
