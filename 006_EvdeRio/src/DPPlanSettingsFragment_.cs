@@ -56,6 +56,8 @@ namespace EvdeRio
         LinearLayout cardContainer;
         LinearLayout paypalContainer;
         LinearLayout masterPassContainer;
+        Android.Content.Res.ColorStateList defaultPaymentMethodColors;
+        float defaultPaymentMethodTextSize;
 
         public override void OnCreate(Bundle savedInstanceState)
         {
@@ -83,6 +85,8 @@ namespace EvdeRio
             autoRenewalDescription = rootView.FindViewById<TextView>(Resource.Id.autorenewdescription);
             autoRenewalLearnMore = rootView.FindViewById<TextView>(Resource.Id.autorenewlearnmore);
             defaultPaymentMethod = rootView.FindViewById<TextView>(Resource.Id.def_payment_method);
+            defaultPaymentMethodColors = defaultPaymentMethod.TextColors;
+            defaultPaymentMethodTextSize = defaultPaymentMethod.TextSize;
             cardImage = rootView.FindViewById<ImageView>(Resource.Id.card_image);
             defaultPaymentMethodDetails = rootView.FindViewById<TextView>(Resource.Id.default_payment_details);
             TextView paymentMembershipOrder = rootView.FindViewById<TextView>(Resource.Id.temp);
@@ -256,6 +260,7 @@ namespace EvdeRio
 
             if (paymentDetails != null)
             {
+                RestorePaymentMethodLabel();
                 // Set up default payment method for credit card types
                 defaultPaymentMethod.Text = paymentDetails?.BankAccountType != null ? paymentDetails?.BankName : paymentDetails?.CardTypeFormatted;
                 defaultPaymentMethodDetails.Text = paymentDetails?.FormattedActnumExpDate;
@@ -289,6 +294,7 @@ namespace EvdeRio
                     paymentDetails = PaymentService.Instance.CurrentPayment;
                     MainThreadHelper.InvokeOnMainThreadIfRequired(() =>
                     {
+                        RestorePaymentMethodLabel();
                         defaultPaymentMethod.Text = paymentDetails?.BankAccountType != null ? paymentDetails?.BankName : paymentDetails?.CardTypeFormatted;
                         defaultPaymentMethodDetails.Text = paymentDetails?.FormattedActnumExpDate;
                         GetImageForCardType(paymentDetails.CCType);
@@ -303,6 +309,13 @@ namespace EvdeRio
             {
                 ShowSelectPaymentOption();
             }
+        }
+        void RestorePaymentMethodLabel()
+        {
+            defaultPaymentMethod.Click -= OnSelectPaymentMethodClick;
+            defaultPaymentMethod.SetTextColor(defaultPaymentMethodColors);
+            defaultPaymentMethod.SetTextSize(Android.Util.ComplexUnitType.Px, defaultPaymentMethodTextSize);
+            defaultPaymentMethodDetails.Visibility = ViewStates.Visible;
         }
         void ShowSelectPaymentOption()
         {
