@@ -206,8 +206,9 @@ namespace EvdeRio
                         }
 
 
-                        // This runs on every load, so each reload adds one more handler and a
-                        // single tap opens the date screen once per load.
+                        // This runs on every load, so the handler is removed before it is added
+                        // again and a single tap opens the date screen once.
+                        deliveryDateContainer.Click -= DeliveryDatefield_Click;
                         deliveryDateContainer.Click += DeliveryDatefield_Click;
 
                         List<Timeslot> timeSlotsForDate = timeslots.TimeSlotsForDate(SelectedDeliveryDate);
@@ -246,6 +247,8 @@ namespace EvdeRio
             catch (Exception ex)
             {
                 InsightsHelper.Warn(ex);
+                progress_bar.Visibility = ViewStates.Gone;
+                AlertHelper.ShowAlert("Ooops!", "Timeslots could not be loaded, please try again.");
             }
         }
 
@@ -664,9 +667,10 @@ namespace EvdeRio
                     {
                         holder.DeliveryTime.PaintFlags = PaintFlags.LinearText;
                         holder.AvailabilityText.Visibility = ViewStates.Gone;
-                        // This shows the indicator even when no flag applied above. In that case
-                        // the image is whatever the recycled row last held.
-                        holder.DeliveryIndication.Visibility = ViewStates.Visible;
+                        // The indicator shows only when one of the flags above applied.
+                        holder.DeliveryIndication.Visibility =
+                            (timeSlotsFor15MinWindow.AlcoholRestricted || timeSlotsFor15MinWindow.EcoFriendly || timeSlotsFor15MinWindow.IsEarlyAM)
+                                ? ViewStates.Visible : ViewStates.Gone;
                     }
 
                     if (timeSlotsFor15MinWindow.Selected)
