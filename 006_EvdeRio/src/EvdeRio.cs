@@ -356,7 +356,7 @@ namespace EvdeRio
         {
         }
         /// <summary>
-        /// The inflater comes from the given context, and OnCreateView uses it rather than its own
+        /// The inflater comes from the given context, and OnCreateView uses its own inflater
         /// parameter. The parameterless constructor leaves the mode and inflater unset.
         /// </summary>
         public AlcoholFragment(AlcoholMode mode, Context mContext)
@@ -377,10 +377,10 @@ namespace EvdeRio
             View view;
             if (BusinessPlatform.IsFDR)
             {
-                view = this.inflater.Inflate(Resource.Layout.fr_alcohol_fragment_layout, container, false);
+                view = inflater.Inflate(Resource.Layout.fr_alcohol_fragment_layout, container, false);
             }
             else {
-                view = this.inflater.Inflate(Resource.Layout.alcohol_fragment_layout, container, false);
+                view = inflater.Inflate(Resource.Layout.alcohol_fragment_layout, container, false);
             }
             // The title feature has to be requested before the dialog content is shown. Outside
             // touches are ignored so that the shopper has to choose an action.
