@@ -201,6 +201,8 @@ namespace EvdeRio
             catch (Exception ex)
             {
                 InsightsHelper.Warn(ex);
+                progress_bar.Visibility = ViewStates.Gone;
+                AlertHelper.ShowAlert("No timeslots are available, please check back.");
             }
         }
 
@@ -543,7 +545,7 @@ namespace EvdeRio
                 else
                 {
                     holder.AvailabilityText.SetTextColor(HelperMethods.GetColor(Resource.Color.fd_dark_purple, null));
-                    holder.AvailabilityText.Visibility = ViewStates.Invisible;
+                    holder.AvailabilityText.Visibility = (timeslot.Full || timeslot.Unavailable) ? ViewStates.Visible : ViewStates.Invisible;
                 }
 
                 if (timeslot.Selected)
