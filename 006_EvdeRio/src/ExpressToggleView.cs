@@ -211,13 +211,24 @@ namespace EvdeRio
 
         /// <summary>
         /// The switch is disabled while the service call runs so repeated taps cannot start
-        /// overlapping updates. If the call throws, the switch is never re-enabled.
+        /// overlapping updates. If the call throws, the view is reset to the service state and the
+        /// switch is re-enabled.
         /// </summary>
         private async System.Threading.Tasks.Task SetExpressContext(bool enabled)
         {
             expressSwitch.Enabled = false;
-            await ExpressService.Instance.SetExpressContextEnabled(enabled);
-            expressSwitch.Enabled = true;
+            try
+            {
+                await ExpressService.Instance.SetExpressContextEnabled(enabled);
+            }
+            catch (Exception)
+            {
+                SetUpToggleState();
+            }
+            finally
+            {
+                expressSwitch.Enabled = true;
+            }
         }
 
         public async void GetNextAvailableTimeslot()
