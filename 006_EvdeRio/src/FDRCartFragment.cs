@@ -130,6 +130,8 @@ namespace EvdeRio
             }
             catch (Exception ex)
             {
+                saveBottomButton.Enabled = true;
+                cartProgress.Visibility = ViewStates.Gone;
                 InsightsHelper.Warn(ex);
             }
         }
@@ -224,6 +226,8 @@ namespace EvdeRio
             }
             catch (Exception ex)
             {
+                checkoutButton.Enabled = true;
+                cartProgress.Visibility = ViewStates.Gone;
                 InsightsHelper.Warn(ex);
             }
         }
