@@ -29,7 +29,7 @@ namespace EvdeRio
         private IonCancelOrderClick ionCancelOrderClick;
         /// <summary>
         /// Static, so it is shared by all instances and keeps the activity passed to the last
-        /// constructor. InitializeMasterpass uses it to show the Masterpass screen.
+        /// constructor. InitializeMasterpass uses the fragment's current activity instead.
         /// </summary>
         static AppCompatActivity mContext;
         static MasterPassCheckoutResponse _checkoutResponse;
@@ -206,7 +206,7 @@ namespace EvdeRio
 
                     string cartId = mpresponse.CartId;
 
-                    double amount = System.Convert.ToDouble(mpresponse.Amount);
+                    double amount = System.Convert.ToDouble(mpresponse.Amount, System.Globalization.CultureInfo.InvariantCulture);
                     if (amount <= 0)
                         amount = 0.01;
                     var checkoutRequest = new CheckoutRequest.Builder().CartId(cartId).Amount(amount)
@@ -262,10 +262,15 @@ namespace EvdeRio
         {
             if (checkoutProgress != null)
                 checkoutProgress.Visibility = Android.Views.ViewStates.Visible;
-            // A new handler is added on every tap and none is ever removed. After n taps, one
-            // PayPal action runs SetSelectedValues n times.
-            PayPalHelperAndroid.Instance.OnPayPalAction += () => SetSelectedValues();
+            // The handler is removed before it is added, so it is registered at most once.
+            PayPalHelperAndroid.Instance.OnPayPalAction -= OnPayPalActionHandler;
+            PayPalHelperAndroid.Instance.OnPayPalAction += OnPayPalActionHandler;
             PayPalHelperAndroid.Instance.SetPayPalPaymentOption((AppCompatActivity)Activity);
+        }
+
+        private void OnPayPalActionHandler()
+        {
+            SetSelectedValues();
         }
 
         private void SetMasterpassPaymentOption(object sender, System.EventArgs e)
@@ -302,7 +307,7 @@ namespace EvdeRio
                 else
                 {
                     var fragment = new FDRMasterPassFragment(_checkoutResponse, updateCallback);
-                    mContext.SupportFragmentManager.BeginTransaction()
+                    Activity?.SupportFragmentManager.BeginTransaction()
                         .Replace(Resource.Id.home_rootlayout, fragment).AddToBackStack(null).Commit();
                 }
             }
@@ -393,7 +398,21 @@ namespace EvdeRio
             // background, or there was no response. The buttons have already been enabled again
             // before this point.
             if (Activity == null || !BaseActivity.isAppInForeGround || Activity.IsFinishing || response == null)
+            {
+                if (response != null && !response.UnverifiedAge && !response.InvalidAddress && !response.InvalidTimeslot
+                    && !response.Errors.ContainsKey(ApiErrors.InvalidReservation)
+                    && !response.Errors.ContainsKey(ApiErrors.CreditCardFailedUponCheckout)
+                    && !response.ATPError && !response.HasErrors)
+                {
+                    bool dpOnly = response.OrderDetails?.CartDetail?.DeliveryPassCartOnly == true;
+                    if (!dpOnly && PaymentService.Instance.CurrentPayment.IsMasterPass)
+                        PaymentService.Instance.CurrentPayment = null;
+                    CartService.Instance.GetCartDetailCached(true);
+                    if (!dpOnly)
+                        OrderService.Instance.GetOrderHistory(true);
+                }
                 return;
+            }
             // Age, address and timeslot problems open an AlcoholFragment dialog. A retry calls
             // PlaceOrder again with the same type; otherwise the user is sent to the matching
             // selector. After age verification the checkout is reloaded first.
@@ -528,6 +547,7 @@ namespace EvdeRio
         public override void OnDestroyView()
         {
             base.OnDestroyView();
+            PayPalHelperAndroid.Instance.OnPayPalAction -= OnPayPalActionHandler;
             // Clear Data to Free some Memory
             if (response != null)
             {
