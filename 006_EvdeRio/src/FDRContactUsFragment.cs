@@ -172,7 +172,8 @@ namespace EvdeRio
 
                         }
                        
-                        Toast.MakeText(Activity, Resource.String.message_sent_success, ToastLength.Short).Show();
+                        if (IsAdded)
+                            Toast.MakeText(Activity, Resource.String.message_sent_success, ToastLength.Short).Show();
                     }
                 }
             }
