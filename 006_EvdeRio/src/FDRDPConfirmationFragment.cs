@@ -40,6 +40,10 @@ namespace EvdeRio
             this.deliveryPassProductName = deliveryPassProductName;
         }
 
+        public FDRDPConfirmationFragment()
+        {
+        }
+
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
