@@ -25,6 +25,7 @@ namespace EvdeRio
         TextView deliverychat_bottom_textview;
         TextView delivery_pass;
         TextView delivery_pass_options;
+        Action cartUpdatedHandler;
 
         public FDRDeliveryPassFragment(Activity context)
         {
@@ -55,13 +56,15 @@ namespace EvdeRio
         }
 
         /// <summary>
-        /// The handler added to CartUpdated is never removed here. It keeps refreshing the label
-        /// from the shared cart cache for as long as the service raises the event.
+        /// The handler added to CartUpdated is removed when the view is destroyed. Until then it keeps
+        /// refreshing the label from the shared cart cache whenever the service raises the event.
         /// </summary>
         private async void LoadProduct()
         {
             var cartdetails = await CartService.Instance.GetCartDetailCached(false);
             var products = await ProductService.Instance.GetAllProducts("gro_gear_dlvpass", 0);
+            if (this.mainTextArea == null)
+                return;
             productAdapter = new ProductCardAdapter((AppCompatActivity)context, products, cartdetails, false, false);
             productAdapter.hidePDP = true;
             deliverychat_bottom_textview.Text = TotalLabelString(products);
@@ -70,6 +73,7 @@ namespace EvdeRio
                 MainThreadHelper.InvokeOnMainThreadIfRequired(() => { deliverychat_bottom_textview.Text = TotalLabelString(products); });
             };
             CartService.Instance.CartUpdated += cartUpdated;
+            cartUpdatedHandler = cartUpdated;
             this.mainTextArea.Adapter = productAdapter;
         }
 
@@ -115,6 +119,11 @@ namespace EvdeRio
         {
             this.rootView = null;
             this.mainTextArea = null;
+            if (cartUpdatedHandler != null)
+            {
+                CartService.Instance.CartUpdated -= cartUpdatedHandler;
+                cartUpdatedHandler = null;
+            }
             var f = (BaseCartFragment)Activity.SupportFragmentManager.FindFragmentByTag("CartFragment");
             if (f != null)
             {
