@@ -100,15 +100,16 @@ namespace EvdeRio
         {
             var Featuredindexes = HookLogicHelper.instance.featuredIndices;
             var allProductsTemp = allProducts;
-            for (int i = 0; i < allProducts.Count; i ++)
+            var featuredProducts = allProductsTemp.Where(p => p.IsFeatured).ToList();
+            for (int i = 0; i < featuredProducts.Count; i ++)
             {
                 // The target index must fall within the list, otherwise the item stays where it
-                // is. A removed item re-inserted at an earlier index shifts later items right, so
-                // the loop can meet the same product again.
-                if (allProductsTemp[i].IsFeatured && Featuredindexes.Count != 0 && Featuredindexes.First() < allProducts.Count)
+                // is. Featured products are taken from a snapshot in their original order, so
+                // each one is moved at most once.
+                if (Featuredindexes.Count != 0 && Featuredindexes.First() < allProducts.Count)
                 {
-                    var objadd = allProducts[i];
-                    allProducts.RemoveAt(i);
+                    var objadd = featuredProducts[i];
+                    allProducts.RemoveAt(allProducts.IndexOf(objadd));
                     allProducts.Insert(Featuredindexes.First(), objadd);
                     Featuredindexes.RemoveAt(0);
                 }
@@ -346,7 +347,7 @@ namespace EvdeRio
                     viewHolder.InfoFlag.Visibility = Android.Views.ViewStates.Gone;
                 }
 
-                else if (product.SkuInfo.LimitedQuantity && HideDetails == false && !BusinessPlatform.IsFDR)
+                else if (product.SkuInfo?.LimitedQuantity == true && HideDetails == false && !BusinessPlatform.IsFDR)
                 {
                     viewHolder.InfoFlagText.Text = Talvador.Core.Constants.LIMITED_QUANTITY;
                     viewHolder.InfoFlag.Visibility = Android.Views.ViewStates.Visible;
