@@ -52,6 +52,11 @@ namespace EvdeRio
             var view = inflater.Inflate(Resource.Layout.fragment_master_pass, container, false);
             webView = view.FindViewById<WebView>(Resource.Id.publicmasterpassweb);
             masterProgress = view.FindViewById<ProgressBar>(Resource.Id.masterProgress);
+            if (_checkoutResponse == null)
+            {
+                Activity.SupportFragmentManager.PopBackStack();
+                return view;
+            }
             LoadWebview(_checkoutResponse);
             AnalyticsService.PageView("PaymentMethods", "Checkout");
             return view;
@@ -295,7 +300,7 @@ namespace EvdeRio
                         }
                     }
                     view.StopLoading();
-                    return false;
+                    return true;
                 }
                 // Other URLs are loaded by hand in the same web view and reported as handled.
                 view.LoadUrl(url);
