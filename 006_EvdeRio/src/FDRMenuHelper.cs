@@ -126,9 +126,9 @@ namespace EvdeRio
 
         public void DoSearch(object sender, SearchView.QueryTextSubmitEventArgs e)
         {
-            new BloomReachProvider().SearchEvent(e?.NewText);
+            new BloomReachProvider().SearchEvent(e?.Query);
             Intent searchIntent = new Intent(context, typeof(SearchActivity));
-            searchIntent.PutExtra("SearchTerm", e.NewText);
+            searchIntent.PutExtra("SearchTerm", e.Query);
             context.StartActivity(searchIntent);
         }
 
