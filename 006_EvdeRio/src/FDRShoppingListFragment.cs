@@ -36,14 +36,14 @@ namespace EvdeRio
             liveChatLayout = root.FindViewById<RelativeLayout>(Resource.Id.live_chat_layout);
             liveChatLayout.Click += Live_chat_Click; ;
             LoadShoppingLists();
-            // This subscription is never removed, so each time the view is created another reload
-            // handler is added.
-            ExpressService.Instance.OnExpressContextUpdated += (enabled) =>
-            {
-                LoadShoppingLists();
-            };
+            // This subscription is removed again when the view is destroyed.
+            ExpressService.Instance.OnExpressContextUpdated += ExpressService_OnExpressContextUpdated;
             shoppingListView.ItemClick += ShoppingListView_ItemClick;
             return root;
+        }
+        private void ExpressService_OnExpressContextUpdated(bool enabled)
+        {
+            LoadShoppingLists();
         }
         void Live_chat_Click(object sender, EventArgs e)
         {
@@ -124,6 +124,7 @@ namespace EvdeRio
         public override void OnDestroyView()
         {
             shoppingListView.ItemClick -= ShoppingListView_ItemClick;
+            ExpressService.Instance.OnExpressContextUpdated -= ExpressService_OnExpressContextUpdated;
             base.OnDestroyView();
         }
     }
