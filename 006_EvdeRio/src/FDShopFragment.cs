@@ -275,7 +275,7 @@ namespace EvdeRio
                     {
                         GetProductsEXResponse productPageResponse;
                         productPageResponse = await BrowseService.Instance.GetProductsEX(category.CatId, SelectedSortByOption?.Id);
-                        if (productPageResponse.ProductIds != null && productPageResponse.ProductIds.Any())
+                        if (productPageResponse?.ProductIds != null && productPageResponse.ProductIds.Any())
                         {
                             if (!ExpressService.Instance.ExpressContextEnabled)
                             {
@@ -587,13 +587,13 @@ namespace EvdeRio
             // The request uses the selected sort together with all selected filter ids.
             GetProductsEXResponse productPageResponse = await BrowseService.Instance.GetProductsEX(Category?.CatId, SelectedSortByOption.Id, selectedOptionIds);
             List<Product> products = new List<Product>();
-            if(!ExpressService.Instance.ExpressContextEnabled)
+            if(productPageResponse?.ProductIds != null && !ExpressService.Instance.ExpressContextEnabled)
             { 
                 products = productPageResponse.ProductIds
                 .Select(ProductService.Instance.GetProductById)
                 .Where(p => p != null).ToList();
             }
-            else
+            else if (productPageResponse?.ProductIds != null)
             {
                 products = await ProductService.CreateProductFromMultiProductApi(productPageResponse.ProductIds.ToArray());
             }
