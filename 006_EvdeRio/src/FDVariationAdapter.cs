@@ -50,6 +50,8 @@ namespace EvdeRio
 
         WheelPicker variation_picker;
 
+        string chooseBtnText;
+
         Dialog variationDialog = null;
 
         /// <summary>
@@ -155,20 +157,22 @@ namespace EvdeRio
 
             variationHolder.VariationLabel.Text = VariationTitleList[position];
 
-            int? SelectedVariationPosition = null;
+            Tuple<string,string,string> VariationValues = null;
 
-            // The label shows the chosen option's text once any index is stored for the row,
-            // whether or not Done was pressed.
-            if (VariationSelectedItemPositionList.ContainsKey(position)){
-                SelectedVariationPosition = VariationSelectedItemPositionList[position];
+            // The label shows the chosen option's text once a choice is confirmed with Done.
+            if (VariationSelectedItemList.ContainsKey(position)){
+                VariationValues = VariationSelectedItemList[position];
             }
 
 
-            if(SelectedVariationPosition != null)
+            if(VariationValues != null)
             {
-                var VariationValues = VariationCollectionList[position][SelectedVariationPosition.Value];
                 variationHolder.VariationLabel.Text = VariationValues.Item2;
                 variationHolder.VariationChooseBtn.Text = "Edit";
+            }
+            else
+            {
+                variationHolder.VariationChooseBtn.Text = chooseBtnText;
             }
 
             int count = VariationCollectionList[position].Count;
@@ -176,10 +180,11 @@ namespace EvdeRio
             // The click handler reads the row position back from this tag.
             variationHolder.ItemView.Tag = position;
 
-            // A group with a single option hides the choose button. The button is never made
-            // visible again here, so a recycled row can stay hidden.
+            // A group with a single option hides the choose button. Other groups show it.
             if (count == 1){
                 variationHolder.VariationChooseBtn.Visibility = ViewStates.Gone;
+            }else{
+                variationHolder.VariationChooseBtn.Visibility = ViewStates.Visible;
             }
 
         }
@@ -191,6 +196,13 @@ namespace EvdeRio
             var VariationOptionsList = VariationCollectionList[CurrentPosition];
             // Relies on VariationChooseBtnClick having stored an entry for this row.
             int SelectedItem = VariationSelectedItemPositionList[CurrentPosition];
+
+            if (VariationOptionsList == null || SelectedItem >= VariationOptionsList.Count){
+                if (variationDialog != null){
+                    variationDialog.Dismiss();
+                }
+                return;
+            }
 
             var VariationItem = VariationOptionsList[SelectedItem];
 
@@ -222,6 +234,10 @@ namespace EvdeRio
             View view = LayoutInflater.FromContext(parent.Context).Inflate(Resource.Layout.fdr_variation_adapter_row, null);
 
             FDRVariationViewHolder viewHolder = new FDRVariationViewHolder(view, (position) => { this.VariationChooseBtnClick(position); });
+
+            if (chooseBtnText == null){
+                chooseBtnText = viewHolder.VariationChooseBtn.Text;
+            }
 
             // Picks the product from the stored index, or the only option in a single-option
             // group. The product page opens only once a choice is settled, shown by the button
