@@ -254,7 +254,7 @@ namespace EvdeRio
         private bool isValidEmail()
         {
             var email = edit_email.Text.Trim();
-            string emailPattern = "^([\\w\\.\\-]+)@([\\w\\-]+)((\\.(\\w){2,3})+)$";
+            string emailPattern = "^([\\w\\.\\-\\+]+)@([\\w\\-]+)((\\.(\\w){2,})+)$";
             bool result = false;
 
             if (Regex.Match(email, emailPattern).Success)
