@@ -1856,9 +1856,15 @@ namespace EvdeRio
                 var SelectOrderTypeModal = new SelectOrderTypeOverlay(activity, productConfig);
                 if (!((BaseActivity)activity).isSavedInstanceStateDone())
                     SelectOrderTypeModal.Show(activity.SupportFragmentManager, "SelectOrderTypeOverlay");
+                else
+                {
+                    taskCompletionSource.SetResult(false);
+                    return;
+                }
 
                 SelectOrderTypeModal.orderTypeSelected += async (addtocart) =>
                     taskCompletionSource.SetResult(addtocart);
+                return;
             }
 
             taskCompletionSource.SetResult(false);
