@@ -40,6 +40,8 @@ namespace EvdeRio
 
         private async void LoadFreshness(View view)
         {
+            try
+            {
             var response = await HelpTopicsService.Instance.GetFreshnessGuaranteeInfo();
 
 			// The fragment may be detached before the await finishes, so the views are only
@@ -47,10 +49,14 @@ namespace EvdeRio
 			if (Activity != null)
 			{
 				var webView = view.FindViewById(Resource.Id.webview_faq) as Android.Webkit.WebView;
-				webView.LoadData(response.Detail, "text/html; charset=utf-8", null);
+				webView.LoadData(Convert.ToBase64String(Encoding.UTF8.GetBytes(response.Detail)), "text/html; charset=utf-8", "base64");
                 toolbar = Activity.FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar);
                 toolbar.Title = response.Title;
 			}
+            }
+            catch (Exception)
+            {
+            }
             
         }
 
