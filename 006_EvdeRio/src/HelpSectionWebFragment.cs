@@ -89,7 +89,7 @@ namespace EvdeRio
 
             // The style block is added at the end of the page; the font urls resolve against the
             // android_asset base set below.
-            html += "<style>" +
+            html = Arguments.GetString(KEY_DATA, "") + "<style>" +
                 "@font-face { font-family: 'Roboto-Regular'; src: url('Fonts/Roboto-Regular.ttf');} " +
                 "@font-face { font-family: 'Roboto-Bold'; src: url('Fonts/Roboto-Bold.ttf');} " +
                 "body { margin: 0; padding: 0px 8px 60px 8px; }" +
