@@ -184,18 +184,21 @@ namespace EvdeRio
                 {
                     holder.BrandName.Visibility = ViewStates.Gone;
                 }
-                // When UnitPriceText is empty the previous binding's text stays on a recycled
+                // When UnitPriceText is empty the unit price text is cleared on a recycled
                 // holder.
                 if (product.UnitPriceText != null && product.UnitPriceText != "")
                 {
                     string unitPriceText = "($" + product.UnitPriceText + ")";
                     holder.UnitPrice.Text = unitPriceText;
                 }
+                else
+                {
+                    holder.UnitPrice.Text = "";
+                }
                 holder.SalesUnitDesc.Text = product.SalesUnitDesc;
                 holder.Price.Text = product.PriceText;
                 // A discount takes precedence over the scale-price description; if neither branch
-                // applies, BasePrice and ScalePriceDesc keep the visibility from the holder's
-                // previous binding.
+                // applies, BasePrice and ScalePriceDesc are both hidden.
                 if (product.CurrentPrice < product.BasePrice)
                 {
                     //show base price with strikethrough
@@ -210,6 +213,11 @@ namespace EvdeRio
                     holder.ScalePriceDesc.Visibility = ViewStates.Visible;
                     holder.BasePrice.Visibility = ViewStates.Gone;
                     holder.ScalePriceDesc.Text = product.SkuInfo.ScalePriceDesc;
+                }
+                else
+                {
+                    holder.ScalePriceDesc.Visibility = ViewStates.Gone;
+                    holder.BasePrice.Visibility = ViewStates.Gone;
                 }
                 if (product.ExpertRating != null && product.ExpertRating != 0)
                 {
