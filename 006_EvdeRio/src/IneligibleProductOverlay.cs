@@ -27,7 +27,7 @@ namespace EvdeRio
 
         /// <summary>
         /// Parameterless constructor for the fragment manager to recreate the dialog; in that case
-        /// nonExpressLineItems stays null and OnCreateView would throw at Count.
+        /// nonExpressLineItems stays null and OnCreateView reads the count from Arguments.
         /// </summary>
         public IneligibleProductOverlay()
         {
@@ -36,6 +36,8 @@ namespace EvdeRio
         public IneligibleProductOverlay(System.Collections.Generic.List<LineItem> nonExpressLineItems)
         {
             this.nonExpressLineItems = nonExpressLineItems;
+            Arguments = new Bundle();
+            Arguments.PutInt("nonExpressCount", nonExpressLineItems?.Count ?? 0);
         }
 
         public override void OnStart()
@@ -96,8 +98,9 @@ namespace EvdeRio
             ImageView close = view.FindViewById<ImageView>(Resource.Id.close);
 
             // Plural is chosen only for counts above one, so both 0 and 1 read "item is".
-            string itemSingularOrPlural1 = nonExpressLineItems.Count > 1 ? " items are" : " item is";
-            string firstStringForSpan1 = nonExpressLineItems.Count.ToString() + itemSingularOrPlural1 + " unavailable for ";
+            int nonExpressCount = nonExpressLineItems != null ? nonExpressLineItems.Count : (Arguments?.GetInt("nonExpressCount") ?? 0);
+            string itemSingularOrPlural1 = nonExpressCount > 1 ? " items are" : " item is";
+            string firstStringForSpan1 = nonExpressCount.ToString() + itemSingularOrPlural1 + " unavailable for ";
             string testString = firstStringForSpan1 + "Express Delivery";
             var ss = new SpannableString(testString);
             // Only the trailing "Express Delivery" is bold; the span starts at the prefix length.
