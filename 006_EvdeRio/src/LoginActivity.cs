@@ -1058,6 +1058,7 @@ namespace EvdeRio
 			catch (Java.Lang.Exception e)
 			{
 				Console.WriteLine(e.Message);
+				RunOnUiThread(() => AlertHelper.ShowAlert("Unable to sign in at this time."));
 				return null;
 			}
 		}
