@@ -99,16 +99,16 @@ namespace EvdeRio
         }
 
         /// <summary>
-        /// When this screen goes away, the contact form under it is removed by its
-        /// "ContactUsFragment" tag, and one more back stack entry is popped so the customer does
-        /// not land back on the filled-in form.
+        /// When this screen goes away before the activity has saved its state, the contact form
+        /// under it is removed by its "ContactUsFragment" tag, and one more back stack entry is
+        /// popped so the customer does not land back on the filled-in form.
         /// </summary>
         public override void OnDestroyView()
         {
             base.OnDestroyView();
 
             var obj = Activity.SupportFragmentManager.FindFragmentByTag("ContactUsFragment");
-            if (obj != null)
+            if (obj != null && !Activity.SupportFragmentManager.IsStateSaved)
             {
                 Activity.SupportFragmentManager.BeginTransaction().Remove(obj).Commit();
                 Activity.SupportFragmentManager.PopBackStack();
