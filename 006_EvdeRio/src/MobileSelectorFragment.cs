@@ -43,11 +43,14 @@ namespace EvdeRio
         public MobileSelectorFragment(string source = null)
         {
             this.source = source;
+            Arguments = new Bundle();
+            Arguments.PutString("source", source);
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            source = Arguments?.GetString("source");
         }
 
         public override async void OnResume()
@@ -111,12 +114,14 @@ namespace EvdeRio
         private async void LoadToggles()
         {
             var prefs = await AccountService.Instance.GetMobilePrefs();
-            // The specialOffers switch holds order exceptions here, while the order flow sends the
-            // same value as order notices.
+            // The specialOffers switch holds order exceptions here.
             specialOffers.Checked = prefs.OrderExceptions;
             specialOffers.Visibility = ViewStates.Visible;
-            foodDealsAlert.Checked = prefs.Offers;
-            foodDealsAlert.Visibility = ViewStates.Visible;
+            if (foodDealsAlert != null)
+            {
+                foodDealsAlert.Checked = prefs.Offers;
+                foodDealsAlert.Visibility = ViewStates.Visible;
+            }
             smsAlertStatus.Checked = prefs.OrderNotices;
             smsAlertStatus.Visibility = ViewStates.Visible;
             // Setting Text fires AfterTextChanged, but formatting only happens while the field has
@@ -241,7 +246,7 @@ namespace EvdeRio
                         var orderMobileRequest = new SetOrderLevelMobilePreferencesRequest()
                         {
                             MobileNumber = PhoneNumber.ParsePhone(editMobile.Text).ToString(),
-                            OrderNoticesAsBool = status,
+                            OrderNoticesAsBool = _delivery,
                             OrderoffersAsBool = offers
                         };
                         orderLevelMobilePreferenceResponse = await AccountService.Instance.SetOrderLevelMobilePrefereces(orderMobileRequest);
