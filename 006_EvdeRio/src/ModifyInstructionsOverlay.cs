@@ -35,8 +35,8 @@ namespace EvdeRio
 
         /// <summary>
         /// The activity kept here is only used to tell by type name whether the dialog sits over
-        /// CheckoutActivity. Built with the empty constructor it stays null, and any link click
-        /// then throws.
+        /// CheckoutActivity. Built with the empty constructor it is taken from the host activity
+        /// in OnCreate.
         /// </summary>
         public ModifyInstructionsOverlay(Activity context)
         {
@@ -46,6 +46,8 @@ namespace EvdeRio
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (context == null)
+                context = Activity;
             // Needed so that OnCreateOptionsMenu is called and can empty the host's menu while the
             // dialog shows.
             HasOptionsMenu = true;
