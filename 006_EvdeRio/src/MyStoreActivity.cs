@@ -468,7 +468,7 @@ namespace EvdeRio
                 };
 
                 SharedForms.Views.EditPaymentPage.OnCardScanned?.Invoke(dataCard);
-                Console.WriteLine("Scanned: " + data1.FormattedCardNumber);
+                Console.WriteLine("Scanned: card");
                 AnalyticsService.PageView("Credit Card Scan", "Edit Payment Page");
             }
         }
