@@ -199,11 +199,15 @@ namespace EvdeRio
                     cartViewHolder.ProductUnitDesc.Text = cartViewHolder.lineItem.ProductConfiguration.CachedProduct.SalesUnitDesc;
                 }
 
-                // The unit price is set only when text exists and is not cleared otherwise, so a
-                // recycled row can keep the previous item's unit price.
+                // The unit price is set only when text exists and is cleared otherwise, so a
+                // recycled row does not keep the previous item's unit price.
                 if (cartViewHolder.lineItem.ProductConfiguration.CachedProduct.UnitPriceText != null && cartViewHolder.lineItem.ProductConfiguration.CachedProduct.UnitPriceText != "")
                 {
                     cartViewHolder.ProductUnitPrice.Text = "(" + cartViewHolder.lineItem.ProductConfiguration.CachedProduct.UnitPriceText + ")";
+                }
+                else
+                {
+                    cartViewHolder.ProductUnitPrice.Text = "";
                 }
 
                 // A current price of exactly zero is shown as "FREE". Any other price is formatted
@@ -231,12 +235,16 @@ namespace EvdeRio
                     }
                     
                     // Scale pricing is shown only when the SKU has a non-empty sales unit. The
-                    // view is never hidden on this path, so a recycled row can keep a scale text
+                    // view is hidden otherwise, so a recycled row does not keep a scale text
                     // that no longer applies.
                     if (cartViewHolder.lineItem.ProductConfiguration.CachedProduct.SkuInfo != null && cartViewHolder.lineItem.ProductConfiguration.CachedProduct.SkuInfo.SalesUnit != "" && cartViewHolder.lineItem.ProductConfiguration.CachedProduct.SkuInfo.SalesUnit != null)
                     {
                         cartViewHolder.ScalePriceDescText.Visibility = ViewStates.Visible;
                         cartViewHolder.ScalePriceDescText.Text = cartViewHolder.lineItem.ProductConfiguration.CachedProduct.SkuInfo.ScalePriceDesc;
+                    }
+                    else
+                    {
+                        cartViewHolder.ScalePriceDescText.Visibility = ViewStates.Gone;
                     }
                 }
                 else
@@ -255,6 +263,13 @@ namespace EvdeRio
                         cartViewHolder.ProductBasePrice.Text = "";
                         cartViewHolder.ScalePriceDescText.Text = cartViewHolder.lineItem.ProductConfiguration.CachedProduct.SkuInfo.ScalePriceDesc;
                         cartViewHolder.ScalePriceDescText.Visibility = ViewStates.Visible;
+                        cartViewHolder.ProductBasePrice.Visibility = ViewStates.Gone;
+                    }
+                    else
+                    {
+                        cartViewHolder.ProductBasePrice.Text = "";
+                        cartViewHolder.ScalePriceDescText.Text = "";
+                        cartViewHolder.ScalePriceDescText.Visibility = ViewStates.Gone;
                         cartViewHolder.ProductBasePrice.Visibility = ViewStates.Gone;
                     }
 
