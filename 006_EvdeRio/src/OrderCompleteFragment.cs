@@ -423,8 +423,8 @@ namespace EvdeRio
         private async void ModifyOrder(object sender, EventArgs e)
         {
             var spinner = ProgressHelper.ShowGlobalProgressSpinner();
-            // Blocks touches while the fetch runs. Nothing here clears the flag except OnDestroy,
-            // so an unmodifiable or failed order leaves the window untouchable.
+            // Blocks touches while the fetch runs. The flag is cleared when the order cannot be
+            // modified, and otherwise in OnDestroy.
             this.Activity?.Window?.AddFlags(WindowManagerFlags.NotTouchable);
             // Replaces the stored orderDetail with the fresh copy, or null on failure.
             orderDetail = await OrderService.Instance.GetOrderDetails(orderNumber, false);
@@ -435,6 +435,8 @@ namespace EvdeRio
                 isModifyButtonClicked = true;
                 modifyListener.OnOrderModify(orderNumber, 0, false);
             }
+            else
+                this.Activity?.Window?.ClearFlags(WindowManagerFlags.NotTouchable);
         }
       
         private async void ModifyOrder_Checkout(object sender, EventArgs e)
@@ -450,6 +452,8 @@ namespace EvdeRio
                 // The third argument tells the listener the modify came from the checkout path.
                 modifyListener.OnOrderModify(orderNumber, 0, true);
             }
+            else
+                this.Activity?.Window?.ClearFlags(WindowManagerFlags.NotTouchable);
 
         }
 
