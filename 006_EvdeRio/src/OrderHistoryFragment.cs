@@ -105,7 +105,7 @@ namespace EvdeRio
                 order_history_progress.Visibility = ViewStates.Visible;
                 var response = await OrderService.Instance.GetOrderHistory();
 
-                if (response != null && !response.HasErrors)
+                if (response != null && !response.HasErrors && response.Orders != null)
                 {
                     // Sorting by date, then by Id, gives a fixed order for orders placed on the
                     // same date. For example, two orders on one day with Ids 10 and 12 list 12
