@@ -177,12 +177,10 @@ namespace EvdeRio
 				return;
 			}
 			payment_list_progress.Visibility = ViewStates.Visible;
-			// Each tap adds another handler that is never removed, so ConfirmPayPalSetup can run
-			// several times for one PayPal action.
-			PayPalHelperAndroid.Instance.OnPayPalAction += () =>
-			{
-				ConfirmPayPalSetup();
-			};
+			// Any earlier handler is removed first, so ConfirmPayPalSetup runs once per PayPal
+			// action.
+			PayPalHelperAndroid.Instance.OnPayPalAction -= ConfirmPayPalSetup;
+			PayPalHelperAndroid.Instance.OnPayPalAction += ConfirmPayPalSetup;
 			PayPalHelperAndroid.Instance.SetPayPalPaymentOption((AppCompatActivity)Activity);
 		}
 
@@ -211,10 +209,8 @@ namespace EvdeRio
 			{
 				payment_list_progress.Visibility = ViewStates.Visible;
 			}
-			PayPalHelperAndroid.Instance.OnPayPalAction += () =>
-			{
-				ConfirmPayPalSetup();
-			};
+			PayPalHelperAndroid.Instance.OnPayPalAction -= ConfirmPayPalSetup;
+			PayPalHelperAndroid.Instance.OnPayPalAction += ConfirmPayPalSetup;
 			PayPalHelperAndroid.Instance.SetPayPalPaymentOption((AppCompatActivity)Activity);
 		}
 
@@ -324,10 +320,8 @@ namespace EvdeRio
 		void UnlinkPayPal(object sender, EventArgs e)
 		{
 			payment_list_progress.Visibility = ViewStates.Visible;
-			PayPalHelperAndroid.Instance.OnPayPalAction += () =>
-			{
-				ConfirmPayPalSetup();
-			};
+			PayPalHelperAndroid.Instance.OnPayPalAction -= ConfirmPayPalSetup;
+			PayPalHelperAndroid.Instance.OnPayPalAction += ConfirmPayPalSetup;
 
 			PayPalHelperAndroid.Instance.UnlinkPayPal();
 		}
@@ -373,7 +367,7 @@ namespace EvdeRio
 					// Outside checkout and CBRSettings, a tap with DCS off changes nothing.
 					if (this.mode == PaymentViewType.FromCheckout || isDCSEnabled || this.mode == PaymentViewType.FromDPSettings)
 					{
-						SetPayment(item, isAccountLevel);
+						await SetPayment(item, isAccountLevel);
 					}
 					if (this.mode == PaymentViewType.FromDPSettings)
 					{
@@ -388,7 +382,7 @@ namespace EvdeRio
 			{ }
 		}
 
-		private async void SetPayment(Payment payment, string isAccountLevel = "N")
+		private async Task SetPayment(Payment payment, string isAccountLevel = "N")
 		{
 			try
 			{
@@ -590,6 +584,7 @@ namespace EvdeRio
 		public override void OnDestroy()
 		{
 			base.OnDestroy();
+			PayPalHelperAndroid.Instance.OnPayPalAction -= ConfirmPayPalSetup;
 			// The awaiting caller always gets a result. It is an error response when no new
 			// payment was chosen, so checkout cannot go on without one.
 			if (this.mode == PaymentViewType.FailedPayment)
