@@ -89,19 +89,25 @@ namespace EvdeRio
             // This is the same list object as allProducts, not a copy, so the check below sees the
             // list as it is being rearranged.
             List<Product> tempAllProducts = allProducts;
+            HashSet<Product> placed = new HashSet<Product>();
             for (int i = 0; i < allProducts.Count; i++)
             {
                 // An index at or past Count stops all further placement, because the front of the
                 // list is never removed and so never changes.
-                if (tempAllProducts[i].IsFeatured == true && fi.Count != 0 && fi.First() < allProducts.Count())
+                if (tempAllProducts[i] != null && tempAllProducts[i].IsFeatured == true && !placed.Contains(tempAllProducts[i]) && fi.Count != 0 && fi.First() < allProducts.Count())
                 {
                     Product p = allProducts[i];
                     allProducts.RemoveAt(i);
-                    // When the target index is below i, the product at i afterwards is one already
-                    // visited, so the next item to check is skipped over; a featured item moved
-                    // forward can be visited again.
-                    allProducts.Insert(fi.First(), p);
+                    // When the target index is above i, the next item shifts into i, so i is
+                    // stepped back; a featured item already placed is not moved again.
+                    int target = fi.First();
+                    allProducts.Insert(target, p);
                     fi.RemoveAt(0);
+                    placed.Add(p);
+                    if (target > i)
+                    {
+                        i--;
+                    }
                 }
             }
         }
@@ -233,11 +239,20 @@ namespace EvdeRio
 
         /// <summary>
         /// Refreshes the cached cart before redrawing so quantities shown on cards match the cart.
-        /// The base notify runs only after the cart fetch completes.
+        /// The base notify runs at once and again after the cart fetch completes.
         /// </summary>
         public async override void NotifyDataSetChanged()
         {
-            cartDetail = await CartService.Instance.GetCartDetailCached(false);
+            base.NotifyDataSetChanged();
+            try
+            {
+                cartDetail = await CartService.Instance.GetCartDetailCached(false);
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex);
+                return;
+            }
             base.NotifyDataSetChanged();
         }
         /// <summary>
@@ -561,7 +576,7 @@ namespace EvdeRio
                 {
                     holder.InfoFlag.Visibility = ViewStates.Gone;
                 }
-                else if (p.SkuInfo.LimitedQuantity && !hideDetails && !BusinessPlatform.IsFDR)
+                else if (p.SkuInfo != null && p.SkuInfo.LimitedQuantity && !hideDetails && !BusinessPlatform.IsFDR)
                 {
                     holder.InfoFlagText.Text = Constants.LIMITED_QUANTITY;
                     holder.InfoFlag.Visibility = ViewStates.Visible;
@@ -621,6 +636,7 @@ namespace EvdeRio
                 }
                 // Disables quick-add on unavailable products; this runs after the alcohol branch,
                 // so availability wins over it.
+                holder.QuickAddQuantity.Enabled = true;
                 if (!p.Available)
                 {
                     holder.OpaqueCardView.Visibility = ViewStates.Visible;
