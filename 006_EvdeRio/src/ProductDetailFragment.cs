@@ -210,8 +210,8 @@ public class FDRProductDetailFragment : BaseProductDetailFragment
         /// </summary>
         private async void DisplayCouponView(View view)
         {
-            // A null product gives a null task here, and awaiting it throws.
-            productDetail = await product?.GetDetail();
+            // A null product gives no detail here, so the coupon header is hidden.
+            productDetail = product == null ? null : await product.GetDetail();
             if ((productDetail != null) && (productDetail.Coupon != null))
             {
                 view.Visibility = ViewStates.Visible;
