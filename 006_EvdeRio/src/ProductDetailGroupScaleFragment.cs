@@ -27,6 +27,7 @@ namespace EvdeRio
         TextView groupBody;
         TextView closeButton;
         TextView cartTotal;
+        Action unsubscribeCartUpdated;
 
         public override void OnCreate(Bundle savedInstanceState)
         {
@@ -75,9 +76,10 @@ namespace EvdeRio
 
                 cartTotal.Text = TotalLabelString(products);
 
-                // The handler is never removed, so it keeps this fragment and its views alive
-                // after it closes. Loading the feed again adds another handler.
+                // The handler is removed when the view is destroyed or the feed is loaded again.
+                unsubscribeCartUpdated?.Invoke();
                 CartService.Instance.CartUpdated += UpdateCartValue;
+                unsubscribeCartUpdated = () => CartService.Instance.CartUpdated -= UpdateCartValue;
 
                 void UpdateCartValue()
                 {
@@ -133,6 +135,13 @@ namespace EvdeRio
                 menu.GetItem(i).SetVisible(false);
             }
             base.OnCreateOptionsMenu(menu, inflater);
+        }
+
+        public override void OnDestroyView()
+        {
+            unsubscribeCartUpdated?.Invoke();
+            unsubscribeCartUpdated = null;
+            base.OnDestroyView();
         }
 
         public override void OnDestroy()
