@@ -47,15 +47,15 @@ namespace EvdeRio
         {
             List<int> featuredIndices = HookLogicHelper.instance.featuredIndices;
 
-            List<Product> tempList = ProductList;
-            for (var i = 0; i < ProductList.Count; i++)
+            List<Product> tempList = new List<Product>(ProductList);
+            for (var i = 0; i < tempList.Count; i++)
             {
                 // Example: featured item at position 4 with indices [1, 6] moves to position 1 and
                 // leaves [6]. A slot at or beyond the list length stops all further moves.
                 if (tempList[i].IsFeatured && featuredIndices.Count > 0 && featuredIndices.First() < ProductList.Count)
                 {
-                    var temp = ProductList[i];
-                    ProductList.RemoveAt(i);
+                    var temp = tempList[i];
+                    ProductList.Remove(temp);
                     ProductList.Insert(featuredIndices.First(), temp);
                     featuredIndices.RemoveAt(0);
                 }
