@@ -282,6 +282,7 @@ namespace EvdeRio
                         {
                             if (shouldUpdateCart)
                             {
+                                AddAllToCart.Enabled = false;
                                 await AddProductsToCart(products, availableProducts);
                             }
                         };
@@ -296,6 +297,10 @@ namespace EvdeRio
             catch (Exception ex)
             {
                 InsightsHelper.Warn(ex);
+            }
+            finally
+            {
+                AddAllToCart.Enabled = true;
             }
         }
 
