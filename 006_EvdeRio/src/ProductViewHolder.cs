@@ -290,6 +290,7 @@ namespace EvdeRio
                 var locatorDialog = new AddressLocatorFragment(true);
 
                 context.SupportFragmentManager.BeginTransaction().SetCustomAnimations(Resource.Animation.slide_in, Resource.Animation.slide_out, Resource.Animation.slide_in, Resource.Animation.slide_out).Replace(Resource.Id.parentSortLayout, locatorDialog).AddToBackStack(null).Commit();
+                ResetLoadingState();
             }
             else
             {
@@ -324,6 +325,10 @@ namespace EvdeRio
                         if (shouldUpdateCart)
                         {
                             await AddProductToCart(context, cartDetail, productConfig);
+                        }
+                        else
+                        {
+                            ResetLoadingState();
                         }
                     };
                     await PopupNavigation.Instance.PushAsync(overlayPopup);
@@ -467,6 +472,22 @@ namespace EvdeRio
             // This handler is attached only after Show, so closing the dialog in any way also runs
             // closePopupClicked.
             alcoholDialog.DismissEvent += AlcoholDialog_DismissEvent;
+        }
+
+        private void ResetLoadingState()
+        {
+            LoadingProgressBar.Visibility = ViewStates.Gone;
+            QuickAddCurrentQuantityServer.Visibility = ViewStates.Visible;
+            isProgressBarLoading = false;
+            if (BusinessPlatform.IsFDR)
+            {
+                decimal currentQuantity = 0;
+                decimal.TryParse(QuickAddCurrentQuantityServer.Text, out currentQuantity);
+                if (currentQuantity > 0)
+                    QuickAddQuantity.Visibility = ViewStates.Visible;
+                else
+                    QuickAddButton.Visibility = ViewStates.Visible;
+            }
         }
 
         private void AlcoholDialog_DismissEvent(object sender, EventArgs e)
