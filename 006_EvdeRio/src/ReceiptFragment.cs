@@ -205,10 +205,10 @@ namespace EvdeRio
                 deliveryAddressText.Typeface = FontHelper.PrimaryTypeface;
                 deliveryAddressText.Text = orderDetail.DeliveryAddress?.FullName;
                 deliveryAddress.Typeface = FontHelper.SecondaryTypeface;
-                deliveryAddress.Text = orderDetail.DeliveryAddress.ToAddressString();
+                deliveryAddress.Text = orderDetail.DeliveryAddress?.ToAddressString();
                 deliveryInstructionsText.Typeface = FontHelper.PrimaryTypeface;
                 deliveryInstructions.Typeface = FontHelper.SecondaryTypeface;
-                deliveryInstructions.Text = orderDetail.DeliveryAddress.Instructions;
+                deliveryInstructions.Text = orderDetail.DeliveryAddress?.Instructions;
                 paymentMethodText.Typeface = FontHelper.PrimaryTypeface;
                 paymentMethodText.Text = orderDetail.PaymentMethod.CardTypeFormatted;
                 paymentMethod.Typeface = FontHelper.SecondaryTypeface;
@@ -316,6 +316,9 @@ namespace EvdeRio
             catch(Exception e)
             {
                 InsightsHelper.Warn(e);
+                if (receiptProgressbar != null)
+                    receiptProgressbar.Visibility = ViewStates.Gone;
+                AlertHelper.ShowAlert("Could not retrieve order details");
             }
         }
     }
