@@ -129,6 +129,8 @@ namespace EvdeRio
 
         void CloseFragment(object sender = null, EventArgs e = null)
         {
+            if (Activity == null)
+                return;
 #pragma warning disable 0618
             // Warning 0618 (obsolete member) is suppressed only around this line.
             var transaction = Activity.SupportFragmentManager.BeginTransaction();
@@ -136,7 +138,7 @@ namespace EvdeRio
             // No transaction is committed while the activity is finishing, which avoids committing
             // on an activity that is going away.
             if (!Activity.IsFinishing)
-                transaction.Remove(this).Commit();
+                transaction.Remove(this).CommitAllowingStateLoss();
         }
 
         private async void LoadData()
@@ -152,10 +154,10 @@ namespace EvdeRio
             // not on the fetched recommendations, which provide only the heading and text.
             if (recommendedProducts != null && recommendedProducts.Count > 0)
             {
-                System.Console.WriteLine("has recommendations: " + recommendations.Heading + " --- " + recommendations.PairItProductIds[0]);
+                System.Console.WriteLine("has recommendations: " + recommendations?.Heading + " --- " + recommendations?.PairItProductIds?.FirstOrDefault());
                 recommendTitle.SetTypeface(FontHelper.PrimaryTypeface, TypefaceStyle.Bold);
-                recommendTitle.Text = recommendations.Heading;
-                recommendDescription.Text = recommendations.Text;
+                recommendTitle.Text = recommendations?.Heading;
+                recommendDescription.Text = recommendations?.Text;
                 HorizontalProductListAdapter adapter = new HorizontalProductListAdapter(recommendedProducts, (AppCompatActivity)Activity);
                 productCarousel.SetAdapter(adapter);
 
