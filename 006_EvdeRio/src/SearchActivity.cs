@@ -299,7 +299,7 @@ namespace EvdeRio
                     // The result extras use capitalised keys for the lists, unlike the lowercase
                     // keys sent in RefineProductsInSearch. A missing extra or bad JSON is caught
                     // below, and no refinement is applied.
-                    if (searchProductsPage != null)
+                    if (searchFragmentInstance == null && searchProductsPage != null)
                     {
                         var selectedSortOption = Talvador.Core.JsonHelper.Deserialize<FilterOption>(data.GetStringExtra("selectedSortOption"));
                         var selectedBrandOption = Talvador.Core.JsonHelper.Deserialize<FilterOption>(data.GetStringExtra("selectedBrandOption"));
@@ -350,6 +350,7 @@ namespace EvdeRio
             // Overwrites the static page, so the refine result always updates the page that asked
             // for it.
             searchProductsPage = searchFragmentInstance;
+            this.searchFragmentInstance = null;
             Intent intent = new Intent(this, typeof(RefineActivity));
             intent.PutExtra("filterGroups", Talvador.Core.JsonHelper.Serialize(FilterGroups));
             intent.PutExtra("sortOptions", Talvador.Core.JsonHelper.Serialize(SortOptions));
