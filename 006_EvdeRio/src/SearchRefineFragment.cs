@@ -35,6 +35,8 @@ namespace EvdeRio
 
         public SearchRefineFragment()
         {
+            FilterGroups = new List<FilterGroup>();
+            SortOptions = new List<SortOption>();
         }
         public SearchRefineFragment(List<FilterGroup> FilterGroups, List<SortOption> SortOptions)
         {
