@@ -20,7 +20,7 @@ namespace EvdeRio
 
         public SearchRefineOptions()
         {
-
+            SortOptions = new List<SortOption>();
         }
         /// <summary>
         /// Both lists are kept by reference; selections made here change the caller's FilterGroup
