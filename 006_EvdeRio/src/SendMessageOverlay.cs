@@ -34,11 +34,22 @@ namespace EvdeRio
         public SendMessageOverlay(int containerId)
         {
             this.containerId = containerId;
+            var args = new Bundle();
+            args.PutInt("containerId", containerId);
+            Arguments = args;
+        }
+
+        public SendMessageOverlay()
+        {
         }
 
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (Arguments != null)
+            {
+                containerId = Arguments.GetInt("containerId", containerId);
+            }
 
             Activity.FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar).SetTitle(Resource.String.one_step);
             HasOptionsMenu = true;
