@@ -241,16 +241,22 @@ namespace EvdeRio {
 
                 string priceText;
                 
-                // UnitPrice, SalesUnitDesc and Price are written only when a value is present. A
-                // recycled row whose product lacks the value keeps the text from the product it
-                // showed before.
+                // UnitPrice and SalesUnitDesc are cleared when no value is present. Price is written
+                // only when a value is present, so a recycled row whose product lacks it keeps the
+                // text from the product it showed before.
                 if (product.UnitPriceText != null && product.UnitPriceText != "") {
                     priceText = "($" + product.UnitPriceText + ")";
                     holder.UnitPrice.Text = priceText;
                 }
+                else {
+                    holder.UnitPrice.Text = "";
+                }
 
                 if (product.SalesUnitDesc != null) {
                     holder.SalesUnitDesc.Text = product.SalesUnitDesc;
+                }
+                else {
+                    holder.SalesUnitDesc.Text = "";
                 }
 
                 if (product.PriceText != null) {
@@ -261,7 +267,7 @@ namespace EvdeRio {
 
                 // A lower current price shows the struck-through base price. Otherwise a scale
                 // price description is shown only when the SKU has a sales unit. When neither
-                // applies, both views keep whatever visibility the recycled row had.
+                // applies, both views are hidden.
                 if (product.CurrentPrice < product.BasePrice) {
                     holder.BasePrice.Text = product.BasePriceText;
                     holder.ScalePriceDesc.Visibility = ViewStates.Gone;
@@ -273,16 +279,19 @@ namespace EvdeRio {
                     holder.BasePrice.Visibility = ViewStates.Gone;
                     holder.ScalePriceDesc.Text = product.SkuInfo.ScalePriceDesc;
                 }
+                else {
+                    holder.ScalePriceDesc.Visibility = ViewStates.Gone;
+                    holder.BasePrice.Visibility = ViewStates.Gone;
+                }
 
 
                 // Any flag other than kosher or organic hides the info flag. With no flag, or a
                 // kosher or organic one, the limited quantity notice may show instead. That branch
-                // reads SkuInfo without a null check, and a null there throws into the catch
-                // below.
+                // is skipped when SkuInfo is null.
                 if (product.FlagText?.Length > 0 && !IsFlagKosherOrOrganic(product.FlagText)) {
                     holder.InfoFlag.Visibility = ViewStates.Gone;
                 }
-                else if (product.SkuInfo.LimitedQuantity && !hideDetails && !BELLERIA.Data.BusinessPlatform.IsFDR) {
+                else if (product.SkuInfo != null && product.SkuInfo.LimitedQuantity && !hideDetails && !BELLERIA.Data.BusinessPlatform.IsFDR) {
                     holder.InfoFlagText.Text = Talvador.Core.Constants.LIMITED_QUANTITY;
                     holder.InfoFlag.Visibility = ViewStates.Visible;
                 }
@@ -417,7 +426,7 @@ namespace EvdeRio {
                 holder.QuickAddCurrentQuantity.Text = string.Format("{0:0.##}", qty);
                 holder.AddToCart(compatContext, cartDetail);
             }
-            else if (qty > (decimal)holder.product.QuantityMinimumOrDefault) {
+            if (qty > (decimal)holder.product.QuantityMinimumOrDefault) {
                 holder.QuickAddDecrement.SetImageResource(Resource.Drawable.carat_qty_left);
             }
             else if (qty == (decimal)holder.product.QuantityMinimumOrDefault) {
