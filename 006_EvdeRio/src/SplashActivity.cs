@@ -71,7 +71,8 @@ namespace EvdeRio
 				// Starting activities and finishing must happen on the UI thread, and the await
 				// above may have resumed elsewhere.
 				MainThreadHelper.InvokeOnMainThreadIfRequired (() => {
-					DisplayMainActivity();
+					if (!IsFinishing)
+						DisplayMainActivity();
 				});
 			}
 			catch (OperationCanceledException e) 
