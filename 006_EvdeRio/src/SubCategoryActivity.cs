@@ -112,10 +112,9 @@ namespace EvdeRio
                 string categoryId = Intent.GetStringExtra("categoryId");
                 currentCategory = JsonHelper.Deserialize<Category>(Intent.GetStringExtra("category"));
 
-                // categoryId is read without a null check, so the intent must always carry a
-                // "categoryId" extra. The fresh_deals id replaces any deserialized category with a
-                // fixed depth 1 category.
-                if (categoryId.Equals("fresh_deals"))
+                // The "categoryId" extra may be absent. The fresh_deals id replaces any
+                // deserialized category with a fixed depth 1 category.
+                if ("fresh_deals".Equals(categoryId))
                 {
                     Category category = new Category
                     {
@@ -389,12 +388,11 @@ namespace EvdeRio
             }
             else if (requestCode == 116 && resultCode == Android.App.Result.Ok)
             {
-                // 116 is the refine screen result. productsPage takes priority over
-                // shopFragmentInstance, so while a products page exists a shop fragment that
-                // started refine does not receive the selection.
+                // 116 is the refine screen result. A shop fragment that started refine receives
+                // the selection; otherwise it goes to the products page.
                 try
                 {
-                    if (productsPage != null)
+                    if (productsPage != null && shopFragmentInstance == null)
                     {
                         // The keys read here are cased differently from the "filterGroups" and
                         // "sortOptions" extras this activity sends, so RefineActivity must return
@@ -509,6 +507,7 @@ namespace EvdeRio
         {
 
             productsPage = productsPageInstance;
+            this.shopFragmentInstance = null;
             Intent intent = new Intent(this, typeof(RefineActivity));
             intent.PutExtra("filterGroups", JsonHelper.Serialize(FilterGroups));
             intent.PutExtra("sortOptions", JsonHelper.Serialize(SortOptions));
