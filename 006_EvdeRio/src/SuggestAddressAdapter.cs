@@ -34,8 +34,8 @@ namespace EvdeRio
             this.c = c;
             if (OrderService.Instance.InModifyMode)
             {
-                // Looked up once here, so IsEnabled uses the order as it stood when the adapter
-                // was built; Find returns null when the id is not in the history cache.
+                // Looked up here, and again by IsEnabled while still missing; Find returns null
+                // when the id is not in the history cache.
                 this.currentModifyingOrder = OrderService.Instance.orderHistoryCache.Orders.Find(o => o.Id == OrderService.Instance.CurrentModifyingOrderId);
             }
         }
@@ -83,14 +83,21 @@ namespace EvdeRio
         }
 
         /// <summary>
-        /// In modify mode the express flag of the order being changed decides; otherwise the
-        /// app-wide express context does. A non-express case allows every row.
+        /// In modify mode the express flag of the order being changed decides when that order is
+        /// found; otherwise the app-wide express context does. A non-express case allows every row.
         /// </summary>
         public override bool IsEnabled(int position)
         {
             if (OrderService.Instance.InModifyMode)
             {
-                return !this.currentModifyingOrder.ExpressOrder || this.addressList[position].ExpressEligible;
+                if (this.currentModifyingOrder == null)
+                {
+                    this.currentModifyingOrder = OrderService.Instance.orderHistoryCache.Orders.Find(o => o.Id == OrderService.Instance.CurrentModifyingOrderId);
+                }
+                if (this.currentModifyingOrder != null)
+                {
+                    return !this.currentModifyingOrder.ExpressOrder || this.addressList[position].ExpressEligible;
+                }
             }
             return !ExpressService.Instance.ExpressContextEnabled || this.addressList[position].ExpressEligible;
         }
