@@ -203,14 +203,14 @@ namespace Talvador.Droid.Shared
 			if (AlertContainerId > 0)
 			{
 				var mainActivity = RegisterActivity.CurrentActivity;
-				if (!mainActivity.IsFinishing)
+				if (mainActivity != null && !mainActivity.IsFinishing)
 				{
 					mainActivity.SupportFragmentManager.BeginTransaction()
 						.Replace(AlertContainerId, fragment)
 						.Commit();
 				}
 
-				var mainView = mainActivity.FindViewById(AlertContainerId);
+				var mainView = mainActivity?.FindViewById(AlertContainerId);
 				mainView?.BringToFront();
 			}
 		}
@@ -218,7 +218,7 @@ namespace Talvador.Droid.Shared
 		public static void RemoveAlertFragment(Fragment fragment)
 		{
 			var mainActivity = RegisterActivity.CurrentActivity;
-			if (!mainActivity.IsFinishing)
+			if (mainActivity != null && !mainActivity.IsFinishing)
 			{
 				mainActivity.SupportFragmentManager.BeginTransaction()
 					.Remove(fragment)
