@@ -95,12 +95,13 @@ namespace Talvador.Droid.Shared
                         request.Timeout = 10000;
 
                         Stream remoteStream = request.GetResponse().GetResponseStream();
-                        // This relies on the response stream reporting a Length. If it cannot, the
-                        // call throws and the catch below returns null.
-                        var imageBytes = new byte[remoteStream.Length];
-                        using (var reader = new BinaryReader(remoteStream))
+                        // The response stream may not report a Length, so it is read to its end.
+                        byte[] imageBytes;
+                        using (remoteStream)
+                        using (var memoryStream = new MemoryStream())
                         {
-                            imageBytes = reader.ReadBytes((int)remoteStream.Length);
+                            remoteStream.CopyTo(memoryStream);
+                            imageBytes = memoryStream.ToArray();
                         }
 
                         File.WriteAllBytes(localFilename, imageBytes);
