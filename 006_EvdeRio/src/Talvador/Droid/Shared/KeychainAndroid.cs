@@ -49,6 +49,9 @@ namespace Talvador.Droid.Shared
 				acc.Properties.Add(generic + PUBLIC, publicData);
 				acc.Properties.Add(generic + PRIVATE, privateData);
 				AccountStore.Create().Save(acc, generic);
+				PrefEditor.Remove(generic + PUBLIC);
+				PrefEditor.Remove(generic + PRIVATE);
+				PrefEditor.Commit();
 			}
             catch (Exception e1)
             {
