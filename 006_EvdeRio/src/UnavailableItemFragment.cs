@@ -28,8 +28,8 @@ namespace EvdeRio
         Toolbar toolbar;
 
         /// <summary>
-        /// Completed by exactly one of RemoveItems or RevertAddress. A second click on either
-        /// button throws, because SetResult may run only once on a TaskCompletionSource.
+        /// Completed by exactly one of RemoveItems or RevertAddress. A later click on either
+        /// button is ignored once the task has completed.
         /// </summary>
         TaskCompletionSource<DarkStoreReconcileUserResponse> ReconcileTask = new TaskCompletionSource<DarkStoreReconcileUserResponse>();
 
@@ -149,6 +149,7 @@ namespace EvdeRio
 
         private void RevertAddress(object sender, EventArgs e)
         {
+            if (ReconcileTask.Task.IsCompleted) return;
             progress_bar.Visibility = ViewStates.Visible;
             ReconcileTask.SetResult(DarkStoreReconcileUserResponse.OriginalAddress);
             RemoveFragments();
@@ -165,6 +166,7 @@ namespace EvdeRio
 
         async void RemoveItems(object sender, EventArgs e)
         {
+            if (ReconcileTask.Task.IsCompleted) return;
             progress_bar.Visibility = ViewStates.Visible;
             // The result is set before the cart refresh and fragment removal, so the address logic
             // can retry while the cart reloads here.
@@ -181,6 +183,7 @@ namespace EvdeRio
                     CartHelper.cartAdapter.UpdateCart(cartVM);
                 }
             }
+            if (Activity == null) return;
             RemoveFragments();
 
             progress_bar.Visibility = ViewStates.Gone;
