@@ -184,11 +184,11 @@ namespace Com.Evlalia.Sdk
         /// Java throws IllegalArgumentException for a name that matches no constant; the match is
         /// case-sensitive and uses the Java constant names listed above.
         /// </summary>
-        [Register("valueOf", "(Ljava/lang/String;)Ljava/lang/Enum;", "")]
+        [Register("valueOf", "(Ljava/lang/String;)Lcom/evlalia/sdk/SMEventActionEnum;", "")]
         public static Java.Lang.Enum ValueOf(string name)
         {
             if (id_valueOf == IntPtr.Zero)
-                id_valueOf = JNIEnv.GetStaticMethodID(class_ref, "valueOf", "(Ljava/lang/String;)Ljava/lang/Enum;");
+                id_valueOf = JNIEnv.GetStaticMethodID(class_ref, "valueOf", "(Ljava/lang/String;)Lcom/evlalia/sdk/SMEventActionEnum;");
 
             // The name string is a local reference used only for this call, so it is deleted in
             // finally even if valueOf throws.
