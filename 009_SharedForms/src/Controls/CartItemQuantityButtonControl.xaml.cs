@@ -131,9 +131,9 @@ namespace SharedForms.Controls
         {
             if (sender is ImageButton imgBtn && imgBtn.BindingContext is LineItem item && NewProductConfig != null)
             {
-                // Only an exact match with the maximum blocks the add; each change is sent to the
-                // cart only after it passes this check.
-                if (NewProductConfig.Quantity == NewProductConfig.CachedProduct.QuantityMaximumOrDefault)
+                // An add that would take the quantity past the maximum is blocked; each change is
+                // sent to the cart only after it passes this check.
+                if (NewProductConfig.Quantity + NewProductConfig.CachedProduct.QuantityIncrementOrDefault > NewProductConfig.CachedProduct.QuantityMaximumOrDefault)
                 {
                     Talvador.Core.AlertHelper.ShowAlert("Sorry, you can't stock up on this! The max limit is " +
                         NewProductConfig.CachedProduct.QuantityMaximumOrDefault +
