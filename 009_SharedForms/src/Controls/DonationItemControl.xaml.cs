@@ -233,7 +233,7 @@ namespace SharedForms.Controls
                         }
                         else
                         {
-                            var response = await CartService.Instance.SetDonation(donationValue);
+                            var response = await HideSpinnerOnError(() => CartService.Instance.SetDonation(donationValue), spinner);
 
                             spinner?.HideSpinner();
 
@@ -265,6 +265,19 @@ namespace SharedForms.Controls
             }
         }
 
+        private static async Task<T> HideSpinnerOnError<T>(Func<Task<T>> call, IProgressSpinnerHandle spinner)
+        {
+            try
+            {
+                return await call();
+            }
+            catch
+            {
+                spinner?.HideSpinner();
+                throw;
+            }
+        }
+
         private async void DonationAddedAction(decimal donationValue)
         {
             try
@@ -288,7 +301,7 @@ namespace SharedForms.Controls
                 IProgressSpinnerHandle spinner = ProgressHelper.ShowGlobalProgressSpinner();
                 // Setting the donation to 0 is how the cart clears it. The panel resets only when
                 // the call succeeds.
-                var response = await CartService.Instance.SetDonation(0);
+                var response = await HideSpinnerOnError(() => CartService.Instance.SetDonation(0), spinner);
                 spinner?.HideSpinner();
 
                 if (response.HasErrors)
