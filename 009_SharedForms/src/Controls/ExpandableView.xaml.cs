@@ -166,9 +166,8 @@ namespace SharedForms.Controls
 					string remainingDescription = "";
 					detailStringArray.ForEach(value => remainingDescription += value);
 					var linkForLog = LinkAttributedString(linkString, linkAddress);
-					// DescWithoutLink is only the text before the first anchor; later pieces are
-					// not shown.
-					popupLink = new Dictionary<string, string> { { "LinkString", linkString }, { "LinkAddress", "https://www.grocer.example" + linkAddress }, { "DescWithoutLink", detailStringArray[0] } };
+					// DescWithoutLink is the description with the link anchor removed.
+					popupLink = new Dictionary<string, string> { { "LinkString", linkString }, { "LinkAddress", "https://www.grocer.example" + linkAddress }, { "DescWithoutLink", remainingDescription } };
 				}
 				return popupLink;
 			}
