@@ -101,14 +101,18 @@ namespace SharedForms.Controls
 
                 if (oDate.Date == DateTime.Now.Date)
                 {
-                    // Any slot not dated today is labelled "Tomorrow", so a slot two or more days
-                    // out still reads "By Tomorrow". Example: an end of 18:30 today shows "By
+                    // A slot dated today reads "Today", one dated tomorrow reads "Tomorrow", and a
+                    // later slot shows its weekday and date. Example: an end of 18:30 today shows "By
                     // Today 6:30 PM".
                     _nextAvailableTimeslotText = "By Today " + oDate.ToString("h:mm tt");
                 }
-                else
+                else if (oDate.Date == DateTime.Now.Date.AddDays(1))
                 {
                     _nextAvailableTimeslotText = "By Tomorrow " + oDate.ToString("h:mm tt");
+                }
+                else
+                {
+                    _nextAvailableTimeslotText = "By " + oDate.ToString("ddd M/d h:mm tt");
                 }
 
                 allTimeslotSoldOut = false;
