@@ -236,30 +236,42 @@ namespace SharedForms.Controls
 
             //Setting the spinner so the use cannot navigate anywhere until API return response
             var spinner = ProgressHelper.ShowGlobalProgressSpinner();
+            var spinnerHidden = false;
 
-            var response =
-               await CartService.Instance.ReplaceProduct(lineItem?.ProductConfiguration?.Product.Id, lineItem?.ProductConfiguration?.Product.CategoryId);
-
-            //Hiding the spinner
-            spinner?.HideSpinner();
-
-            // Clearing first keeps exactly one handler attached, so replacing several items in
-            // turn does not stack popups for earlier items.
-            FormsHelper.ShowOverlay = null;
-
-            // Keeps this item and its replacements so the same popup can be shown again when
-            // ShowOverlay is invoked.
-            FormsHelper.ShowOverlay += async () =>
+            try
             {
-                await Show(lineItem, response.Replacements);
-            };
+                var response =
+                   await CartService.Instance.ReplaceProduct(lineItem?.ProductConfiguration?.Product.Id, lineItem?.ProductConfiguration?.Product.CategoryId);
+
+                //Hiding the spinner
+                spinner?.HideSpinner();
+                spinnerHidden = true;
+
+                // Clearing first keeps exactly one handler attached, so replacing several items in
+                // turn does not stack popups for earlier items.
+                FormsHelper.ShowOverlay = null;
+
+                // Keeps this item and its replacements so the same popup can be shown again when
+                // ShowOverlay is invoked.
+                FormsHelper.ShowOverlay += async () =>
+                {
+                    await Show(lineItem, response.Replacements);
+                };
 
            
-            // The button is re-enabled only after the popup has been pushed.
-            await Show(lineItem,response.Replacements);
-
-            //Enabling the replace button
-            cartItem.IsEnabled = true;
+                // The button is re-enabled only after the popup has been pushed.
+                await Show(lineItem,response.Replacements);
+            }
+            catch (Exception)
+            {
+                if (!spinnerHidden)
+                    spinner?.HideSpinner();
+            }
+            finally
+            {
+                //Enabling the replace button
+                cartItem.IsEnabled = true;
+            }
 
         }
      
@@ -282,8 +294,14 @@ namespace SharedForms.Controls
         {
             var spinner = ProgressHelper.ShowGlobalProgressSpinner();
             // The spinner stays up until the service call completes.
-            await ExpressService.Instance.SetExpressContextEnabled(false);
-            spinner.HideSpinner();
+            try
+            {
+                await ExpressService.Instance.SetExpressContextEnabled(false);
+            }
+            finally
+            {
+                spinner.HideSpinner();
+            }
         }
 
         /// <summary>
