@@ -176,8 +176,8 @@ namespace SharedForms.Controls
         }
 
         /// <summary>
-        /// async void, so an exception from the service calls is not caught by the caller, and the
-        /// spinner stays up because HideSpinner is then skipped.
+        /// async void, so an exception from the service calls is not caught by the caller; it is
+        /// caught here and the spinner is hidden either way.
         /// </summary>
         async void SaveCouponTapped(object sender, EventArgs e)
         {
@@ -186,6 +186,8 @@ namespace SharedForms.Controls
                 if (!String.IsNullOrEmpty(lineItem?.ProductConfiguration?.CachedProduct?.Coupon?.Id))
                 {
                     var spinner = ProgressHelper.ShowGlobalProgressSpinner();
+                    try
+                    {
                     // A failed clip still refreshes coupons and clears the product detail cache
                     // below; only the cart refresh and the saved look depend on success.
                     var response = await CartService.Instance.ClipCoupon(lineItem?.ProductConfiguration?.CachedProduct?.Coupon?.Id);
@@ -204,7 +206,15 @@ namespace SharedForms.Controls
                         // a successful save.
                         ExpandCouponDetailsClicked(sender, e);
                     }
-                    spinner.HideSpinner();
+                    }
+                    catch (Exception)
+                    {
+                        // The coupon stays unsaved in the UI, so the user can tap again.
+                    }
+                    finally
+                    {
+                        spinner.HideSpinner();
+                    }
                 }
             }
         }
