@@ -21,12 +21,12 @@ namespace SharedForms.Converters
             if (key == "NavigationTextColor")
             {
                 var dataString = (string)value;
-                // Any string other than these two falls through to the later branches, where the
-                // cast to CartApplyPromoCodeResponse throws.
+                // Any string other than these two yields null.
                 if(dataString == "FDGreen")
                     return Color.FromHex("#418244");
                 if(dataString == "FDGray")
                     return Color.FromHex("#53514C");
+                return null;
             }
             if(key == "FreeTrialTitleTextColor")
             {   
