@@ -61,9 +61,9 @@ namespace SharedForms.Converters
                     if(parameter is object)
                     {
                         // The parameter must convert to decimal or the catch returns false; the
-                        // converted limit is not used, and the comparison is fixed at 4.
+                        // rating is compared against the converted limit.
                         var limit = System.Convert.ToDecimal(parameter);
-                        return rating >= 4;
+                        return rating >= limit;
                     }
 
                     // Any positive rating is true when no parameter is given; zero, negative and
