@@ -94,6 +94,8 @@ namespace EvdeRio.IOS.Forms.Controls
             if (val != null)
             {
                 var ct = (OrderStatusControl)bindable;
+                ct.topImage.IsVisible = true;
+                ct.bottomImage.IsVisible = true;
                 // Codes are matched case-sensitively, so "dlv" falls to the default branch. Each
                 // branch sets the source of exactly one image and hides the other: delivered,
                 // cancelled, attempted and refunded states use the 50x50 top icon, and all
