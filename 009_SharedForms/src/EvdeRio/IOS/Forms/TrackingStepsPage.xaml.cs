@@ -339,8 +339,15 @@ namespace EvdeRio.IOS.Forms {
                 // Convert.ToInt64 throws FormatException for text that is not a whole number, and
                 // OverflowException for values outside the long range. The Telephone keyboard
                 // still allows characters such as "+" and "-".
-                long orderId = Convert.ToInt64(OrderNumber.Text);
-                OrderData orderData = await OrderService.Instance.TrackOrder(orderId);
+                long orderId;
+                OrderData orderData;
+                try {
+                    orderId = Convert.ToInt64(OrderNumber.Text);
+                    orderData = await OrderService.Instance.TrackOrder(orderId);
+                } catch (Exception) {
+                    orderId = 0;
+                    orderData = null;
+                }
                 // A null result and a result with Error set are both treated as "not found". Only
                 // an order with no error opens the tracking page.
                 if (orderData != null && orderData.Error == null) {
