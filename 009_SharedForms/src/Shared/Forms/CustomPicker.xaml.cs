@@ -54,8 +54,8 @@ namespace Shared.Forms
         }
 
         /// <summary>
-        /// The getter reads the bindable store but the setter writes only to the inner picker, so a
-        /// value set here is not returned by the getter.
+        /// The setter writes both the bindable store and the inner picker, and the getter reads the
+        /// bindable store.
         /// </summary>
         public IList ItemsSource
         {
@@ -66,6 +66,7 @@ namespace Shared.Forms
                 {
                     return;
                 }
+                SetValue(ItemsSourceProperty, value);
                 this.CurrentPicker.ItemsSource = value;
                 this.OnPropertyChanged(nameof(ItemsSource));
             }
@@ -80,9 +81,9 @@ namespace Shared.Forms
             this.CurrentPicker.SelectedIndexChanged += (s, e) => 
             {
             };
-            // Binding to itself lets the label's PickerCommand binding resolve, but replaces any
-            // context inherited from the page.
-            this.BindingContext = this;
+            // Binding the inner content to this control lets the label's PickerCommand binding
+            // resolve, while the control keeps the context inherited from the page.
+            this.Content.BindingContext = this;
         }
 
         private static void OnItemsSourceChanged(BindableObject bindable, object oldvalue, object newvalue)
