@@ -108,8 +108,8 @@ namespace SharedForms.ViewModels
 
         private bool _hasAutoRenewal;
         /// <summary>
-        /// The setter calls OnAutoRenewalSwitchToggled before notifying, so every change, including
-        /// the one made while loading, sends a renew request to the server.
+        /// The setter calls OnAutoRenewalSwitchToggled before notifying, so every change made through
+        /// it sends a renew request to the server; loading writes the backing field directly.
         /// </summary>
         public bool HasAutoRenewal
         {
@@ -371,9 +371,18 @@ namespace SharedForms.ViewModels
         /// </summary>
         public async void FetchDeliveryPassInfo()
         {
-            // Every later line reads this response without a null check; a null result throws
-            // before any property is set.
-            DeliveryPassInfo = await AccountService.Instance.GetDeliveryPassInfo();
+            // A failed or empty response leaves every property as it was.
+            try
+            {
+                DeliveryPassInfo = await AccountService.Instance.GetDeliveryPassInfo();
+            }
+            catch (Exception)
+            {
+                return;
+            }
+
+            if (DeliveryPassInfo == null)
+                return;
 
             // Setting DP Plan
             DeliveryPassName = DeliveryPassInfo.Name + " Membership";
@@ -395,14 +404,16 @@ namespace SharedForms.ViewModels
             if (DeliveryPassInfo.HasAutoRenewDP.Contains("Y"))
             {
                 SetRenewalOrExpiryDetails(RenewalText, DeliveryPassInfo.AutoRenewalDate);
-                // The text and date are set before the flag so that both reflect the plan even if
-                // the server call the setter starts fails.
-                HasAutoRenewal = true;
+                // The flag is written to the backing field so that loading sends no request to
+                // the server.
+                _hasAutoRenewal = true;
+                OnPropertyChanged("HasAutoRenewal");
             }
             else
             {
                 SetRenewalOrExpiryDetails(ExpiryText, DeliveryPassInfo.ExpDate);
-                HasAutoRenewal = false;
+                _hasAutoRenewal = false;
+                OnPropertyChanged("HasAutoRenewal");
             }
 
             // Getting Payment Details
@@ -511,25 +522,35 @@ namespace SharedForms.ViewModels
         }
 
         /// <summary>
-        /// The switch is not reverted when the response has errors; only the text and date stay as
-        /// they were before the toggle.
+        /// When the request fails or the response has errors, the switch is set back and the text
+        /// and date stay as they were before the toggle.
         /// </summary>
         async void OnAutoRenewalSwitchToggled()
         {
             var spinner = Talvador.Core.ProgressHelper.ShowGlobalProgressSpinner();
 
+            var requestedFlag = HasAutoRenewal;
             var request = new SetDeliveryPassAutoRenewRequest()
             {
                 AutoRenewFlag = HasAutoRenewal
             };
-            // The spinner is hidden only after this await returns; an exception from the call
-            // leaves it showing.
-            var response = await FdApiClient.Instance.GetResponse<SetDeliveryPassAutoRenewResponse>(request);
+            // The spinner is hidden whether the call returns or throws.
+            bool succeeded = false;
+            try
+            {
+                var response = await FdApiClient.Instance.GetResponse<SetDeliveryPassAutoRenewResponse>(request);
+                succeeded = response != null && !response.HasErrors;
+            }
+            catch (Exception)
+            {
+                succeeded = false;
+            }
+            finally
+            {
+                spinner?.HideSpinner();
+            }
 
-            spinner?.HideSpinner();
-
-            // A null response throws here, inside async void, where no caller can catch it.
-            if (!response.HasErrors)
+            if (succeeded)
             {
                 if (HasAutoRenewal)
                 {
@@ -544,6 +565,11 @@ namespace SharedForms.ViewModels
                     SetRenewalOrExpiryDetails(ExpiryText, DeliveryPassInfo.ExpDate);
                 }
             }
+            else if (_hasAutoRenewal == requestedFlag)
+            {
+                _hasAutoRenewal = !requestedFlag;
+                OnPropertyChanged("HasAutoRenewal");
+            }
         }
 
         void SelectPaymentMethod()
@@ -555,7 +581,9 @@ namespace SharedForms.ViewModels
         void ShowRecentDPInvoice()
         {
             Analytics.TrackShowRecentDPInvoiceClick("Recent DeliveryPass Invoice");
-            // DeliveryPassInfo is null until the first load finishes, so a tap before that throws.
+            // DeliveryPassInfo is null until the first load finishes, so a tap before that does nothing.
+            if (DeliveryPassInfo == null)
+                return;
             FormsHelper.ViewReceipt(DeliveryPassInfo.OriginalOrderId);
         }
 
