@@ -143,8 +143,18 @@ public class MeViewModel : INotifyPropertyChanged
             && (await AlertHelper.ShowAlert(null, "Are you sure you want to logout?", "Yes", "No").ClickedButtonTask) == "Yes")
         {
             var spinner = ProgressHelper.ShowGlobalProgressSpinner();
-            await AccountService.Instance?.Logout();
-            spinner?.HideSpinner();
+            try
+            {
+                await AccountService.Instance?.Logout();
+            }
+            catch (Exception ex)
+            {
+                InsightsHelper.Warn(ex);
+            }
+            finally
+            {
+                spinner?.HideSpinner();
+            }
         }
     }
 
@@ -203,9 +213,8 @@ public class MeViewModel : INotifyPropertyChanged
 			        // Ad products are fetched only when the response lists any; otherwise
 			        // AdProducts and adInfoLookup keep whatever an earlier call left.
 			        this.AdProducts = await ProductService.Instance.GetProductsByPidListRetainDuplicates(items.AdProducts.Select(item => item.ID).ToList(), "Top Items");                          
-			        // ToDictionary throws on a duplicate ad ID, which lands in the catch and
-			        // leaves ProductsList unchanged.
-			        this.adInfoLookup = items.AdProducts.ToDictionary(s => (string)s.ID);                          
+			        // A duplicate ad ID keeps the info of its first entry.
+			        this.adInfoLookup = items.AdProducts.GroupBy(s => (string)s.ID).ToDictionary(g => g.Key, g => g.First());
 			    }                          
 			    ProductsList = SortAdProducts(tempProductsList);            
 			    LoadingProducts = false;               
