@@ -201,26 +201,32 @@ public class MyItemsViewModel : INotifyPropertyChanged
     public async Task LoadProductsAsync()
 	{
         var spinner = ProgressHelper.ShowGlobalProgressSpinner();
+        try
+        {
         // Waits for the session before requesting items, so the spinner stays up until it is
         // established.
         await AccountService.Instance.sessionEstablished.Task;
         var items = await MyItemsService.GetItemsWithCategories();
-        // Unlike the account screen, there is no try/catch here, so an exception leaves the
-        // spinner showing.
+        // Unlike the account screen, there is no catch here; the finally below still hides the
+        // spinner if an exception occurs.
         HookLogicHelper.instance.PostPageBeacon(items.PageBeacon);
         var tempProdList = await items.GetItems();
         if (items.AdProducts != null)
         {
             this.AdProducts = await ProductService.Instance.GetProductsByPidListRetainDuplicates(items.AdProducts.Select(item => item.ID).ToList(), "Top Items");
-            // A duplicate ad ID makes ToDictionary throw.
-            this.adInfoLookup = items.AdProducts.ToDictionary(s => (string)s.ID);
+            // A duplicate ad ID keeps its first entry.
+            this.adInfoLookup = items.AdProducts.GroupBy(s => (string)s.ID).ToDictionary(g => g.Key, g => g.First());
         }
         tempProdList = SortAdProducts(tempProdList);
         // Products are marked before being assigned, so the binding sees the featured flags in its
         // first update.
         Products = tempProdList;
         Categories = items.GetDepartments();
+        }
+        finally
+        {
         spinner?.HideSpinner();
+        }
     }
 
     public List<Product> SortAdProducts(List<Product> products)
