@@ -429,8 +429,8 @@ namespace SharedForms.ViewModels
 			}
 			else {
 				// This is an async void call, so the constructor goes on to the analytics while
-				// the fetch is still pending. The fetch reads OrderDetails.OrderNumber while
-				// OrderDetails is still null.
+				// the fetch is still pending. The fetch needs OrderDetails.OrderNumber, so it
+				// returns at once while OrderDetails is still null.
 				GetOrderDetails();
 			}
 
@@ -509,6 +509,9 @@ namespace SharedForms.ViewModels
 		/// </summary>
 		async void GetOrderDetails()
 		{
+			if (OrderDetails == null)
+				return;
+
 			OrderDetails = await OrderService.Instance.GetOrderDetails(OrderDetails.OrderNumber, false);
 
 			if (OrderDetails != null) 
