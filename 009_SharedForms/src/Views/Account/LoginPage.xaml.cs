@@ -408,8 +408,9 @@ namespace SharedForms.Views.Account {
                 _spinner?.HideSpinner();
                 return;
             }
-            // Any response that gets past the no-match branch re-enables both social images. This
-            // undoes an earlier decline before the migration check below reads them.
+            // Any response that gets past the no-match branch re-enables both social images. An
+            // earlier decline is recorded first, so the migration check below can still use it.
+            bool socialDeclined = !LoginWithFacebookImage.IsEnabled || !LoginWithGooglePlusImage.IsEnabled;
             LoginWithFacebookImage.IsEnabled = true;
             LoginWithGooglePlusImage.IsEnabled = true;
 
@@ -471,7 +472,7 @@ namespace SharedForms.Views.Account {
             // that provider's image), the social identity is linked to the account through the
             // Migrate context.
             if (!(loginResponse is SocialLoginResponse) && !loginResponse.HasErrors && _provider != null && _token != null
-                && (!LoginWithFacebookImage.IsEnabled || !LoginWithGooglePlusImage.IsEnabled))
+                && socialDeclined)
                 GetSessionWithSocial(_token, _provider, SocialServiceContext.LINK);
         }
 
