@@ -92,7 +92,7 @@ namespace SharedForms.Views
         {
             string EmailString = (EmailEntry.Text ?? string.Empty).Trim();
             bool matchBool = false;
-            Regex regex = new Regex("^([\\w\\.\\-]+)@([\\w\\-]+)((\\.(\\w){2,3})+)$");
+            Regex regex = new Regex("^([\\w\\.\\-]+)@([\\w\\-]+)((\\.(\\w){2,})+)$");
             var match = regex.Match(EmailString);
             if (match.Success)
             {
