@@ -319,7 +319,7 @@ namespace SharedForms.Views
             if (Mode == AddressViewType.FromPayment)
             {
                 // Payment mode lists every address, while other modes list only the eligible ones.
-                adrs = allAddresses?.AllAddress.ToList();
+                adrs = allAddresses?.AllAddress?.ToList();
             }
             else
             {
@@ -327,9 +327,9 @@ namespace SharedForms.Views
             }
 
             Addresses = new ObservableCollection<Address>();
-            // If the response or the address list in it is null, adrs is null and this loop
-            // throws, so the spinner stays on.
-            foreach (var adr in adrs)
+            // If the response or the address list in it is null, adrs is null and the list
+            // stays empty.
+            foreach (var adr in adrs ?? new List<Address>())
             {
                 Addresses.Add(adr);
             }
