@@ -15,6 +15,7 @@ namespace SharedForms.Views
         /// </summary>
         private CheckoutPage checkout;
         private DPCheckoutPage dpCheckout;
+        private bool isAppearing;
 
         private bool _showItemsCountLabel;
         public bool ShowItemsCountLabel
@@ -122,6 +123,7 @@ namespace SharedForms.Views
         protected override async void OnAppearing()
         {
             base.OnAppearing();
+            isAppearing = true;
 
             // The cart and checkout loads run side by side, and the checkout pane is built only
             // after both finish.
@@ -141,12 +143,16 @@ namespace SharedForms.Views
 
             // Handlers are added on each appearance and removed in OnDisappearing, so each visit
             // holds exactly one subscription.
+            if (!isAppearing) return;
+            BELLERIA.Data.CartService.Instance.CartUpdated -= OnCartUpdated;
+            BELLERIA.Data.ExpressService.Instance.OnExpressContextUpdated -= OnExpressUpdated;
             BELLERIA.Data.CartService.Instance.CartUpdated += OnCartUpdated;
             BELLERIA.Data.ExpressService.Instance.OnExpressContextUpdated += OnExpressUpdated;
         }
 
         protected override void OnDisappearing()
         {
+            isAppearing = false;
             checkout?.UnsubscribeCartUpdated();
             checkout?.UnsubscribeAddressChanged();
             Interfaces.FormsHelperMethods.FormsHelper.HideUnappliedCouponsAlert();
