@@ -107,7 +107,17 @@ namespace SharedForms.Views
             // Spinner may be null; HideSpinner is called conditionally.
             var spinner = Talvador.Core.ProgressHelper.ShowGlobalProgressSpinner();
 		    // Only the password is changed here; the second argument is passed as null.
-		    UserAccountUpdateResponse response = await AccountService.Instance.UpdateAccount(AccountService.Instance.CurrentUserName, null, CurrentPassword, NewPassword);
+		    UserAccountUpdateResponse response;
+            try
+            {
+                response = await AccountService.Instance.UpdateAccount(AccountService.Instance.CurrentUserName, null, CurrentPassword, NewPassword);
+            }
+            catch (Exception)
+            {
+                spinner?.HideSpinner();
+                Enabled = true;
+                return;
+            }
             spinner?.HideSpinner();
 
             // Any server error is shown as a wrong-entry message, and the fields are kept so the
