@@ -338,8 +338,8 @@ namespace SharedForms.Views
         }
 
         /// <summary>
-        /// PromoCode is only updated when the response has no errors. A null or failed response
-        /// leaves the last displayed code in place.
+        /// PromoCode is only updated when the response has no errors. A null response clears it,
+        /// and a failed response leaves the last displayed code in place.
         /// </summary>
         private void SetupPromoCodeDetails()
         {
@@ -348,6 +348,10 @@ namespace SharedForms.Views
             if (PromoCodeResponse != null && !PromoCodeResponse.HasErrors)
             {
                 PromoCode = PromoCodeResponse?.PromoCode;
+            }
+            else if (PromoCodeResponse == null)
+            {
+                PromoCode = null;
             }
         }
 
