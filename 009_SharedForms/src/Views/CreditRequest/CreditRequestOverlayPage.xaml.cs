@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Talvador.Core;
@@ -100,6 +101,8 @@ namespace SharedForms.Views.CreditRequest
         ICommand _hideClickCommand;
         ICommand _continueButtonCommand;
         ICommand _pickerCommand;
+        PropertyChangedEventHandler orderValueChanged;
+        bool hasAppeared;
         
         public CreditRequestOverlayPage()
         {
@@ -113,11 +116,11 @@ namespace SharedForms.Views.CreditRequest
             // OrderValue change enables it.
             ContinueButton.IsEnabled = false;
             
-            // The handler stays attached to the singleton after the popup closes and is never
-            // removed, so each new popup adds another handler that keeps this page alive. The
+            // The handler is attached to the singleton while the popup is shown and removed when
+            // it goes away; on reappearing the button is brought in line with the current value. The
             // string "Select An Order" must match the reset value in OnDisappearing exactly, or
             // Continue stays enabled after a reset.
-            CreditRequestSingletonService.Instance.PropertyChanged += (sender, e) => {
+            orderValueChanged = (sender, e) => {
                 if (e.PropertyName == "OrderValue")
                 {
                     if (CreditRequestSingletonService.Instance.OrderValue != "Select An Order")
@@ -239,6 +242,10 @@ namespace SharedForms.Views.CreditRequest
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            CreditRequestSingletonService.Instance.PropertyChanged += orderValueChanged;
+            if (hasAppeared)
+                orderValueChanged(this, new PropertyChangedEventArgs("OrderValue"));
+            hasAppeared = true;
             // Paired with the false call in OnDisappearing; both run on every show and hide of
             // this popup.
             FormsHelper.MarkRgPopupOpen(true);
@@ -253,6 +260,7 @@ namespace SharedForms.Views.CreditRequest
             base.OnDisappearing();
             CreditRequestSingletonService.Instance.OrderValue = "Select An Order"; 
             CreditRequestSingletonService.Instance.OrderCR = null;
+            CreditRequestSingletonService.Instance.PropertyChanged -= orderValueChanged;
             FormsHelper.MarkRgPopupOpen(false);
         }
     }
