@@ -581,18 +581,19 @@ namespace SharedForms.Views
         {
             base.OnAppearing();
 
-            // A new view model is created and bound each time the page appears, so state is
-            // rebuilt on every return to this page.
-            BindingContext = _viewModel = new DeliveryPassCheckoutViewModel();
+            // The view model is created and bound the first time the page appears and kept on
+            // every return to this page.
+            if (_viewModel == null)
+                BindingContext = _viewModel = new DeliveryPassCheckoutViewModel();
         }
 
         async void PaymentMethod_Tapped(Object sender, EventArgs args)
         {            
             var paymentMethods = _viewModel.PaymentMethod;
 
-            // The choice page is pushed only when no payment method is set; with one set, the tap
-            // does nothing.
-            if (paymentMethods == null)
+            // The choice page is pushed when no payment method is set or when Edit is tapped;
+            // otherwise the tap does nothing.
+            if (paymentMethods == null || sender is Button)
             {
                 var paymentChoicePage = new DeliveryPassPaymentChoicePage(_viewModel);
 
