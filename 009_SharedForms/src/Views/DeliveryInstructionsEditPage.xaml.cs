@@ -57,9 +57,8 @@ namespace SharedForms.Views
             }
             MessageEditor.TextChanged += (sender, e) =>
             {
-                // Save is enabled only when the length differs from the loaded text, so an edit of
-                // the same length (one letter swapped for another) leaves Save disabled.
-                if (MessageEditor.Text.Length == oldLength)
+                // Save is enabled only when the text differs from the loaded text.
+                if (MessageEditor.Text == (AddressService.Instance.CurrentAddress?.Instructions ?? ""))
                     SaveButton.IsEnabled = false;
                 else
                     SaveButton.IsEnabled = true;
@@ -81,6 +80,8 @@ namespace SharedForms.Views
         {
             // Disabled for the duration of the save so a second tap cannot start another request
             // while one is in flight.
+            if (MessageEditor.Text == null || AddressService.Instance.CurrentAddress == null)
+                return;
             SaveButton.IsEnabled = false;
             var spinner = ProgressHelper.ShowGlobalProgressSpinner();
             if (MessageEditor.Text != null)
