@@ -335,6 +335,8 @@ namespace SharedForms.Views
                 return;
             }
 
+            ItemsListView.SelectedItem = null;
+
             Helpers.TrackEvent("Timeslot Reserved", "Timeslot", selectedTimeslot.Summary.Start.DateTime.ToString("HHmm_dd_MM_yyyy"));
 #if DEBUG
             Helpers.TrackState("TSX_" + selectedTimeslot.Summary.DefaultSlotId);
