@@ -29,10 +29,10 @@ namespace SharedForms.Views
 
                 var cssCode = @"<style>body {font-family: 'SanFranciscoText-Regular'; margin: 0;  padding: 16px 8px 60px 8px; }td { font-family: 'SanFranciscoText-Regular'; font-size: 10; padding: 3px; }td:last-child { text-align: center; }th { font-family: 'SanFranciscoText-Semibold'; font-size: 10; text-transform: uppercase; }p { font-family: 'SanFranciscoText-Regular'; font-size: 10; padding: 3px; }h1, .updated-food-saftey-home-header p { font-family: 'SanFranciscoText-Semibold'; font-size: 12; text-transform: uppercase; }h2 { font-family: 'SanFranciscoText-Semibold'; font-size: 10; text-transform: uppercase; }a, h3 { font-family: 'SanFranciscoText-Semibold'; font-size: 11; text-transform: uppercase; color: black; }li img, .master-food-safety-back-to-top, .updated-food-saftey-home-header img { display: none; }</style>";
                 if (applyCSS) html += cssCode;
-                html = Regex.Replace(html, @"(img .*src="")((?!http://)(?!https://).+"")", "$1https://www.grocer.example$2");
+                html = Regex.Replace(html, @"(<img [^>]*src="")((?!http://)(?!https://)[^""]+"")", "$1https://www.grocer.example$2");
                 // remove internal navigation
-                html = Regex.Replace(html, @"<a .*href=""#[^>]+>((?!http://)(?!https://).+)</a>", "$1");
-                html = Regex.Replace(html, @"(a .*href="")((?!http://)(?!https://).+"")", "$1https://www.grocer.example$2");
+                html = Regex.Replace(html, @"<a [^>]*href=""#[^>]*>((?!http://)(?!https://).+?)</a>", "$1");
+                html = Regex.Replace(html, @"(<a [^>]*href="")((?!http://)(?!https://)[^""]+"")", "$1https://www.grocer.example$2");
                 detailWebView.Source = new HtmlWebViewSource() { Html = html };
             }
             else
