@@ -411,6 +411,8 @@ namespace SharedForms.Views
                             else
                             {
                                 UnAttendedDeliveryEnabled = false;
+                                address.UnattendedEnabledZone = false;
+                                LeaveUnattendedSwitch.IsToggled = false;
                             }
                             FormsHelper.HideKeyboard();
 
@@ -486,8 +488,9 @@ namespace SharedForms.Views
             {
                 var phoneNumber = addressVal.PhoneFormatted;
                 // Counts the characters of the formatted text, so any punctuation added by the
-                // formatter counts toward the 10.
-                if (phoneNumber.Length < 10)
+                // formatter counts toward the 10. The number must also pass phone validation.
+                var phoneValid = Validation.ValidatePhone(phoneNumber);
+                if (phoneNumber.Length < 10 || (phoneValid != null && !phoneValid.IsValid))
                 {
                     message += "Incomplete phone number (U.S. Only)\n";
                     showErrorMessage = true;
