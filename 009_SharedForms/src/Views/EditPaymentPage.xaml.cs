@@ -177,8 +177,10 @@ namespace SharedForms.Views
             CardTypeEntry.ItemsSource = new List<string> { "American Express", "Discover", "MasterCard", "Visa" };
             CardTypeEntry.SelectedIndexChanged += (object sender, EventArgs e) =>
             {
-                // SelectedItem is never null here because every reachable value comes from the
-                // fixed four-item list.
+                // SelectedItem is null when the picker is cleared because the detected type
+                // matches none of the four entries, and then nothing is copied.
+                if (CardTypeEntry.SelectedItem == null)
+                    return;
                 PaymentMethod.CardType = CardTypeEntry.SelectedItem.ToString();
                 CardTypeTextHolder.Text = CardTypeEntry.SelectedItem.ToString();
             };
