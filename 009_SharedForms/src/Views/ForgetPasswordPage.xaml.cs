@@ -70,7 +70,7 @@ namespace SharedForms.Views
         {
             var email = EmailEntry.Text.Trim();
             var isValid = false;//Initilize flag 
-            var regex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+            var regex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
             var match = regex.Match(email);
             //Check for valid email
             if (match.Success)
