@@ -463,7 +463,7 @@ namespace SharedForms.Views.Home
                     if (Device.Idiom == TargetIdiom.Phone)
                     {
                         if (rightColumList != null)
-                            leftColumnList?.AddRange(rightColumList);
+                            leftColumnList = leftColumnList?.Concat(rightColumList).ToList();
                         tempLeftSection.AddRange(tempSections);
                         HomeDetailLeftSections = tempLeftSection;
                     }
