@@ -83,9 +83,14 @@ namespace SharedForms.Views.Home
 			
 			if(response != null) {
 				var homeDetail = response?.CompleteConfig?.FirstOrDefault();
+				if(homeDetail == null) {
+					show.HideSpinner();
+					return;
+				}
 				// Page beacon fires on every OnAppearing, since each appearance reloads the
 				// section.
-				HookLogicHelper.instance.PostPageBeacon(response.Data[homeDetail.ModuleId].PageBeacon);
+				if(response.Data != null && response.Data.TryGetValue(homeDetail.ModuleId, out var moduleData))
+					HookLogicHelper.instance.PostPageBeacon(moduleData.PageBeacon);
 				if(homeDetail.AdProducts != null && homeDetail.AdProducts.Any()) {
 					var sponsoredProducts = await ProductService.Instance.GetProductsFromProductIdList(
 						homeDetail.AdProducts.Select(p => p.ProductId).ToList(), "Home Fresh Deals");
