@@ -216,7 +216,7 @@ namespace SharedForms.Views {
             ProductConfig = productConfig;
             // PendingOrders refers to the service's cache list, so reading Count here needs that
             // cache to be non-null. An empty cache leaves the index at 0 and SelectedPendingOrder
-            // null, so AddItemsToOrder would then read OrderDetails from a null order.
+            // null, which AddItemsToOrder treats as no selection.
             PendingOrders = OrderService.Instance.PendingOrderCache;
 
             if (PendingOrders.Count > 0) {
@@ -339,7 +339,7 @@ namespace SharedForms.Views {
 
             // A picker index of -1 means no selection. PendingOrderSelected is invoked without a
             // null check, so a subscriber must be attached before any command runs.
-            if (SelectedPendingOrderIndex == -1) {
+            if (SelectedPendingOrderIndex == -1 || SelectedPendingOrder == null) {
                 AlertHelper.ShowAlert("Please select a pending order to add to.");
                 PendingOrderSelected.Invoke(false);
                 return;
