@@ -71,7 +71,7 @@ namespace SharedForms.Views
             var newProdList = new List<Product>();
 
             // An empty list opens nothing; only the selection is cleared.
-            if (response.Products != null && response.Products.Any())
+            if (response != null && response.Products != null && response.Products.Any())
             {
                 // While the express context is enabled the filter drops every entry, so an empty
                 // id list is requested.
