@@ -166,6 +166,8 @@ namespace SharedForms.Views
             {
                 if (ShowSettings)
                 {
+                    if (notificationItem == null)
+                        return;
                     // The three switches are read by position: 0 is delivery updates, 1 is order
                     // status, 2 is deals, matching the order GetNotificationsPrefs builds them in;
                     // reordering that list changes which preference is saved.
