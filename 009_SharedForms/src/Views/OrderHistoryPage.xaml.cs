@@ -276,20 +276,28 @@ namespace SharedForms.Views
         async void ShopFromOrder(Order order)
         {
             // The spinner is hidden before the null check so the alert is not shown behind it; if
-            // GetOrderDetails throws, the spinner stays up.
+            // GetOrderDetails throws, the catch hides the spinner and shows the alert.
             var spinner = ProgressHelper.ShowGlobalProgressSpinner();
 
-            // refetch order detail
-            var orderDetails = await OrderService.Instance.GetOrderDetails(order.Id, true);
+            try
+            {
+                // refetch order detail
+                var orderDetails = await OrderService.Instance.GetOrderDetails(order.Id, true);
 
-            spinner.HideSpinner();
+                spinner.HideSpinner();
 
-            if (orderDetails == null) {
-                AlertHelper.ShowAlert("Couldn't Find Order Details For Order #" + order.Id);
-                return;
+                if (orderDetails == null) {
+                    AlertHelper.ShowAlert("Couldn't Find Order Details For Order #" + order.Id);
+                    return;
+                }
+
+                FormsHelperMethods.FormsHelper.ShopFromOrder(order, orderDetails);
             }
-
-            FormsHelperMethods.FormsHelper.ShopFromOrder(order, orderDetails);
+            catch (Exception)
+            {
+                spinner.HideSpinner();
+                AlertHelper.ShowAlert("Couldn't Find Order Details For Order #" + order.Id);
+            }
         }
 
 
@@ -302,13 +310,11 @@ namespace SharedForms.Views
 
             if (AccountService.Instance.IsLoggedIn)
             {
+                // The spinner is hidden in the finally block, so every exit path hides it.
+                var spinner = ProgressHelper.ShowGlobalProgressSpinner();
                 try
                 {
-                    // The spinner is hidden only when GetOrderHistory returns; if it throws, the
-                    // catch skips HideSpinner.
-                    var spinner = ProgressHelper.ShowGlobalProgressSpinner();
                     var orderResponse = await OrderService.Instance.GetOrderHistory(true);
-                    spinner?.HideSpinner();
 
                     if (orderResponse != null)
                     {
@@ -339,6 +345,10 @@ namespace SharedForms.Views
                 }
                 catch (Exception)
                 { }
+                finally
+                {
+                    spinner?.HideSpinner();
+                }
             }
 
             LoadingOrders = false;
