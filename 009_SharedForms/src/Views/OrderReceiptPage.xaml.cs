@@ -240,6 +240,8 @@ namespace SharedForms.Views
             HideClickCommand = new Command(async () => await BackAsync());
             CancelOrderCommand = new Command(async () =>
             {
+                if (orderDetail == null)
+                    return;
                 var clicked = await DisplayAlert("You're canceling?", "It's OK--stuff comes up.", "Cancel Order", "Nevermind");
                 
                 if (clicked)
