@@ -5,6 +5,7 @@ using SharedForms.Converters;
 using Xamarin.Forms;
 using Xamarin.Forms.Shapes;
 using Xamarin.Forms.Xaml;
+using Rectangle = Xamarin.Forms.Rectangle;
 
 namespace SharedForms.Views
 {
