@@ -208,8 +208,8 @@ namespace SharedForms.Views
 			// Set analytics
 			AnalyticsService.PageView("PaymentMethods", mode.ToString());
 
-			// Static event: each constructed page adds its own InitializePayments here and nothing
-			// shown removes it, so every live instance reloads when the action is invoked.
+			// Static event: each constructed page adds its own InitializePayments here; it is
+			// removed while the page is hidden and added again when it appears.
 			PaymentRelaod += InitializePayments;
 
 
@@ -387,6 +387,9 @@ namespace SharedForms.Views
 
 			FormsHelper.SetToolbarVisibility(true);
 
+			PaymentRelaod -= InitializePayments;
+			PaymentRelaod += InitializePayments;
+
 			var session = await SessionService.Instance.GetSessionCheckCached();
 			if (session?.Configuration != null && session.Configuration.VenmoEnabled)
 			{
@@ -407,6 +410,8 @@ namespace SharedForms.Views
 			try
 			{
 				base.OnDisappearing();
+
+				PaymentRelaod -= InitializePayments;
 
 				if (Mode == PaymentViewType.FailedPayment)
 				{
@@ -538,15 +543,16 @@ namespace SharedForms.Views
 
 		async Task SetPayment(Payment payment, string isAccountLevel = "Y")
 		{
+			var fdSpinner = ProgressHelper.ShowGlobalProgressSpinner();
 			try
 			{
-				var fdSpinner = ProgressHelper.ShowGlobalProgressSpinner();
 
 				var setPaymentMethod = await PaymentService.Instance.SetPayment(payment, isAccountLevel);
 
-				// The spinner is hidden only when SetPayment returns; if it throws, the catch
-				// below logs without hiding it.
+				// The spinner is hidden when SetPayment returns; if it throws, the catch
+				// below hides it and logs.
 				fdSpinner?.HideSpinner();
+				fdSpinner = null;
 
 				if (Mode == PaymentViewType.FailedPayment)
 				{
@@ -570,6 +576,7 @@ namespace SharedForms.Views
 			}
 			catch (Exception exp)
 			{
+				fdSpinner?.HideSpinner();
 				InsightsHelper.Warn(exp);
 			}
 		}
