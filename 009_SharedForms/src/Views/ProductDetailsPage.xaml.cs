@@ -309,7 +309,7 @@ namespace SharedForms.Views
             // The quantity starts at the product's minimum, or at 1 when there is no cached
             // product.
             ProductConfig.Quantity = Product?.QuantityMinimumOrDefault ?? 1;
-            Title = Product.IsAlcohol ? "EVDERIO WINES & SPIRITS" : "SHOP";
+            Title = Product?.IsAlcohol == true ? "EVDERIO WINES & SPIRITS" : "SHOP";
             InModifyMode = BELLERIA.Data.OrderService.Instance.InModifyMode;
             
             BackButtonClickCommand = new Command(() => BackAsync());
