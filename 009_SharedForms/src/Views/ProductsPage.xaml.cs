@@ -129,13 +129,6 @@ namespace SharedForms.Views
                 await Navigation.PopAsync();
             });
 
-            // The handler subscribes to a singleton event and is never removed. Every page
-            // instance, including ones already popped, reloads when the express context changes.
-            ExpressService.Instance.OnExpressContextUpdated += async (updated) =>
-            {
-                await LoadProductsAsync();
-            };
-
             CartClickCommand = new Command<AnimationButtonParams>(AddToCartClick);
 
             // Called once with no event arguments to set the initial column count. Example: a
@@ -156,9 +149,10 @@ namespace SharedForms.Views
             base.OnAppearing();
             AnalyticsService.PageView(SelectedCategory?.Name, SelectedCategory?.CatId);
 
-            // Subscribed here and removed in OnDisappearing, so the display-change handler is only
-            // attached while the page is visible.
+            // Subscribed here and removed in OnDisappearing, so the display-change and express
+            // handlers are only attached while the page is visible.
             DeviceDisplay.MainDisplayInfoChanged += SetRowCount;
+            ExpressService.Instance.OnExpressContextUpdated += OnExpressUpdated;
 
             //Added to stop blinking on initial load
             var spinnerHandle = ProgressHelper.ShowGlobalProgressSpinner();
@@ -171,7 +165,13 @@ namespace SharedForms.Views
             base.OnDisappearing();
             HookLogicHelper.instance.featuredProductSet?.Clear();
             DeviceDisplay.MainDisplayInfoChanged -= SetRowCount;
+            ExpressService.Instance.OnExpressContextUpdated -= OnExpressUpdated;
             SetupRefineButton(true);
+        }
+
+        async void OnExpressUpdated(bool updated)
+        {
+            await LoadProductsAsync();
         }
 
         async void OnFilterClick(Category category)
@@ -261,6 +261,7 @@ namespace SharedForms.Views
         {
             try
             {
+                AdProducts = null;
                 Categories = SelectedCategory?.GetSubcategoriesToDisplay();
                 // The catalogue source is chosen by the CatId suffix: "for you today" carousels,
                 // past purchases, fresh deals, and otherwise regular browsing with sort and
@@ -318,14 +319,15 @@ namespace SharedForms.Views
 
 
                     // Only the regular browse path sets sort options. The server's first option
-                    // becomes the default and is sent with the product request.
+                    // becomes the default unless a sort was already chosen; the chosen sort and any
+                    // selected filters are sent with the product request.
                     if (SortOptions?.Count > 0)
-                        SelectedSortByOption = SortOptions[0];
+                        SelectedSortByOption = SortOptions.Find(obj => obj.Id == SelectedSortByOption?.Id) ?? SortOptions[0];
 
                     if (SelectedSortByOption != null)
                     {
                         SelectedSortByOption.Selected = true;
-                        var productsResponse = await BrowseService.Instance.GetProductsEX(SelectedCategory.CatId, SelectedSortByOption?.Id, null);
+                        var productsResponse = await BrowseService.Instance.GetProductsEX(SelectedCategory.CatId, SelectedSortByOption?.Id, SelectedFilterOptions.Count > 0 ? SelectedFilterOptions.Select(f => f.Id).ToList() : null);
 
                         HookLogicHelper.instance.PostPageBeacon(productsResponse.PageBeacon);
 
@@ -346,9 +348,8 @@ namespace SharedForms.Views
                     }
                 }
 
-                // When the load produces no products, nothing below runs. Visibility and the
-                // refine button then keep their previous state, so on first load both the list and
-                // the empty message stay hidden.
+                // When the load produces no products, the filtering and analytics below are
+                // skipped, the refine button is hidden and the empty message is shown.
                 if (Products?.Count > 0)
                 {
                     // Keeps only SKUs whose availability code is 0 or 3, then drops items that are
@@ -392,6 +393,12 @@ namespace SharedForms.Views
                         NoProducts.IsVisible = true;
                     }
                 }
+                else
+                {
+                    SetupRefineButton(true);
+                    ProductsList.IsVisible = false;
+                    NoProducts.IsVisible = true;
+                }
             }
             catch (Exception e)
             {
@@ -428,78 +435,87 @@ namespace SharedForms.Views
         public async Task SetupSelectedSortAndFilters()
         {
             var activityIndicator = ProgressHelper.ShowGlobalProgressSpinner();
-            // Products is cleared in place before the sort option is checked. Callers do not await
-            // this method, so the list can be empty while the request is still running.
-            Products.Clear();
-            if (SelectedSortByOption == null)
+            try
             {
-                // Assumes SortOptions is non-empty whenever sort or filter is applied. The refine
-                // button only appears in that case.
-                SelectedSortByOption = SortOptions[0];
-            }
+                // Products is cleared in place before the sort option is checked. Callers do not await
+                // this method, so the list can be empty while the request is still running.
+                Products.Clear();
+                if (SelectedSortByOption == null)
+                {
+                    // Assumes SortOptions is non-empty whenever sort or filter is applied. The refine
+                    // button only appears in that case.
+                    SelectedSortByOption = SortOptions[0];
+                }
 
-            List<string> selectedFilterOptionIds = new List<string>();
-            foreach (var item in SelectedFilterOptions)
-            {
-                selectedFilterOptionIds.Add(item.Id);
-            }
+                List<string> selectedFilterOptionIds = new List<string>();
+                foreach (var item in SelectedFilterOptions)
+                {
+                    selectedFilterOptionIds.Add(item.Id);
+                }
 
-            // The two flags are exclusive: active filters show the filter chips, and no filters
-            // shows the subcategories.
-            if (SelectedFilterOptions.Count > 0)
-            {
-                ShouldDsipalySelectedFilters = true;
-                ShouldDisplaySubcategories = false;
-            }
-            else
-            {
-                ShouldDsipalySelectedFilters = false;
-                ShouldDisplaySubcategories = true;
-            }
-            var response = await BrowseService.Instance.GetProductsEX(SelectedCategory.CatId, SelectedSortByOption.Id, selectedFilterOptionIds);
-            HookLogicHelper.instance.PostPageBeacon(response.PageBeacon);
+                // The two flags are exclusive: active filters show the filter chips, and no filters
+                // shows the subcategories.
+                if (SelectedFilterOptions.Count > 0)
+                {
+                    ShouldDsipalySelectedFilters = true;
+                    ShouldDisplaySubcategories = false;
+                }
+                else
+                {
+                    ShouldDsipalySelectedFilters = false;
+                    ShouldDisplaySubcategories = true;
+                }
+                var response = await BrowseService.Instance.GetProductsEX(SelectedCategory.CatId, SelectedSortByOption.Id, selectedFilterOptionIds);
+                HookLogicHelper.instance.PostPageBeacon(response.PageBeacon);
 
-            var products = new List<Product>();
+                var products = new List<Product>();
 
-            // In express context, products are built from the multi-product API rather than the
-            // local product lookup, and the result is not null-filtered.
-            if (!ExpressService.Instance.ExpressContextEnabled)
-            {
-                // IDs with no known product are dropped, so the list can be shorter than
-                // ProductIds.
-                products = response.ProductIds.Select(ProductService.Instance.GetProductById).Where(p => p != null).ToList();
+                // In express context, products are built from the multi-product API rather than the
+                // local product lookup, and the result is not null-filtered.
+                if (!ExpressService.Instance.ExpressContextEnabled)
+                {
+                    // IDs with no known product are dropped, so the list can be shorter than
+                    // ProductIds.
+                    products = response.ProductIds.Select(ProductService.Instance.GetProductById).Where(p => p != null).ToList();
+                }
+                else
+                {
+                    products = await ProductService.CreateProductFromMultiProductApi(response.ProductIds.ToArray());
+                }
+
+                AdProducts = null;
+                if (response.AdProducts != null && response.AdProducts.Any())
+                {
+                    AdProducts = await ProductService.Instance.GetProductsFromProductIdList(response.AdProducts.Select(p => p.ID).ToList(), "Shop Products");
+                    adInfoLookup = response.AdProducts.ToLookup(s => s.ID).ToDictionary(s => s.Key, s => s.First());
+                }
+
+                // The order here is the reverse of the initial load: unavailable items are moved down
+                // before ads are marked. SortAdProducts only sets flags and never reorders, so the
+                // resulting list order is the same either way.
+                products = SortAvailableToBottom(products);
+                products = SortAdProducts(products);
+
+                Products.Clear();
+                Products = products;
+                FinalProducts = Products;
+                activityIndicator.HideSpinner();
+
+                if (Products?.Count > 0)
+                {
+                    ProductsList.IsVisible = true;
+                    NoProducts.IsVisible = false;
+                }
+                else
+                {
+                    ProductsList.IsVisible = false;
+                    NoProducts.IsVisible = true;
+                }
             }
-            else
+            catch (Exception e)
             {
-                products = await ProductService.CreateProductFromMultiProductApi(response.ProductIds.ToArray());
-            }
-
-            if (response.AdProducts != null && response.AdProducts.Any())
-            {
-                AdProducts = await ProductService.Instance.GetProductsFromProductIdList(response.AdProducts.Select(p => p.ID).ToList(), "Shop Products");
-                adInfoLookup = response.AdProducts.ToLookup(s => s.ID).ToDictionary(s => s.Key, s => s.First());
-            }
-
-            // The order here is the reverse of the initial load: unavailable items are moved down
-            // before ads are marked. SortAdProducts only sets flags and never reorders, so the
-            // resulting list order is the same either way.
-            products = SortAvailableToBottom(products);
-            products = SortAdProducts(products);
-
-            Products.Clear();
-            Products = products;
-            FinalProducts = Products;
-            activityIndicator.HideSpinner();
-
-            if (Products?.Count > 0)
-            {
-                ProductsList.IsVisible = true;
-                NoProducts.IsVisible = false;
-            }
-            else
-            {
-                ProductsList.IsVisible = false;
-                NoProducts.IsVisible = true;
+                InsightsHelper.Warn(e);
+                activityIndicator?.HideSpinner();
             }
         }
 
