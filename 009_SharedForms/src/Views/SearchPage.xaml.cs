@@ -24,6 +24,7 @@ namespace SharedForms.Views
         private ICommand _cartClickCommand;
         bool IsAutocompleteItem = true;
         bool LoadingProducts = false;
+        int _suggestionRequestId;
 
         public List<SearchAutocompleteItem> SearchSuggestions
         {
@@ -113,10 +114,12 @@ namespace SharedForms.Views
         public async void PerformSearchAsync(string searchString)
         {
             searchString = searchString.Trim();
+            var requestId = ++_suggestionRequestId;
 
             var resp =
                 await Task.Run(
                     () => SearchService.Instance.GetSearchAutoCompleteViaAPI(searchString)); //search the text entered
+            if (requestId != _suggestionRequestId) return;
             // A null response keeps the previous suggestions on screen.
             if (resp == null || resp.Suggestions == null) return;
             var items = new List<SearchAutocompleteItem>();
@@ -136,7 +139,10 @@ namespace SharedForms.Views
 
         public async void LoadSearchSuggestionsAsync()
         {
-            SearchSuggestions = await Task.Run(GetSearchSuggestionsAsync);
+            var requestId = ++_suggestionRequestId;
+            var suggestions = await Task.Run(GetSearchSuggestionsAsync);
+            if (requestId != _suggestionRequestId) return;
+            SearchSuggestions = suggestions;
             IsAutocompleteItem = false;
         }
 
@@ -217,9 +223,8 @@ namespace SharedForms.Views
                 {
                     adProductsList = await ProductService.Instance.GetProductsByPidListRetainDuplicates(searchResponse.AdProducts?.Select(item => item?.ID ?? "")?.ToList(), "Search");
 
-                    // ToDictionary throws on duplicate or null ad IDs. The catch below then ends
-                    // the load and leaves the grid as it was.
-                    var adInfoLookup = searchResponse.AdProducts?.ToDictionary(s => s?.ID);
+                    // Ads with no ID are skipped, and for duplicate IDs the first ad entry is used.
+                    var adInfoLookup = searchResponse.AdProducts?.Where(s => s?.ID != null).GroupBy(s => s.ID).ToDictionary(g => g.Key, g => g.First());
 
                     if (adProductsList?.Count > 0)
                     {
@@ -307,7 +312,7 @@ namespace SharedForms.Views
             SearchBar.Focus();
             if (SearchSuggestions == null || SearchSuggestions.Count < 1)
             {
-                tasks.Add(Task.Run(() => LoadSearchSuggestionsAsync()));
+                LoadSearchSuggestionsAsync();
             }
 
             if (Device.Idiom == TargetIdiom.Tablet)
