@@ -193,7 +193,7 @@ namespace SharedForms.Views
             this.CartClickCommand = new Command<AnimationButtonParams>(this.AddToCartClick);
 
             this.ClearAllFiltersCommand = new Command(() => {
-                SetupFilterItems();
+                ClearAllSelectedFilters();
             });
 
             BindingContext = this;
@@ -265,7 +265,13 @@ namespace SharedForms.Views
             // "search_".
             AnalyticsService.PageView("search_" + SearchKey?.Replace(' ', '_'), "search");
             SetupFilterItems();
-            await UpdateSelectedSortAndFilters();
+            try
+            {
+                await UpdateSelectedSortAndFilters();
+            }
+            catch (Exception)
+            {
+            }
 
 
         }
@@ -428,6 +434,8 @@ namespace SharedForms.Views
         {
 
             IProgressSpinnerHandle spinner = ProgressHelper.ShowGlobalProgressSpinner();
+            try
+            {
 
             // The sort id is null when no sort is chosen, so the service applies its own default
             // order; the filter ids are rebuilt from the current selections on every call.
@@ -518,7 +526,6 @@ namespace SharedForms.Views
             // SearchProductsList.Count.
             UpdateSearchResultsState();
             SetupTopNavigationItems(searchResponse);
-            spinner.HideSpinner();
 
             AnalyticsTitle = null;
             // The page view replaces spaces with '_', while this impression location uses '+', so
@@ -526,6 +533,11 @@ namespace SharedForms.Views
             AnalyticsLocation = "search_" + SearchKey?.Replace(' ', '+');
             AnalyticsChannel = "search";
             AnalyticsService.TrackMultipleProductsImpression(tempProductsList, AnalyticsChannel, AnalyticsLocation, AnalyticsTitle);
+            }
+            finally
+            {
+                spinner.HideSpinner();
+            }
 
         }
 
