@@ -24,9 +24,14 @@ namespace SharedForms.Views
             {
                 var spinner = ProgressHelper.ShowGlobalProgressSpinner();
 
-                contactData = await ContactUsService.Instance.ContactInit();
-
-                spinner.HideSpinner();
+                try
+                {
+                    contactData = await ContactUsService.Instance.ContactInit();
+                }
+                finally
+                {
+                    spinner.HideSpinner();
+                }
 
                 // Subjects are ordered by their dictionary key, but the picker shows the mapped
                 // values.
