@@ -248,19 +248,20 @@ private async void OnAddressChanged() {
             Departments = DepartmentsResponse.Departments;
             LoadingDepartments = false;
 
-            // A new collection is assigned rather than cleared, so the list rebinds once and
-            // groups from an earlier load don't remain.
-            Groups = new ObservableCollection<Grouping<string, Department>>();
-
-            // The three reorder entries are matched by Name in OnItemSelected, so these strings
-            // must stay identical to the case labels there.
-            Titles.Clear();
-            Titles.Add(new Department() { Name = "Your Top Items" });
-            Titles.Add(new Department() { Name = "Shop Past Orders"});
-            Titles.Add(new Department() { Name = "Shopping Lists" });
             // Groups is bound to the list view, so it is filled on the main thread; REORDER
             // appears above DEPARTMENTS only for logged-in users.
             MainThreadHelper.InvokeOnMainThreadIfRequired(() => {
+                // A new collection is assigned rather than cleared, so the list rebinds once and
+                // groups from an earlier load don't remain.
+                Groups = new ObservableCollection<Grouping<string, Department>>();
+
+                // The three reorder entries are matched by Name in OnItemSelected, so these strings
+                // must stay identical to the case labels there.
+                Titles.Clear();
+                Titles.Add(new Department() { Name = "Your Top Items" });
+                Titles.Add(new Department() { Name = "Shop Past Orders"});
+                Titles.Add(new Department() { Name = "Shopping Lists" });
+
                 if (AccountService.Instance.IsLoggedIn)
                     Groups.Add(new Grouping<string, Department>("REORDER", Titles));
 
@@ -397,12 +398,12 @@ private async void OnAddressChanged() {
 
             var freshDealsResponse = await ProductService.Instance.GetFreshDeals();
             HookLogicHelper.instance.PostPageBeacon(freshDealsResponse.PageBeacon);
+            List<Product> tempProductsList = null;
             if (freshDealsResponse.Products != null && freshDealsResponse.Products.Any())
             {
-                var tempProductsList = await ProductService.Instance.GetProductsFromProductIdList(freshDealsResponse.Products.Select(p => p.id).ToList(), "Shop Fresh Deals");
+                tempProductsList = await ProductService.Instance.GetProductsFromProductIdList(freshDealsResponse.Products.Select(p => p.id).ToList(), "Shop Fresh Deals");
                 // If the response has no products, ProductsList keeps its previous contents, which
                 // are then re-flagged below.
-                Device.BeginInvokeOnMainThread(() => ProductsList = tempProductsList);
             }
             if (freshDealsResponse.AdProducts != null && freshDealsResponse.AdProducts.Any())
             {
@@ -413,9 +414,14 @@ private async void OnAddressChanged() {
                 adInfoLookup = freshDealsResponse.AdProducts.ToDictionary(s => s.ID);
             }
 
-            // SortAdProducts marks products in place and returns the same list; the property
-            // setter ignores the same instance, so no change notification is raised here.
-            ProductsList = SortAdProducts(ProductsList);
+            // SortAdProducts marks products in place and returns the same list; when no new list
+            // was fetched, the property setter ignores the same instance.
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                var products = tempProductsList ?? ProductsList;
+                if (products != null)
+                    ProductsList = SortAdProducts(products);
+            });
 
             LoadingProducts = false;
         }
@@ -430,14 +436,14 @@ private async void OnAddressChanged() {
                 if (items.AdProducts != null) {
                     // Duplicates are kept for top items, unlike the fresh deals lookup.
                     AdProducts = await ProductService.Instance.GetProductsByPidListRetainDuplicates(items.AdProducts.Select(item => item.ID).ToList(), "Top Items");
-                    adInfoLookup = items.AdProducts.ToDictionary(s => s.ID);
+                    adInfoLookup = items.AdProducts.GroupBy(s => s.ID).ToDictionary(g => g.Key, g => g.First());
                 }
                 tempProdList = SortAdProducts(tempProdList);
-                ProductsList = tempProdList;
+                Device.BeginInvokeOnMainThread(() => ProductsList = tempProdList);
             }
             // Runs on phones too, where ProductsList is only set by tablet loads; on a phone it
             // may still be null.
-            HasItems = ProductsList.Count > 0;
+            Device.BeginInvokeOnMainThread(() => HasItems = ProductsList.Count > 0);
         }
 
         void AddToCartClick(AnimationButtonParams buttonParams)
