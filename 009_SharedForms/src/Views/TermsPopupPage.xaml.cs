@@ -24,9 +24,9 @@ namespace SharedForms.Views
         public TermsPopupPage(string title, string html)
         {
             InitializeComponent();
-            // Height is in physical pixels, e.g. 2400 * 0.8 = 1920 units requested, so on dense
-            // screens this can exceed the visible area.
-            ParentLayout.HeightRequest = Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Height * 0.8f;
+            // Height is in physical pixels, so it is divided by the density to get
+            // device-independent units before taking 80% of it.
+            ParentLayout.HeightRequest = Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Height / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density * 0.8f;
 
             var htmlSource = new HtmlWebViewSource
             {
