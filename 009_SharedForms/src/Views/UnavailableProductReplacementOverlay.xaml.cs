@@ -164,15 +164,24 @@ namespace SharedForms.Views
 
         /// <summary>
         /// The popup is popped before the cart removal starts, so the spinner shows over the page
-        /// underneath. An exception from Remove is not observed by any caller and would skip hiding
-        /// the spinner.
+        /// underneath. An exception from Remove is caught here, and the spinner is hidden in every
+        /// case.
         /// </summary>
         async void DoneTapped()
         {
             await PopupNavigation.Instance.PopAsync(true);
             var spinner = ProgressHelper.ShowGlobalProgressSpinner();
-            await CartService.Instance.Remove(UnavailableItem.CartLineId);
-            spinner?.HideSpinner();
+            try
+            {
+                await CartService.Instance.Remove(UnavailableItem.CartLineId);
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                spinner?.HideSpinner();
+            }
         }
 
         protected override void OnAppearing()
