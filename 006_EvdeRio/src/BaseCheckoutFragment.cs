@@ -729,6 +729,7 @@ namespace EvdeRio
                     
                     string phoneText = string.Format("({0}) {1}-{2}", phone.Substring(0, 3), phone.Substring(3, 3), phone.Substring(6, 4));
                     editMobile.Text = phoneText;
+                    editMobile.SetSelection(editMobile.Text.Length);
 
                     editMobile.AddTextChangedListener(this);
 
