@@ -64,7 +64,7 @@ namespace EvdeRio.CustomRenderer
                 if (!string.IsNullOrEmpty(mpresponse?.CartId))
                 {
                     string cartId = mpresponse.CartId;
-                    double transactionAmount = System.Convert.ToDouble(mpresponse.Amount);
+                    double transactionAmount = System.Convert.ToDouble(mpresponse.Amount, System.Globalization.CultureInfo.InvariantCulture);
                     // Zero or negative totals are sent as 0.01, so "0" or "-5" both become 0.01
                     // USD.
                     if (transactionAmount <= 0)
