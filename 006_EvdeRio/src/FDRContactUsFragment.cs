@@ -144,7 +144,8 @@ namespace EvdeRio
 
                     if (response.HasErrors)
                     {
-                        Toast.MakeText(Activity, response.ErrorString, ToastLength.Short).Show();
+                        if (IsAdded)
+                            Toast.MakeText(Activity, response.ErrorString, ToastLength.Short).Show();
                     }
                     else
                     {
