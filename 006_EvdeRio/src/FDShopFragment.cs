@@ -364,15 +364,15 @@ namespace EvdeRio
         public List<Product> SortAdProducts(List<Product> products)
         {
             List<int> featuredIndices = HookLogicHelper.instance.featuredIndices;
-            List<Product> allProducts = products;
+            List<Product> allProducts = new List<Product>(products);
             for (int i = 0; i < products.Count; i++)
             {
                 // A slot is used only while it falls inside the list. If it is at or beyond Count,
                 // the featured product stays where it is and the slot is kept.
                 if (allProducts[i].IsFeatured && featuredIndices.Count!=0 && featuredIndices.First()<products.Count)
                 {
-                    Product tempHolder = products[i];
-                    products.RemoveAt(i);
+                    Product tempHolder = allProducts[i];
+                    products.Remove(tempHolder);
                     products.Insert(featuredIndices.First(), tempHolder);
                     featuredIndices.RemoveAt(0);
                 }
