@@ -57,12 +57,15 @@ namespace EvdeRio.Tests
 		public void C6_WineIsAddedPastTheHealthWarningAndOrderedOnceTheAgeIsConfirmed()
 		{
 			var account = ReadyShopper(("dai_mlk_whole", 10));
-			var screens = Run(account, "tap Search", "type SearchBar cabernet\\n", "tap \"Cabernet Sauvignon\"", "tap \"Add to cart\"", "tap Continue",
+			var screens = Run(account, "tap Search", "type SearchBar cabernet\\n", "tap \"Cabernet Sauvignon\"", "tap \"Add to cart\"", "back", "tap \"Add to cart\"", "tap Continue",
 				"back", "back", "tap Cart", "tap CHECKOUT", "tap DeliveryTimeLabel", "tap \"Place order\"", "tap Submit", "tap age_switch", "tap Submit");
 
 			// The first add of wine is refused until the health warning is acknowledged; Continue adds it.
 			Assert.Contains("txtContinue TextView \"Continue\"", After(screens, "tap \"Add to cart\""));
 			Assert.Contains("webWarning WebView \"Hi there! When shopping for wines and spirits, we want to make sure you know:", After(screens, "tap \"Add to cart\""));
+			// The back key closes the warning as Close does: the wine is not added, and the next add asks again.
+			Assert.DoesNotContain("webWarning", After(screens, "back"));
+			Assert.Contains("webWarning", screens[screens.IndexOf(After(screens, "back")) + 1]);
 			Assert.Contains("toast \"Item was added to bag\"", After(screens, "tap Continue"));
 			Assert.True(account.HealthWarningAcknowledged);
 			// At checkout the server asks for the age; confirmed, the order goes with the wine.
