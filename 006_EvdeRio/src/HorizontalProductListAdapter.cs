@@ -207,7 +207,7 @@ namespace EvdeRio
                     holder.BasePrice.Visibility = ViewStates.Visible;
                     holder.BasePrice.PaintFlags = PaintFlags.StrikeThruText;
                 }
-                else if (!String.IsNullOrEmpty(product.SkuInfo.SalesUnit))
+                else if (!String.IsNullOrEmpty(product.SkuInfo?.SalesUnit))
                 {
                     //show sales unit
                     holder.ScalePriceDesc.Visibility = ViewStates.Visible;
@@ -245,7 +245,7 @@ namespace EvdeRio
                 {
                     holder.InfoFlag.Visibility = ViewStates.Gone;
                 }
-                else if (product.SkuInfo.LimitedQuantity && !BusinessPlatform.IsFDR)
+                else if (product.SkuInfo != null && product.SkuInfo.LimitedQuantity && !BusinessPlatform.IsFDR)
                 {
                     holder.InfoFlagText.Text = Constants.LIMITED_QUANTITY;
                     holder.InfoFlag.Visibility = ViewStates.Visible;
