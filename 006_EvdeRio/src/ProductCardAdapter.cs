@@ -65,14 +65,14 @@ namespace EvdeRio
 
         /// <summary>
         /// Drops nulls and unavailable items flagged LimitedQuantity, then moves the remaining
-        /// unavailable items to the end while keeping their relative order. A non-null product with
-        /// a null SkuInfo throws here when it is unavailable.
+        /// unavailable items to the end while keeping their relative order. A product with a null
+        /// SkuInfo counts as not flagged.
         /// </summary>
         public void SortAvailableToBottom()
         {
             // Rebuilding into a new list means later RemoveAll and AddRange never touch the list
             // the caller passed in.
-            allProducts = new List<Product>(allProducts.Where(p => p != null && (p.Available || !p.SkuInfo.LimitedQuantity)));
+            allProducts = new List<Product>(allProducts.Where(p => p != null && (p.Available || p.SkuInfo?.LimitedQuantity != true)));
             List<Product> tempAllProducts = allProducts.FindAll(p => p != null && p.Available == false);
             allProducts.RemoveAll(p => p != null && p.Available == false);
             allProducts.AddRange(tempAllProducts);
