@@ -105,6 +105,18 @@ namespace EvdeRio.Tests
 		}
 
 		/// <summary>
+		/// A sponsored product ahead of its slot in a product list (the group sale's, the delivery
+		/// pass's) moves to that slot once: the fifth place, the first of the shared slots.
+		/// </summary>
+		[Fact]
+		public void ProductCards_ASponsoredProductTakesItsSlotOnce()
+		{
+			var products = Enumerable.Range(0, 12).Select(i => new Product { ProdId = "p" + i, IsFeatured = i == 0, SkuInfo = new SkuInfo { Available = 0 } }).ToList();
+			var adapter = new ProductCardAdapter(null, products, null, false, false);
+			Assert.Equal(new[] { "p1", "p2", "p3", "p4", "p0", "p5", "p6", "p7", "p8", "p9", "p10", "p11" }, adapter.allProducts.Select(p => p.ProdId));
+		}
+
+		/// <summary>
 		/// Optional lines show only with an amount; credits are shown as deductions; the donation
 		/// line shows for any non-zero value; a DeliveryPass-only cart hides the estimate marks.
 		/// </summary>
