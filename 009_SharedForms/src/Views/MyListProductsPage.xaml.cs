@@ -185,12 +185,11 @@ namespace SharedForms.Views
         {
             List<int> indices = HookLogicHelper.instance.featuredIndices;
 
-            // This is the same list as products, not a copy.
-            List<Product> sortedProducts = products;
+            // A copy of products in their first order, so each featured item is met once and no
+            // item is skipped when another moves.
+            List<Product> sortedProducts = new List<Product>(products);
 
-            // The loop index keeps counting after a move. A featured item shifted to a later slot
-            // can be visited and moved again, and an item shifted into slot i is skipped.
-            for (int i = 0; i < products.Count; i++)
+            for (int i = 0; i < sortedProducts.Count; i++)
             {
                 if (sortedProducts[i].IsFeatured)
                 {
@@ -198,8 +197,8 @@ namespace SharedForms.Views
                     {
                         if (indices.First() < products.Count)
                         {
-                            var product = products[i];
-                            products.RemoveAt(i);
+                            var product = sortedProducts[i];
+                            products.Remove(product);
                             products.Insert(indices.First(), product);
 
                             indices.RemoveAt(0);
