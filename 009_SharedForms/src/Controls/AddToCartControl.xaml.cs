@@ -201,9 +201,8 @@ namespace SharedForms.Controls
             if (cachedImage != null && cachedImage.BindingContext is LineItem && NewProductConfig != null)
             {
                 var item = cachedImage.BindingContext as LineItem;
-                // Equality only: a quantity already above the maximum, or one the increment steps
-                // past, is not caught here and keeps growing.
-                if (NewProductConfig.Quantity == NewProductConfig.CachedProduct.QuantityMaximumOrDefault)
+                // An add that would take the quantity past the maximum is blocked.
+                if (NewProductConfig.Quantity + NewProductConfig.CachedProduct.QuantityIncrementOrDefault > NewProductConfig.CachedProduct.QuantityMaximumOrDefault)
                 {
                     Talvador.Core.AlertHelper.ShowAlert("Sorry, you can't stock up on this! The max limit is " + NewProductConfig.CachedProduct.QuantityMaximumOrDefault.ToString() + " per order.");
                 }
