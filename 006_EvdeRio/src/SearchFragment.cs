@@ -243,9 +243,8 @@ namespace EvdeRio
 
                 List<Product> srchProducts = new List<Product>();
                 srchProducts = await ProductService.Instance.GetProductsByPidListRetainDuplicates (searchResponse.AdProducts.Select(item => item.ID).ToList(),"Search", null);
-                // ToDictionary throws on a repeated ad id, which aborts the load through the catch
-                // below.
-                Dictionary<string, AdProductInfo> SearchResponseDictionary = searchResponse.AdProducts.ToDictionary(s => s.ID);
+                // A repeated ad id keeps its first entry.
+                Dictionary<string, AdProductInfo> SearchResponseDictionary = searchResponse.AdProducts.GroupBy(s => s.ID).ToDictionary(g => g.Key, g => g.First());
 
                 if (SearchResponseDictionary.Count > 0)
                 {
