@@ -588,11 +588,15 @@ namespace SharedForms.Views
         {
             PromoCodeResponse = CartService.Instance.CurrentPromoCodeResponse;
 
-            // PromoCode is only overwritten on success. When the response is null or has errors,
-            // the last good code stays and stays visible.
+            // PromoCode is only overwritten on success. A null response clears it; when the
+            // response has errors, the last good code stays and stays visible.
             if (PromoCodeResponse != null && !PromoCodeResponse.HasErrors)
             {
                 PromoCode = PromoCodeResponse?.PromoCode;
+            }
+            else if (PromoCodeResponse == null)
+            {
+                PromoCode = null;
             }
 
             IsPromoCodeVisible = !PromoCode.IsNullOrEmpty();
