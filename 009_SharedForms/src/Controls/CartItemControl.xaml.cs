@@ -85,7 +85,8 @@ namespace SharedForms.Controls
                 if (!String.IsNullOrEmpty(couponId))
                 {
                     var spinner = ProgressHelper.ShowGlobalProgressSpinner();
-
+                    try
+                    {
                     // The coupon list is refetched and the product detail cache cleared even when
                     // clipping fails, so stale coupon state is dropped either way.
                     var saveCouponCompleted = await CartService.Instance.ClipCoupon(couponId);
@@ -103,10 +104,16 @@ namespace SharedForms.Controls
                         // collapsed only if they were expanded before the save.
                         ExpandCouponDetailsClicked(sender, e);
                     }
-
-                    // Not reached if one of the awaited calls throws, which would leave the
-                    // spinner showing.
-                    spinner?.HideSpinner();
+                    }
+                    catch (Exception ex)
+                    {
+                        InsightsHelper.Warn(ex);
+                    }
+                    finally
+                    {
+                        // Also reached if one of the awaited calls throws.
+                        spinner?.HideSpinner();
+                    }
                 }
             }
         }
