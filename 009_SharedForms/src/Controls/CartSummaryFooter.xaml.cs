@@ -117,10 +117,16 @@ namespace SharedForms.Controls
             var spinner = ProgressHelper.ShowGlobalProgressSpinner();
 
             // A donation of zero removes it from the cart, and the response is not checked.
-            var response = await CartService.Instance.SetDonation(0);
-
-            // The spinner may be null, and it is hidden only after the donation call finishes.
-            spinner?.HideSpinner();
+            try
+            {
+                var response = await CartService.Instance.SetDonation(0);
+            }
+            finally
+            {
+                // The spinner may be null, and it is hidden once the donation call finishes or
+                // throws.
+                spinner?.HideSpinner();
+            }
         }
     }
 }
