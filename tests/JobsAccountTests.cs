@@ -164,6 +164,13 @@ namespace EvdeRio.Tests
 			Assert.Contains("Label \"Thanks!\"", screens.Last());
 			Assert.Empty(User(email).Addresses);
 			Assert.Contains(new KeyValuePair<string, string>(email, "02108"), _host.State.EmailCaptures);
+			// An e-mail under a longer top-level domain is taken as well.
+			var info = NewEmail().Replace(".com", ".info");
+			var notified = AppHostFixture.Run(_host.NewDevice(), Commands(SignUp(info), "tap Delivery Addresses", "tap ADD NEW",
+				"type FirstNameEntry Ann", "type LastNameEntry Lee", "type StreetAddressEntry 1 Beacon St", "type ZipCodeEntry 02108", "type PhoneEntry 2125551234", "tap SaveButton",
+				"type EmailEntry " + info, "tap NOTIFY ME"));
+			Assert.Contains("Label \"Thanks!\"", notified.Last());
+			Assert.Contains(new KeyValuePair<string, string>(info, "02108"), _host.State.EmailCaptures);
 
 			// The locator, signed out: a served address becomes the session's; one outside the area asks for an e-mail.
 			var visitor = NewEmail();
