@@ -308,6 +308,10 @@ namespace EvdeRio.Tests
 			Assert.False(buyer.Account.Pass.AutoRenew);
 			Assert.Equal("MKT0074001", buyer.Account.Pass.PlanId);
 			Assert.Single(buyer.Account.PassOrders);
+			// Opening the settings sets no auto-renew: only the shopper's tap does (the started app's tracker).
+			var renewals = ((EvdeRioApplication)Android.App.Application.Context).DefaultGATracker.Hits
+				.Where(h => h.TryGetValue("&ec", out var c) && c == "DeliveryPass Settings").Select(h => h["&ea"]);
+			Assert.Equal(new[] { "Disable Auto-Renewal" }, renewals.Where(a => a.EndsWith("Auto-Renewal")));
 
 			// A new shopper starts the free trial and turns auto-renew off.
 			using var trial = await Shopper.Register(_host.BaseUrl);
