@@ -57,6 +57,12 @@ namespace EvdeRio.Tests
 			Assert.Contains("Label \"CHECK YOUR EMAIL\"", After(screens, "tap SubmitButton"));
 			Assert.Contains("MePage (forms)", screens.Last());
 			Assert.Contains(_host.State.Sessions.Values, s => s.User == User(email));
+
+			// An address whose top-level domain has more than three letters is a valid one.
+			var longDomain = "a" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.online";
+			_host.State.AddAccount(longDomain, "secret1", "Ann", "Lee");
+			var reset = AppHostFixture.Run(_host.NewDevice(), "tap Me", "tap ForgetPasswordButton", "type EmailEntry#2 " + longDomain, "tap SubmitButton");
+			Assert.Contains("Label \"CHECK YOUR EMAIL\"", reset.Last());
 		}
 
 		[Fact]
