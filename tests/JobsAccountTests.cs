@@ -272,7 +272,7 @@ namespace EvdeRio.Tests
 			try
 			{
 				screens = AppHostFixture.Run(_host.NewDevice(), Commands(SignUp(own), "tap Payment Methods", "tap CANCEL", "tap Add New", "tap SCAN YOUR CARD", "type AccountHolderNameEntry1 Ann Lee",
-					"type CardNumberEntry 4111111111111111", "type CVVEntry 123", "type StreetAddressEntry 1 Main St", "type CityEntry New York", "type ZipCodeEntry 10001", "tap SAVE"));
+					"type CardNumberEntry 4111111", "type CardNumberEntry 30569309025904", "type CardNumberEntry 4111111111111111", "type CVVEntry 123", "type StreetAddressEntry 1 Main St", "type CityEntry New York", "type ZipCodeEntry 10001", "tap SAVE"));
 			}
 			finally
 			{
@@ -280,6 +280,9 @@ namespace EvdeRio.Tests
 				_host.State.ClockOffset = clock;
 			}
 			Assert.Contains("EditPaymentPage (forms)", After(screens, "tap SCAN YOUR CARD"));
+			// A number of none of the four card types, typed over a Visa's, is no error: the type picker is only cleared.
+			Assert.DoesNotContain("! ", After(screens, "type CardNumberEntry 30569309025904"));
+			Assert.DoesNotContain("error ", After(screens, "type CardNumberEntry 30569309025904"));
 			Assert.Equal("Ann Lee", User(own).Payments.Single().AccountHolder);
 			Assert.Contains("Label \"Visa Ending: 1111 Exp. " + DateTime.Now.Month + "/" + DateTime.Now.ToString("yy") + "\"", screens.Last());
 		}
