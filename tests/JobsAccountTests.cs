@@ -205,6 +205,12 @@ namespace EvdeRio.Tests
 			var added = AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(buyer), false, JobsCartTests.PastCallout(() => checkout, "tap Cart", "tap CHECKOUT", "tap AddressDeliveryLabel", "tap ADD NEW",
 				"type FirstNameEntry Ann", "type LastNameEntry Lee", "type StreetAddressEntry 23 Main St", "type ZipCodeEntry 10001", "type PhoneEntry 2125551234", "tap SaveButton"), s => checkout = s);
 			Assert.Contains("Label \"23 MAIN ST (212) 555-1234\"", added.Last());
+			// A phone number short of ten digits is refused, and no address is saved.
+			var partial = JobsCartTests.Shopper(("dai_mlk_whole", 3));
+			var refused = AndroidHost.Program.Run(new JobsCartTests(_host).DeviceOf(partial), false, JobsCartTests.PastCallout(() => checkout, "tap Cart", "tap CHECKOUT", "tap AddressDeliveryLabel", "tap ADD NEW",
+				"type FirstNameEntry Ann", "type LastNameEntry Lee", "type StreetAddressEntry 23 Main St", "type ZipCodeEntry 10001", "type PhoneEntry 21255512", "tap SaveButton"), s => checkout = s);
+			Assert.Contains("Incomplete phone number (U.S. Only)", refused.Last());
+			Assert.Single(partial.Addresses);
 		}
 
 		[Fact]
