@@ -14,14 +14,14 @@ namespace BELLERIA.Data
         }
 
         /// <summary>
-        /// Uses the raw endpoint without base.GetFullEndpoint, unlike the timeslot request;
+        /// Fills {username} through base.GetFullEndpoint, like the timeslot request;
         /// Tip is formatted with the invariant culture.
         /// </summary>
         protected override string GetFullEndpoint(string endpointUri)
         {
             ValidatePropertyFilled(Tip, nameof(Tip));
 
-            return endpointUri.Replace("{tip}", Tip.ToString(CultureInfo.InvariantCulture));
+            return base.GetFullEndpoint(endpointUri).Replace("{tip}", Tip.ToString(CultureInfo.InvariantCulture));
         }
     }
 }
