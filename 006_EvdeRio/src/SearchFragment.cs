@@ -242,9 +242,9 @@ namespace EvdeRio
                 var selectedOption = SortOptions?.Find(obj => obj.Selected);
 
                 List<Product> srchProducts = new List<Product>();
-                srchProducts = await ProductService.Instance.GetProductsByPidListRetainDuplicates (searchResponse.AdProducts.Select(item => item.ID).ToList(),"Search", null);
+                srchProducts = await ProductService.Instance.GetProductsByPidListRetainDuplicates ((searchResponse.AdProducts ?? Enumerable.Empty<AdProductInfo>()).Select(item => item.ID).ToList(),"Search", null);
                 // A repeated ad id keeps its first entry.
-                Dictionary<string, AdProductInfo> SearchResponseDictionary = searchResponse.AdProducts.GroupBy(s => s.ID).ToDictionary(g => g.Key, g => g.First());
+                Dictionary<string, AdProductInfo> SearchResponseDictionary = (searchResponse.AdProducts ?? Enumerable.Empty<AdProductInfo>()).GroupBy(s => s.ID).ToDictionary(g => g.Key, g => g.First());
 
                 if (SearchResponseDictionary.Count > 0)
                 {
