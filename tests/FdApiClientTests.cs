@@ -135,6 +135,32 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
+		public async Task CartPathsCarryTheShopperAndAmountsWithADotOnACommaDecimalPhone()
+		{
+			using var server = new LoopbackServer(r => ("{\"status\":\"OK\"}", null));
+			var client = ClientFor(server);
+			var culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				await client.GetResponse<CartRemoveSingleItemResponse>(new CartRemoveSingleItemRequest("line7"));
+				await client.GetResponse<FdResponse>(new CartSetTipRequest(2.5m));
+				await client.GetResponse<FdResponse>(new CartSetDonationRequest(15.25m));
+			}
+			finally
+			{
+				System.Globalization.CultureInfo.CurrentCulture = culture;
+			}
+
+			Assert.Equal(new[]
+			{
+				"/mobileapi/v/1/shopper@test.example/cart/remove/line7",
+				"/mobileapi/v/1/shopper@test.example/cart/tip/set/2.5",
+				"/mobileapi/v/1/shopper@test.example/cart/donation/set/15.25",
+			}, server.Requests.Select(r => r.Path));
+		}
+
+		[Fact]
 		public async Task TheSessionCookieIsKeptThroughTheKeychain()
 		{
 			using var server = new LoopbackServer(r =>
