@@ -117,6 +117,43 @@ namespace EvdeRio.Tests
 		}
 
 		/// <summary>
+		/// The shop list's refine by tags (ProductCardAdapter): a product carrying two of the picked
+		/// tags shows once, and the list keeps its order.
+		/// </summary>
+		[Fact]
+		public async Task ShopRefine_APickedTagsProductShowsOnceInItsPlace()
+		{
+			var products = new[] { new Product { ProdId = "a", Tags = "Organic,Local" }, new Product { ProdId = "b", Tags = "Local" }, new Product { ProdId = "c", Tags = "Organic" } };
+			var tags = new[] { "Organic", "Local" }.Select(t => new Refine.FilterOption { Type = Refine.SortType.TAG, Name = t }).ToList();
+
+			var shown = await ProductRefineSorting.SortAscending(tags, null, products.ToList());
+
+			Assert.Equal(new[] { "a", "b", "c" }, shown.Select(p => p.ProdId));
+		}
+
+		/// <summary>
+		/// The checkout's tip choices (BaseCheckoutFragment) on a phone whose decimal separator is a
+		/// comma: the half-dollar steps of the default range stay half-dollar steps.
+		/// </summary>
+		[Fact]
+		public void TipOptions_KeepHalfDollarStepsOnACommaDecimalPhone()
+		{
+			var culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				var options = new SessionConfiguration().TipOptions(12);
+
+				Assert.Equal(new[] { 0, 0.5, 1, 1.5 }, options.Take(4));
+				Assert.Equal(new[] { 10.0, 11, 12 }, options.Skip(options.Count - 3));
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
+		}
+
+		/// <summary>
 		/// Optional lines show only with an amount; credits are shown as deductions; the donation
 		/// line shows for any non-zero value; a DeliveryPass-only cart hides the estimate marks.
 		/// </summary>
