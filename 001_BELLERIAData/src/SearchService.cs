@@ -121,7 +121,7 @@ namespace BELLERIA.Data
 			// featuredIndices.Count available ads. If that count is 0, the limit never reaches 0
 			// and all available ads are added.
 			int limit = HookLogicHelper.instance.featuredIndices.Count;
-			var dict = (search.AdProducts ?? Enumerable.Empty<AdProductInfo> ()).ToDictionary (s => s.ID);
+			var dict = (search.AdProducts ?? Enumerable.Empty<AdProductInfo> ()).GroupBy (s => s.ID).ToDictionary (g => g.Key, g => g.First ());
 			foreach (var prod in prodsAd) {
 				if(prod.Available){
 				AdProductInfo adInfo;
