@@ -204,7 +204,8 @@ namespace Android.Webkit {
 
 		public virtual void LoadData (string data, string mimeType, string encoding)
 		{
-			Data = data;
+			// As Android's: "base64" content is decoded, any other is taken as it is.
+			Data = encoding == "base64" ? System.Text.Encoding.UTF8.GetString (System.Convert.FromBase64String (data)) : data;
 			Load ("data:" + (mimeType ?? "text/html") + "," );
 		}
 
