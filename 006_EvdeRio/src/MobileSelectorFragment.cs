@@ -355,6 +355,7 @@ namespace EvdeRio
                             PhoneNumber.Substring(6, 4));
 
                     editMobile.Text = FormattedNumber;
+                    editMobile.SetSelection(editMobile.Text.Length);
                     editMobile.AddTextChangedListener(this);
                 }
             }
