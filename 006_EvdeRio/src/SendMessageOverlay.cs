@@ -404,6 +404,7 @@ namespace EvdeRio
                     phoneEditText.RemoveTextChangedListener(this);
                     var formattedPhoneNumber = string.Format("({0}) {1}-{2}", newString.Substring(0, 3), newString.Substring(3, 3), newString.Substring(6, 4));
                     phoneEditText.Text = formattedPhoneNumber;
+                    phoneEditText.SetSelection(phoneEditText.Text.Length);
                     phoneEditText.AddTextChangedListener(this);
                 }
             }
