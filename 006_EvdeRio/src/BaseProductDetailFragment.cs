@@ -794,7 +794,7 @@ namespace EvdeRio
                 if (productDetail.Description != null && productDetail.Description != "") 
                 {
                     // Splits a description with an embedded popup link into its link text, address
-                    // and the text before the link. Null means no link was found or parsing
+                    // and the description without the link. Null means no link was found or parsing
                     // failed.
                     popupLink = RetrieveJavascriptPopLink(productDetail.Description);
                     additionalInfo1.Visibility = ViewStates.Visible;
@@ -1871,7 +1871,7 @@ namespace EvdeRio
                 {
                     { "LinkString", linkString },
                     { "LinkAddress", "https://www.evderio.com" + linkAddress },
-                    { "DescWithoutLink", descriptionParts[0] }
+                    { "DescWithoutLink", remainingDescription }
                 };
                 return popupLink;
             }
