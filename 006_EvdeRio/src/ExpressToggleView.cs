@@ -250,15 +250,19 @@ namespace EvdeRio
                 // Parse uses the current culture and throws on a malformed end string.
                 DateTime nextDeliveryDate = DateTime.Parse(end);
 
-                // Any date other than today is labelled Tomorrow, even if it is further away. For
+                // Today and tomorrow are named; a later date shows its weekday and date. For
                 // example, an end of 3:30 PM today gives "By Today 3:30 PM".
                 if (nextDeliveryDate.Date == DateTime.Now.Date)
                 {
                     NextAvailableTimeslotText = "By Today " + nextDeliveryDate.ToString("h:mm tt");
                 }
-                else
+                else if (nextDeliveryDate.Date == DateTime.Now.Date.AddDays(1))
                 {
                     NextAvailableTimeslotText = "By Tomorrow " + nextDeliveryDate.ToString("h:mm tt");
+                }
+                else
+                {
+                    NextAvailableTimeslotText = "By " + nextDeliveryDate.ToString("ddd M/d h:mm tt");
                 }
 
                 allTimeslotSoldOut = false;
