@@ -410,8 +410,8 @@ private async void OnAddressChanged() {
                 // AdProducts and adInfoLookup are only replaced when ads are returned, so an empty
                 // ad list leaves the previous ones in place.
                 AdProducts = await ProductService.Instance.GetProductsFromProductIdList(freshDealsResponse.AdProducts.Select(p => p.ID).ToList(), "Shop Fresh Deals");
-                // ToDictionary throws if two ad entries share an ID.
-                adInfoLookup = freshDealsResponse.AdProducts.ToDictionary(s => s.ID);
+                // A repeated ad id keeps its first entry.
+                adInfoLookup = freshDealsResponse.AdProducts.GroupBy(s => s.ID).ToDictionary(g => g.Key, g => g.First());
             }
 
             // SortAdProducts marks products in place and returns the same list; when no new list
