@@ -463,9 +463,8 @@ namespace SharedForms.Views
                                                                         .Select(item => item.ID).ToList(), "Search", null);
 
 
-                // ToDictionary throws if two ad entries share an ID, so the ad list must not
-                // repeat a product.
-                Dictionary<string, AdProductInfo> adInfoLookup = searchResponse.AdProducts.ToDictionary(s => s.ID);
+                // A repeated ad id keeps its first entry.
+                Dictionary<string, AdProductInfo> adInfoLookup = searchResponse.AdProducts.GroupBy(s => s.ID).ToDictionary(g => g.Key, g => g.First());
                 if (adProductsList?.Count > 0)
                 {
                     foreach (Product sponsoredProduct in adProductsList)
