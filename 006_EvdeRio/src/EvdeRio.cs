@@ -566,7 +566,7 @@ namespace EvdeRio
             webview_fresh.Settings.SetSupportZoom(true);
             webview_fresh.SetInitialScale(180);
             var HelpTopicText = await HelpTopicsService.Instance.GetAlcoholRestrictionInfo();
-            webview_fresh.LoadData(HelpTopicText.Detail, "text/html", "utf-8");
+            webview_fresh.LoadData(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(HelpTopicText.Detail)), "text/html; charset=utf-8", "base64");
             text_cross.Click += closePopupClicked;
            
             builder.SetView(inputWebview);
