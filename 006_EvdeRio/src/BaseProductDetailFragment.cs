@@ -837,7 +837,7 @@ namespace EvdeRio
                 else if (productDetail != null && productDetail.Nutrition != null && productDetail.Nutrition != "")
                 {
                     additionalInfo2.Visibility = ViewStates.Visible;
-                    product_nutrition_text.LoadData(productDetail.Nutrition, "text/html", "UTF-8");
+                    product_nutrition_text.LoadData(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(productDetail.Nutrition)), "text/html; charset=utf-8", "base64");
                     product_nutrition_text.Settings.CacheMode = CacheModes.NoCache;
                     product_nutrition_text.Settings.DefaultFontSize = 12;
                     product_nutrition_text.SetBackgroundColor(Android.Graphics.Color.Transparent);
