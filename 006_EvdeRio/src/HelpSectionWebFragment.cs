@@ -102,13 +102,12 @@ namespace EvdeRio
                 "a, h3 { font-family: 'Roboto-Bold'; font-size: 11; text-transform: uppercase; color: black; }" +
                 "li img, .master-food-safety-back-to-top, .updated-food-saftey-home-header img { display: none; }" +
                 "</style>";
-            // Prefixes the site host to each img src. The pattern is greedy, so on a line with
-            // several images only the last src is changed.
-            html = Regex.Replace(html, @"(img .*src=\"")(.+\"")", @"$1https://www.grocer.example$2");
+            // Prefixes the site host to each img src, also where a line holds several images.
+            html = Regex.Replace(html, @"(<img [^>]*src=\"")([^\""]+\"")", @"$1https://www.grocer.example$2");
             // In-page anchor links are replaced with their text, before the href rewrite below
             // runs.
-            html = Regex.Replace(html, @"<a .*href=""#[^>]+>(.+)</a>", @"$1");
-            html = Regex.Replace(html, @"(a .*href=\"")(.+\"")", @"$1https://www.grocer.example$2");
+            html = Regex.Replace(html, @"<a [^>]*href=""#[^>]+>(.+?)</a>", @"$1");
+            html = Regex.Replace(html, @"(<a [^>]*href=\"")([^\""]+\"")", @"$1https://www.grocer.example$2");
             // The asset base URL lets the relative Fonts/ paths load from the app's assets.
             webView.LoadDataWithBaseURL("file:///android_asset/", html, "text/html; charset=UTF-8", null, null);
             return rootView;
