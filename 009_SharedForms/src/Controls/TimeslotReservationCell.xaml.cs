@@ -219,13 +219,20 @@ namespace SharedForms.Controls
 
         /// <summary>
         /// Because this is async void, an exception from GetOrderDetails is not returned to the
-        /// caller. The spinner is also not hidden on that path, since no try/finally surrounds the
-        /// await.
+        /// caller. It is caught and taken as no details, so the spinner is hidden and the alert
+        /// shown.
         /// </summary>
         private async void ShopFromOrder(Order order)
         {
             IProgressSpinnerHandle spinner = ProgressHelper.ShowGlobalProgressSpinner();
-            OrderDetail orderDetails = await OrderService.Instance.GetOrderDetails(order.Id, false);
+            OrderDetail orderDetails = null;
+            try
+            {
+                orderDetails = await OrderService.Instance.GetOrderDetails(order.Id, false);
+            }
+            catch (Exception)
+            {
+            }
             // The spinner is hidden before the null check, so it is dismissed both on success and
             // before the alert.
             spinner.HideSpinner();
