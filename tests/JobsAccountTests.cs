@@ -43,7 +43,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void A1_SignUpLogOutRefusedPasswordForgotPasswordAndLogIn()
+		public void SignUpLogOutRefusedPasswordForgotPasswordAndLogIn()
 		{
 			var email = NewEmail();
 			var screens = AppHostFixture.Run(_host.NewDevice(), Commands(SignUp(email),
@@ -66,7 +66,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void A2_GoogleSignInFailsToConnectAndFacebookIsCancelled()
+		public void GoogleSignInFailsToConnectAndFacebookIsCancelled()
 		{
 			var screens = AppHostFixture.Run(_host.NewDevice(), "tap Me", "tap LoginWithGooglePlusImage", "alert OK", "tap LoginWithFacebookImage");
 
@@ -78,7 +78,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void A3_TermsAskedAfterLoginTermsOfUseAtSignUpAndTheSmsTerms()
+		public void TermsAskedAfterLoginTermsOfUseAtSignUpAndTheSmsTerms()
 		{
 			// A customer whose acceptance of the terms the server has no record of.
 			var user = JobsCartTests.Shopper();
@@ -101,7 +101,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void A4_ChangePasswordThenEmail()
+		public void ChangePasswordThenEmail()
 		{
 			var email = NewEmail();
 			var newEmail = "new-" + email;
@@ -126,7 +126,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void A5_MobileNumberSmsAlertsAndTheirTerms()
+		public void MobileNumberSmsAlertsAndTheirTerms()
 		{
 			var email = NewEmail();
 			var screens = AppHostFixture.Run(_host.NewDevice(), Commands(SignUp(email), "tap Notification & SMS Alerts",
@@ -143,7 +143,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void A6_AddressBookAnAreaNotServedTheLocatorAndADeliveryAreaChange()
+		public void AddressBookAnAreaNotServedTheLocatorAndADeliveryAreaChange()
 		{
 			var email = NewEmail();
 			var apartments = new List<string>();
@@ -214,7 +214,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async System.Threading.Tasks.Task A7_ACardAndABankAccountThroughTheHostedFormAPaymentChosenAndTheWallets()
+		public async System.Threading.Tasks.Task ACardAndABankAccountThroughTheHostedFormAPaymentChosenAndTheWallets()
 		{
 			var email = NewEmail();
 			var cards = new List<int>();

@@ -27,7 +27,7 @@ namespace EvdeRio.Tests
 		static string Shown(string productId) => "Label \"" + Catalog.Product(productId).Name + "\"";
 
 		[Fact]
-		public void B1_TheHomeFeedShowsItsSectionsAndViewAllOpensASectionsProducts()
+		public void TheHomeFeedShowsItsSectionsAndViewAllOpensASectionsProducts()
 		{
 			var screens = AppHostFixture.Run(_host.NewDevice(), "tap \"View All\"");
 
@@ -49,7 +49,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void B2_TheShopTabOpensDepartmentsCategoriesTheirProductsAndFreshDeals()
+		public void TheShopTabOpensDepartmentsCategoriesTheirProductsAndFreshDeals()
 		{
 			var fruit = Catalog.Departments.Single(d => d.Id == "fru");
 			var berries = fruit.Categories.Single(c => c.Id == "fru_ber");
@@ -74,7 +74,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void B3_ProductDetailsPriceTheChosenUnitAndOptionAndClipTheCoupon()
+		public void ProductDetailsPriceTheChosenUnitAndOptionAndClipTheCoupon()
 		{
 			var chicken = Catalog.Product("mea_chk_brst");
 			var milk = Catalog.Product("dai_mlk_whole");
@@ -116,7 +116,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void B4_SearchSuggestsFindsSortsFiltersAndSaysWhenNothingMatches()
+		public void SearchSuggestsFindsSortsFiltersAndSaysWhenNothingMatches()
 		{
 			var screens = AppHostFixture.Run(_host.NewDevice(), "tap Search", "type SearchBar app", "type SearchBar milk\\n",
 				"menu Refine", "tap \"SORT BY\"", "tap \"Price: Low to High\"", "tap Apply",
@@ -142,7 +142,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task B5_TheCatalogDatabaseIsDownloadedInstalledAndSearchedLocally()
+		public async Task TheCatalogDatabaseIsDownloadedInstalledAndSearchedLocally()
 		{
 			var device = _host.NewDevice();
 			AppHostFixture.Run(device);

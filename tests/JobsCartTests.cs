@@ -23,7 +23,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async System.Threading.Tasks.Task C1_AddsFromTheHomeListAndAProductPageAndToAPendingOrder()
+		public async System.Threading.Tasks.Task AddsFromTheHomeListAndAProductPageAndToAPendingOrder()
 		{
 			var account = Shopper(("dai_mlk_whole", 1));
 			account.Cart.AddressId = account.Addresses[0].Id;
@@ -58,7 +58,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void C5_ExpressToggleShowsItsCutoffInfoAndExpressSlotsAndOrdersTheExpressItems()
+		public void ExpressToggleShowsItsCutoffInfoAndExpressSlotsAndOrdersTheExpressItems()
 		{
 			// Milk comes express, the free-range eggs don't: the order takes the milk, the eggs stay in the cart.
 			var account = Shopper(("dai_mlk_whole", 8), ("dai_egg_free", 1));
@@ -114,7 +114,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void C2_TheCartChangesAQuantityClipsACouponTakesADonationReplacesAnItemAndEmpties()
+		public void TheCartChangesAQuantityClipsACouponTakesADonationReplacesAnItemAndEmpties()
 		{
 			var account = Shopper(("dai_mlk_whole", 3), ("dai_egg_free", 1));
 			account.Cart.AddressId = account.Addresses[0].Id;
@@ -168,7 +168,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void C2_TheCartShowsTheServersTotalsRemovesALineAndTakesAPromoCode()
+		public void TheCartShowsTheServersTotalsRemovesALineAndTakesAPromoCode()
 		{
 			// With a clipped coupon, a taxed bottle of wine and a store credit.
 			var account = Shopper(("dai_mlk_whole", 3), ("dai_egg_lrg", 2), ("bak_brd_sour", 2), ("bev_win_red", 1));
@@ -209,7 +209,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void C3_CheckoutPicksAddressTimePaymentTipAndPlacesTheOrder()
+		public void CheckoutPicksAddressTimePaymentTipAndPlacesTheOrder()
 		{
 			var account = Shopper(("dai_mlk_whole", 3), ("dai_egg_lrg", 2), ("bak_brd_sour", 2));
 			string screen = null, slot = null;

@@ -54,7 +54,7 @@ namespace EvdeRio.Tests
 		internal static string After(IList<string> screens, string command) => screens.First(s => s.StartsWith("> " + command + "\n"));
 
 		[Fact]
-		public void C6_WineIsAddedPastTheHealthWarningAndOrderedOnceTheAgeIsConfirmed()
+		public void WineIsAddedPastTheHealthWarningAndOrderedOnceTheAgeIsConfirmed()
 		{
 			var account = ReadyShopper(("dai_mlk_whole", 10));
 			var screens = Run(account, "tap Search", "type SearchBar cabernet\\n", "tap \"Cabernet Sauvignon\"", "tap \"Add to cart\"", "back", "tap \"Add to cart\"", "tap Continue",
@@ -79,7 +79,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void C6_NotNowAtTheAgeQuestionRemovesTheAlcoholAndOrdersTheRest()
+		public void NotNowAtTheAgeQuestionRemovesTheAlcoholAndOrdersTheRest()
 		{
 			var account = ReadyShopper(("dai_mlk_whole", 10), ("bev_win_ipa", 2));
 			var screens = Run(account, "tap Cart", "tap CHECKOUT", "tap DeliveryTimeLabel", "tap \"Place order\"", "tap \"Not now\"");
@@ -90,7 +90,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void C7_AShortLineIsReducedAnAlternativeAddedAndTheOrderPlaced()
+		public void AShortLineIsReducedAnAlternativeAddedAndTheOrderPlaced()
 		{
 			_host.State.Stock["fru_ber_rasp"] = 3;
 			var account = ReadyShopper(("dai_mlk_whole", 10), ("fru_ber_rasp", 5));
@@ -113,7 +113,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task C7_TheServerCountsStockAcrossOrdersAndOffersOnlyAlternativesInStock()
+		public async Task TheServerCountsStockAcrossOrdersAndOffersOnlyAlternativesInStock()
 		{
 			_host.State.Stock["dai_egg_free"] = 2;
 			using var first = await global::EvdeRio.Tests.Shopper.Register(_host.BaseUrl);

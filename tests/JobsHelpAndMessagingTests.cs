@@ -41,7 +41,7 @@ namespace EvdeRio.Tests
 		static Android.Runtime.JavaCall MadeWith(object peer) => Device.JavaCalls.Single(c => c.Name == "<init>" && ReferenceEquals(c.Target, peer));
 
 		[Fact]
-		public async Task H1_HelpTopicsShowTheServersTextsAndAMemberSeesChefsTableBenefits()
+		public async Task HelpTopicsShowTheServersTextsAndAMemberSeesChefsTableBenefits()
 		{
 			using var shopper = await NewShopper();
 			shopper.Account.ChefTable = true;
@@ -67,7 +67,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task H2_AMessageSentFromContactUsReachesTheShopWithItsSubjectAndOrder()
+		public async Task AMessageSentFromContactUsReachesTheShopWithItsSubjectAndOrder()
 		{
 			using var shopper = await NewShopper();
 			var orderId = await shopper.PlaceOrder(("fru_apl_gala", 40));
@@ -88,7 +88,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void H2_AGuestsMessageWithABadEmailOrNoTextIsRefusedByTheForm()
+		public void AGuestsMessageWithABadEmailOrNoTextIsRefusedByTheForm()
 		{
 			var before = State.Current.Messages.Count;
 			var screens = AppHostFixture.Run(_host.NewDevice(), "tap toolbar_help", "tap Contact Us", "tap Send a Message",
@@ -106,7 +106,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task H3_LiveChatOpensPreFillsTheSdksFormAndLeavesTheChatIconWhileTheSessionRuns()
+		public async Task LiveChatOpensPreFillsTheSdksFormAndLeavesTheChatIconWhileTheSessionRuns()
 		{
 			using var shopper = await NewShopper();
 			var screens = AppHostFixture.Run(_host.NewDevice(), With(shopper.LogIn(), "tap toolbar_help", "tap Contact Us", "tap Open Chat",
@@ -125,7 +125,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task M1_ALoginProductViewAndOrderReachTheAnalyticsServicesWithTheShoppersValues()
+		public async Task ALoginProductViewAndOrderReachTheAnalyticsServicesWithTheShoppersValues()
 		{
 			using var shopper = await NewShopper();
 			shopper.Account.Cart.Lines.Add(new CartLine { Id = State.Current.NextId(), ProductId = "mea_fsh_salm", SalesUnit = "LB", Quantity = 3 });
@@ -164,7 +164,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void M2_InAppMessagesTheSdkRetrievesAreShownOneATimeAsTheTabsChange()
+		public void InAppMessagesTheSdkRetrievesAreShownOneATimeAsTheTabsChange()
 		{
 			var screens = AppHostFixture.Run(_host.NewDevice(), "sdk onRetrieve id=m1,title=Sale id=m2,title=Sale id=m3,title=News", "tap Shop", "tap Home");
 
@@ -179,7 +179,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void M3_TheInstallReferralReachesTheReceiverTheManifestRegisters()
+		public void TheInstallReferralReachesTheReceiverTheManifestRegisters()
 		{
 			AppHostFixture.Run(_host.NewDevice(), "broadcast com.android.vending.INSTALL_REFERRER referrer=utm_source%3Dnewsletter");
 
@@ -188,7 +188,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task S4_TheUiTestBackdoorLogsInAddsAnAddressACardAndAProductLogsOutAndRegisters()
+		public async Task TheUiTestBackdoorLogsInAddsAnAddressACardAndAProductLogsOutAndRegisters()
 		{
 			using var shopper = await NewShopper();
 			var before = State.Current.Accounts.Keys.ToList();
@@ -218,7 +218,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void S3_EachLinkTheAppKnowsOpensItsScreen()
+		public void EachLinkTheAppKnowsOpensItsScreen()
 		{
 			var screens = AppHostFixture.Run(_host.NewDevice(), "link caltaro://product?id=fru_apl_gala", "back", "link caltaro://category?id=fru_ber&name=Berries", "back",
 				"link caltaro://feedsection?moduleid=mod_fresh_fruit&modulecontainerid=Feed", "back", "link caltaro://contact", "back", "link caltaro://bag",
@@ -242,7 +242,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task S3_AShoppersLinksOpenTheirOrderHistoryListsItemsReservationAndExpress()
+		public async Task AShoppersLinksOpenTheirOrderHistoryListsItemsReservationAndExpress()
 		{
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			var orderId = await shopper.PlaceOrder(("fru_apl_gala", 40));

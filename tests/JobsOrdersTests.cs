@@ -116,7 +116,7 @@ namespace EvdeRio.Tests
 		static string Below(string screen, string marker) => screen.Substring(screen.IndexOf(marker, StringComparison.Ordinal));
 
 		[Fact]
-		public async Task O1_TopItemsAndPastPurchasesByDepartmentComeFromTheOrdersPlaced()
+		public async Task TopItemsAndPastPurchasesByDepartmentComeFromTheOrdersPlaced()
 		{
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			await shopper.PlaceOrder(Groceries);
@@ -134,7 +134,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task O2_AShoppingListShowsItsProductsAndAddsOneToTheCart()
+		public async Task AShoppingListShowsItsProductsAndAddsOneToTheCart()
 		{
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 
@@ -155,7 +155,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task O3_OrderHistoryOpensTheOrdersReceipt()
+		public async Task OrderHistoryOpensTheOrdersReceipt()
 		{
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			var id = await shopper.PlaceOrder(Groceries);
@@ -172,7 +172,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task O4_AnOrderIsModifiedThenSavedOrLeftAndCanceled()
+		public async Task AnOrderIsModifiedThenSavedOrLeftAndCanceled()
 		{
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			var id = await shopper.PlaceOrder(Groceries);
@@ -211,7 +211,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task O5_AnOrderOnItsWayIsTrackedAndAnUnknownOneIsNotFound()
+		public async Task AnOrderOnItsWayIsTrackedAndAnUnknownOneIsNotFound()
 		{
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			var id = await shopper.PlaceOrder(Groceries);
@@ -243,7 +243,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task O6_APastOrdersItemsGoBackIntoTheCart()
+		public async Task APastOrdersItemsGoBackIntoTheCart()
 		{
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			await shopper.PlaceOrder(Groceries);
@@ -260,7 +260,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task O7_ATimeslotIsReservedAndShownWithTheUpcomingDeliveries()
+		public async Task ATimeslotIsReservedAndShownWithTheUpcomingDeliveries()
 		{
 			using var shopper = await Shopper.Register(_host.BaseUrl);
 			var id = await shopper.PlaceOrder(Groceries);
@@ -283,7 +283,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task P1_APlanIsBoughtAndAFreeTrialStartedWithAutoRenewOff()
+		public async Task APlanIsBoughtAndAFreeTrialStartedWithAutoRenewOff()
 		{
 			// A shopper who had the free trial before sees the plans (the cart's "Get free delivery" opens them too),
 			// buys one and turns its auto-renew off.
@@ -348,7 +348,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public async Task P2_AnIssueWithADeliveredOrderIsReportedForAStoreCredit()
+		public async Task AnIssueWithADeliveredOrderIsReportedForAStoreCredit()
 		{
 			// Two loaves under the group sale: $4.99 each paid, not the catalog's $5.99.
 			using var shopper = await Shopper.Register(_host.BaseUrl);

@@ -18,7 +18,7 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
-		public void C4_TheCartTabShowsCartAndCheckoutSideBySideAndPlacesTheOrder()
+		public void TheCartTabShowsCartAndCheckoutSideBySideAndPlacesTheOrder()
 		{
 			var account = JobsCartTests.Shopper(("dai_mlk_whole", 3), ("dai_egg_lrg", 2), ("bak_brd_sour", 2));
 			account.Cart.PaymentId = account.Payments[0].Id;
@@ -60,7 +60,7 @@ namespace EvdeRio.Tests
 
 		/// <summary>Unlike the phone's, the tablet's Cart tab holds the checkout, so a logged-out user logs in first.</summary>
 		[Fact]
-		public void C4_TheCartTabAsksALoggedOutUserToLogInFirst()
+		public void TheCartTabAsksALoggedOutUserToLogInFirst()
 		{
 			var account = JobsCartTests.Shopper(("dai_mlk_whole", 1));
 			var screens = AndroidHost.Program.Run(_host.NewDevice(), true, new[] {
