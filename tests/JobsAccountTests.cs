@@ -8,7 +8,7 @@ using Xunit;
 namespace EvdeRio.Tests
 {
 	/// <summary>
-	/// Jobs A1-A7 (account, addresses, payment methods) run through the host from the start, each as a
+	/// The account, address and payment-method jobs run through the host from the start, each as a
 	/// new user who signs up in the app first.
 	/// </summary>
 	public class JobsAccountTests : IClassFixture<AppHostFixture>

@@ -11,7 +11,7 @@ using Xunit;
 namespace EvdeRio.Tests
 {
 	/// <summary>
-	/// Jobs B1-B5: the home feed, the Shop tab's departments, product details, search, and the catalog database,
+	/// The browsing jobs: the home feed, the Shop tab's departments, product details, search, and the catalog database,
 	/// each from the app's start, showing products of the server's catalog.
 	/// </summary>
 	public class JobsBrowseTests : IClassFixture<AppHostFixture>
@@ -83,7 +83,7 @@ namespace EvdeRio.Tests
 				"item SalesUnitsPicker 1", "item VariationPicker 1", "tap Ratings", "back", "back", "back",
 				"tap \"Dairy & Eggs\"", "tap \"Milk & Cream\"", "tap \"" + milk.Name + "\"", "tap Coupon", "tap \"Save coupon\"");
 
-			// The category's list (B2): a whole chicken's price by the pound, and its own ("($" is the app's).
+			// The category's list: a whole chicken's price by the pound, and its own ("($" is the app's).
 			Assert.Contains("UnitPrice Label \"($9.96/about 4 lb each)\"", screens[3]);
 			Assert.Contains("ProductDetailsPage (forms)", screens[4]);
 			Assert.Contains("Subtotal Label \"EST TOTAL: $6.99 ", screens[4]);

@@ -9,7 +9,7 @@ using Xunit;
 namespace EvdeRio.Tests
 {
 	/// <summary>
-	/// Jobs C1-C7: add to cart, the cart, checkout and placing an order (tablet, express, alcohol, short of stock).
+	/// The cart jobs: add to cart, the cart, checkout and placing an order (tablet, express, alcohol, short of stock).
 	/// The shopper's account is kept by the server stand-in (the account jobs are tried apart): a returning user
 	/// whose credentials the device's account store holds, so the app signs in at its start.
 	/// </summary>

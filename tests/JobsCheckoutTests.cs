@@ -9,7 +9,7 @@ using static EvdeRio.Tests.JobsCartTests;
 namespace EvdeRio.Tests
 {
 	/// <summary>
-	/// Jobs C6 and C7: alcohol (health warning, age verification, removal) and items short of stock
+	/// The checkout jobs for alcohol (health warning, age verification, removal) and items short of stock
 	/// at order time, from the shopper's cart through checkout (the shopper as in JobsCartTests).
 	/// </summary>
 	public class JobsCheckoutTests : IClassFixture<AppHostFixture>

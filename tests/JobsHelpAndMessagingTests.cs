@@ -9,8 +9,8 @@ using Xunit;
 namespace EvdeRio.Tests
 {
 	/// <summary>
-	/// Jobs H1-H3 (help, contact us, live chat), M1-M3 (analytics, push and in-app messages, referral), S3 (deep
-	/// links) and S4 (UI-test set-up), run through the host from the start. The outside SDKs (004 chat, 008
+	/// The jobs of help (help, contact us, live chat), messaging (analytics, push and in-app messages, referral), deep
+	/// links and UI-test set-up, run through the host from the start. The outside SDKs (004 chat, 008
 	/// messages, 003 referral) don't run here: what the app asks of them is read from the device's record of its
 	/// Java calls, and what they hand the app is delivered by the host (sdk, broadcast, link).
 	/// </summary>

@@ -99,7 +99,7 @@ namespace EvdeRio.Tests
 	}
 
 	/// <summary>
-	/// Jobs O1-O7 and P1-P2: the shopper's orders, lists, tracking, reservations, DeliveryPass and credits,
+	/// The order jobs: the shopper's orders, lists, tracking, reservations, DeliveryPass and credits,
 	/// reached from the Me tab or the home page, on orders the server's checkout placed.
 	/// </summary>
 	public class JobsOrdersTests : IClassFixture<AppHostFixture>

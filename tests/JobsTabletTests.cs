@@ -5,7 +5,7 @@ using Xunit;
 namespace EvdeRio.Tests
 {
 	/// <summary>
-	/// Job C4: on a tablet (the host's tablet resources and display) the Cart tab shows the cart and the checkout
+	/// The tablet job: on a tablet (the host's tablet resources and display) the Cart tab shows the cart and the checkout
 	/// side by side. The shopper is JobsCartTests' returning user, signed in at the start.
 	/// </summary>
 	public class JobsTabletTests : IClassFixture<AppHostFixture>
