@@ -17,7 +17,7 @@ namespace Android.Content {
 			if (name == Context.LayoutInflaterService)
 				return LayoutInflater.From (context);
 			if (name == Context.WindowService)
-				return (Java.Lang.Object) WindowManagerImpl.Instance;
+				return WindowManagerImpl.Instance;
 			lock (services) {
 				if (services.TryGetValue (name, out var s))
 					return s;

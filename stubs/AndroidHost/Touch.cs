@@ -304,7 +304,7 @@ namespace AndroidHost
 				case TextView field:
 					Device.Type(field, text);
 					if (submit)
-						field.OnEditorAction(field.ImeOptions == 0 ? Android.Views.InputMethods.ImeAction.Done : (Android.Views.InputMethods.ImeAction)field.ImeOptions);
+						field.OnEditorAction(field.ImeOptions == 0 ? Android.Views.InputMethods.ImeAction.Done : field.ImeOptions);
 					return null;
 				case Entry entry:
 					FocusField(entry);
