@@ -667,7 +667,6 @@ namespace Android.App {
 			DeviceButtons.Clear ();
 			foreach (var w in new [] { DialogInterface.ButtonNegative, DialogInterface.ButtonNeutral, DialogInterface.ButtonPositive })
 				if (buttons.TryGetValue (w, out var b)) {
-					var ww = w;
 					DeviceButtons.Add (new KeyValuePair<string, Action> (b.text, () => { b.action?.Invoke (); Dismiss (); }));
 				}
 		}

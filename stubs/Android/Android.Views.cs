@@ -1239,7 +1239,7 @@ namespace Android.Views {
 				if (actionLayout != 0)
 					item.SetActionView (actionLayout);
 				var sub = e.Element ("menu");
-				if (sub != null && menu is DeviceMenu dm) {
+				if (sub != null && menu is DeviceMenu) {
 					var s = new DeviceSubMenu (context, (DeviceMenuItem) item);
 					Fill (sub, s);
 				}
