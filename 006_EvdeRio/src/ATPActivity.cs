@@ -82,7 +82,7 @@ namespace EvdeRio
             this.cartobj = cartobj;
             var loginIntent = new Intent(this, typeof(LoginActivity));
             loginIntent.PutExtra("mode", JsonHelper.Serialize(mode));
-            StartActivityForResult(loginIntent, 100);
+            StartActivityForResult(loginIntent, FDConstants.START_LOGINACTIVITY_FROM_SHOP);
             OverridePendingTransition(Resource.Animation.slide_in, Resource.Animation.slide_out);
         }
 
@@ -92,7 +92,7 @@ namespace EvdeRio
 
             // On a successful login this screen is closed first, then the saved cart action is
             // retried; any failure is only logged.
-            if (requestCode == 100 && resultCode == Result.Ok)
+            if (requestCode == FDConstants.START_LOGINACTIVITY_FROM_SHOP && resultCode == Result.Ok)
             {
                 try
                 {

@@ -419,7 +419,7 @@ namespace EvdeRio
                         if (Device.Idiom == TargetIdiom.Phone)
                         {
                             var intent = new Intent(this, typeof(CheckoutActivity));
-                            activity.StartActivityForResult(intent, 117);
+                            activity.StartActivityForResult(intent, FDConstants.START_CHECKOUTACTIVITY);
                             activity.OverridePendingTransition(Resource.Animation.bottom_slide_in, Resource.Animation.exit_back_slide_in);
                         }
                         else if (Device.Idiom == TargetIdiom.Tablet && activity.GetType().ToString().Contains(nameof(BottomNavigationMainActivity)))

@@ -404,7 +404,7 @@ namespace EvdeRio
                             sub_Cat_List_Intent.PutExtra("showProducts", true);
                             sub_Cat_List_Intent.PutExtra("categoryId", category?.CatId);
                             sub_Cat_List_Intent.PutExtra("category", JsonHelper.Serialize(category));
-                            StartActivityForResult(sub_Cat_List_Intent, 103);
+                            StartActivityForResult(sub_Cat_List_Intent, HelperMethods.Request_Code_SubCategoryActivity);
                             OverridePendingTransition(Resource.Animation.slide_in_right, Resource.Animation.slide_out_left);
                         }
                         break;

@@ -190,7 +190,7 @@ namespace EvdeRio
                     intent.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.DPFreeTrial));
                     // Request code 120 has no branch in OnActivityResult, so the pass modal's
                     // result is ignored here.
-                    StartActivityForResult(intent, 120);
+                    StartActivityForResult(intent, FDConstants.DELIVERY_PASS);
                     OverridePendingTransition(Resource.Animation.slide_in_bottom, Resource.Animation.fade_in);
                 }
             }
@@ -208,7 +208,7 @@ namespace EvdeRio
         {
             base.OnActivityResult(requestCode, resultCode, data);
             RegisterActivity.CurrentActivity = this;
-            if (requestCode == 115 && resultCode == Result.Ok)
+            if (requestCode == FDConstants.ORDER_CONFIRMED && resultCode == Result.Ok)
             {
                 if (OrderService.Instance.InModifyMode)
                 {
@@ -236,11 +236,11 @@ namespace EvdeRio
             }
             // A cancelled order change sends the shopper back to the Shop tab, in both modify and
             // normal mode.
-            if (requestCode == 115 && resultCode == Result.Canceled)
+            if (requestCode == FDConstants.ORDER_CONFIRMED && resultCode == Result.Canceled)
             {
                 SharedForms.Interfaces.FormsHelperMethods.FormsHelper.SwitchToTab(GlobalTabSection.Shop);
             }
-            else if (requestCode == 114 && resultCode == Result.Ok)
+            else if (requestCode == FDConstants.UPDATE_CHECKOUT_DATA && resultCode == Result.Ok)
             {
                 CheckoutPage.RefreshCheckout?.Invoke(true);
             }

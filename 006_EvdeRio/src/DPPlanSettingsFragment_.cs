@@ -339,7 +339,7 @@ namespace EvdeRio
                 intent.PutExtra("MyStoreOption", "Payment Methods");
                 intent.PutExtra("paymentViewType", JsonHelper.Serialize(PaymentViewType.FromDPSettings));
                 // The result is returned to the host activity, not to this fragment.
-                Activity.StartActivityForResult(intent, 123);
+                Activity.StartActivityForResult(intent, FDConstants.MYSTOREACTIVITY);
                 Activity.OverridePendingTransition(Resource.Animation.abc_fade_in, Resource.Animation.abc_slide_out_bottom);
             }
         }

@@ -95,7 +95,7 @@ namespace EvdeRio
                     if (!fromGetFreeDelivery)
                     {
                         Intent checkoutIntent = new Intent(context, typeof(CheckoutActivity));
-                        context.StartActivityForResult(checkoutIntent, 117);
+                        context.StartActivityForResult(checkoutIntent, FDConstants.START_CHECKOUTACTIVITY);
                         context.OverridePendingTransition(Resource.Animation.slide_in_bottom, Resource.Animation.fade_in);
                     }
                     else

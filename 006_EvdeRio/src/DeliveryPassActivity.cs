@@ -113,7 +113,7 @@ namespace EvdeRio
 
             // Request 121 closes this screen only; request 117 also forwards its result data to
             // the caller.
-            if(requestCode == 121 && resultCode == Result.Ok)
+            if(requestCode == FDConstants.DELIVERY_PASS_SUCCESS && resultCode == Result.Ok)
             {
                 // The IsFinishing guard stops a second Finish and transition when the activity is
                 // already closing.
@@ -123,7 +123,7 @@ namespace EvdeRio
                     OverridePendingTransition(Resource.Animation.slide_right_in, Resource.Animation.slide_right_out);
                 }
             }
-            else if (requestCode == 117 && resultCode == Result.Ok)
+            else if (requestCode == FDConstants.START_CHECKOUTACTIVITY && resultCode == Result.Ok)
             {
                 if (!IsFinishing)
                 {

@@ -155,7 +155,7 @@ namespace EvdeRio
         {
             base.OnActivityResult(requestCode, resultCode, data);
             // 104 is the login started from checkout; a successful login repeats the checkout tap.
-            if (requestCode == 104 && resultCode == (int)Android.App.Result.Ok)
+            if (requestCode == FDConstants.START_LOGINACTIVITY_FROM_CART && resultCode == (int)Android.App.Result.Ok)
             {
                 checkoutButton.PerformClick();
             }
@@ -171,7 +171,7 @@ namespace EvdeRio
                 {
                     loginIntent = new Intent(Activity, typeof(LoginActivity));
                     loginIntent.PutExtra("source", "CartFragment");
-                    StartActivityForResult(loginIntent, 104);
+                    StartActivityForResult(loginIntent, FDConstants.START_LOGINACTIVITY_FROM_CART);
                     Activity.OverridePendingTransition(Resource.Animation.anim_slide_in, Resource.Animation.anim_slide_out);
                     return;
                 }

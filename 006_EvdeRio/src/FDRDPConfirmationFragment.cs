@@ -171,7 +171,7 @@ namespace EvdeRio
 
             Intent intent = new Intent(this.Activity, typeof(DeliveryPassActivity));
             intent.PutExtra("dpType", JsonHelper.Serialize(dpType));
-            Activity.StartActivityForResult(intent, 120);
+            Activity.StartActivityForResult(intent, FDConstants.DELIVERY_PASS);
             Activity.OverridePendingTransition(Resource.Animation.abc_fade_in, Resource.Animation.abc_slide_out_bottom);
         }
 

@@ -128,7 +128,7 @@ namespace EvdeRio
                         intentDP.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.DPFreeTrialSuccess));
                         // Started on the host activity, so request 121 comes back to the
                         // activity's OnActivityResult, not to this fragment.
-                        Activity.StartActivityForResult(intentDP, 121);
+                        Activity.StartActivityForResult(intentDP, FDConstants.DELIVERY_PASS_SUCCESS);
                         Activity.OverridePendingTransition(Resource.Animation.fade_in, Resource.Animation.fade_out);
                     }
 

@@ -165,7 +165,7 @@ namespace EvdeRio
 
             // Request code 100 is the login started by OnLoginBtnClicked. On success it closes the
             // top layer and retries the add to cart.
-            if (requestCode == 100 && resultCode == Android.App.Result.Ok)
+            if (requestCode == FDConstants.START_LOGINACTIVITY_FROM_SHOP && resultCode == Android.App.Result.Ok)
             {
                 try
                 {
@@ -174,7 +174,7 @@ namespace EvdeRio
                 }
                 catch (Exception ex) { System.Console.WriteLine(ex); }
             }
-            else if (requestCode == 113 && resultCode == Android.App.Result.Ok)
+            else if (requestCode == HelperMethods.Request_Code_Login_From_AddToCart && resultCode == Android.App.Result.Ok)
             {
                 try
                 {
@@ -204,7 +204,7 @@ namespace EvdeRio
             this.cartobj = cartobj;
             Intent loginToCheckoutIntent = new Intent(this, typeof(LoginActivity));
             loginToCheckoutIntent.PutExtra("mode", JsonHelper.Serialize(mode));
-            StartActivityForResult(loginToCheckoutIntent, 100);
+            StartActivityForResult(loginToCheckoutIntent, FDConstants.START_LOGINACTIVITY_FROM_SHOP);
             OverridePendingTransition(Resource.Animation.slide_in_right, Resource.Animation.slide_out_left);
         }
 

@@ -115,7 +115,7 @@ namespace EvdeRio
                 intent.PutExtra("MyStoreOption", "Shopping Lists Products");
                 intent.PutExtra("newProdList", JsonHelper.Serialize(newProdList));
                 intent.PutExtra("FDRShopListTitle", holder.MyShoppingListItem.Label);
-                ((Activity)RegisterActivity.CurrentActivity).StartActivityForResult(intent, 123);
+                ((Activity)RegisterActivity.CurrentActivity).StartActivityForResult(intent, FDConstants.MYSTOREACTIVITY);
                 ((Activity)RegisterActivity.CurrentActivity).OverridePendingTransition(Resource.Animation.right_slide_in, Resource.Animation.right_slide_out);
             }
             spinner.HideSpinner();

@@ -141,7 +141,7 @@ namespace EvdeRio
                 var intent = new Intent(context, typeof(ShopFromOrderActivity));
                 intent.PutExtra("order", JsonHelper.Serialize(order));
                 intent.PutExtra("orderDetail", JsonHelper.Serialize(orderDetail));
-                context.StartActivityForResult(intent, 131);
+                context.StartActivityForResult(intent, FDConstants.START_SHOPFROMORDERACTIVITY);
                 context.OverridePendingTransition(Resource.Animation.anim_slide_in_left, Resource.Animation.anim_slide_out_left);
             }
         }
@@ -283,7 +283,7 @@ namespace EvdeRio
                     if (Device.Idiom == TargetIdiom.Phone)
                     {
                         var intent = new Intent(activity, typeof(CheckoutActivity));
-                        activity.StartActivityForResult(intent, 117);
+                        activity.StartActivityForResult(intent, FDConstants.START_CHECKOUTACTIVITY);
                         activity.OverridePendingTransition(Resource.Animation.anim_slide_in_left, Resource.Animation.anim_slide_out_left);
                     }
                     else if (Device.Idiom == TargetIdiom.Tablet && FDRDeliveryPassFreeTrial.ShowOfferBeforeCheckout)
@@ -1639,7 +1639,7 @@ namespace EvdeRio
             {
                 var intent = new Intent(activity, typeof(DeliveryPassActivity));
                 intent.PutExtra("dpType", JsonHelper.Serialize(DeliveryPassType.DPFreeTrialSuccess));
-                activity.StartActivityForResult(intent, 121);
+                activity.StartActivityForResult(intent, FDConstants.DELIVERY_PASS_SUCCESS);
                 activity.OverridePendingTransition(Resource.Animation.anim_slide_in_left, Resource.Animation.anim_slide_out_left);
             }
         }
