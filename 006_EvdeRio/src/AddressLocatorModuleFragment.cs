@@ -303,7 +303,7 @@ namespace EvdeRio
             if (Device.Idiom == Xamarin.Forms.TargetIdiom.Tablet)
             {
                 var displayMetrics = new DisplayMetrics();
-                ((Activity)Activity).Window.WindowManager.DefaultDisplay.GetMetrics(displayMetrics);
+                Activity.Window.WindowManager.DefaultDisplay.GetMetrics(displayMetrics);
                 // On tablets each action button takes half the display width. Only one of the two
                 // buttons is visible at a time, depending on whether the account is ChefTable.
                 viewTimeslotsButton.LayoutParameters.Width = makeReservationButton.LayoutParameters.Width =

@@ -411,7 +411,7 @@ namespace EvdeRio
                     {
                         try
                         {
-                            ((Activity)RegisterActivity.CurrentActivity).OnBackPressed();
+                            RegisterActivity.CurrentActivity.OnBackPressed();
                         }
                         catch
                         {
@@ -731,7 +731,7 @@ namespace EvdeRio
 
         protected void ShowLogo(bool logoVisible)
         {
-            var logo = ((Activity)Activity).FindViewById<ImageView>(Resource.Id.logoImage);
+            var logo = Activity.FindViewById<ImageView>(Resource.Id.logoImage);
             if (logo != null)
             {
                 if (logoVisible)

@@ -260,7 +260,7 @@ namespace EvdeRio
         public override async void OnStart()
         {
             base.OnStart();
-            ((Activity)Activity).FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar)
+            Activity.FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar)
                 .Title = CartService.Instance._cachedCartDetail.DeliveryPassCartOnly ? "DeliveryPass" : "Checkout";
             // The review call runs off the UI thread and its result is discarded. FillCheckout
             // then reads the cached cart, so the review's effect on the cache must finish before
@@ -276,7 +276,7 @@ namespace EvdeRio
             // button on the order-complete screen.
             if (OrderService.Instance.ShouldShowModifyOverlay && OrderService.Instance.InModifyMode && OrderCompleteFragment.isModifyButtonClicked)
             {
-                ModifyInstructionsOverlay modifyInstructionsOverlay = new ModifyInstructionsOverlay((Activity)Activity);
+                ModifyInstructionsOverlay modifyInstructionsOverlay = new ModifyInstructionsOverlay(Activity);
                 modifyInstructionsOverlay.Show(Activity.SupportFragmentManager, "ModifyInstructionsOverlay");
             }
             // Lets other screens ask for a refill. The reload argument is ignored, and
@@ -445,7 +445,7 @@ namespace EvdeRio
 
                 AndroidX.AppCompat.App.AlertDialog.Builder builder = new AndroidX.AppCompat.App.AlertDialog.Builder(Activity);
 
-                View deliveryInstructionView = ((Activity)Activity).LayoutInflater.Inflate(Resource.Layout.instruction_editboxwithheaderlabel_fragment, null);
+                View deliveryInstructionView = Activity.LayoutInflater.Inflate(Resource.Layout.instruction_editboxwithheaderlabel_fragment, null);
                 TextView header = deliveryInstructionView.FindViewById<TextView>(Resource.Id.headerLabel);
                 EditText editText = deliveryInstructionView.FindViewById<EditText>(Resource.Id.editBox);
 

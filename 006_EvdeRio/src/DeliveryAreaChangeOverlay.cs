@@ -88,7 +88,7 @@ namespace EvdeRio
             else if (Xamarin.Forms.Device.Idiom == Xamarin.Forms.TargetIdiom.Tablet)
             {
                 var displayMetrics = new DisplayMetrics();
-                ((Activity)Activity).Window.WindowManager.DefaultDisplay.GetMetrics(displayMetrics);
+                Activity.Window.WindowManager.DefaultDisplay.GetMetrics(displayMetrics);
                 dialog.Window.SetLayout(displayMetrics.WidthPixels * 45 / 100, ViewGroup.LayoutParams.MatchParent);
             }
             // Touches outside the dialog cannot dismiss it, so the callback is always reached

@@ -115,8 +115,8 @@ namespace EvdeRio
                 intent.PutExtra("MyStoreOption", "Shopping Lists Products");
                 intent.PutExtra("newProdList", JsonHelper.Serialize(newProdList));
                 intent.PutExtra("FDRShopListTitle", holder.MyShoppingListItem.Label);
-                ((Activity)RegisterActivity.CurrentActivity).StartActivityForResult(intent, FDConstants.MYSTOREACTIVITY);
-                ((Activity)RegisterActivity.CurrentActivity).OverridePendingTransition(Resource.Animation.right_slide_in, Resource.Animation.right_slide_out);
+                RegisterActivity.CurrentActivity.StartActivityForResult(intent, FDConstants.MYSTOREACTIVITY);
+                RegisterActivity.CurrentActivity.OverridePendingTransition(Resource.Animation.right_slide_in, Resource.Animation.right_slide_out);
             }
             spinner.HideSpinner();
             AnalyticsService.PageView("ME:Shop From Lists", "ME");

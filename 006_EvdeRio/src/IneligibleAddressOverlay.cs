@@ -114,7 +114,7 @@ namespace EvdeRio
             else if (Xamarin.Forms.Device.Idiom == Xamarin.Forms.TargetIdiom.Tablet)
             {
                 var displayMetrics = new DisplayMetrics();
-                ((Activity)Activity).Window.WindowManager.DefaultDisplay.GetMetrics(displayMetrics);
+                Activity.Window.WindowManager.DefaultDisplay.GetMetrics(displayMetrics);
                 dialog.Window.SetLayout(displayMetrics.WidthPixels * 45 / 100, ViewGroup.LayoutParams.MatchParent);
             }
             // Taps outside the dialog do not close it, so the user has to pick one of the buttons.
