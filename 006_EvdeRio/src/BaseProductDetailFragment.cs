@@ -564,7 +564,7 @@ namespace EvdeRio
                 // quantity of 2.5 this gives " EST TOTAL: $12.50  EST WEIGHT: 2.50" followed by
                 // the unit. The unit is BasePriceUnit in the express context and SalesUnit
                 // otherwise.
-                if (estimatedQuantity!= null && (decimal)estimatedQuantity != (decimal)0)
+                if (estimatedQuantity!= null && (decimal)estimatedQuantity != 0)
                 {
                     subTotal.Text = " EST TOTAL: " + ((decimal)result).ToString("C") + ((decimal)estimatedQuantity).ToString("  EST WEIGHT: 0.00") + (ExpressService.Instance != null && ExpressService.Instance.ExpressContextEnabled ? productConfig.CachedProduct?.SkuInfo?.BasePriceUnit : productConfig.CachedProduct?.SkuInfo?.SalesUnit);
                 }
@@ -1203,7 +1203,7 @@ namespace EvdeRio
             }
             else
             {
-                productConfig.Quantity = (decimal)product.QuantityMinimumOrDefault;
+                productConfig.Quantity = product.QuantityMinimumOrDefault;
                 addButton.Enabled = product.Available == true;
             }
 
@@ -1396,7 +1396,7 @@ namespace EvdeRio
                 // Without a current address, the cart action is replaced by the address locator
                 // popup. Any earlier locator under the same tag is removed first so only one sits
                 // in the back stack.
-                if (AddressService.Instance.CurrentAddress == null && !((Android.App.Activity)context).IsFinishing && !isLoggingIn)
+                if (AddressService.Instance.CurrentAddress == null && !context.IsFinishing && !isLoggingIn)
                 {
                     var fragmentLocator = ((FragmentActivity)context)?.SupportFragmentManager?.FindFragmentByTag("AddressLocator");
                     if (fragmentLocator != null && fragmentLocator.GetType() == typeof(AddressLocatorModuleFragment))

@@ -384,7 +384,7 @@ namespace EvdeRio
                     .Replace(Resource.Id.fragment_content, addressLocator, "AddressLocator")
                     .AddToBackStack("AddressLocator")
                     .Commit();
-                ((Android.App.Activity)this.context).FindViewById(Resource.Id.fragment_content).BringToFront();
+                this.context.FindViewById(Resource.Id.fragment_content).BringToFront();
 
                 return;
             }
@@ -559,7 +559,7 @@ namespace EvdeRio
         {
             try
             {
-                ((Android.App.Activity)context).OnBackPressed();
+                context.OnBackPressed();
             }
             catch(Exception e)
             {
