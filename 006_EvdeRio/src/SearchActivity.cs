@@ -9,7 +9,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using AndroidX.Fragment.App;
-using DoorKit = Talvador.Droid.Shared.AlertHelperAndroid;
+using AlertHelperAndroid = Talvador.Droid.Shared.AlertHelperAndroid;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using FragmentManager = AndroidX.Fragment.App.FragmentManager;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
@@ -47,7 +47,7 @@ namespace EvdeRio
             SetContentView(Resource.Layout.ActivitySearch);
             // The shared alert helper places alert fragments into this container; OnBackPressed
             // looks for a product detail fragment in the same container.
-            DoorKit.AlertContainerId = Resource.Id.PDPAlertContainerLayout;
+            AlertHelperAndroid.AlertContainerId = Resource.Id.PDPAlertContainerLayout;
             HelperMethods.PutSharedBooleanData("isPDPOpen", false, this);
             Toolbar toolbar = FindViewById<Toolbar>(Resource.Id.toolbar);
            
@@ -170,7 +170,7 @@ namespace EvdeRio
                 {
                     cts.Token.ThrowIfCancellationRequested();
 
-                    DoorKit.RemoveAlertFragment(alertFragment);
+                    AlertHelperAndroid.RemoveAlertFragment(alertFragment);
                     SupportActionBar.SetDisplayHomeAsUpEnabled(true);
                 }
                 else
