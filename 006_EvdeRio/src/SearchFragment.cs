@@ -190,27 +190,27 @@ namespace EvdeRio
         /// </summary>
         public void UpdateSelectedSortAndFilters(FilterOption sortOption, FilterOption brandOption, List<FilterOption> filterOptions)
         {
-            List<FilterOption> keyilters = new List<FilterOption>();
+            List<FilterOption> filters = new List<FilterOption>();
 
             if (brandOption != null)
             {
-                keyilters.Add(brandOption);
+                filters.Add(brandOption);
             }
 
             if (filterOptions != null)
             {
                 foreach (var filter in filterOptions)
                 {
-                    if (!keyilters.Contains(filter))
+                    if (!filters.Contains(filter))
                     {
-                        keyilters.Add(filter);
+                        filters.Add(filter);
                     }
                 }
             }
 
             SelectedSortByOption = sortOption;
             SelectedBrandOption = brandOption;
-            FilterOptions = keyilters;
+            FilterOptions = filters;
             LoadSearch();
         }
 
