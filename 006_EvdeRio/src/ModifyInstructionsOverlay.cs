@@ -198,10 +198,10 @@ namespace EvdeRio
             {
                 DisplayMetrics metrics = new DisplayMetrics();
                 Activity.Window.WindowManager.DefaultDisplay.GetMetrics(metrics);
-                var widht = metrics.WidthPixels;
+                var width = metrics.WidthPixels;
                 // Tablets get 45% of the screen width. For example, 1600 px wide gives a 720 px
                 // dialog.
-                dialog.Window.SetLayout((widht * 45) / 100, RelativeLayout.LayoutParams.MatchParent);
+                dialog.Window.SetLayout((width * 45) / 100, RelativeLayout.LayoutParams.MatchParent);
             }
             // Only the close button, the go-back text or a link can dismiss it.
             dialog.SetCanceledOnTouchOutside(false);

@@ -252,9 +252,9 @@ namespace EvdeRio
             }
             else if (Xamarin.Forms.Device.Idiom == Xamarin.Forms.TargetIdiom.Tablet)
             {
-                DisplayMetrics displayMetrix = new DisplayMetrics();
-                Activity.Window.WindowManager.DefaultDisplay.GetMetrics(displayMetrix);
-                dialog.Window.SetLayout((displayMetrix.WidthPixels * 60) / 100, ViewGroup.LayoutParams.MatchParent);
+                DisplayMetrics displayMetrics = new DisplayMetrics();
+                Activity.Window.WindowManager.DefaultDisplay.GetMetrics(displayMetrics);
+                dialog.Window.SetLayout((displayMetrics.WidthPixels * 60) / 100, ViewGroup.LayoutParams.MatchParent);
             }
             // Only the buttons close the dialog, so a result event is always raised before
             // dismissal.

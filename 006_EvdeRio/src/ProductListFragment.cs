@@ -166,7 +166,7 @@ namespace EvdeRio
 
                 LoadProducts();
                 RegisterForProductUpdateNotifications();
-                DatabaseService.CurrentDatabaseChangedAction += RefreshViewAferDbUpdate;
+                DatabaseService.CurrentDatabaseChangedAction += RefreshViewAfterDbUpdate;
 
                 if (Arguments != null)
                 {
@@ -419,7 +419,7 @@ namespace EvdeRio
             // Clear removes pending UPDATE_PRODUCT_COUNT handlers on the bus, not only this
             // fragment's one.
             MessageBus.Default.Clear(Constants.UPDATE_PRODUCT_COUNT);
-            DatabaseService.CurrentDatabaseChangedAction -= RefreshViewAferDbUpdate;
+            DatabaseService.CurrentDatabaseChangedAction -= RefreshViewAfterDbUpdate;
             AddressService.Instance.CurrentAddressChanged -= OnAddressChanged;
             // Restores the toolbar logo state that the opening screen expects when this fragment
             // goes away.
@@ -462,7 +462,7 @@ namespace EvdeRio
         }
         
 
-        public void RefreshViewAferDbUpdate()
+        public void RefreshViewAfterDbUpdate()
         {
             Talvador.Core.MainThreadHelper.InvokeOnMainThreadIfRequired(() =>
             {

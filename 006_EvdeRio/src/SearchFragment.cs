@@ -542,10 +542,10 @@ namespace EvdeRio
             var searchFragment = new SearchFragment(searchTerm);
             if(ShouldDisplayFilterDepartments)
             {
-                FilterOption deparmentFilterOption = FilterDepartments[e];
-                deparmentFilterOption.GroupId = "departmentFilterGroup";
+                FilterOption departmentFilterOption = FilterDepartments[e];
+                departmentFilterOption.GroupId = "departmentFilterGroup";
 
-                searchFragment.SelectedDepartmentOption = deparmentFilterOption;
+                searchFragment.SelectedDepartmentOption = departmentFilterOption;
                 searchFragment.ShouldDisplayFilterCategories = true;
             }
             else if(ShouldDisplayFilterCategories)

@@ -249,11 +249,11 @@ namespace EvdeRio
             }
             else if (Xamarin.Forms.Device.Idiom == Xamarin.Forms.TargetIdiom.Tablet)
             {
-                DisplayMetrics displayMetrix = new DisplayMetrics();
-                Activity.Window.WindowManager.DefaultDisplay.GetMetrics(displayMetrix);
+                DisplayMetrics displayMetrics = new DisplayMetrics();
+                Activity.Window.WindowManager.DefaultDisplay.GetMetrics(displayMetrics);
                 // Tablet width here is 45 percent of the screen, narrower than the 60 percent
                 // picker; a 1600 px display gives 720 px.
-                dialog.Window.SetLayout((displayMetrix.WidthPixels * 45) / 100, ViewGroup.LayoutParams.MatchParent);
+                dialog.Window.SetLayout((displayMetrics.WidthPixels * 45) / 100, ViewGroup.LayoutParams.MatchParent);
             }
             dialog.SetCanceledOnTouchOutside(false);
             return dialog;

@@ -134,13 +134,13 @@ namespace EvdeRio
             {
                 toolbar.Visibility = ViewStates.Gone;
             }
-            var adddressLocatorFrag = Activity?.SupportFragmentManager?.FindFragmentByTag("AddressLocator");
+            var addressLocatorFrag = Activity?.SupportFragmentManager?.FindFragmentByTag("AddressLocator");
             // This hides the address picker behind this screen, and RevertAddress shows it again.
             // The check uses the static activity, while the rest of the method uses this
             // fragment's Activity.
-            if (adddressLocatorFrag != null && adddressLocatorFrag.GetType() == typeof(AddressLocatorModuleFragment) && !activity.IsFinishing)
+            if (addressLocatorFrag != null && addressLocatorFrag.GetType() == typeof(AddressLocatorModuleFragment) && !activity.IsFinishing)
             {
-                Activity.SupportFragmentManager.BeginTransaction().SetCustomAnimations(Resource.Animation.slide_left_one, Resource.Animation.slide_right_one, Resource.Animation.slide_left_one, Resource.Animation.slide_right_one).Hide(adddressLocatorFrag).Commit();
+                Activity.SupportFragmentManager.BeginTransaction().SetCustomAnimations(Resource.Animation.slide_left_one, Resource.Animation.slide_right_one, Resource.Animation.slide_left_one, Resource.Animation.slide_right_one).Hide(addressLocatorFrag).Commit();
             }
 
             return view;
@@ -156,10 +156,10 @@ namespace EvdeRio
             progress_bar.Visibility = ViewStates.Gone;
             // Activity is looked up after RemoveFragments. On the CheckoutActivity path the
             // activity is already finishing, so the picker is not shown again.
-            var adddressLocatorFrag = Activity?.SupportFragmentManager?.FindFragmentByTag("AddressLocator");
-            if (adddressLocatorFrag != null && adddressLocatorFrag.GetType() == typeof(AddressLocatorModuleFragment) && !Activity.IsFinishing)
+            var addressLocatorFrag = Activity?.SupportFragmentManager?.FindFragmentByTag("AddressLocator");
+            if (addressLocatorFrag != null && addressLocatorFrag.GetType() == typeof(AddressLocatorModuleFragment) && !Activity.IsFinishing)
             {
-                Activity.SupportFragmentManager.BeginTransaction().SetCustomAnimations(Resource.Animation.slide_left_one, Resource.Animation.slide_right_one, Resource.Animation.slide_left_one, Resource.Animation.slide_right_one).Show(adddressLocatorFrag).Commit();
+                Activity.SupportFragmentManager.BeginTransaction().SetCustomAnimations(Resource.Animation.slide_left_one, Resource.Animation.slide_right_one, Resource.Animation.slide_left_one, Resource.Animation.slide_right_one).Show(addressLocatorFrag).Commit();
             }
 
         }
