@@ -456,15 +456,15 @@ namespace EvdeRio
                 // card.io results handed to the edit payment page through its static callback. The
                 // expiry values go through ToString and int.Parse, so a non-numeric value would
                 // throw here.
-                CreditCard data1 = (CreditCard)data.GetParcelableExtra(CardIOActivity.ExtraScanResult).JavaCast<CreditCard>();
+                CreditCard scannedCard = (CreditCard)data.GetParcelableExtra(CardIOActivity.ExtraScanResult).JavaCast<CreditCard>();
                 Payment dataCard = new Payment
                 {
-                    AccountHolder = data1.CardholderName,
-                    AccountNumber = data1.CardNumber,
-                    ExpirationMonth = int.Parse(data1.ExpiryMonth.ToString()),
-                    ExpirationYear = int.Parse(data1.ExpiryYear.ToString()),
-                    CardType = data1.CardType.ToString(),
-                    Csv = data1.Cvv.ToString()
+                    AccountHolder = scannedCard.CardholderName,
+                    AccountNumber = scannedCard.CardNumber,
+                    ExpirationMonth = int.Parse(scannedCard.ExpiryMonth.ToString()),
+                    ExpirationYear = int.Parse(scannedCard.ExpiryYear.ToString()),
+                    CardType = scannedCard.CardType.ToString(),
+                    Csv = scannedCard.Cvv.ToString()
                 };
 
                 SharedForms.Views.EditPaymentPage.OnCardScanned?.Invoke(dataCard);

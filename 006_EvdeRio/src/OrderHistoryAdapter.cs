@@ -91,7 +91,7 @@ namespace EvdeRio
             {
                 holder = new OrderViewHolder();
                 convertView = LayoutInflater.FromContext(parent.Context).Inflate(Resource.Layout.view_order_list_item_contents, null);
-                holder.Button1 = convertView.FindViewById<View>(Resource.Id.btnViewReceipt);
+                holder.ViewReceiptButton = convertView.FindViewById<View>(Resource.Id.btnViewReceipt);
 
                 holder.SingleButtonLayout = convertView.FindViewById<View>(Resource.Id.SingleBtnArea);
                 holder.DoubleButtonLayout = convertView.FindViewById<View>(Resource.Id.DoubleBtnArea);
@@ -112,7 +112,7 @@ namespace EvdeRio
                 holder.Status = convertView.FindViewById<TextView>(Resource.Id.tvOrderStatus);
                 holder.Date = convertView.FindViewById<TextView>(Resource.Id.tvOrderDate);
                 holder.Total = convertView.FindViewById<TextView>(Resource.Id.tvOrderTotal);
-                holder.Button1.Click += (sender, e) => ViewReceipt(holder);
+                holder.ViewReceiptButton.Click += (sender, e) => ViewReceipt(holder);
             }
             else
             {
@@ -465,7 +465,7 @@ namespace EvdeRio
             public TextView Status { get; set; }
             public TextView Date { get; set; }
             public TextView Total { get; set; }
-            public View Button1 { get; set; }
+            public View ViewReceiptButton { get; set; }
             public View CancelButton { get; set; }
             public View ModifyButton { get; set; }
             public View ModifyOrderLongButton { get; set; }

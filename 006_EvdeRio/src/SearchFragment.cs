@@ -426,12 +426,12 @@ namespace EvdeRio
         /// </summary>
         private void RemoveSelectedFilter(int filterPosition)
         {
-            var optionId = FilterOptions[filterPosition];
-            if (optionId.GroupId.Equals("SORT"))
+            var option = FilterOptions[filterPosition];
+            if (option.GroupId.Equals("SORT"))
             {
                 SelectedSortByOption = null;
             }
-            else if(optionId.GroupId.Equals("brandFilterGroup"))
+            else if(option.GroupId.Equals("brandFilterGroup"))
             {
                 SelectedBrandOption = null;
             }

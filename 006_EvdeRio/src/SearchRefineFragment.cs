@@ -64,7 +64,7 @@ namespace EvdeRio
 
             LinearLayout bottomButtons = view.FindViewById<LinearLayout>(Resource.Id.buttonLayout);
 
-            var excludedItems = new List<FilterGroup>();
+            var includedItems = new List<FilterGroup>();
 
             // Department, category and subcategory are handled by the search screen's navigation
             // strip, so they are removed here. The field is replaced, which changes the positions
@@ -73,11 +73,11 @@ namespace EvdeRio
             {
                 if (!fg.Id.Equals("departmentFilterGroup") && !fg.Id.Equals("categoryFilterGroup") && !fg.Id.Equals("subCategoryFilterGroup"))
                 {
-                    excludedItems.Add(fg);
+                    includedItems.Add(fg);
                 }
             }
 
-            FilterGroups = excludedItems;
+            FilterGroups = includedItems;
 
             SetUpRefineHeaderList(refineHeaderList);
             SetUpBottomButtons(bottomButtons);
