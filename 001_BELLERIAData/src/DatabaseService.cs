@@ -136,7 +136,7 @@ namespace BELLERIA.Data
 					// can use the cached catalog while this waits for network.
 					if (FileHelper.FileExists(Database.Instance.DBFilePath) && !HasInitialCatalog.Task.IsCompleted)
 						HasInitialCatalog.SetResult(true);
-					await Providers.NetworkReachbilityWaiter();
+					await Providers.NetworkReachabilityWaiter();
 				}
 				// Key order: argument, then current key, then the server default; an empty result
 				// stops the update.

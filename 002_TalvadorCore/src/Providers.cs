@@ -25,7 +25,7 @@ namespace Talvador.Core
         public static IProgressHelper ProgressHelper;
         public static IVersionProvider VersionProvider;
         public static Func<bool> NetworkIsReachable;
-        public static Func<Task> NetworkReachbilityWaiter;
+        public static Func<Task> NetworkReachabilityWaiter;
         public static Func<string, TimeZoneInfo> FindSystemTimeZoneById;
         public static Func<ReadOnlyCollection<TimeZoneInfo>> GetSystemTimeZones;
     }

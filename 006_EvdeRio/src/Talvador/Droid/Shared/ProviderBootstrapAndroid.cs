@@ -22,7 +22,7 @@ namespace Talvador.Droid.Shared
 			Providers.VersionProvider = new VersionProviderAndroid();
 			Providers.NetworkIsReachable = () => NetworkConnectivity.IsNetworkAvailable();
 			// Reads WaitForNetworkConnection when awaited, so it picks up any replacement source.
-			Providers.NetworkReachbilityWaiter = async () => await NetworkConnectivity.WaitForNetworkConnection.Task;
+			Providers.NetworkReachabilityWaiter = async () => await NetworkConnectivity.WaitForNetworkConnection.Task;
 			Providers.FindSystemTimeZoneById = System.TimeZoneInfo.FindSystemTimeZoneById;
 			Providers.GetHttpMessageHandler = () => new AndroidClientHandler();
 			Log.ResetLineWriter(Console.WriteLine);
