@@ -107,7 +107,7 @@ namespace BELLERIA.Data
 			SendPixelDataAsync(pixelUrl);
 		}
 
-		public void ConverstionPageView(OrderDetail orderDetail)
+		public void ConversionPageView(OrderDetail orderDetail)
 		{
 			if (orderDetail?.CartDetail != null)
 			{	

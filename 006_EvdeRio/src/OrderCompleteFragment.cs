@@ -261,7 +261,7 @@ namespace EvdeRio
             if (orderType == "Modify" && cartViewModel != null)
                 cartViewModel.CartItems = UpdateCartItemSections(cartViewModel.CartItems, showSubtotal);
             else
-                new BloomReachProvider().ConverstionPageView(orderDetail);
+                new BloomReachProvider().ConversionPageView(orderDetail);
 
 
 

@@ -449,7 +449,7 @@ namespace SharedForms.ViewModels
 				AnalyticsService.OrderModified(OrderDetails);
 			} else {
 				var bloomReachProvider = new BloomReachProvider();
-				bloomReachProvider.ConverstionPageView(OrderDetails);
+				bloomReachProvider.ConversionPageView(OrderDetails);
 			}
 			
 			AnalyticsService.PageView("Order Confirmation", _wasModificationOrder ? "Modify" : "Checkout");
