@@ -456,7 +456,7 @@ namespace EvdeRio
                 // card.io results handed to the edit payment page through its static callback. The
                 // expiry values go through ToString and int.Parse, so a non-numeric value would
                 // throw here.
-                CreditCard scannedCard = (CreditCard)data.GetParcelableExtra(CardIOActivity.ExtraScanResult).JavaCast<CreditCard>();
+                CreditCard scannedCard = data.GetParcelableExtra(CardIOActivity.ExtraScanResult).JavaCast<CreditCard>();
                 Payment dataCard = new Payment
                 {
                     AccountHolder = scannedCard.CardholderName,

@@ -75,11 +75,11 @@ namespace EvdeRio
                     // looked up below, or binding later fails on a null view.
                     if (BusinessPlatform.IsFDR)
                     {
-                        convertView = ((Activity)context).LayoutInflater.Inflate(Resource.Layout.CartRowView, null);
+                        convertView = context.LayoutInflater.Inflate(Resource.Layout.CartRowView, null);
                     }
                     else
                     {
-                        convertView = ((Activity)context).LayoutInflater.Inflate(Resource.Layout.CartRowViewPeapod, null);
+                        convertView = context.LayoutInflater.Inflate(Resource.Layout.CartRowViewPeapod, null);
                     }
                     cartViewHolder.RowLayout = convertView as LinearLayout;
                     cartViewHolder.DeleteButton = convertView.FindViewById<TextView>(Resource.Id.cartItemDelete);

@@ -37,7 +37,7 @@ namespace EvdeRio
             var info = p0.GetResult(Class.FromType(typeof(ReviewInfo)));
             // The flow's completion comes back through this same class, sharing one review
             // manager, so OnComplete also runs when the prompt finishes.
-            _reviewManager.LaunchReviewFlow((Activity)RegisterActivity.CurrentActivity, (ReviewInfo)info).
+            _reviewManager.LaunchReviewFlow(RegisterActivity.CurrentActivity, (ReviewInfo)info).
             AddOnCompleteListener(new OnCompleteListener(_reviewManager));
         }
 

@@ -699,8 +699,8 @@ namespace EvdeRio
                 {
                     id = Resource.Id.LayoutContainerBrowse;
                 }
-                ((FragmentActivity)context).SupportFragmentManager.BeginTransaction().SetCustomAnimations(Resource.Animation.FromRightAnimation, Resource.Animation.ToRightAnimation, Resource.Animation.FromRightAnimation, Resource.Animation.ToRightAnimation).Replace(id, addressLocatorMake, "AddressLocator").AddToBackStack("AddressLocator").Commit();
-                var addressLocatorContainer = ((Android.App.Activity)context).FindViewById(id);
+                context.SupportFragmentManager.BeginTransaction().SetCustomAnimations(Resource.Animation.FromRightAnimation, Resource.Animation.ToRightAnimation, Resource.Animation.FromRightAnimation, Resource.Animation.ToRightAnimation).Replace(id, addressLocatorMake, "AddressLocator").AddToBackStack("AddressLocator").Commit();
+                var addressLocatorContainer = context.FindViewById(id);
                 // Raises the container above sibling views so the popup is not drawn under the
                 // grid.
                 addressLocatorContainer.BringToFront();

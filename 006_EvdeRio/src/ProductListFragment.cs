@@ -189,7 +189,7 @@ namespace EvdeRio
                         }
                     }                    
 
-                    toolbar = ((Android.App.Activity)Activity).FindViewById<Toolbar>(Resource.Id.my_toolbar);
+                    toolbar = Activity.FindViewById<Toolbar>(Resource.Id.my_toolbar);
                     ShowLogo(false);
                     toolbar.SetTitle(Resource.String.shop);
                     if (!BusinessPlatform.IsFDR)

@@ -308,9 +308,9 @@ namespace EvdeRio
 
                 // A quantity under the minimum is raised to it. One over the maximum only shows
                 // the alert: the request below is still sent with that quantity.
-                if (productConfig.Quantity < (decimal)product.QuantityMinimumOrDefault)
-                    productConfig.Quantity = (decimal) product.QuantityMinimumOrDefault;
-                else if (productConfig.Quantity > (decimal)product.QuantityMaximumOrDefault)
+                if (productConfig.Quantity < product.QuantityMinimumOrDefault)
+                    productConfig.Quantity = product.QuantityMinimumOrDefault;
+                else if (productConfig.Quantity > product.QuantityMaximumOrDefault)
                 {
                     AlertHelper.ShowAlert("Sorry, you can't stock up on this! The max limit is " + product.QuantityMaximumOrDefault.ToString() + " per order.");
                 }

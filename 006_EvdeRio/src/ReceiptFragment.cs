@@ -117,12 +117,12 @@ namespace EvdeRio
         {
             try
             {
-                var wineInfoView = (View)view.FindViewById(Resource.Id.wine_footer_layout);
+                var wineInfoView = view.FindViewById(Resource.Id.wine_footer_layout);
                 var wineWarningRow = view.FindViewById(Resource.Id.wine_warning_row);
                 wineWarningRow.Visibility = ViewStates.Gone;
                 TextView wineTotal = (TextView)view.FindViewById(Resource.Id.wine_total_value);
                 TextView wineTax = (TextView)view.FindViewById(Resource.Id.wine_tax_value);
-                View wineTaxContainer = (View)view.FindViewById(Resource.Id.wine_tax_container);
+                View wineTaxContainer = view.FindViewById(Resource.Id.wine_tax_container);
                 // The footer is shown only when a line item's group name matches "FD WINES"
                 // exactly, including case.
                 if (orderDetail.CartDetail.GetAllLineItems().Exists(c => c.GroupName == "FD WINES"))

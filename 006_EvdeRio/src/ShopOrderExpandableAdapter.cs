@@ -392,13 +392,13 @@ namespace EvdeRio {
                 decimal.TryParse(holder.QuickAddCurrentQuantity.Text, out qty);
             }
 
-            if (qty == (decimal)holder.product.QuantityMinimumOrDefault) {
+            if (qty == holder.product.QuantityMinimumOrDefault) {
                 holder.RemoveFromCart(compatContext, cartDetail);
                 holder.QuickAddCurrentQuantityServer.Text = "0";
                 HideCurrentQuickAdd();
             }
             else {
-                qty -= (decimal)holder.product.QuantityIncrementOrDefault;
+                qty -= holder.product.QuantityIncrementOrDefault;
                 holder.QuickAddDecrement.SetImageResource(Resource.Drawable.carat_qty_left);
                 holder.QuickAddCurrentQuantity.Text = string.Format("{0:0.##}", qty);
                 holder.AddToCart(compatContext, cartDetail);
@@ -417,19 +417,19 @@ namespace EvdeRio {
             if (!string.IsNullOrEmpty(holder.QuickAddCurrentQuantity.Text)) {
                 decimal.TryParse(holder.QuickAddCurrentQuantity.Text, out qty);
             }
-            qty += (decimal)holder.product.QuantityIncrementOrDefault;
-            if (qty > (decimal)holder.product.QuantityMaximumOrDefault) {
+            qty += holder.product.QuantityIncrementOrDefault;
+            if (qty > holder.product.QuantityMaximumOrDefault) {
                 AlertHelper.ShowAlert("Sorry, you can't stock up on this! The max limit is " + holder.product.QuantityMaximumOrDefault + " per order.");
                 return;
             }
-            if (qty <= (decimal)holder.product.QuantityMaximumOrDefault) {
+            if (qty <= holder.product.QuantityMaximumOrDefault) {
                 holder.QuickAddCurrentQuantity.Text = string.Format("{0:0.##}", qty);
                 holder.AddToCart(compatContext, cartDetail);
             }
-            if (qty > (decimal)holder.product.QuantityMinimumOrDefault) {
+            if (qty > holder.product.QuantityMinimumOrDefault) {
                 holder.QuickAddDecrement.SetImageResource(Resource.Drawable.carat_qty_left);
             }
-            else if (qty == (decimal)holder.product.QuantityMinimumOrDefault) {
+            else if (qty == holder.product.QuantityMinimumOrDefault) {
                 holder.QuickAddDecrement.SetImageResource(Resource.Drawable.remove_from_cart);
                 holder.QuickAddDecrement.Id = Resource.String.delete;
             }
@@ -510,11 +510,11 @@ namespace EvdeRio {
 
                 // The quantity starts at the product minimum at the least. At the minimum, the
                 // decrement button becomes a remove icon.
-                if (qty < (decimal)holder.product.QuantityMinimumOrDefault) {
-                    qty = (decimal)holder.product.QuantityMinimumOrDefault;
+                if (qty < holder.product.QuantityMinimumOrDefault) {
+                    qty = holder.product.QuantityMinimumOrDefault;
                 }
 
-                if (qty > (decimal)holder.product.QuantityMinimumOrDefault) {
+                if (qty > holder.product.QuantityMinimumOrDefault) {
                     holder.QuickAddDecrement.SetImageResource(Resource.Drawable.carat_qty_left);
                 }
                 else {

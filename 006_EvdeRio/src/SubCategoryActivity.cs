@@ -397,12 +397,12 @@ namespace EvdeRio
                         // The keys read here are cased differently from the "filterGroups" and
                         // "sortOptions" extras this activity sends, so RefineActivity must return
                         // them under these names.
-                        FilterOption selectedSortOption = JsonHelper.Deserialize<FilterOption>(data.GetStringExtra("selectedSortOption")) as FilterOption;
-                        FilterOption selectedBrandOption = JsonHelper.Deserialize<FilterOption>(data.GetStringExtra("selectedBrandOption")) as FilterOption;
-                        List<FilterOption> selectedFilterOptions = JsonHelper.Deserialize<List<FilterOption>>(data.GetStringExtra("selectedFilterOptions")) as List<FilterOption>;
+                        FilterOption selectedSortOption = JsonHelper.Deserialize<FilterOption>(data.GetStringExtra("selectedSortOption"));
+                        FilterOption selectedBrandOption = JsonHelper.Deserialize<FilterOption>(data.GetStringExtra("selectedBrandOption"));
+                        List<FilterOption> selectedFilterOptions = JsonHelper.Deserialize<List<FilterOption>>(data.GetStringExtra("selectedFilterOptions"));
 
-                        List<SortOption> sortOptions = JsonHelper.Deserialize<List<SortOption>>(data.GetStringExtra("SortOptions")) as List<SortOption>;
-                        List<FilterGroup> filterOptions = JsonHelper.Deserialize<List<FilterGroup>>(data.GetStringExtra("FilterGroups")) as List<FilterGroup>;
+                        List<SortOption> sortOptions = JsonHelper.Deserialize<List<SortOption>>(data.GetStringExtra("SortOptions"));
+                        List<FilterGroup> filterOptions = JsonHelper.Deserialize<List<FilterGroup>>(data.GetStringExtra("FilterGroups"));
 
                         productsPage.SortOptions = sortOptions;
                         productsPage.FilterGroups = filterOptions;
@@ -411,12 +411,12 @@ namespace EvdeRio
                     }
                     else if (shopFragmentInstance != null)
                     {
-                        FilterOption selectedSortOption = JsonHelper.Deserialize<FilterOption>(data.GetStringExtra("selectedSortOption")) as FilterOption;
-                        FilterOption selectedBrandOption = JsonHelper.Deserialize<FilterOption>(data.GetStringExtra("selectedBrandOption")) as FilterOption;
-                        List<FilterOption> selectedFilterOptions = JsonHelper.Deserialize<List<FilterOption>>(data.GetStringExtra("selectedFilterOptions")) as List<FilterOption>;
+                        FilterOption selectedSortOption = JsonHelper.Deserialize<FilterOption>(data.GetStringExtra("selectedSortOption"));
+                        FilterOption selectedBrandOption = JsonHelper.Deserialize<FilterOption>(data.GetStringExtra("selectedBrandOption"));
+                        List<FilterOption> selectedFilterOptions = JsonHelper.Deserialize<List<FilterOption>>(data.GetStringExtra("selectedFilterOptions"));
 
-                        List<SortOption> sortOptions = JsonHelper.Deserialize<List<SortOption>>(data.GetStringExtra("SortOptions")) as List<SortOption>;
-                        List<FilterGroup> filterOptions = JsonHelper.Deserialize<List<FilterGroup>>(data.GetStringExtra("FilterGroups")) as List<FilterGroup>;
+                        List<SortOption> sortOptions = JsonHelper.Deserialize<List<SortOption>>(data.GetStringExtra("SortOptions"));
+                        List<FilterGroup> filterOptions = JsonHelper.Deserialize<List<FilterGroup>>(data.GetStringExtra("FilterGroups"));
 
                         shopFragmentInstance.SortOptions = sortOptions;
                         shopFragmentInstance.FilterGroups = filterOptions;
