@@ -388,7 +388,7 @@ namespace EvdeRio
             this.cartobj = cartobj;
             Intent intent = new Intent(this, typeof(LoginActivity));
             intent.PutExtra("mode", mode.Serialize());
-            StartActivityForResult(intent, 100);
+            StartActivityForResult(intent, FDConstants.START_LOGINACTIVITY_FROM_SHOP);
             OverridePendingTransition(Resource.Animation.slide_from_right, Resource.Animation.slide_to_left);
         }
 
@@ -399,7 +399,7 @@ namespace EvdeRio
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
-            if (requestCode == 100)
+            if (requestCode == FDConstants.START_LOGINACTIVITY_FROM_SHOP)
             {
                 if (resultCode == Result.Ok)
                 {
@@ -419,7 +419,7 @@ namespace EvdeRio
                     }
                 }
             }
-            else if (requestCode == 121)
+            else if (requestCode == FDConstants.DELIVERY_PASS_SUCCESS)
             {
                 if (resultCode == Result.Ok && !IsFinishing)
                 {
@@ -427,7 +427,7 @@ namespace EvdeRio
                     OverridePendingTransition(Resource.Animation.pop_up_show, Resource.Animation.pop_up_hide);
                 }
             }
-            else if (requestCode == 117)
+            else if (requestCode == FDConstants.START_CHECKOUTACTIVITY)
             {
                 if (resultCode == Result.Ok && !IsFinishing)
                 {
@@ -437,7 +437,7 @@ namespace EvdeRio
 
                 }
             }
-            else if (requestCode == 131)
+            else if (requestCode == FDConstants.START_SHOPFROMORDERACTIVITY)
             {
                 if (resultCode == Result.Ok && !IsFinishing)
                 {
@@ -447,11 +447,11 @@ namespace EvdeRio
 
                 }
             }
-            else if (requestCode == 127 && resultCode == Result.Ok)
+            else if (requestCode == FDConstants.HPF_ACTIVITY && resultCode == Result.Ok)
             {
                 paymentsPageObj?.InitializePayments();
             }
-            else if (requestCode == 128 && data != null)
+            else if (requestCode == FDConstants.CARD_IO_ACTIVITY && data != null)
             {
                 // card.io results handed to the edit payment page through its static callback. The
                 // expiry values go through ToString and int.Parse, so a non-numeric value would

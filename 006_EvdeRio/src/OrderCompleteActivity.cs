@@ -118,7 +118,7 @@ namespace EvdeRio
             base.OnActivityResult(requestCode, resultCode, data);
             // From request 112, OK passes its data up to the caller, and a cancel just closes this
             // screen.
-            if (requestCode == 112)
+            if (requestCode == FDConstants.START_WISMO_ACTIVITY)
             {
                 if (resultCode == Result.Ok)
                 {

@@ -403,7 +403,7 @@ namespace EvdeRio
                 intent.PutExtra("OrderId", orderId);
                 intent.PutExtra("orderData", JsonHelper.Serialize(orderData));
                 // Request code 112 identifies the result of this screen in the host activity.
-                activity.StartActivityForResult(intent, 112);
+                activity.StartActivityForResult(intent, FDConstants.START_WISMO_ACTIVITY);
                 activity.OverridePendingTransition(Resource.Animation.anim_slide_in_right, Resource.Animation.anim_slide_out_left);
             }
             else if (orderData != null && orderData.Error != null)

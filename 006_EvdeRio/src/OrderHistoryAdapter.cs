@@ -383,7 +383,7 @@ namespace EvdeRio
                 // fetch it again.
                 intent.PutExtra("orderData", JsonHelper.Serialize(response));
                 // Request code 112 lets the activity recognise this result in OnActivityResult.
-                activity.StartActivityForResult(intent, 112);
+                activity.StartActivityForResult(intent, FDConstants.START_WISMO_ACTIVITY);
                 activity.OverridePendingTransition(Resource.Animation.enter, Resource.Animation.scale_exit);
             }
             else if (response != null && response.Error != null)

@@ -529,7 +529,7 @@ namespace EvdeRio
 					intent.PutExtra("type", response.Type);
 					// Request code 127 is matched in OnActivityResult, which reloads the list
 					// after a successful add.
-					this.StartActivityForResult(intent, 127);
+					this.StartActivityForResult(intent, FDConstants.HPF_ACTIVITY);
 					context.OverridePendingTransition(Resource.Animation.abc_slide_in_top, Resource.Animation.abc_slide_out_bottom);
 				}
 			}
@@ -567,7 +567,7 @@ namespace EvdeRio
 		{
 			base.OnActivityResult(requestCode, resultCode, data);
 
-			if (requestCode == 127 && resultCode == (int)Result.Ok)
+			if (requestCode == FDConstants.HPF_ACTIVITY && resultCode == (int)Result.Ok)
 			{
 				LoadPayments();
 			}

@@ -145,13 +145,13 @@ namespace EvdeRio
 
             // Result 118 refreshes the reservation page in place; result 112 forwards its data to
             // this activity's caller and closes this screen.
-            if(requestCode == 118 && resultCode == Result.Ok)
+            if(requestCode == FDConstants.TIMESLOT_RESERVATION && resultCode == Result.Ok)
             {
                 // RefreshPage is a static hook and may be null when no page has set it, hence the
                 // null-conditional call.
                 TimeslotReservationPage.RefreshPage?.Invoke();
             }
-            else if (requestCode == 112 && resultCode == Result.Ok)
+            else if (requestCode == FDConstants.START_WISMO_ACTIVITY && resultCode == Result.Ok)
             {
                 SetResult(Result.Ok, data);
                 Finish();

@@ -137,7 +137,7 @@ namespace EvdeRio
             this.pdpObj = pdpObj;
             Intent intent = new Intent(this, typeof(LoginActivity));
             intent.PutExtra("mode", JsonHelper.Serialize(mode));
-            StartActivityForResult(intent, 109);
+            StartActivityForResult(intent, FDConstants.START_LOGINACTIVITY_FROM_PDP);
             OverridePendingTransition(Resource.Animation.abc_slide_in_bottom, Resource.Animation.abc_slide_out_bottom);
         }
 
@@ -147,7 +147,7 @@ namespace EvdeRio
             Intent intent = new Intent(this, typeof(LoginActivity));
             intent.PutExtra("mode", JsonHelper.Serialize(mode));
             // Request 100 routes the result to cartobj rather than to the product page.
-            StartActivityForResult(intent, 100);
+            StartActivityForResult(intent, FDConstants.START_LOGINACTIVITY_FROM_SHOP);
             OverridePendingTransition(Resource.Animation.abc_slide_in_bottom, Resource.Animation.abc_slide_out_bottom);
         }
 
@@ -158,7 +158,7 @@ namespace EvdeRio
             intent.PutExtra("mode", JsonHelper.Serialize(mode));
             // Shares request 109 with CallLoginFromPDP; on result pdpObj wins over pdp if both
             // were set.
-            StartActivityForResult(intent, 109);
+            StartActivityForResult(intent, FDConstants.START_LOGINACTIVITY_FROM_PDP);
             OverridePendingTransition(Resource.Animation.abc_slide_in_bottom, Resource.Animation.abc_slide_out_bottom);
         }
 
@@ -170,7 +170,7 @@ namespace EvdeRio
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            if (requestCode == 109 && resultCode == Result.Ok)
+            if (requestCode == FDConstants.START_LOGINACTIVITY_FROM_PDP && resultCode == Result.Ok)
             {
                 try
                 {
@@ -188,7 +188,7 @@ namespace EvdeRio
                     Console.WriteLine(ex);
                 }
             }
-            else if (requestCode == 100 && resultCode == Result.Ok)
+            else if (requestCode == FDConstants.START_LOGINACTIVITY_FROM_SHOP && resultCode == Result.Ok)
             {
                 try
                 {
@@ -200,7 +200,7 @@ namespace EvdeRio
                     Console.WriteLine(ex);
                 }
             }
-            else if(requestCode == 113 && resultCode == Result.Ok)
+            else if(requestCode == HelperMethods.Request_Code_Login_From_AddToCart && resultCode == Result.Ok)
             {
                 try
                 {

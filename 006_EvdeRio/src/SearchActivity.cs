@@ -233,7 +233,7 @@ namespace EvdeRio
             intent.PutExtra("mode", Talvador.Core.JsonHelper.Serialize(mode));
             // Request codes in this activity: 106 login before adding to cart, 113 add to cart
             // after login, 132 passed through to the caller, 116 refine.
-            StartActivityForResult(intent, 106);
+            StartActivityForResult(intent, FDConstants.START_LOGINACTIVITY_FROM_SEARCH);
             OverridePendingTransition(Resource.Animation.Enter, Resource.Animation.Exit);
         }
 
@@ -250,7 +250,7 @@ namespace EvdeRio
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            if (requestCode == 106 && resultCode == Result.Ok)
+            if (requestCode == FDConstants.START_LOGINACTIVITY_FROM_SEARCH && resultCode == Result.Ok)
             {
                 try
                 {
@@ -268,7 +268,7 @@ namespace EvdeRio
                     System.Console.WriteLine(ex);
                 }
             }
-            else if (requestCode == 113 && resultCode == Result.Ok)
+            else if (requestCode == HelperMethods.Request_Code_Login_From_AddToCart && resultCode == Result.Ok)
             {
                 try
                 {
@@ -283,7 +283,7 @@ namespace EvdeRio
                     System.Console.WriteLine(ex);
                 }
             }
-            else if (requestCode == 132 && resultCode == Result.Ok)
+            else if (requestCode == FDConstants.START_PRODUCTDETAILACTIVITY && resultCode == Result.Ok)
             {
                 if (!IsFinishing)
                 {
@@ -292,7 +292,7 @@ namespace EvdeRio
                     SetResult(Result.Ok, data);
                 }
             }
-            else if (requestCode == 116 && resultCode == Result.Ok)
+            else if (requestCode == FDConstants.START_REFINEACTIVITY && resultCode == Result.Ok)
             {
                 try
                 {
@@ -341,7 +341,7 @@ namespace EvdeRio
             Intent intent = new Intent(this, typeof(RefineActivity));
             intent.PutExtra("filterGroups", Talvador.Core.JsonHelper.Serialize(FilterGroups));
             intent.PutExtra("sortOptions", Talvador.Core.JsonHelper.Serialize(SortOptions));
-            StartActivityForResult(intent, 116);
+            StartActivityForResult(intent, FDConstants.START_REFINEACTIVITY);
             OverridePendingTransition(Resource.Animation.fade_in,Resource.Animation.fade_out);
         }
 
@@ -354,7 +354,7 @@ namespace EvdeRio
             Intent intent = new Intent(this, typeof(RefineActivity));
             intent.PutExtra("filterGroups", Talvador.Core.JsonHelper.Serialize(FilterGroups));
             intent.PutExtra("sortOptions", Talvador.Core.JsonHelper.Serialize(SortOptions));
-            StartActivityForResult(intent, 116);
+            StartActivityForResult(intent, FDConstants.START_REFINEACTIVITY);
             OverridePendingTransition(Resource.Animation.fade_in, Resource.Animation.fade_out);
         }
     }

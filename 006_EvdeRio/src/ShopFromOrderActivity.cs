@@ -113,7 +113,7 @@ namespace EvdeRio
             this.cartobj = cartobj;
             var loginIntent = new Intent(this, typeof(LoginActivity));
             loginIntent.PutExtra("mode", JsonHelper.Serialize(mode));
-            StartActivityForResult(loginIntent, 100);
+            StartActivityForResult(loginIntent, FDConstants.START_LOGINACTIVITY_FROM_SHOP);
             OverridePendingTransition(Resource.Animation.slide_in, Resource.Animation.slide_out);
         }
 
@@ -123,7 +123,7 @@ namespace EvdeRio
 
             // A successful login closes this screen and then retries the saved cart action;
             // exceptions are logged, not rethrown.
-            if (requestCode == 100 && resultCode == Result.Ok)
+            if (requestCode == FDConstants.START_LOGINACTIVITY_FROM_SHOP && resultCode == Result.Ok)
             {
                 try
                 {

@@ -354,7 +354,7 @@ namespace EvdeRio
 
             // 100 is the login started by OnLoginBtnClicked. The back call pops the page that
             // asked for login, then the remembered product is added to the cart.
-            if (requestCode == 100 && resultCode == Android.App.Result.Ok)
+            if (requestCode == FDConstants.START_LOGINACTIVITY_FROM_SHOP && resultCode == Android.App.Result.Ok)
             {
                 try
                 {
@@ -370,7 +370,7 @@ namespace EvdeRio
                     Console.WriteLine(ex);
                 }
             }
-            else if (requestCode == 113 && resultCode == Android.App.Result.Ok)
+            else if (requestCode == HelperMethods.Request_Code_Login_From_AddToCart && resultCode == Android.App.Result.Ok)
             {
                 try
                 {
@@ -386,7 +386,7 @@ namespace EvdeRio
                     Console.WriteLine(ex);
                 }
             }
-            else if (requestCode == 116 && resultCode == Android.App.Result.Ok)
+            else if (requestCode == FDConstants.START_REFINEACTIVITY && resultCode == Android.App.Result.Ok)
             {
                 // 116 is the refine screen result. A shop fragment that started refine receives
                 // the selection; otherwise it goes to the products page.
@@ -438,7 +438,7 @@ namespace EvdeRio
             this.cartobj = cartobj;
             Intent intent = new Intent(this, typeof(LoginActivity));
             intent.PutExtra("mode", JsonHelper.Serialize(mode));
-            StartActivityForResult(intent, 100);
+            StartActivityForResult(intent, FDConstants.START_LOGINACTIVITY_FROM_SHOP);
             OverridePendingTransition(Resource.Animation.anim_slide_in, Resource.Animation.anim_slide_out);
         }
 
@@ -499,7 +499,7 @@ namespace EvdeRio
             Intent intent = new Intent(this, typeof(RefineActivity));
             intent.PutExtra("filterGroups", JsonHelper.Serialize(FilterGroups));
             intent.PutExtra("sortOptions", JsonHelper.Serialize(SortOptions));
-            StartActivityForResult(intent, 116);
+            StartActivityForResult(intent, FDConstants.START_REFINEACTIVITY);
             OverridePendingTransition(Resource.Animation.right_to_left, Resource.Animation.stay);
         }
 
@@ -511,7 +511,7 @@ namespace EvdeRio
             Intent intent = new Intent(this, typeof(RefineActivity));
             intent.PutExtra("filterGroups", JsonHelper.Serialize(FilterGroups));
             intent.PutExtra("sortOptions", JsonHelper.Serialize(SortOptions));
-            StartActivityForResult(intent, 116);
+            StartActivityForResult(intent, FDConstants.START_REFINEACTIVITY);
             OverridePendingTransition(Resource.Animation.right_to_left, Resource.Animation.stay);
         }
 

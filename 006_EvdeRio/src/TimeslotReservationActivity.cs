@@ -142,7 +142,7 @@ namespace EvdeRio
 
             // Any result code for request 119, including a cancel, returns Ok to the caller and
             // closes this screen.
-            if(requestCode == 119)
+            if(requestCode == FDConstants.TIMESLOT_RESERVATION_CONFIRMED)
             {
                 SetResult(Result.Ok);
                 Finish();
