@@ -294,7 +294,7 @@ namespace EvdeRio
                 if (quantity == "1")
                 {
                     cartViewHolder.Minus.SetBackgroundResource(Resource.Drawable.remove_product_icon_outline);
-                    cartViewHolder.Minus.Id = 2131821118;
+                    cartViewHolder.Minus.Id = Resource.Id.minus_outline;
                 }
                 else
                 {
