@@ -88,7 +88,7 @@ public class FDRProductDetailFragment : BaseProductDetailFragment
 				toolbar.Title = "SHOP";
             }
 
-			// HR-69512 - Hide bottom cart if opened from cart product ticker options
+			// Hide bottom cart if opened from cart product ticker options
 			if (hideCartSection)
 			{
 				productBottomCartSection.Visibility = ViewStates.Gone;
