@@ -121,8 +121,7 @@ namespace EvdeRio
                 {
                     list.Add(banner.PrimaryText);
                 }
-                var result = string.Join(",", list);
-                return result;
+                return string.Join(",", list);
             }
 
             return null;

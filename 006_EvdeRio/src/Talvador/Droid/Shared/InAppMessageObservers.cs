@@ -60,9 +60,8 @@ namespace Talvador.Droid.Shared
         /// Writes to the same key as the observer. Only the first message of each title is kept, so
         /// duplicate titles add one ID.
         /// </summary>
-        public void OnRetrieve(System.Collections.Generic.IList<SMInAppMessage> p0)
+        public void OnRetrieve(System.Collections.Generic.IList<SMInAppMessage> inAppMessageList)
         {
-            var inAppMessageList = p0;
             if (_context.TryGetTarget(out var context) && inAppMessageList != null)
             {
                 var result = string.Empty;
