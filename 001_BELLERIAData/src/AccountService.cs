@@ -703,7 +703,7 @@ namespace BELLERIA.Data
 			return await FdApiClient.Instance.GetResponse<SetMobilePreferencesResponse>(request);
 		}
 
-        public async Task<SetOrderLevelMobilePreferencesResponse> SetOrderLevelMobilePrefereces(SetOrderLevelMobilePreferencesRequest request)
+        public async Task<SetOrderLevelMobilePreferencesResponse> SetOrderLevelMobilePreferences(SetOrderLevelMobilePreferencesRequest request)
         {
             return await FdApiClient.Instance.GetResponse<SetOrderLevelMobilePreferencesResponse>(request);
         }

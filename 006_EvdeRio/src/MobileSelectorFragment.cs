@@ -249,7 +249,7 @@ namespace EvdeRio
                             OrderNoticesAsBool = _delivery,
                             OrderoffersAsBool = offers
                         };
-                        orderLevelMobilePreferenceResponse = await AccountService.Instance.SetOrderLevelMobilePrefereces(orderMobileRequest);
+                        orderLevelMobilePreferenceResponse = await AccountService.Instance.SetOrderLevelMobilePreferences(orderMobileRequest);
 
                     }
                     if ((orderLevelMobileSmsResponse != null) && orderLevelMobileSmsResponse.HasErrors)
