@@ -30,16 +30,16 @@ namespace SharedForms.Controls
                 ValidationEntry n = (ValidationEntry)bindable;
                 n.CurrentEntry.IsPassword = (bool)newVal;
             });
-        private IsZipValid dxc;
+        private IsZipValid _zipData;
         public IsZipValid zipData
         {
-            get => dxc;
+            get => _zipData;
             set
             {
-                if (object.Equals(dxc, value))
+                if (object.Equals(_zipData, value))
                     return;
 
-                dxc = value;
+                _zipData = value;
                 OnPropertyChanged();
             }
         }

@@ -9,16 +9,16 @@ namespace SharedForms.Views
     public partial class ProductRatingDetailsPage : PopupPage
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        ICommand bsf;
+        ICommand closeCommand;
         public ICommand CloseCommand
         {
-            get { return bsf; }
+            get { return closeCommand; }
             set
             {
                 // Skipping equal values avoids raising a change notification when the same command
                 // is assigned again.
-                if(object.Equals(bsf,value))return;
-                bsf = value;
+                if(object.Equals(closeCommand,value))return;
+                closeCommand = value;
                 OnPropertyChanged("CloseCommand");
             }
         }

@@ -10,7 +10,7 @@ namespace SharedForms.Views.Home
 {
 	public partial class TimeslotReservationPage : ContentPage
 	{
-		ICommand cri;
+		ICommand _showOrdersHistoryCommand;
 		List<Order> _orders = new List<Order>();
 		ReservationDetail _reservation = new ReservationDetail();
 		OrderPendingResponse _orderPendingResponse;
@@ -43,11 +43,11 @@ namespace SharedForms.Views.Home
 		}
 		public ICommand ShowOrdersHistoryCommand
 		{
-			get => cri; set
+			get => _showOrdersHistoryCommand; set
 			{
-				if (Equals(cri, value))
+				if (Equals(_showOrdersHistoryCommand, value))
 					return;
-				cri = value;
+				_showOrdersHistoryCommand = value;
 				OnPropertyChanged(nameof(ShowOrdersHistoryCommand));
 			}
 		}
