@@ -286,7 +286,7 @@ namespace SharedForms.Views.Home
         /// <summary>
         /// Builds the left-column sections from the "Feed" config, then chains into the right
         /// column. LoadingHomeFeed stays true across both loads and is cleared only by the
-        /// right-column method or by a caught exception, so RelaodHomePage and OnAppearing skip
+        /// right-column method or by a caught exception, so ReloadHomePage and OnAppearing skip
         /// starting a second feed load while one is running.
         /// </summary>
         public async Task LoadLeftColumnBannersAsync(bool forceUpdate = false)
@@ -488,7 +488,7 @@ namespace SharedForms.Views.Home
         /// Always re-checks the express callout. The feed reload is added only when no feed load is
         /// in flight, so repeated triggers do not stack feed requests.
         /// </summary>
-        public async Task RelaodHomePage(bool forceUpdate = false)
+        public async Task ReloadHomePage(bool forceUpdate = false)
         {
             List<Task> tasks = new List<Task> { LoadExpressCalloutAsync() };
 
@@ -506,16 +506,16 @@ namespace SharedForms.Views.Home
         async void ExecuteRefreshCommand()
         {
             IsRefreshing = true;
-            // The lambda returns RelaodHomePage's task, so Task.Run unwraps it and the await
+            // The lambda returns ReloadHomePage's task, so Task.Run unwraps it and the await
             // covers the whole reload, not just its start.
-            await Task.Run(() => RelaodHomePage(true));
+            await Task.Run(() => ReloadHomePage(true));
             IsRefreshing = false;
         }
 
         async void ExecuteRefreshRightColumnCommand()
         {
             IsRefreshingRightColumn = true;
-            await Task.Run(() => RelaodHomePage(true));
+            await Task.Run(() => ReloadHomePage(true));
             IsRefreshingRightColumn = false;
         }
 
@@ -536,7 +536,7 @@ namespace SharedForms.Views.Home
             RefreshRightColumnCommand = new Command(ExecuteRefreshRightColumnCommand);
 
             //Event Registration
-            AccountService.Instance.OnLoginAction += async () => { await Task.Run(() => RelaodHomePage(true)); };
+            AccountService.Instance.OnLoginAction += async () => { await Task.Run(() => ReloadHomePage(true)); };
             // Logout reloads only the feed with forceUpdate. It does not re-check the express
             // callout.
             AccountService.Instance.OnLogoutAction += async () => { await Task.Run(() => LoadLeftColumnBannersAsync(true)); };
@@ -547,7 +547,7 @@ namespace SharedForms.Views.Home
 
             OrderService.Instance.OrderModifyStatusChanged += async (isInModifyMode) =>
             {
-                await Task.Run(() => RelaodHomePage(true));
+                await Task.Run(() => ReloadHomePage(true));
             };
 
             // Runs the pending-orders load and the forced reload concurrently, directly on the
@@ -555,13 +555,13 @@ namespace SharedForms.Views.Home
             ExpressService.Instance.OnExpressContextUpdated += async (enabled) =>
             {
                 List<Task> tasks = new List<Task> { checkForOrders() };
-                tasks.Add(RelaodHomePage(true));
+                tasks.Add(ReloadHomePage(true));
                 await Task.WhenAll(tasks);
             };
 
             AddressService.Instance.CurrentAddressChanged += async () =>
             {
-                await Task.Run(() => RelaodHomePage(true));
+                await Task.Run(() => ReloadHomePage(true));
             };
 
             CartService.Instance.CartUpdated += () =>
@@ -577,7 +577,7 @@ namespace SharedForms.Views.Home
             // Not awaited. The first load starts without forcing an update and may still be
             // running when the page first appears; OnAppearing's LoadingHomeFeed check avoids a
             // duplicate load.
-            RelaodHomePage();
+            ReloadHomePage();
             BindingContext = this;
 
         }
