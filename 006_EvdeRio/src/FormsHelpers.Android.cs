@@ -1083,7 +1083,7 @@ namespace EvdeRio
             var progressSpinner = ProgressHelper.ShowGlobalProgressSpinner();
             PayPalHelperAndroid.Instance.OnPayPalAction += () =>
             {
-                PaymentsPage.PaymentRelaod?.Invoke();
+                PaymentsPage.PaymentReload?.Invoke();
                 CheckoutPage.RefreshCheckout?.Invoke(false);
             };
             PayPalHelperAndroid.Instance.SetPayPalPaymentOption(RegisterActivity.CurrentActivity);
@@ -1095,7 +1095,7 @@ namespace EvdeRio
             var progressSpinner = ProgressHelper.ShowGlobalProgressSpinner();
             PayPalHelperAndroid.Instance.OnVenmoAction += () =>
             {
-                PaymentsPage.PaymentRelaod?.Invoke();
+                PaymentsPage.PaymentReload?.Invoke();
                 CheckoutPage.RefreshCheckout?.Invoke(false);
             };
             PayPalHelperAndroid.Instance.SetVenmoPaymentOption(RegisterActivity.CurrentActivity);

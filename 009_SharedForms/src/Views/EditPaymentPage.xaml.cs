@@ -398,7 +398,7 @@ namespace SharedForms.Views
                 {
                     AnalyticsService.PageView((PaymentMethod.Id == 0 ? "Add " : "Edit ") + (IsBankAccount ? "eCheck" : "Credit Card") + " Payment Saved", "Settings");
                     FormsHelper.NavigateBack();
-                    PaymentsPage.PaymentRelaod?.Invoke();
+                    PaymentsPage.PaymentReload?.Invoke();
                 }
 
                 IsBusy = false;
@@ -439,7 +439,7 @@ namespace SharedForms.Views
                     else
                     {
                         FormsHelper.NavigateBack();
-                        PaymentsPage.PaymentRelaod?.Invoke();
+                        PaymentsPage.PaymentReload?.Invoke();
                         // The checkout page is told to refresh because the payment it may be
                         // showing was just deleted.
                         CheckoutPage.RefreshCheckout?.Invoke(true);

@@ -44,7 +44,7 @@ namespace SharedForms.Views
 		public ICommand SetVenmoSelectedCommand { get => _setVenmoSelectedCommand; private set { if (Equals(_setVenmoSelectedCommand, value)) return; _setVenmoSelectedCommand = value; OnPropertyChanged(); } }
 		public ICommand UnlinkVenmoCommand { get => _unlinkVenmoCommand; private set { if (Equals(_unlinkVenmoCommand, value)) return; _unlinkVenmoCommand = value; OnPropertyChanged(); } }
 
-		public static Action PaymentRelaod;
+		public static Action PaymentReload;
 
 		public ImageSource ActiveState { get => _activeState; set { if (Equals(_activeState, value)) return; _activeState = value; OnPropertyChanged(); } }
 		public bool IsBusy
@@ -210,7 +210,7 @@ namespace SharedForms.Views
 
 			// Static event: each constructed page adds its own InitializePayments here; it is
 			// removed while the page is hidden and added again when it appears.
-			PaymentRelaod += InitializePayments;
+			PaymentReload += InitializePayments;
 
 
 			BindingContext = this;
@@ -387,8 +387,8 @@ namespace SharedForms.Views
 
 			FormsHelper.SetToolbarVisibility(true);
 
-			PaymentRelaod -= InitializePayments;
-			PaymentRelaod += InitializePayments;
+			PaymentReload -= InitializePayments;
+			PaymentReload += InitializePayments;
 
 			var session = await SessionService.Instance.GetSessionCheckCached();
 			if (session?.Configuration != null && session.Configuration.VenmoEnabled)
@@ -411,7 +411,7 @@ namespace SharedForms.Views
 			{
 				base.OnDisappearing();
 
-				PaymentRelaod -= InitializePayments;
+				PaymentReload -= InitializePayments;
 
 				if (Mode == PaymentViewType.FailedPayment)
 				{
