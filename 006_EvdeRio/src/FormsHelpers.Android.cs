@@ -1573,7 +1573,7 @@ namespace EvdeRio
             }
         }
 
-        public void StartHPFActivty(string url, string type)
+        public void StartHPFActivity(string url, string type)
         {
             var activity = RegisterActivity.CurrentActivity;
             var intent = new Intent(activity, typeof(HPFActivity));

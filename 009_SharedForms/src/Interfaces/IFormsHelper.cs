@@ -86,7 +86,7 @@ namespace SharedForms.Interfaces
         /// null.
         /// </summary>
         void ViewReceipt(OrderDetail orderDetail);
-        void StartHPFActivty(string url, string type);
+        void StartHPFActivity(string url, string type);
         void ScanCard();
         void AddToCart(AnimationButtonParams buttonParams);
         void ShowAddToCart(AnimationButtonParams buttonParams);

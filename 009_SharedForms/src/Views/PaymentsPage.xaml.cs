@@ -321,7 +321,7 @@ namespace SharedForms.Views
 					// Subscribed on each successful HPF start and never removed here, so repeated
 					// adds stack more reload handlers on the HPF page.
 					HPFPage.PaymentRefreshHPF += InitializePayments;
-					FormsHelper.StartHPFActivty(response.Url, response.Type);
+					FormsHelper.StartHPFActivity(response.Url, response.Type);
 				}
 			}
 		}
