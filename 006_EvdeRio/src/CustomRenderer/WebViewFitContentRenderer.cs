@@ -64,7 +64,7 @@ namespace EvdeRio.CustomRenderer
                 {
                     // Lets shared code ask for another measure later; every page finish adds one
                     // more handler.
-                    xwebView.ResizeWebWiew += () =>
+                    xwebView.ResizeWebView += () =>
                                                 {
                                                     ResizeView(view);
                                                     base.OnPageFinished(view, url);

@@ -8,7 +8,7 @@ namespace SharedForms.Controls
         /// <summary>
         /// Public delegate field that callers can assign; the class itself never invokes it.
         /// </summary>
-        public Action ResizeWebWiew;
+        public Action ResizeWebView;
      
         public WebViewFitContent()
         {

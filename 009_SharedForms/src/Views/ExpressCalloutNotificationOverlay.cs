@@ -53,7 +53,7 @@ namespace SharedForms.Views
             // The page's OK button and don't-show-again link are hidden here because the native OK
             // button below replaces them; getElementsByClassName(...)[0] throws inside the page
             // script if either class is absent, which stops the rest of that script.
-            headerWebView.ResizeWebWiew?.Invoke();
+            headerWebView.ResizeWebView?.Invoke();
         }
 
         void BodyWebView_Navigated(object sender, WebNavigatedEventArgs e)
@@ -63,7 +63,7 @@ namespace SharedForms.Views
             webView.Eval(js);
             // Resize only after the restyle so the measured height reflects the new font size and
             // hidden elements.
-            bodyWebView.ResizeWebWiew?.Invoke();
+            bodyWebView.ResizeWebView?.Invoke();
         }
 
         async void DismissOverlay()
