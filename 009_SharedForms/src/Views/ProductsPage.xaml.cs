@@ -28,7 +28,7 @@ namespace SharedForms.Views
         public ICommand BackButtonClickCommand { get; set; }
         public ICommand CartClickCommand { get; set; }
         public bool ShouldDisplaySubcategories = false;
-        public bool ShouldDsipalySelectedFilters = false;
+        public bool ShouldDisplaySelectedFilters = false;
         public string AnalyticsChannel;
         public string AnalyticsLocation;
         public string AnalyticsTitle;
@@ -457,12 +457,12 @@ namespace SharedForms.Views
                 // shows the subcategories.
                 if (SelectedFilterOptions.Count > 0)
                 {
-                    ShouldDsipalySelectedFilters = true;
+                    ShouldDisplaySelectedFilters = true;
                     ShouldDisplaySubcategories = false;
                 }
                 else
                 {
-                    ShouldDsipalySelectedFilters = false;
+                    ShouldDisplaySelectedFilters = false;
                     ShouldDisplaySubcategories = true;
                 }
                 var response = await BrowseService.Instance.GetProductsEX(SelectedCategory.CatId, SelectedSortByOption.Id, selectedFilterOptionIds);

@@ -154,7 +154,7 @@ namespace SharedForms.Views
         public Category SelectedDepartmentOption;
         public Category SelectedCategoryOption;
         public Category SelectedSubCategoryOption;
-        public bool ShouldDsipalySelectedFilters = false;
+        public bool ShouldDisplaySelectedFilters = false;
         public string AnalyticsChannel;
         public string AnalyticsLocation;
         public string AnalyticsTitle;
