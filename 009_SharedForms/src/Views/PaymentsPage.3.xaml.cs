@@ -109,7 +109,7 @@ namespace SharedForms.Views
             {
                 if (CurrentPaymentMethod.IsMasterPass)
                 {
-                    MaterPassDetails = CurrentPaymentMethod;
+                    MasterPassDetails = CurrentPaymentMethod;
                     IsMasterPassAdded = true;
                 }
             }

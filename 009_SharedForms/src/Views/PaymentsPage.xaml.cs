@@ -107,7 +107,7 @@ namespace SharedForms.Views
 			}
 		}
 
-		public Payment MaterPassDetails
+		public Payment MasterPassDetails
 		{
 			get
 			{
@@ -512,9 +512,9 @@ namespace SharedForms.Views
 
 				// MasterPass details are only looked up when some method is selected; with no
 				// selection it reads as not added even if a MasterPass entry exists.
-				MaterPassDetails = (SelectedId == null) ? null : savedPayments.FirstOrDefault(item => item.IsMasterPass);
+				MasterPassDetails = (SelectedId == null) ? null : savedPayments.FirstOrDefault(item => item.IsMasterPass);
 
-				IsMasterPassAdded = MaterPassDetails != null;
+				IsMasterPassAdded = MasterPassDetails != null;
 
 				PayPalDetails = PaymentService.LinkedPaymentMethodPaypal;
 
