@@ -20,17 +20,17 @@ namespace SharedForms.Views.CreditRequest
         private ObservableCollection<SelfCreditComplaintReason> creditOrders;
         public string RequestedOrder;
         SelfCreditOrderLine CreditOrderLine = new SelfCreditOrderLine();
-        private Dictionary<long, SelfCreditOrderLineParam> OrdeLineItemsParametersDict = new Dictionary<long, SelfCreditOrderLineParam>();
+        private Dictionary<long, SelfCreditOrderLineParam> OrderLineItemsParametersDict = new Dictionary<long, SelfCreditOrderLineParam>();
 
         /// <summary>
         /// The dictionary instance passed in is the one updated on selection.
         /// </summary>
-        public CreditRequestComplaintSelectionPage(SelfCreditOrderLine creditOrderLine,Dictionary<long, SelfCreditOrderLineParam> ordeLineItemsParametersDict)
+        public CreditRequestComplaintSelectionPage(SelfCreditOrderLine creditOrderLine,Dictionary<long, SelfCreditOrderLineParam> orderLineItemsParametersDict)
         {
             InitializeComponent();
             BindingContext = this;
             CreditOrderLine = creditOrderLine;
-            OrdeLineItemsParametersDict = ordeLineItemsParametersDict;
+            OrderLineItemsParametersDict = orderLineItemsParametersDict;
             showOrderList();
         }
         public ICommand CloseCommand => new Command(closeButtonClicked);
@@ -89,7 +89,7 @@ namespace SharedForms.Views.CreditRequest
             AnalyticsService.TrackSelectedComplaint(selectedGrid);
             // The dictionary must already hold an entry for this order line's id, or the indexer
             // throws KeyNotFoundException and the popup stays open.
-            OrdeLineItemsParametersDict[CreditOrderLine.OrderLineId].ComplaintId = selectedGrid.id;
+            OrderLineItemsParametersDict[CreditOrderLine.OrderLineId].ComplaintId = selectedGrid.id;
             await PopupNavigation.Instance.PopAsync(true);
         }
         private async void closeButtonClicked()

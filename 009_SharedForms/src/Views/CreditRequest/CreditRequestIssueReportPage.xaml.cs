@@ -47,7 +47,7 @@ namespace SharedForms.Views.CreditRequest
 		private Dictionary<long, BELLERIA.Data.SelfCreditOrderLineParam> _ordeLineItemsParametersDict;
 		private Dictionary<long, float> _ordeItemsOldQuantityDict;
 		private ICommand _reviewRequestCommand;
-		public Dictionary<long, BELLERIA.Data.SelfCreditOrderLineParam> OrdeLineItemsParametersDict
+		public Dictionary<long, BELLERIA.Data.SelfCreditOrderLineParam> OrderLineItemsParametersDict
 		{
 			get { return _ordeLineItemsParametersDict; }
 			set
@@ -59,10 +59,10 @@ namespace SharedForms.Views.CreditRequest
 				// ChooseTapCommand builds its popup over the current dictionary, so its binding is
 				// refreshed whenever the dictionary is replaced.
 				OnPropertyChanged("ChooseTapCommand");
-				OnPropertyChanged(nameof(OrdeLineItemsParametersDict));
+				OnPropertyChanged(nameof(OrderLineItemsParametersDict));
 			}
 		}
-		public Dictionary<long, float> OrdeItemsOldQuantityDict
+		public Dictionary<long, float> OrderItemsOldQuantityDict
 		{
 			get { return _ordeItemsOldQuantityDict; }
 			set
@@ -70,7 +70,7 @@ namespace SharedForms.Views.CreditRequest
 				if (Equals(_ordeItemsOldQuantityDict, value)) return;
 				_ordeItemsOldQuantityDict = value;
 
-				OnPropertyChanged("OrdeItemsOldQuantityDict");
+				OnPropertyChanged("OrderItemsOldQuantityDict");
 			}
 		}
 		public ICommand ReviewRequestCommand
@@ -197,13 +197,13 @@ namespace SharedForms.Views.CreditRequest
 			CartSections = new ObservableCollection<SelfCreditOrderLine>(_orders);
 			OrderDetails = _order;
 
-			OrdeLineItemsParametersDict = new Dictionary<long, SelfCreditOrderLineParam>();
-			OrdeItemsOldQuantityDict = new Dictionary<long, float>();
+			OrderLineItemsParametersDict = new Dictionary<long, SelfCreditOrderLineParam>();
+			OrderItemsOldQuantityDict = new Dictionary<long, float>();
 			foreach (var l in CartSections)
 			{
-				OrdeLineItemsParametersDict[l.OrderLineId] = new SelfCreditOrderLineParam() { OrderLineId = l.OrderLineId, CartonNumbers = l.CartonNumbers };
-				OrdeItemsOldQuantityDict[l.OrderLineId] = l.Quantity;
-				// The original quantity is saved in OrdeItemsOldQuantityDict before being reset,
+				OrderLineItemsParametersDict[l.OrderLineId] = new SelfCreditOrderLineParam() { OrderLineId = l.OrderLineId, CartonNumbers = l.CartonNumbers };
+				OrderItemsOldQuantityDict[l.OrderLineId] = l.Quantity;
+				// The original quantity is saved in OrderItemsOldQuantityDict before being reset,
 				// so the increase command can cap at it. Resetting first would make the cap zero
 				// and lock the stepper.
 				l.Quantity = 0;
@@ -216,7 +216,7 @@ namespace SharedForms.Views.CreditRequest
 					item.Quantity--;
 					// The parameter stores an int while the line's Quantity is a float. Each step
 					// moves by whole units from zero, so the cast does not lose a fraction.
-					OrdeLineItemsParametersDict[item.OrderLineId].Quantity = (int)item.Quantity;
+					OrderLineItemsParametersDict[item.OrderLineId].Quantity = (int)item.Quantity;
 				}
 			});
 
@@ -224,10 +224,10 @@ namespace SharedForms.Views.CreditRequest
 			{
 				// The upper bound is the quantity delivered on this line. For example, if 3 were
 				// delivered, the count can go 0, 1, 2, 3 and no higher.
-				if (item.Quantity < OrdeItemsOldQuantityDict[item.OrderLineId])
+				if (item.Quantity < OrderItemsOldQuantityDict[item.OrderLineId])
 				{
 					item.Quantity++;
-					OrdeLineItemsParametersDict[item.OrderLineId].Quantity = (int)item.Quantity;
+					OrderLineItemsParametersDict[item.OrderLineId].Quantity = (int)item.Quantity;
 				}
 			});
 
@@ -241,7 +241,7 @@ namespace SharedForms.Views.CreditRequest
 
 					// Every non-bundle line is passed on, including untouched lines with a zero
 					// quantity.
-					List<BELLERIA.Data.SelfCreditOrderLineParam> orderList = OrdeLineItemsParametersDict.Values.ToList();
+					List<BELLERIA.Data.SelfCreditOrderLineParam> orderList = OrderLineItemsParametersDict.Values.ToList();
 
 					AnalyticsService.TrackCreditRequestSelectedIssue(orderList);
 
@@ -260,7 +260,7 @@ namespace SharedForms.Views.CreditRequest
 		{
 			// Any parameter flagged Invaid fails the whole request, even if other lines are
 			// complete.
-			foreach (var param in OrdeLineItemsParametersDict.Values)
+			foreach (var param in OrderLineItemsParametersDict.Values)
 			{
 				if(param.Invaid)
 				{
@@ -269,7 +269,7 @@ namespace SharedForms.Views.CreditRequest
 			}
 			// Lines with a zero quantity or no chosen issue are allowed. At least one line must
 			// have both a quantity above zero and a ComplaintId, otherwise review is blocked.
-			if (OrdeLineItemsParametersDict.Values.ToList().FindAll(param => param.Quantity > 0 && param.ComplaintId != 0).Count == 0)
+			if (OrderLineItemsParametersDict.Values.ToList().FindAll(param => param.Quantity > 0 && param.ComplaintId != 0).Count == 0)
 			{
 				return false;
 			}
@@ -287,7 +287,7 @@ namespace SharedForms.Views.CreditRequest
 			var orderLine = (sender as Picker).BindingContext as SelfCreditOrderLine;
 			// The picker's BindingContext is the row's SelfCreditOrderLine. Its OrderLineId must
 			// be a key that LoadOrder added.
-			OrdeLineItemsParametersDict[orderLine.OrderLineId].ComplaintId = (selectedItem as SelfCreditComplaintReason).id;
+			OrderLineItemsParametersDict[orderLine.OrderLineId].ComplaintId = (selectedItem as SelfCreditComplaintReason).id;
 
 		}
 
@@ -328,7 +328,7 @@ namespace SharedForms.Views.CreditRequest
 		{
 			// The popup receives the shared dictionary itself, so the issue chosen there is
 			// written into the same entries that ValidateParams reads.
-			PopupNavigation.Instance.PushAsync(new CreditRequestComplaintSelectionPage(creditOrderLine, OrdeLineItemsParametersDict));
+			PopupNavigation.Instance.PushAsync(new CreditRequestComplaintSelectionPage(creditOrderLine, OrderLineItemsParametersDict));
 		}
 	}
 }
