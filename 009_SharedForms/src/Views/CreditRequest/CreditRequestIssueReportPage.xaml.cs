@@ -300,16 +300,16 @@ namespace SharedForms.Views.CreditRequest
 	
 
 
-		private string requestedOreder;
+		private string requestedOrder;
 
 		public string RequestedOrder
 		{
-			get { return requestedOreder; }
+			get { return requestedOrder; }
 			set
 			{
-				if (string.Equals(requestedOreder, value, StringComparison.Ordinal))
+				if (string.Equals(requestedOrder, value, StringComparison.Ordinal))
 					return;
-				requestedOreder = value;
+				requestedOrder = value;
 				OnPropertyChanged(nameof(RequestedOrder));
 			}
 		}
