@@ -249,11 +249,11 @@ namespace EvdeRio.IOS.Forms
         /// Bound from XAML as Path=[NEW] and [DLV;NEW]: true when the key contains the current
         /// status code, so one key can list several codes. An empty key always gives false.
         /// </summary>
-        public bool this[string orderSatus]
+        public bool this[string orderStatus]
         {
             get
             {
-                if (string.IsNullOrEmpty(orderSatus))
+                if (string.IsNullOrEmpty(orderStatus))
                 {
                     return false;
                 }
@@ -262,7 +262,7 @@ namespace EvdeRio.IOS.Forms
                     // A null Status throws here. An empty code makes Contains return true for any
                     // non-empty key.
                     var orderStatusCode = OrderData.Status.Code;
-                    return orderSatus.Contains(orderStatusCode);
+                    return orderStatus.Contains(orderStatusCode);
                 }
 
                 return false;
