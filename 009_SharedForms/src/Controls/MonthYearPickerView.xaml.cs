@@ -155,9 +155,9 @@ namespace SharedForms.Controls
 
 			string selectedDate = slidingDatePicker.Date.Value.ToString("MM/yy");
 			// Drops the day of the selected Date so it can be compared as the first of its month.
-			DateTime tempSelctedDate = DateHelper.StringToDate($"01/{selectedDate}").Value;
+			DateTime tempSelectedDate = DateHelper.StringToDate($"01/{selectedDate}").Value;
 
-			if (minDate > tempSelctedDate)
+			if (minDate > tempSelectedDate)
 			{
 				slidingDatePicker.Date = minDate;
 				slidingDatePicker.SelectedMonth = slidingDatePicker.Date.Value;
@@ -168,7 +168,7 @@ namespace SharedForms.Controls
 				// Compares at month level too, so a MinDate later in the same month as the
 				// selection does not change Date.
 				DateTime minDateMonthYear = DateHelper.StringToDate($"01/{minDate.ToString("MM/yy")}").Value;
-				if (minDateMonthYear > tempSelctedDate)
+				if (minDateMonthYear > tempSelectedDate)
 				{
 					slidingDatePicker.Date = minDate;
 					slidingDatePicker.SelectedMonth = slidingDatePicker.Date.Value;
@@ -202,11 +202,11 @@ namespace SharedForms.Controls
 			else
 			{
 				string selectedDate = slidingDatePicker.Date.Value.ToString("MM/yy");
-				DateTime tempSelctedDate = DateHelper.StringToDate($"01/{selectedDate}").Value;
+				DateTime tempSelectedDate = DateHelper.StringToDate($"01/{selectedDate}").Value;
 
 				// Clamps Date down to MaxDate when it falls after MaxDate. The clamp also applies
 				// at month level below.
-				if (maxDate < tempSelctedDate)
+				if (maxDate < tempSelectedDate)
 				{
 					slidingDatePicker.Date = maxDate;
 					slidingDatePicker.SelectedMonth = slidingDatePicker.Date.Value;
@@ -216,7 +216,7 @@ namespace SharedForms.Controls
 				{
 					DateTime maxDateMonthYear = DateHelper.StringToDate($"01/{maxDate.ToString("MM/yy")}").Value;
 
-					if (maxDateMonthYear < tempSelctedDate)
+					if (maxDateMonthYear < tempSelectedDate)
 					{
 						slidingDatePicker.Date = maxDate;
 						slidingDatePicker.SelectedMonth = slidingDatePicker.Date.Value;
