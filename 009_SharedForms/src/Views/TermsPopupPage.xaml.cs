@@ -8,15 +8,15 @@ namespace SharedForms.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TermsPopupPage
     {
-        string _terrmsTitle = "";
+        string _termsTitle = "";
         public string TermsTitle
         {
-            get => _terrmsTitle;
+            get => _termsTitle;
             set
             {
-                if (string.Equals(_terrmsTitle, value, StringComparison.Ordinal))
+                if (string.Equals(_termsTitle, value, StringComparison.Ordinal))
                     return;
-                _terrmsTitle = value;
+                _termsTitle = value;
                 OnPropertyChanged(nameof(TermsTitle));
             }
         }
