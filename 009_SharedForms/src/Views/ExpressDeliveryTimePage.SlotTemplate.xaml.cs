@@ -142,13 +142,13 @@ namespace SharedForms.Views
                 AutomationProperties.SetIsInAccessibleTree(alcoholNotice, true);
                 AutomationProperties.SetName(alcoholNotice, "AlcoholRestricted");
                 alcoholNotice.SetBinding(StackLayout.IsVisibleProperty, new Binding("AlcoholRestricted"));
-                var tapGestureRecgonizer = new TapGestureRecognizer();
+                var tapGestureRecognizer = new TapGestureRecognizer();
                 // The command lives on the list's view model, not on the slot item, so the binding
                 // reaches out through DeliveryTimes' BindingContext; binding
                 // "AlcoholRestrictedCommand" against the row's own context would leave the tap
                 // doing nothing.
-                tapGestureRecgonizer.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.AlcoholRestrictedCommand", source: DeliveryTimes));
-                alcoholNotice.GestureRecognizers.Add(tapGestureRecgonizer);
+                tapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.AlcoholRestrictedCommand", source: DeliveryTimes));
+                alcoholNotice.GestureRecognizers.Add(tapGestureRecognizer);
                  _innerFrame.Children.Add(alcoholNotice);
 
                 var EcoFriendlyNotice = new CachedImage()
