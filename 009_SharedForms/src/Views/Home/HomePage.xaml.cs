@@ -94,7 +94,7 @@ namespace SharedForms.Views.Home
 
         public BELLERIA.Data.Order GreetingOrder;
         public List<HomeDetail> leftColumnList;
-        public List<HomeDetail> rightColumList;
+        public List<HomeDetail> rightColumnList;
         bool LoadingHomeFeed = false;
         bool LoadingPendingOrders = false;
         OrderPendingResponse pendingOrdersResponse;
@@ -397,12 +397,12 @@ namespace SharedForms.Views.Home
             try
             {
                 var homeFeedResponse = await FeedService.Instance.GetHomeDetailsCached("TodaysPick", forceUpdate);
-                rightColumList = homeFeedResponse?.CompleteConfig;
+                rightColumnList = homeFeedResponse?.CompleteConfig;
                 List<HomeProductsSection<HomeSection>> tempSections = new List<HomeProductsSection<HomeSection>>();
 
-                if (rightColumList != null)
+                if (rightColumnList != null)
                 {
-                    foreach (var columnitem in rightColumList)
+                    foreach (var columnitem in rightColumnList)
                     {
                         if (columnitem != null && columnitem.SectionContainer != null && columnitem.SectionContainer.Type != null && (columnitem.SectionContainer.Type.ToLower().Contains("shortbanner") || columnitem.SectionContainer.Type.ToLower().Equals("donation")))
                         {
@@ -462,8 +462,8 @@ namespace SharedForms.Views.Home
                     // null.
                     if (Device.Idiom == TargetIdiom.Phone)
                     {
-                        if (rightColumList != null)
-                            leftColumnList = leftColumnList?.Concat(rightColumList).ToList();
+                        if (rightColumnList != null)
+                            leftColumnList = leftColumnList?.Concat(rightColumnList).ToList();
                         tempLeftSection.AddRange(tempSections);
                         HomeDetailLeftSections = tempLeftSection;
                     }
