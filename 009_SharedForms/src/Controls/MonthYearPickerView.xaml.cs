@@ -72,7 +72,7 @@ namespace SharedForms.Controls
 			base.OnParentSet();
 		}
 
-		public MonthYearPickerViewModal monthYearPickerViewMoadal
+		public MonthYearPickerViewModal monthYearPickerViewModal
 		{
 			get { return (MonthYearPickerViewModal)this.BindingContext; }
 			set
