@@ -99,7 +99,7 @@ namespace SharedForms.Views
                 MainThreadHelper.InvokeOnMainThreadIfRequired(() =>
                 {
                     VenmoTextPayment.IsVisible = false;
-                    ShowPaymentThumbail = true;
+                    ShowPaymentThumbnail = true;
                     PaymentThumbnail = ImageSource.FromFile("PayPalYellow");
                     LinkPayPalButton.Source = ImageSource.FromFile("PayPalYellow");
                     LinkVenmoButton.Source = ImageSource.FromFile("Venmo");
@@ -111,7 +111,7 @@ namespace SharedForms.Views
                 MainThreadHelper.InvokeOnMainThreadIfRequired(() =>
                 {
                     VenmoTextPayment.IsVisible = true;
-                    ShowPaymentThumbail = true;
+                    ShowPaymentThumbnail = true;
                     PaymentThumbnail = ImageSource.FromFile("VenmoIcon");
                     LinkVenmoButton.Source = ImageSource.FromFile("Venmo");
                     LinkPayPalButton.Source = ImageSource.FromFile("PayPalYellow");
@@ -123,7 +123,7 @@ namespace SharedForms.Views
             {
                 MainThreadHelper.InvokeOnMainThreadIfRequired(() =>
                 {
-                    ShowPaymentThumbail = false;
+                    ShowPaymentThumbnail = false;
                     VenmoTextPayment.IsVisible = false;
                     LinkPayPalButton.Source = ImageSource.FromFile("PayPalYellow");
                     LinkVenmoButton.Source = ImageSource.FromFile("Venmo");

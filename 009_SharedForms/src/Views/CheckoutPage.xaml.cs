@@ -143,13 +143,13 @@
               }
           }
   
-          public bool ShowPaymentThumbail
+          public bool ShowPaymentThumbnail
           {
-              get => _showPaymentThumbail;
+              get => _showPaymentThumbnail;
               set
               {
-                  if (_showPaymentThumbail == value) return;
-                  _showPaymentThumbail = value;
+                  if (_showPaymentThumbnail == value) return;
+                  _showPaymentThumbnail = value;
                   OnPropertyChanged();
               }
           }
@@ -302,7 +302,7 @@
           private string _mobileNumber;
           private string _tip;
           private string _promoCode;
-          private bool _showPaymentThumbail;
+          private bool _showPaymentThumbnail;
           private ImageSource _paymentThumbnail;
           private CartViewModel _cartSummary;
           private bool _isTipHasValue;

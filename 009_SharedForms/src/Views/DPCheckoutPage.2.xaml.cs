@@ -142,7 +142,7 @@ namespace SharedForms.Views
             };
             AutomationProperties.SetIsInAccessibleTree(PaymentImage, true);
             PaymentImage.SetBinding(AutomationProperties.NameProperty, "PaymentMethod");
-            PaymentImage.SetBinding(VisualElement.IsVisibleProperty, "ShowPaymentThumbail");
+            PaymentImage.SetBinding(VisualElement.IsVisibleProperty, "ShowPaymentThumbnail");
             PaymentImage.SetBinding(Image.SourceProperty, "PaymentThumbnail");
 
             VenmoTextPayment = new Label

@@ -66,9 +66,9 @@ namespace SharedForms.Views
                 MainThreadHelper
                     .InvokeOnMainThreadIfRequired(() => {
                         VenmoTextPayment.IsVisible = false;
-                        // ShowPaymentThumbail and PaymentThumbnail are plain auto-properties, so
+                        // ShowPaymentThumbnail and PaymentThumbnail are plain auto-properties, so
                         // setting them here does not raise a change notification by itself.
-                        ShowPaymentThumbail = true;
+                        ShowPaymentThumbnail = true;
                         PaymentThumbnail = ImageSource.FromFile("PayPalYellow");
                         LinkPayPalButton.Source = ImageSource.FromFile("PayPalYellow");
                         LinkVenmoButton.Source = ImageSource.FromFile("Venmo");
@@ -81,7 +81,7 @@ namespace SharedForms.Views
                 MainThreadHelper
                     .InvokeOnMainThreadIfRequired(() => {
                         VenmoTextPayment.IsVisible = true;
-                        ShowPaymentThumbail = true;
+                        ShowPaymentThumbnail = true;
                         PaymentThumbnail = ImageSource.FromFile("VenmoIcon");
                         LinkVenmoButton.Source = ImageSource.FromFile("Venmo");
                         LinkPayPalButton.Source = ImageSource.FromFile("PayPalYellow");
@@ -98,7 +98,7 @@ namespace SharedForms.Views
                 MainThreadHelper
                     .InvokeOnMainThreadIfRequired(() => {
                         VenmoTextPayment.IsVisible = false;
-                        ShowPaymentThumbail = false;
+                        ShowPaymentThumbnail = false;
                         LinkPayPalButton.Source = ImageSource.FromFile("PayPalYellow");
                         LinkVenmoButton.Source = ImageSource.FromFile("Venmo");
                     });
@@ -161,7 +161,7 @@ namespace SharedForms.Views
         void _payPalSelected()
         {   
             VenmoTextPayment.IsVisible = false;
-            ShowPaymentThumbail = true;
+            ShowPaymentThumbnail = true;
             PaymentThumbnail = ImageSource.FromFile("PayPalYellow");
             LinkPayPalButton.Source = ImageSource.FromFile("PayPalYellow");
             LinkVenmoButton.Source = ImageSource.FromFile("Venmo");
@@ -170,7 +170,7 @@ namespace SharedForms.Views
         void _venmoSelected()
         {
             VenmoTextPayment.IsVisible = true;
-            ShowPaymentThumbail = true;
+            ShowPaymentThumbnail = true;
             PaymentThumbnail = ImageSource.FromFile("VenmoIcon");
             LinkVenmoButton.Source = ImageSource.FromFile("Venmo");
             LinkPayPalButton.Source = ImageSource.FromFile("PayPalYellow");
@@ -179,7 +179,7 @@ namespace SharedForms.Views
         void _masterpassSelected()
         {
             VenmoTextPayment.IsVisible = false;
-            ShowPaymentThumbail = false;
+            ShowPaymentThumbnail = false;
             LinkPayPalButton.Source = ImageSource.FromFile("PayPalYellow");
             LinkVenmoButton.Source = ImageSource.FromFile("Venmo");
         }

@@ -132,20 +132,20 @@ namespace SharedForms.Views
             }
         }
 
-        bool _showPaymentThumbail;
-        public bool ShowPaymentThumbail
+        bool _showPaymentThumbnail;
+        public bool ShowPaymentThumbnail
         {
             get
             {
-                return _showPaymentThumbail;
+                return _showPaymentThumbnail;
             }
             set
             {
-                if (_showPaymentThumbail == value)
+                if (_showPaymentThumbnail == value)
                     return;
 
-                _showPaymentThumbail = value;
-                OnPropertyChanged(nameof(ShowPaymentThumbail));
+                _showPaymentThumbnail = value;
+                OnPropertyChanged(nameof(ShowPaymentThumbnail));
             }
         }
 
