@@ -36,7 +36,7 @@ namespace EvdeRio.IOS.Forms {
             OrderDeliveredCommand = new Command(() => BaseButtonCommandAsync("DLV", false));
             // This shares the "DLV" code with OrderDeliveredCommand and differs only by turning
             // self credits on, which sets AllowSelfCredit on the sample order.
-            OrderDeliveredSelfCretidsCommand = new Command(() => BaseButtonCommandAsync("DLV", true));
+            OrderDeliveredSelfCreditsCommand = new Command(() => BaseButtonCommandAsync("DLV", true));
 
             // The "Processing Order" button sends "NEW", while the "Packing Order" button sends
             // "PRC", so the two labels do not match their codes by name.
@@ -198,16 +198,16 @@ namespace EvdeRio.IOS.Forms {
         }
         private ICommand _orderDeliveredCommand;
 
-        public ICommand OrderDeliveredSelfCretidsCommand {
-            get => _orderDeliveredSelfCretidsCommand;
+        public ICommand OrderDeliveredSelfCreditsCommand {
+            get => _orderDeliveredSelfCreditsCommand;
             set {
-                if (Equals(_orderDeliveredSelfCretidsCommand, value))
+                if (Equals(_orderDeliveredSelfCreditsCommand, value))
                     return;
-                _orderDeliveredSelfCretidsCommand = value;
-                OnPropertyChanged("OrderDeliveredSelfCretidsCommand");
+                _orderDeliveredSelfCreditsCommand = value;
+                OnPropertyChanged("OrderDeliveredSelfCreditsCommand");
             }
         }
-        private ICommand _orderDeliveredSelfCretidsCommand;
+        private ICommand _orderDeliveredSelfCreditsCommand;
 
         public ICommand InclementWeatherCommand {
             get => _inclementWeatherCommand;
