@@ -36,19 +36,19 @@ namespace SharedForms.Views
         #endregion
 
         #region Custom string that names the last delivery day.
-        private string _orderThrughDay;
+        private string _orderThroughDay;
 
         /// <summary>
         /// Sets and returns the text naming the last delivery day.
         /// </summary>
-        public string OrderThrughDay
+        public string OrderThroughDay
         {
-            get => _orderThrughDay;
+            get => _orderThroughDay;
             set
             {
-                if (string.Equals(_orderThrughDay, value, StringComparison.Ordinal)) return;
-                _orderThrughDay = value;
-                OnPropertyChanged(nameof(OrderThrughDay));
+                if (string.Equals(_orderThroughDay, value, StringComparison.Ordinal)) return;
+                _orderThroughDay = value;
+                OnPropertyChanged(nameof(OrderThroughDay));
             }
         }
         #endregion
@@ -85,7 +85,7 @@ namespace SharedForms.Views
             // so the label reads as the weekday then a space.
             string day = selectedDeliveryDate?.ToString("dddd ");
 
-            OrderThrughDay = $@"Tonight Thru {day}";
+            OrderThroughDay = $@"Tonight Thru {day}";
         }
 
         public async void CloseToolTip() {
