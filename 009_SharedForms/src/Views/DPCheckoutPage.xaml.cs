@@ -354,7 +354,7 @@ namespace SharedForms.Views
         bool visitedPaymentSelectionView = false;
         bool navigationfromPaymentSelectionView = false;
 
-        public ReviewOrderDetailResponse reviewOrderResponce;
+        public ReviewOrderDetailResponse reviewOrderResponse;
         protected MasterPassCheckoutResponseV7 mpresponse = null;
         StackLayout LinkMasterPassV7Button;
 		/// <summary>
