@@ -26,8 +26,7 @@ namespace SharedForms.Converters
                     // plus "media/x.jpg".
                     var i = href.IndexOf("media", StringComparison.Ordinal);
                     var str1 = href.Remove(0, i);
-                    var str = "https://www.evderio.com/" + str1;
-                    return str;
+                    return "https://www.evderio.com/" + str1;
                 }
             }                
                

@@ -106,8 +106,7 @@ namespace SharedForms.Views
             
             CartSummary = new CartViewModel(cart);
 
-            var cartCummaryView = new CartViewModel(cart);
-            DPCartSummary = cartCummaryView.CartSummaryViewModel;
+            DPCartSummary = new CartViewModel(cart).CartSummaryViewModel;
 
             // Hidden when the amount is null or zero, e.g. a gift card of 0 is not shown, while 5
             // is.

@@ -18,11 +18,10 @@ namespace SharedForms.Views.Home
         private async Task checkForOrders()
         {
             LoadingPendingOrders = true;
-            var res = await Task.Run(() =>
+            pendingOrdersResponse = await Task.Run(() =>
             {
                 return OrderService.Instance.GetPendingOrders();
             });
-            pendingOrdersResponse = res;
 
             if (pendingOrdersResponse != null)
             {
