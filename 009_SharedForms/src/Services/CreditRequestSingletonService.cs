@@ -36,7 +36,7 @@ public class CreditRequestSingletonService : INotifyPropertyChanged
         get => this.orderCR;
         set
         {
-            if (object.Equals((object) this.orderCR, (object) value))
+            if (object.Equals(this.orderCR, value))
                 return;
 
             this.orderCR = value;

@@ -15,9 +15,9 @@ namespace SharedForms.Views.CreditRequest
         private ICommand storeCreditCommand;
         private ICommand phoneCommand;
 
-        public ICommand OKCommand { get => okCommand; set { if (object.Equals((object)okCommand, (object)value)) return; okCommand = value; OnPropertyChanged(); } }
-        public ICommand StoreCreditCommand { get => storeCreditCommand; set { if (object.Equals((object)storeCreditCommand, (object)value)) return; storeCreditCommand = value; OnPropertyChanged(); } }
-        public ICommand PhoneCommand { get => phoneCommand; set { if (object.Equals((object)phoneCommand, (object)value)) return; phoneCommand = value; OnPropertyChanged(); } }
+        public ICommand OKCommand { get => okCommand; set { if (object.Equals(okCommand, value)) return; okCommand = value; OnPropertyChanged(); } }
+        public ICommand StoreCreditCommand { get => storeCreditCommand; set { if (object.Equals(storeCreditCommand, value)) return; storeCreditCommand = value; OnPropertyChanged(); } }
+        public ICommand PhoneCommand { get => phoneCommand; set { if (object.Equals(phoneCommand, value)) return; phoneCommand = value; OnPropertyChanged(); } }
 
         public CreditRequestResultPage(bool result)
         {
