@@ -7,13 +7,13 @@ namespace Com.Evlalia.Sdk
 	[Android.Runtime.Register ("com/evlalia/sdk/SMCallback", "", "Com.Evlalia.Sdk.ISMCallbackInvoker")]
 	public interface ISMCallback : Android.Runtime.IJavaObject, System.IDisposable
 	{
-		[Android.Runtime.Register ("onError", "(ILjava/lang/Exception;)V", "GetOnError_ILjava_lang_Exception_Handler:Com.Evlalia.Sdk.ISMCallbackInvoker, QuareVan")]
+		[Android.Runtime.Register ("onError", "(ILjava/lang/Exception;)V", "GetOnError_ILjava_lang_Exception_Handler:Com.Evlalia.Sdk.ISMCallbackInvoker, Com.Evlalia.Sdk")]
 		void OnError (int httpResponseCode, Java.Lang.Exception exception);
 
 		/// <summary>
 		/// The JNI signature must match the Java method exactly, or registration fails at runtime.
 		/// </summary>
-		[Android.Runtime.Register ("onSuccess", "(Ljava/lang/String;)V", "GetOnSuccess_Ljava_lang_String_Handler:Com.Evlalia.Sdk.ISMCallbackInvoker, QuareVan")]
+		[Android.Runtime.Register ("onSuccess", "(Ljava/lang/String;)V", "GetOnSuccess_Ljava_lang_String_Handler:Com.Evlalia.Sdk.ISMCallbackInvoker, Com.Evlalia.Sdk")]
 		void OnSuccess (string result);
 	}
 }

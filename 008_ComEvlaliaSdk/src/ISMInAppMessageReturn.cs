@@ -7,7 +7,7 @@ namespace Com.Evlalia.Sdk
 		/// Same Java name and signature as the content callback, but a separate invoker keeps the
 		/// two handlers apart.
 		/// </summary>
-		[Android.Runtime.Register ("onRetrieve", "(Ljava/util/ArrayList;)V", "GetOnRetrieve_Ljava_util_ArrayList_Handler:Com.Evlalia.Sdk.ISMInAppMessageReturnInvoker, QuareVan")]
+		[Android.Runtime.Register ("onRetrieve", "(Ljava/util/ArrayList;)V", "GetOnRetrieve_Ljava_util_ArrayList_Handler:Com.Evlalia.Sdk.ISMInAppMessageReturnInvoker, Com.Evlalia.Sdk")]
 		void OnRetrieve (System.Collections.Generic.IList<SMInAppMessage> messages);
 	}
 }

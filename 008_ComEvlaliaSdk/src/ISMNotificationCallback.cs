@@ -10,7 +10,7 @@ namespace Com.Evlalia.Sdk
 		/// <summary>
 		/// buttonAction crosses JNI as a plain int (I), not as an enum.
 		/// </summary>
-		[Android.Runtime.Register ("onButtonClick", "(Ljava/lang/String;ILjava/lang/String;)V", "GetOnButtonClick_Ljava_lang_String_ILjava_lang_String_Handler:Com.Evlalia.Sdk.ISMNotificationCallbackInvoker, QuareVan")]
+		[Android.Runtime.Register ("onButtonClick", "(Ljava/lang/String;ILjava/lang/String;)V", "GetOnButtonClick_Ljava_lang_String_ILjava_lang_String_Handler:Com.Evlalia.Sdk.ISMNotificationCallbackInvoker, Com.Evlalia.Sdk")]
 		void OnButtonClick (string buttonId, int buttonAction, string buttonValue);
 	}
 }

@@ -9,11 +9,11 @@ namespace Com.Obrafen.Sdk.Utils {
 	public interface IDrawableReadyListener : IJavaObject, IJavaPeerable {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.obrafen.sdk.utils']/interface[@name='DrawableReadyListener']/method[@name='onDrawableLoadFailed' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-		[Register ("onDrawableLoadFailed", "(Ljava/lang/String;)V", "GetOnDrawableLoadFailed_Ljava_lang_String_Handler:Com.Obrafen.Sdk.Utils.IDrawableReadyListenerInvoker, BribeNor")]
+		[Register ("onDrawableLoadFailed", "(Ljava/lang/String;)V", "GetOnDrawableLoadFailed_Ljava_lang_String_Handler:Com.Obrafen.Sdk.Utils.IDrawableReadyListenerInvoker, Com.Obrafen.Sdk")]
 		void OnDrawableLoadFailed (string? p0);
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.obrafen.sdk.utils']/interface[@name='DrawableReadyListener']/method[@name='onDrawableReady' and count(parameter)=2 and parameter[1][@type='java.lang.String'] and parameter[2][@type='android.graphics.drawable.Drawable']]"
-		[Register ("onDrawableReady", "(Ljava/lang/String;Landroid/graphics/drawable/Drawable;)V", "GetOnDrawableReady_Ljava_lang_String_Landroid_graphics_drawable_Drawable_Handler:Com.Obrafen.Sdk.Utils.IDrawableReadyListenerInvoker, BribeNor")]
+		[Register ("onDrawableReady", "(Ljava/lang/String;Landroid/graphics/drawable/Drawable;)V", "GetOnDrawableReady_Ljava_lang_String_Landroid_graphics_drawable_Drawable_Handler:Com.Obrafen.Sdk.Utils.IDrawableReadyListenerInvoker, Com.Obrafen.Sdk")]
 		void OnDrawableReady (string? p0, Drawable? p1);
 
 	}

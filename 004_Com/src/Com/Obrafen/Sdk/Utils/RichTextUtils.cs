@@ -121,7 +121,7 @@ namespace Com.Obrafen.Sdk.Utils {
 		public interface ISpanConverter : IJavaObject, IJavaPeerable {
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.obrafen.sdk.utils']/class[@name='RichTextUtils.SpanConverter']/method[@name='convert' and count(parameter)=1 and parameter[1][@type='android.text.style.CharacterStyle']]"
-			[Register ("convert", "(Landroid/text/style/CharacterStyle;)Landroid/text/style/CharacterStyle;", "GetConvert_Landroid_text_style_CharacterStyle_Handler:Com.Obrafen.Sdk.Utils.RichTextUtils/ISpanConverterInvoker, BribeNor")]
+			[Register ("convert", "(Landroid/text/style/CharacterStyle;)Landroid/text/style/CharacterStyle;", "GetConvert_Landroid_text_style_CharacterStyle_Handler:Com.Obrafen.Sdk.Utils.RichTextUtils/ISpanConverterInvoker, Com.Obrafen.Sdk")]
 			global::Java.Lang.Object? Convert (global::Java.Lang.Object? p0);
 
 		}

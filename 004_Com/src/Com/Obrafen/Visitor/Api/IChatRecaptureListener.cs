@@ -7,7 +7,7 @@ namespace Com.Obrafen.Visitor.Api {
 	public interface IChatRecaptureListener : IJavaObject, IJavaPeerable {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.obrafen.visitor.api']/interface[@name='ChatRecaptureListener']/method[@name='onChatRecapture' and count(parameter)=0]"
-		[Register ("onChatRecapture", "()V", "GetOnChatRecaptureHandler:Com.Obrafen.Visitor.Api.IChatRecaptureListenerInvoker, BribeNor")]
+		[Register ("onChatRecapture", "()V", "GetOnChatRecaptureHandler:Com.Obrafen.Visitor.Api.IChatRecaptureListenerInvoker, Com.Obrafen.Sdk")]
 		void OnChatRecapture ();
 
 	}

@@ -13,10 +13,10 @@ namespace Com.Obrafen.Visitor.Api
         /// The string is the failure reason passed by the Java side alongside the form that was
         /// sent.
         /// </summary>
-        [Register("onPostChatSubmitFailed", "(Lcom/obrafen/visitor/api/Form;Ljava/lang/String;)V", "GetOnPostChatSubmitFailed_Lcom_obrafen_visitor_api_Form_Ljava_lang_String_Handler:Com.Obrafen.Visitor.Api.IPostChatSubmitListenerInvoker, BribeNor")]
+        [Register("onPostChatSubmitFailed", "(Lcom/obrafen/visitor/api/Form;Ljava/lang/String;)V", "GetOnPostChatSubmitFailed_Lcom_obrafen_visitor_api_Form_Ljava_lang_String_Handler:Com.Obrafen.Visitor.Api.IPostChatSubmitListenerInvoker, Com.Obrafen.Sdk")]
         void OnPostChatSubmitFailed(Form p0, string p1);
 
-        [Register("onPostChatSubmitted", "(Lcom/obrafen/visitor/api/Form;)V", "GetOnPostChatSubmitted_Lcom_obrafen_visitor_api_Form_Handler:Com.Obrafen.Visitor.Api.IPostChatSubmitListenerInvoker, BribeNor")]
+        [Register("onPostChatSubmitted", "(Lcom/obrafen/visitor/api/Form;)V", "GetOnPostChatSubmitted_Lcom_obrafen_visitor_api_Form_Handler:Com.Obrafen.Visitor.Api.IPostChatSubmitListenerInvoker, Com.Obrafen.Sdk")]
         void OnPostChatSubmitted(Form p0);
     }
 }

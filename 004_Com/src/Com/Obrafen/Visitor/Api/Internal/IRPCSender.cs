@@ -17,7 +17,7 @@ namespace Com.Obrafen.Visitor.Api.Internal
         /// The dictionary is marshalled to a java.util.Map, so values must be Java objects; the
         /// outcome arrives later on the result listener.
         /// </summary>
-        [Register("sendRPC", "(Ljava/lang/String;Ljava/util/Map;Lcom/obrafen/visitor/api/internal/ResultListener;)V", "GetSendRPC_Ljava_lang_String_Ljava_util_Map_Lcom_obrafen_visitor_api_internal_ResultListener_Handler:Com.Obrafen.Visitor.Api.Internal.IRPCSenderInvoker, BribeNor")]
+        [Register("sendRPC", "(Ljava/lang/String;Ljava/util/Map;Lcom/obrafen/visitor/api/internal/ResultListener;)V", "GetSendRPC_Ljava_lang_String_Ljava_util_Map_Lcom_obrafen_visitor_api_internal_ResultListener_Handler:Com.Obrafen.Visitor.Api.Internal.IRPCSenderInvoker, Com.Obrafen.Sdk")]
         void SendRPC(string p0, IDictionary<string, Java.Lang.Object> p1, IResultListener p2);
     }
 }

@@ -14,20 +14,20 @@ namespace Com.Obrafen.Visitor.Api.Internal
         /// <summary>
         /// Java overloads failure; this one carries an int code, a message and a JSON body.
         /// </summary>
-        [Register("failure", "(ILjava/lang/String;Lcom/obrafen/visitor/api/json/JSONObject;)V", "GetFailure_ILjava_lang_String_Lcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IResultListenerInvoker, BribeNor")]
+        [Register("failure", "(ILjava/lang/String;Lcom/obrafen/visitor/api/json/JSONObject;)V", "GetFailure_ILjava_lang_String_Lcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IResultListenerInvoker, Com.Obrafen.Sdk")]
         void Failure(int p0, string p1, JSONObject p2);
 
         /// <summary>
         /// The Java overload taking an IOException is renamed here, since C# cannot give both
         /// overloads the name Failure and keep them apart.
         /// </summary>
-        [Register("failure", "(Ljava/io/IOException;)V", "GetResultExceptionFailure_Ljava_io_IOException_Handler:Com.Obrafen.Visitor.Api.Internal.IResultListenerInvoker, BribeNor")]
+        [Register("failure", "(Ljava/io/IOException;)V", "GetResultExceptionFailure_Ljava_io_IOException_Handler:Com.Obrafen.Visitor.Api.Internal.IResultListenerInvoker, Com.Obrafen.Sdk")]
         void ResultExceptionFailure(IOException p0);
 
         /// <summary>
         /// Receives the JSON result of a call that succeeded.
         /// </summary>
-        [Register("success", "(Lcom/obrafen/visitor/api/json/JSONObject;)V", "GetSuccess_Lcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IResultListenerInvoker, BribeNor")]
+        [Register("success", "(Lcom/obrafen/visitor/api/json/JSONObject;)V", "GetSuccess_Lcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IResultListenerInvoker, Com.Obrafen.Sdk")]
         void Success(JSONObject p0);
     }
 }

@@ -16,67 +16,67 @@ namespace Com.Obrafen.Visitor.Api.Internal
         /// <summary>
         /// The long is passed as a Java long (J in the signature), so it must stay a 64-bit value.
         /// </summary>
-        [Register("addMessage", "(JLcom/obrafen/visitor/api/json/JSONObject;)V", "GetAddMessage_JLcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("addMessage", "(JLcom/obrafen/visitor/api/json/JSONObject;)V", "GetAddMessage_JLcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void AddMessage(long p0, JSONObject p1);
 
-        [Register("autoMessage", "(Ljava/lang/String;)V", "GetAutoMessage_Ljava_lang_String_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("autoMessage", "(Ljava/lang/String;)V", "GetAutoMessage_Ljava_lang_String_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void AutoMessage(string p0);
 
-        [Register("beginActiveAssist", "(Lcom/obrafen/visitor/api/json/JSONObject;)V", "GetBeginActiveAssist_Lcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("beginActiveAssist", "(Lcom/obrafen/visitor/api/json/JSONObject;)V", "GetBeginActiveAssist_Lcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void BeginActiveAssist(JSONObject p0);
 
         /// <summary>
         /// Connection events pass the VisitorMessageProcessor that raised them, letting one
         /// listener serve several processors.
         /// </summary>
-        [Register("chatClosed", "(Lcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetChatClosed_Lcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("chatClosed", "(Lcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetChatClosed_Lcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void ChatClosed(VisitorMessageProcessor p0);
 
         /// <summary>
         /// Takes no arguments; only signals that a heartbeat arrived.
         /// </summary>
-        [Register("heartbeat", "()V", "GetHeartbeatHandler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("heartbeat", "()V", "GetHeartbeatHandler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void Heartbeat();
 
         /// <summary>
         /// Arguments follow the Java order: int code, string reason, a boolean flag, then the
         /// processor.
         /// </summary>
-        [Register("onClose", "(ILjava/lang/String;ZLcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetOnClose_ILjava_lang_String_ZLcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("onClose", "(ILjava/lang/String;ZLcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetOnClose_ILjava_lang_String_ZLcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void OnClose(int p0, string p1, bool p2, VisitorMessageProcessor p3);
 
         /// <summary>
         /// The exception is a Java.Lang.Exception, not a .NET exception.
         /// </summary>
-        [Register("onError", "(Ljava/lang/Exception;Lcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetOnError_Ljava_lang_Exception_Lcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("onError", "(Ljava/lang/Exception;Lcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetOnError_Ljava_lang_Exception_Lcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void OnError(Exception p0, VisitorMessageProcessor p1);
 
-        [Register("onOpen", "(Lcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetOnOpen_Lcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("onOpen", "(Lcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetOnOpen_Lcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void OnOpen(VisitorMessageProcessor p0);
 
-        [Register("onReconnecting", "(Lcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetOnReconnecting_Lcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("onReconnecting", "(Lcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetOnReconnecting_Lcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void OnReconnecting(VisitorMessageProcessor p0);
 
-        [Register("redirect", "(Ljava/lang/String;Lcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetRedirect_Ljava_lang_String_Lcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("redirect", "(Ljava/lang/String;Lcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetRedirect_Ljava_lang_String_Lcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void Redirect(string p0, VisitorMessageProcessor p1);
 
-        [Register("reset", "(Lcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetReset_Lcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("reset", "(Lcom/obrafen/visitor/api/internal/VisitorMessageProcessor;)V", "GetReset_Lcom_obrafen_visitor_api_internal_VisitorMessageProcessor_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void Reset(VisitorMessageProcessor p0);
 
         /// <summary>
         /// UpdateActiveAssist, UpdateChat and UpdateTyper share the signature of AddMessage: a Java
         /// long followed by a JSON object.
         /// </summary>
-        [Register("updateActiveAssist", "(JLcom/obrafen/visitor/api/json/JSONObject;)V", "GetUpdateActiveAssist_JLcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("updateActiveAssist", "(JLcom/obrafen/visitor/api/json/JSONObject;)V", "GetUpdateActiveAssist_JLcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void UpdateActiveAssist(long p0, JSONObject p1);
 
-        [Register("updateBusy", "(Lcom/obrafen/visitor/api/json/JSONObject;)V", "GetUpdateBusy_Lcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("updateBusy", "(Lcom/obrafen/visitor/api/json/JSONObject;)V", "GetUpdateBusy_Lcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void UpdateBusy(JSONObject p0);
 
-        [Register("updateChat", "(JLcom/obrafen/visitor/api/json/JSONObject;)V", "GetUpdateChat_JLcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("updateChat", "(JLcom/obrafen/visitor/api/json/JSONObject;)V", "GetUpdateChat_JLcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void UpdateChat(long p0, JSONObject p1);
 
-        [Register("updateTyper", "(JLcom/obrafen/visitor/api/json/JSONObject;)V", "GetUpdateTyper_JLcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, BribeNor")]
+        [Register("updateTyper", "(JLcom/obrafen/visitor/api/json/JSONObject;)V", "GetUpdateTyper_JLcom_obrafen_visitor_api_json_JSONObject_Handler:Com.Obrafen.Visitor.Api.Internal.IVisitorMessageListenerInvoker, Com.Obrafen.Sdk")]
         void UpdateTyper(long p0, JSONObject p1);
     }
 }

@@ -14,7 +14,7 @@ namespace Com.Obrafen.Visitor.Api.Json
         /// <summary>
         /// The returned string is used as the object's JSON form.
         /// </summary>
-        [Register("toJSONString", "()Ljava/lang/String;", "GetToJSONStringHandler:Com.Obrafen.Visitor.Api.Json.IJSONStringInvoker, BribeNor")]
+        [Register("toJSONString", "()Ljava/lang/String;", "GetToJSONStringHandler:Com.Obrafen.Visitor.Api.Json.IJSONStringInvoker, Com.Obrafen.Sdk")]
         string ToJSONString();
     }
 }
