@@ -791,7 +791,7 @@ namespace BELLERIA.Data
 		/// Checking whether if all the products forced products are selected or not
 		///</summary>
 		///<returns>bool</returns>
-		public bool IsAllConfigDataAvaialable ()
+		public bool IsAllConfigDataAvailable ()
 		{			
 			var prodDetail = CachedProduct.GetDetailIfLoaded ();
 
@@ -979,7 +979,7 @@ namespace BELLERIA.Data
 				if (productDetail.Variations != null) {
 					foreach (var variation in productDetail.Variations) {
 						// Counts a variation as forced when it has more than one option, and does
-						// the same for sales units. This differs from IsAllConfigDataAvaialable,
+						// the same for sales units. This differs from IsAllConfigDataAvailable,
 						// which uses the Optional flag instead.
 						if (variation.VariationOptions != null && variation.VariationOptions.Count > 1) {
 							forcedOptions++;

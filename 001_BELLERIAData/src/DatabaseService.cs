@@ -72,40 +72,40 @@ namespace BELLERIA.Data
 			}
 		}
 
-		static string GetServerUpdateUrl(string catalotKey)
+		static string GetServerUpdateUrl(string catalogKey)
 		{
 			if (FdApiClientUrl.MiddleTierUrl != null)
-				return FdApiClientUrl.MiddleTierUrl + GetUpdateStampFileName(catalotKey);
+				return FdApiClientUrl.MiddleTierUrl + GetUpdateStampFileName(catalogKey);
 			else
 				return null;
 		}
 
-		static string GetServerZipUrl(string catalotKey)
+		static string GetServerZipUrl(string catalogKey)
 		{
 			if (FdApiClientUrl.MiddleTierUrl != null)
-				return FdApiClientUrl.MiddleTierUrl + GetZipFileName(catalotKey);
+				return FdApiClientUrl.MiddleTierUrl + GetZipFileName(catalogKey);
 			else
 				return null;
 		}
 
-		static string GetLocalUpdatePath(string catalotKey)
+		static string GetLocalUpdatePath(string catalogKey)
 		{
-			return FileHelper.GetCachesDirectory() + "/" + GetUpdateStampFileName(catalotKey);
+			return FileHelper.GetCachesDirectory() + "/" + GetUpdateStampFileName(catalogKey);
 		}
 
-		static string GetLocalZipPath(string catalotKey)
+		static string GetLocalZipPath(string catalogKey)
 		{
-			return FileHelper.GetCachesDirectory() + "/" + GetZipFileName(catalotKey);
+			return FileHelper.GetCachesDirectory() + "/" + GetZipFileName(catalogKey);
 		}
 
-		public static string GetZipFileName(string catalotKey)
+		public static string GetZipFileName(string catalogKey)
 		{
-			return "Database.db." + catalotKey + "." + CurrentVersion + ".zip";
+			return "Database.db." + catalogKey + "." + CurrentVersion + ".zip";
 		}
 
-		public static string GetUpdateStampFileName(string catalotKey)
+		public static string GetUpdateStampFileName(string catalogKey)
 		{
-			return "DBLastUpdate." + catalotKey + ".txt";
+			return "DBLastUpdate." + catalogKey + ".txt";
 		}
 
 		public static void RegisterTypes()
@@ -288,7 +288,7 @@ namespace BELLERIA.Data
 				return null;
 			}
 
-			var servertDate = DateTime.Parse(stamp, CultureInfo.InvariantCulture);
+			var serverDate = DateTime.Parse(stamp, CultureInfo.InvariantCulture);
 
 			DateTime localDate = default(DateTime);
 
@@ -296,7 +296,7 @@ namespace BELLERIA.Data
 				localDate = DateTime.Parse(localTime, CultureInfo.InvariantCulture);
 
 			// Update when no local stamp, a newer server stamp, or the cached zip is gone.
-			return new Tuple<bool, string>(localTime == null || servertDate > localDate || !FileHelper.FileExists(GetLocalZipPath(catalogKey)), stamp);
+			return new Tuple<bool, string>(localTime == null || serverDate > localDate || !FileHelper.FileExists(GetLocalZipPath(catalogKey)), stamp);
 		}
 
 		public static async Task DoDownload(string catalogKey)

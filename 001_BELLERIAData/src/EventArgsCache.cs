@@ -22,10 +22,7 @@ namespace BELLERIA.Data
         internal static readonly PropertyChangedEventArgs FreshnessGuaranteeText = new PropertyChangedEventArgs("FreshnessGuaranteeText");
         internal static readonly PropertyChangedEventArgs GreatAdditions = new PropertyChangedEventArgs("GreatAdditions");
         internal static readonly PropertyChangedEventArgs Id = new PropertyChangedEventArgs("Id");
-        /// <summary>
-        /// The name is spelled "Invaid"; a property called Invalid would not be refreshed by it.
-        /// </summary>
-        internal static readonly PropertyChangedEventArgs Invaid = new PropertyChangedEventArgs("Invaid");
+        internal static readonly PropertyChangedEventArgs Invalid = new PropertyChangedEventArgs("Invalid");
         internal static readonly PropertyChangedEventArgs Key = new PropertyChangedEventArgs("Key");
         internal static readonly PropertyChangedEventArgs Options = new PropertyChangedEventArgs("Options");
         internal static readonly PropertyChangedEventArgs Order = new PropertyChangedEventArgs("Order");

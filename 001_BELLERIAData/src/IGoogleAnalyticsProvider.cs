@@ -9,10 +9,10 @@ namespace BELLERIA.Data
     public interface IGoogleAnalyticsProvider
     {
         /// <summary>
-        /// searchTerm and searchResultCoun are optional and default to null when the page is not a
+        /// searchTerm and searchResultCount are optional and default to null when the page is not a
         /// search result.
         /// </summary>
-        void PageView(string pageId, string categoryId, string searchTerm = null,string searchResultCoun = null);
+        void PageView(string pageId, string categoryId, string searchTerm = null,string searchResultCount = null);
         /// <summary>
         /// Channel, location and title default to null when the view has no list or placement
         /// behind it.

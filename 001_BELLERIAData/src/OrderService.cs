@@ -85,7 +85,7 @@ namespace BELLERIA.Data
 
         }
 
-        public void UpdateOrderSumbittedState()
+        public void UpdateOrderSubmittedState()
         {
             this.OrderSubmitted?.Invoke();
         }

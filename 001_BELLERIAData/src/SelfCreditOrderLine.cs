@@ -140,16 +140,16 @@ namespace BELLERIA.Data
 			}
 		}
 
-		float qunatityChanged;
+		float quantityChanged;
 		[Ignore, IgnoreDataMemberAttribute]
 		public float QuantityChanged {
-			get { return qunatityChanged; }
+			get { return quantityChanged; }
 			set {
-				if (qunatityChanged == value) {
+				if (quantityChanged == value) {
 					return;
 				}
 
-				qunatityChanged = value;
+				quantityChanged = value;
 				OnPropertyChanged();
 			}
 		}

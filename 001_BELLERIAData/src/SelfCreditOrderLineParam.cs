@@ -6,7 +6,7 @@ using System.Runtime.Serialization;
 namespace BELLERIA.Data
 {
 	/// <summary>
-	/// One order line's entry in a self-credit request. Invaid is derived and is not stored or
+	/// One order line's entry in a self-credit request. Invalid is derived and is not stored or
 	/// serialized.
 	/// </summary>
 	public class SelfCreditOrderLineParam : INotifyPropertyChanged
@@ -24,7 +24,7 @@ namespace BELLERIA.Data
 		}
 
 		/// <summary>
-		/// This is a plain field, so setting it raises no event and Invaid is not re-announced.
+		/// This is a plain field, so setting it raises no event and Invalid is not re-announced.
 		/// </summary>
 		public long ComplaintId;
 
@@ -36,8 +36,8 @@ namespace BELLERIA.Data
 					return;
 
 				quantity = value;
-				// Invaid depends on Quantity, so bound views are told it may have changed too.
-				this.OnPropertyChanged(EventArgsCache.Invaid);
+				// Invalid depends on Quantity, so bound views are told it may have changed too.
+				this.OnPropertyChanged(EventArgsCache.Invalid);
 				this.OnPropertyChanged(EventArgsCache.Quantity);
 			}
 		}
@@ -45,7 +45,7 @@ namespace BELLERIA.Data
 		public List<long> CartonNumbers;
 
 		[Ignore, IgnoreDataMember]
-		public bool Invaid {
+		public bool Invalid {
 			// True when a reason is chosen with zero quantity, or a quantity is set with no
 			// reason. Zero in both fields counts as valid.
 			get { return (this.ComplaintId != 0 && this.Quantity == 0) || (this.ComplaintId == 0 && this.Quantity > 0); }

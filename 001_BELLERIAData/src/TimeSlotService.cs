@@ -362,7 +362,7 @@ namespace BELLERIA.Data
 		/// is cleared, the handler runs, the slots are reloaded and the reservation is tried once
 		/// more, provided the slot is still offered.
 		/// </summary>
-		public async Task<FdResponse> ReserveTimeslot(Timeslot slot, string addressId = null, string cmSourse = null)
+		public async Task<FdResponse> ReserveTimeslot(Timeslot slot, string addressId = null, string cmSource = null)
 		{
 		    FdResponse fdResponse;
 		    // Missing and anonymous addresses are refused locally and never sent to the server.
@@ -371,7 +371,7 @@ namespace BELLERIA.Data
 				fdResponse = new FdResponse();
 				fdResponse.Errors["deliveryAddress"] = "Can't reserve with anonymous address.";
 			}
-			else if (addressId != null && cmSourse!= null && cmSourse != "Checkout")
+			else if (addressId != null && cmSource!= null && cmSource != "Checkout")
 			{
 				fdResponse = await FdApiClient.Instance.GetResponse<AccountTimeslotCTReserveResponse>(new AccountTimeslotCTReserveRequest(addressId, slot.Id));
 			}
@@ -401,7 +401,7 @@ namespace BELLERIA.Data
 					};
 				}
 
-				if (addressId != null && cmSourse != null && cmSourse != "Checkout")
+				if (addressId != null && cmSource != null && cmSource != "Checkout")
 				{
 					fdResponse = await FdApiClient.Instance.GetResponse<AccountTimeslotCTReserveResponse>(new AccountTimeslotCTReserveRequest(addressId, slot.Id));
 				}

@@ -87,7 +87,7 @@ namespace BELLERIA.Data
             return (this.DeliveryFee - this.SteeringDiscount).ToString("C");
         }
 
-        public string FormattedDeliveryWithDateFullTime(string seperator = "\n")
+        public string FormattedDeliveryWithDateFullTime(string separator = "\n")
         {
             string date;
             // Today and Tomorrow are judged on the delivery-zone date; the IsToday and IsTomorrow
@@ -98,10 +98,10 @@ namespace BELLERIA.Data
                 date = "Tomorrow";
             else
                 date = StartDZ.Date.ToString("dddd");
-            return date + seperator + FormattedDelivery();
+            return date + separator + FormattedDelivery();
         }
 
-        public string FormattedDeliveryWithDate(string seperator = "\n", string oldDateFormat = "dddd")
+        public string FormattedDeliveryWithDate(string separator = "\n", string oldDateFormat = "dddd")
         {
             string date;
             if (StartDZ.IsToday())
@@ -110,7 +110,7 @@ namespace BELLERIA.Data
                 date = "Tomorrow";
             else
                 date = StartDZ.Date.ToString(oldDateFormat);
-            return date + seperator + FormattedDelivery();
+            return date + separator + FormattedDelivery();
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace EvdeRio
         /// <summary>
         /// Google Analytics page view
         /// </summary>
-        public void PageView(string pageId, string categoryId, string searchTerm = null, string searchResultCoun = null)
+        public void PageView(string pageId, string categoryId, string searchTerm = null, string searchResultCount = null)
         {
 
             // An empty pageId falls back to the last page name recorded. If there has never been

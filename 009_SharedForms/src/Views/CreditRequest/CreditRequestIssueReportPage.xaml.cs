@@ -258,11 +258,11 @@ namespace SharedForms.Views.CreditRequest
 
 		public bool ValidateParams()
 		{
-			// Any parameter flagged Invaid fails the whole request, even if other lines are
+			// Any parameter flagged Invalid fails the whole request, even if other lines are
 			// complete.
 			foreach (var param in OrderLineItemsParametersDict.Values)
 			{
-				if(param.Invaid)
+				if(param.Invalid)
 				{
 					return false;	
 				}
