@@ -198,15 +198,15 @@ namespace Com.Ibm.EO.Service {
 			}
 		}
 
-		static IntPtr id_getHttpXPeltanexProperty;
-		// Metadata.xml XPath method reference: path="/package[@name='com.ibm.eo.service']/class[@name='EnvironmentalDataService']/method[@name='getHttpXPeltanexProperty' and count(parameter)=0]"
-		public string HttpXPeltanexProperty {
-			[Register ("getHttpXPeltanexProperty", "()Ljava/lang/String;", "GetGetHttpXPeltanexPropertyHandler")]
+		static IntPtr id_getHttpXTealeafProperty;
+		// Metadata.xml XPath method reference: path="/package[@name='com.ibm.eo.service']/class[@name='EnvironmentalDataService']/method[@name='getHttpXTealeafProperty' and count(parameter)=0]"
+		public string HttpXTealeafProperty {
+			[Register ("getHttpXTealeafProperty", "()Ljava/lang/String;", "GetGetHttpXTealeafPropertyHandler")]
 			get {
-				if (id_getHttpXPeltanexProperty == IntPtr.Zero)
-					id_getHttpXPeltanexProperty = JNIEnv.GetMethodID (class_ref, "getHttpXPeltanexProperty", "()Ljava/lang/String;");
+				if (id_getHttpXTealeafProperty == IntPtr.Zero)
+					id_getHttpXTealeafProperty = JNIEnv.GetMethodID (class_ref, "getHttpXTealeafProperty", "()Ljava/lang/String;");
 				try {
-					return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_getHttpXPeltanexProperty), JniHandleOwnership.TransferLocalRef);
+					return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_getHttpXTealeafProperty), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
 			}
