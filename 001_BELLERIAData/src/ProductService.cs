@@ -738,7 +738,7 @@ namespace BELLERIA.Data
                     // product -> coupon
                     if (!_productCoupons.ContainsKey(productCoupon.ProductId))
                     {
-                        _productCoupons.Add(productCoupon.ProductId, (ECoupon)productCoupon);
+                        _productCoupons.Add(productCoupon.ProductId, productCoupon);
                     }
 
                     // coupon -> product
