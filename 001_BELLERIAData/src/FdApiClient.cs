@@ -155,7 +155,6 @@ namespace BELLERIA.Data
                 // Sensor data must be attached before sending, as it travels with the request.
                 SetupSensorData(theRequest);
 
-                var typeName = typeof(T).Name;
                 T response = new T();
 
                 await Task.Run(async () =>
