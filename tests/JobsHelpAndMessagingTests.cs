@@ -115,10 +115,10 @@ namespace EvdeRio.Tests
 			Assert.Contains("== BoldChatActivity", screens[7]);
 			Assert.Contains("closeButton ImageView", screens[7]);
 			// The session was built on the chat view and started with the screen as its listener.
-			Assert.Contains(Calls("start"), c => c.Target is Com.Obrafen.Sdk.BoldChatSession);
+			Assert.Contains(Calls("start"), c => c.Target is Com.Boldchat.Sdk.BoldChatSession);
 			Assert.Contains(Calls("setListener"), c => c.Args[0] is BoldChatActivity);
 			// The SDK's form got the shopper's name and e-mail.
-			var values = Calls("setValue").Where(c => c.Target is Com.Obrafen.Visitor.Api.FormField).Select(c => c.Args[0]).ToList();
+			var values = Calls("setValue").Where(c => c.Target is Com.Boldchat.Visitor.Api.FormField).Select(c => c.Args[0]).ToList();
 			Assert.Equal(new object[] { "Olga Ordway", shopper.Email }, values);
 			Assert.Contains("== HelpActivity", screens[10]);
 			Assert.Contains("LiveChatButton ImageButton", screens[10]);
@@ -148,9 +148,9 @@ namespace EvdeRio.Tests
 			Assert.Contains("== ProductDetailActivity", screens[6]);
 			// Selligent: the login event carries the shopper's e-mail, the product view an event of its own.
 			var sent = Calls("sendSMEvent").Select(c => c.Args[0]).ToList();
-			var loginEvent = Assert.Single(sent.OfType<Com.Evlalia.Sdk.SMEventUserLogin>());
+			var loginEvent = Assert.Single(sent.OfType<Com.Selligent.Sdk.SMEventUserLogin>());
 			Assert.Equal(shopper.Email, MadeWith(loginEvent).Args[0]);
-			Assert.Contains(sent, e => e.GetType() == typeof(Com.Evlalia.Sdk.SMEvent) && MadeWith(e).Args[0] is Java.Util.Hashtable);
+			Assert.Contains(sent, e => e.GetType() == typeof(Com.Selligent.Sdk.SMEvent) && MadeWith(e).Args[0] is Java.Util.Hashtable);
 			// Firebase: the order placed, with its number and the server's subtotal and delivery fee.
 			Assert.Contains("== OrderCompleteActivity", screens.Last());
 			var order = Assert.Single(shopper.Account.Orders);
@@ -169,8 +169,8 @@ namespace EvdeRio.Tests
 			var screens = AppHostFixture.Run(_host.NewDevice(), "sdk onRetrieve id=m1,title=Sale id=m2,title=Sale id=m3,title=News", "tap Shop", "tap Home");
 
 			// Started with the app's settings, the push opening the deep-link screen.
-			var start = Assert.Single(Calls("start"), c => c.Target is Com.Evlalia.Sdk.SMManager);
-			Assert.IsType<Com.Evlalia.Sdk.SMSettings>(start.Args[0]);
+			var start = Assert.Single(Calls("start"), c => c.Target is Com.Selligent.Sdk.SMManager);
+			Assert.IsType<Com.Selligent.Sdk.SMSettings>(start.Args[0]);
 			Assert.Single(Calls("getInAppMessages"));
 			// One message a title: m1 and m3, shown and deleted one a tab change.
 			Assert.Equal(new object[] { "m1", "m3" }, Calls("displayMessage").Select(c => c.Args[0]));

@@ -24,7 +24,7 @@ using Talvador.Droid.Shared;
 using BELLERIA.Data;
 using Google.Places;
 using Microsoft.AppCenter.Analytics;
-using Com.Evlalia.Sdk;
+using Com.Selligent.Sdk;
 using Activity = Android.App.Activity;
 using Address = BELLERIA.Data.Address;
 using Application = Android.App.Application;

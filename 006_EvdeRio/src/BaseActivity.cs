@@ -10,7 +10,7 @@ using Android.Widget;
 using Android.OS;
 using Xamarin.Forms;
 using Android.Content;
-using Com.Evlalia.Sdk;
+using Com.Selligent.Sdk;
 using Talvador.Droid.Shared;
 using BELLERIA.Data;
 using Android.Views;

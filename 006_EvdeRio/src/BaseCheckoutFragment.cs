@@ -17,7 +17,7 @@ using Color = Android.Graphics.Color;
 using AndroidX.Fragment.App;
 using EvdeRio;
 using AndroidX.AppCompat.App;
-using Com.Evlalia.Sdk;
+using Com.Selligent.Sdk;
 using AndroidX.AppCompat.Widget;
 using Activity = Android.App.Activity;
 using Talvador.Droid.Shared;

@@ -21,7 +21,7 @@ using AndroidX.Fragment.App;
 using Com.Braintreepayments.Api;
 using Com.Braintreepayments.Api.Interfaces;
 using Com.Google.Android.Play.Core.Review;
-using Com.Evlalia.Sdk;
+using Com.Selligent.Sdk;
 using Firebase.Analytics;
 using Google.Android.Material.BottomNavigation;
 using Google.Android.Material.Navigation;

@@ -6,7 +6,7 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using Talvador.Droid.Shared;
 using BELLERIA.Data;
-using Com.Evlalia.Sdk;
+using Com.Selligent.Sdk;
 using SharedForms.Interfaces;
 using System;
 using SharedForms.Models.Enums;

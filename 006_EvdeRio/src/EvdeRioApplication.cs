@@ -152,25 +152,25 @@ namespace EvdeRio
 
 		public void SetupSelligent()
         {
-			Com.Evlalia.Sdk.SMManager.Debug = true;
-            Com.Evlalia.Sdk.SMSettings smsettings = new Com.Evlalia.Sdk.SMSettings();
+			Com.Selligent.Sdk.SMManager.Debug = true;
+            Com.Selligent.Sdk.SMSettings smsettings = new Com.Selligent.Sdk.SMSettings();
 			smsettings.WebServiceUrl = url;
             smsettings.ClientId = clientID;
             smsettings.PrivateKey = privateKey;
-			smsettings.RemoteMessageDisplayType = Com.Evlalia.Sdk.SMRemoteMessageDisplayType.Automatic;
+			smsettings.RemoteMessageDisplayType = Com.Selligent.Sdk.SMRemoteMessageDisplayType.Automatic;
 			// In-app messages are refreshed every minute.
-			smsettings.InAppMessageRefreshType = Com.Evlalia.Sdk.SMInAppRefreshType.Minutely;
+			smsettings.InAppMessageRefreshType = Com.Selligent.Sdk.SMInAppRefreshType.Minutely;
 
 			// Marketing pushes open DeepLinkActivity, and the SDK treats
 			// BottomNavigationMainActivity as the main screen. Both are set before Start so the
 			// SDK sees them when it starts.
-			Com.Evlalia.Sdk.SMManager.MainActivity = Java.Lang.Class.FromType(typeof(BottomNavigationMainActivity));
-			Com.Evlalia.Sdk.SMManager.NotificationActivity = Java.Lang.Class.FromType(typeof(DeepLinkActivity)); 
+			Com.Selligent.Sdk.SMManager.MainActivity = Java.Lang.Class.FromType(typeof(BottomNavigationMainActivity));
+			Com.Selligent.Sdk.SMManager.NotificationActivity = Java.Lang.Class.FromType(typeof(DeepLinkActivity)); 
 			// Start receives the settings built above, so every setting must be assigned before
 			// this call.
-			Com.Evlalia.Sdk.SMManager.Instance.Start(smsettings, this);
-			Com.Evlalia.Sdk.SMManager.Instance.SetNotificationLargeIcon(Resource.Drawable.icon);
-            Com.Evlalia.Sdk.SMManager.Instance.NotificationSmallIcon = Resource.Drawable.icon;
+			Com.Selligent.Sdk.SMManager.Instance.Start(smsettings, this);
+			Com.Selligent.Sdk.SMManager.Instance.SetNotificationLargeIcon(Resource.Drawable.icon);
+            Com.Selligent.Sdk.SMManager.Instance.NotificationSmallIcon = Resource.Drawable.icon;
 		}
 	}
 }

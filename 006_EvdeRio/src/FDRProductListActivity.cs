@@ -23,7 +23,7 @@ using Rg.Plugins.Popup;
 using Xamarin.Forms;
 using static SharedForms.Interfaces.FormsHelperMethods;
 using SharedForms.Models;
-using Com.Obrafen.Sdk;
+using Com.Boldchat.Sdk;
 using DSoft.Messaging;
 
 namespace EvdeRio

@@ -3,7 +3,7 @@ using EvdeRio;
 using BELLERIA.Data;
 using Xamarin.Forms.Platform.Android;
 using System.Collections.Generic;
-using Com.Evlalia.Sdk;
+using Com.Selligent.Sdk;
 using Java.Util;
 
 namespace EvdeRio

@@ -1,11 +1,11 @@
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk
+namespace Com.Selligent.Sdk
 {
 
 	// Metadata.xml XPath class reference: path="/manifest"
-	[global::Android.Runtime.Register ("com/evlalia/sdk/BuildConfig", DoNotGenerateAcw=true)]
+	[global::Android.Runtime.Register ("com/selligent/sdk/BuildConfig", DoNotGenerateAcw=true)]
 	public sealed class BuildConfig : global::Java.Lang.Object {
 
 
@@ -29,7 +29,7 @@ namespace Com.Evlalia.Sdk
 
 		// Metadata.xml XPath field reference: path="/manifest/field[@name='LIBRARY_PACKAGE_NAME']"
 		[global::Android.Runtime.RegisterAttribute ("LIBRARY_PACKAGE_NAME")]
-		public const string LibraryPackageName = (string) @"com.evlalia.sdk";
+		public const string LibraryPackageName = (string) @"com.selligent.sdk";
 
 		// Metadata.xml XPath field reference: path="/manifest/field[@name='VERSION_NAME']"
 		[global::Android.Runtime.RegisterAttribute ("VERSION_NAME")]
@@ -40,7 +40,7 @@ namespace Com.Evlalia.Sdk
 			get {
 				// Passing java_class_handle by ref caches the class handle, so the lookup by name
 				// happens only on first access.
-				return JNIEnv.FindClass ("com/evlalia/sdk/BuildConfig", ref java_class_handle);
+				return JNIEnv.FindClass ("com/selligent/sdk/BuildConfig", ref java_class_handle);
 			}
 		}
 

@@ -1,10 +1,10 @@
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk
+namespace Com.Selligent.Sdk
 {
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.evlalia.sdk']/class[@name='SMApplication']"
-	[global::Android.Runtime.Register ("com/evlalia/sdk/SMApplication", DoNotGenerateAcw=true)]
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMApplication']"
+	[global::Android.Runtime.Register ("com/selligent/sdk/SMApplication", DoNotGenerateAcw=true)]
 	public class SMApplication : global::Android.App.Application
 	{
 
@@ -12,7 +12,7 @@ namespace Com.Evlalia.Sdk
 		internal new static IntPtr java_class_handle;
 		internal new static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/evlalia/sdk/SMApplication", ref java_class_handle);
+				return JNIEnv.FindClass ("com/selligent/sdk/SMApplication", ref java_class_handle);
 			}
 		}
 
@@ -34,7 +34,7 @@ namespace Com.Evlalia.Sdk
 		{
 		}
 
-		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.evlalia.sdk']/class[@name='SMApplication']/constructor[@name='SMApplication' and count(parameter)=0]"
+		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMApplication']/constructor[@name='SMApplication' and count(parameter)=0]"
 		[global::Android.Runtime.Register (".ctor", "()V", "")]
 		public SMApplication () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{

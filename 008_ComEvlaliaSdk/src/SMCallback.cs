@@ -1,10 +1,10 @@
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk {
-  // Metadata.xml XPath interface reference: path="/api/package[@name='com.evlalia.sdk']/interface[@name='SMCallback']"
-  [global::Android.Runtime.Register ("com/evlalia/sdk/SMCallback", DoNotGenerateAcw=true)]
-  internal class ISMCallbackInvoker : global::Java.Lang.Object, global::Com.Evlalia.Sdk.ISMCallback {
+namespace Com.Selligent.Sdk {
+  // Metadata.xml XPath interface reference: path="/api/package[@name='com.selligent.sdk']/interface[@name='SMCallback']"
+  [global::Android.Runtime.Register ("com/selligent/sdk/SMCallback", DoNotGenerateAcw=true)]
+  internal class ISMCallbackInvoker : global::Java.Lang.Object, global::Com.Selligent.Sdk.ISMCallback {
 
 
 
@@ -12,7 +12,7 @@ namespace Com.Evlalia.Sdk {
     /// Resolved once when the type is first used. Validate tests every wrapped handle against this
     /// interface.
     /// </summary>
-    static IntPtr java_class_ref = JNIEnv.FindClass ("com/evlalia/sdk/SMCallback");
+    static IntPtr java_class_ref = JNIEnv.FindClass ("com/selligent/sdk/SMCallback");
 
     IntPtr class_ref;
 
@@ -24,9 +24,9 @@ namespace Com.Evlalia.Sdk {
       get { return typeof (ISMCallbackInvoker); }
     }
 
-    public static new global::Com.Evlalia.Sdk.ISMCallback GetObject (IntPtr handle, JniHandleOwnership transfer)
+    public static new global::Com.Selligent.Sdk.ISMCallback GetObject (IntPtr handle, JniHandleOwnership transfer)
     {
-      return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMCallback> (handle, transfer);
+      return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMCallback> (handle, transfer);
     }
 
     static IntPtr Validate (IntPtr handle)
@@ -35,7 +35,7 @@ namespace Com.Evlalia.Sdk {
       // at its first method call.
       if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
         throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.", 
-              JNIEnv.GetClassNameFromInstance (handle), "com.evlalia.sdk.SMCallback"));
+              JNIEnv.GetClassNameFromInstance (handle), "com.selligent.sdk.SMCallback"));
       return handle;
     }
 
@@ -74,7 +74,7 @@ namespace Com.Evlalia.Sdk {
     /// </summary>
     static void n_OnError_ILjava_lang_Exception_ (IntPtr jnienv, IntPtr native__this, int httpResponseCode, IntPtr native_exception)
     {
-      global::Com.Evlalia.Sdk.ISMCallback __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMCallback> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+      global::Com.Selligent.Sdk.ISMCallback __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMCallback> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
       global::Java.Lang.Exception exception = global::Java.Lang.Object.GetObject<global::Java.Lang.Exception> (native_exception, JniHandleOwnership.DoNotTransfer);
       __this.OnError (httpResponseCode, exception);
     }
@@ -104,7 +104,7 @@ namespace Com.Evlalia.Sdk {
 
     static void n_OnSuccess_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_result)
     {
-      global::Com.Evlalia.Sdk.ISMCallback __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMCallback> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+      global::Com.Selligent.Sdk.ISMCallback __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMCallback> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
       string result = JNIEnv.GetString (native_result, JniHandleOwnership.DoNotTransfer);
       __this.OnSuccess (result);
     }

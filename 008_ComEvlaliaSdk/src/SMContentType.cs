@@ -1,19 +1,19 @@
-// Binding type for the SDK's com.evlalia.sdk.SMContentType, written from its callers (the wrappers and the app name it; no file held it).
+// Binding type for the SDK's com.selligent.sdk.SMContentType, written from its callers (the wrappers and the app name it; no file held it).
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk {
+namespace Com.Selligent.Sdk {
 	/// <summary>
 	/// <para>Enum used to select a kind of in-app content.</para>
 	/// </summary>
-	/// <java-name>com/evlalia/sdk/SMContentType</java-name>
-	[global::Android.Runtime.Register ("com/evlalia/sdk/SMContentType", DoNotGenerateAcw=true)]
+	/// <java-name>com/selligent/sdk/SMContentType</java-name>
+	[global::Android.Runtime.Register ("com/selligent/sdk/SMContentType", DoNotGenerateAcw=true)]
 	public sealed class SMContentType : global::Java.Lang.Enum {
 
 		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/evlalia/sdk/SMContentType", ref java_class_handle);
+				return JNIEnv.FindClass ("com/selligent/sdk/SMContentType", ref java_class_handle);
 			}
 		}
 

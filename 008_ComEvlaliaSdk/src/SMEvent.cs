@@ -2,16 +2,16 @@ using System;
 using Android.Runtime;
 using Java.Interop;
 
-namespace Com.Evlalia.Sdk {
+namespace Com.Selligent.Sdk {
 
-	[Register ("com/evlalia/sdk/SMEvent", DoNotGenerateAcw = true)]
+	[Register ("com/selligent/sdk/SMEvent", DoNotGenerateAcw = true)]
 	public class SMEvent : Java.Lang.Object, Java.IO.IExternalizable {
 
 		static IntPtr Callback_jfieldId;
 		static IntPtr Data_jfieldId;
 		internal static IntPtr java_class_handle;
 		static IntPtr id_ctor;
-		static IntPtr id_ctor_Ljava_util_Hashtable_Lcom_evlalia_sdk_SMCallback_;
+		static IntPtr id_ctor_Ljava_util_Hashtable_Lcom_selligent_sdk_SMCallback_;
 		static Delegate cb_getAction;
 		static IntPtr id_getAction;
 		static Delegate cb_getStatus;
@@ -27,7 +27,7 @@ namespace Com.Evlalia.Sdk {
 				// The field id is looked up once and cached; an id of zero means it has not been
 				// looked up yet.
 				if (Callback_jfieldId == IntPtr.Zero)
-					Callback_jfieldId = JNIEnv.GetFieldID (class_ref, "Callback", "Lcom/evlalia/sdk/SMCallback;");
+					Callback_jfieldId = JNIEnv.GetFieldID (class_ref, "Callback", "Lcom/selligent/sdk/SMCallback;");
 				IntPtr intPtr = JNIEnv.GetObjectField (Handle, Callback_jfieldId);
 				// TransferLocalRef releases the local reference made by GetObjectField, so
 				// repeated reads leave no local references behind.
@@ -35,7 +35,7 @@ namespace Com.Evlalia.Sdk {
 			}
 			set {
 				if (Callback_jfieldId == IntPtr.Zero)
-					Callback_jfieldId = JNIEnv.GetFieldID (class_ref, "Callback", "Lcom/evlalia/sdk/SMCallback;");
+					Callback_jfieldId = JNIEnv.GetFieldID (class_ref, "Callback", "Lcom/selligent/sdk/SMCallback;");
 				// A null callback yields a zero handle, which sets the Java field to null.
 				IntPtr intPtr = JNIEnv.ToLocalJniHandle (value);
 				try {
@@ -76,7 +76,7 @@ namespace Com.Evlalia.Sdk {
 		/// </summary>
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/evlalia/sdk/SMEvent", ref java_class_handle);
+				return JNIEnv.FindClass ("com/selligent/sdk/SMEvent", ref java_class_handle);
 			}
 		}
 
@@ -126,7 +126,7 @@ namespace Com.Evlalia.Sdk {
 			}
 		}
 
-		[Register (".ctor", "(Ljava/util/Hashtable;Lcom/evlalia/sdk/SMCallback;)V", "")]
+		[Register (".ctor", "(Ljava/util/Hashtable;Lcom/selligent/sdk/SMCallback;)V", "")]
 		public unsafe SMEvent (Java.Util.Hashtable data, ISMCallback callback) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			if (Handle != IntPtr.Zero)
@@ -141,15 +141,15 @@ namespace Com.Evlalia.Sdk {
 				// Subclasses are created from the same two arguments; the cached constructor id
 				// below is valid only for SMEvent itself.
 				if (GetType () != typeof (SMEvent)) {
-					SetHandle (JNIEnv.StartCreateInstance (GetType (), "(Ljava/util/Hashtable;Lcom/evlalia/sdk/SMCallback;)V", __args), JniHandleOwnership.TransferLocalRef);
-					JNIEnv.FinishCreateInstance (Handle, "(Ljava/util/Hashtable;Lcom/evlalia/sdk/SMCallback;)V", __args);
+					SetHandle (JNIEnv.StartCreateInstance (GetType (), "(Ljava/util/Hashtable;Lcom/selligent/sdk/SMCallback;)V", __args), JniHandleOwnership.TransferLocalRef);
+					JNIEnv.FinishCreateInstance (Handle, "(Ljava/util/Hashtable;Lcom/selligent/sdk/SMCallback;)V", __args);
 					return;
 				}
 
-				if (id_ctor_Ljava_util_Hashtable_Lcom_evlalia_sdk_SMCallback_ == IntPtr.Zero)
-					id_ctor_Ljava_util_Hashtable_Lcom_evlalia_sdk_SMCallback_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Ljava/util/Hashtable;Lcom/evlalia/sdk/SMCallback;)V");
-				SetHandle (JNIEnv.StartCreateInstance (class_ref, id_ctor_Ljava_util_Hashtable_Lcom_evlalia_sdk_SMCallback_, __args), JniHandleOwnership.TransferLocalRef);
-				JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor_Ljava_util_Hashtable_Lcom_evlalia_sdk_SMCallback_, __args);
+				if (id_ctor_Ljava_util_Hashtable_Lcom_selligent_sdk_SMCallback_ == IntPtr.Zero)
+					id_ctor_Ljava_util_Hashtable_Lcom_selligent_sdk_SMCallback_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Ljava/util/Hashtable;Lcom/selligent/sdk/SMCallback;)V");
+				SetHandle (JNIEnv.StartCreateInstance (class_ref, id_ctor_Ljava_util_Hashtable_Lcom_selligent_sdk_SMCallback_, __args), JniHandleOwnership.TransferLocalRef);
+				JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor_Ljava_util_Hashtable_Lcom_selligent_sdk_SMCallback_, __args);
 			} finally {
 			}
 		}
@@ -177,10 +177,10 @@ namespace Com.Evlalia.Sdk {
 		}
 
 		protected virtual SMEventActionEnum Action {
-			[Register ("getAction", "()Lcom/evlalia/sdk/SMEventActionEnum;", "GetGetActionHandler")]
+			[Register ("getAction", "()Lcom/selligent/sdk/SMEventActionEnum;", "GetGetActionHandler")]
 			get {
 				if (id_getAction == IntPtr.Zero)
-					id_getAction = JNIEnv.GetMethodID (class_ref, "getAction", "()Lcom/evlalia/sdk/SMEventActionEnum;");
+					id_getAction = JNIEnv.GetMethodID (class_ref, "getAction", "()Lcom/selligent/sdk/SMEventActionEnum;");
 				try {
 					// When a managed subclass overrides this member, a virtual call would come
 					// back into the override and recurse, so subclasses call the Java
@@ -188,7 +188,7 @@ namespace Com.Evlalia.Sdk {
 					if (GetType () == ThresholdType)
 						return Java.Lang.Object.GetObject<SMEventActionEnum> (JNIEnv.CallObjectMethod (Handle, id_getAction), JniHandleOwnership.TransferLocalRef);
 					else
-						return Java.Lang.Object.GetObject<SMEventActionEnum> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getAction", "()Lcom/evlalia/sdk/SMEventActionEnum;")), JniHandleOwnership.TransferLocalRef);
+						return Java.Lang.Object.GetObject<SMEventActionEnum> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getAction", "()Lcom/selligent/sdk/SMEventActionEnum;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
 			}
@@ -207,18 +207,18 @@ namespace Com.Evlalia.Sdk {
 			return JNIEnv.ToLocalJniHandle (__this.GetStatus ());
 		}
 
-		[Register ("getStatus", "()Lcom/evlalia/sdk/SMEvent$Status;", "GetGetStatusHandler")]
+		[Register ("getStatus", "()Lcom/selligent/sdk/SMEvent$Status;", "GetGetStatusHandler")]
 		protected virtual SMEvent.Status GetStatus ()
 		{
 			if (id_getStatus == IntPtr.Zero)
-				id_getStatus = JNIEnv.GetMethodID (class_ref, "getStatus", "()Lcom/evlalia/sdk/SMEvent$Status;");
+				id_getStatus = JNIEnv.GetMethodID (class_ref, "getStatus", "()Lcom/selligent/sdk/SMEvent$Status;");
 			try {
 				// Same non-virtual rule as Action: a subclass instance calls the Java getStatus
 				// directly so its override is not re-entered.
 				if (GetType () == ThresholdType)
 					return Java.Lang.Object.GetObject<SMEvent.Status> (JNIEnv.CallObjectMethod (Handle, id_getStatus), JniHandleOwnership.TransferLocalRef);
 				else
-					return Java.Lang.Object.GetObject<SMEvent.Status> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getStatus", "()Lcom/evlalia/sdk/SMEvent$Status;")), JniHandleOwnership.TransferLocalRef);
+					return Java.Lang.Object.GetObject<SMEvent.Status> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getStatus", "()Lcom/selligent/sdk/SMEvent$Status;")), JniHandleOwnership.TransferLocalRef);
 			} finally {
 			}
 		}
@@ -296,7 +296,7 @@ namespace Com.Evlalia.Sdk {
 		/// <summary>
 		/// The nested Java type SMEvent$Status, returned by GetStatus.
 		/// </summary>
-		[Register ("com/evlalia/sdk/SMEvent$Status", DoNotGenerateAcw = true)]
+		[Register ("com/selligent/sdk/SMEvent$Status", DoNotGenerateAcw = true)]
 		public class Status : Java.Lang.Object {
 
 			static IntPtr p0_jfieldId;
@@ -308,14 +308,14 @@ namespace Com.Evlalia.Sdk {
 			SMEvent.Status P0 {
 				get {
 					if (p0_jfieldId == IntPtr.Zero)
-						p0_jfieldId = JNIEnv.GetFieldID (class_ref, "p0", "Lcom/evlalia/sdk/SMEvent$Status;");
+						p0_jfieldId = JNIEnv.GetFieldID (class_ref, "p0", "Lcom/selligent/sdk/SMEvent$Status;");
 					// TransferLocalRef frees the local reference returned by GetObjectField.
 					IntPtr intPtr = JNIEnv.GetObjectField (Handle, p0_jfieldId);
 					return Java.Lang.Object.GetObject<SMEvent.Status> (intPtr, JniHandleOwnership.TransferLocalRef);
 				}
 				set {
 					if (p0_jfieldId == IntPtr.Zero)
-						p0_jfieldId = JNIEnv.GetFieldID (class_ref, "p0", "Lcom/evlalia/sdk/SMEvent$Status;");
+						p0_jfieldId = JNIEnv.GetFieldID (class_ref, "p0", "Lcom/selligent/sdk/SMEvent$Status;");
 					IntPtr intPtr = JNIEnv.ToLocalJniHandle (value);
 					try {
 						JNIEnv.SetField (Handle, p0_jfieldId, intPtr);
@@ -328,7 +328,7 @@ namespace Com.Evlalia.Sdk {
 
 			internal static IntPtr class_ref {
 				get {
-					return JNIEnv.FindClass ("com/evlalia/sdk/SMEvent$Status", ref java_class_handle);
+					return JNIEnv.FindClass ("com/selligent/sdk/SMEvent$Status", ref java_class_handle);
 				}
 			}
 

@@ -1,13 +1,13 @@
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk
+namespace Com.Selligent.Sdk
 {
     /// <summary>
     /// Java enum bound as a sealed class; instances come only from Java, through the static fields,
     /// valueOf or values.
     /// </summary>
-    [Register("com/evlalia/sdk/SMEventActionEnum", DoNotGenerateAcw = true)]
+    [Register("com/selligent/sdk/SMEventActionEnum", DoNotGenerateAcw = true)]
     public sealed class SMEventActionEnum : Java.Lang.Enum
     {
         /// <summary>
@@ -42,7 +42,7 @@ namespace Com.Evlalia.Sdk
         static SMEventActionEnum GetConstant(ref IntPtr fieldId, string name)
         {
             if (fieldId == IntPtr.Zero)
-                fieldId = JNIEnv.GetStaticFieldID(class_ref, name, "Lcom/evlalia/sdk/SMEventActionEnum;");
+                fieldId = JNIEnv.GetStaticFieldID(class_ref, name, "Lcom/selligent/sdk/SMEventActionEnum;");
             IntPtr value = JNIEnv.GetStaticObjectField(class_ref, fieldId);
             // The field value comes back as a new local reference, and TransferLocalRef hands it
             // to the wrapper so it is freed once the wrapper is done with it.
@@ -159,7 +159,7 @@ namespace Com.Evlalia.Sdk
 
         internal static IntPtr class_ref
         {
-            get { return JNIEnv.FindClass("com/evlalia/sdk/SMEventActionEnum", ref java_class_handle); }
+            get { return JNIEnv.FindClass("com/selligent/sdk/SMEventActionEnum", ref java_class_handle); }
         }
 
         protected override IntPtr ThresholdClass
@@ -184,11 +184,11 @@ namespace Com.Evlalia.Sdk
         /// Java throws IllegalArgumentException for a name that matches no constant; the match is
         /// case-sensitive and uses the Java constant names listed above.
         /// </summary>
-        [Register("valueOf", "(Ljava/lang/String;)Lcom/evlalia/sdk/SMEventActionEnum;", "")]
+        [Register("valueOf", "(Ljava/lang/String;)Lcom/selligent/sdk/SMEventActionEnum;", "")]
         public static Java.Lang.Enum ValueOf(string name)
         {
             if (id_valueOf == IntPtr.Zero)
-                id_valueOf = JNIEnv.GetStaticMethodID(class_ref, "valueOf", "(Ljava/lang/String;)Lcom/evlalia/sdk/SMEventActionEnum;");
+                id_valueOf = JNIEnv.GetStaticMethodID(class_ref, "valueOf", "(Ljava/lang/String;)Lcom/selligent/sdk/SMEventActionEnum;");
 
             // The name string is a local reference used only for this call, so it is deleted in
             // finally even if valueOf throws.
@@ -210,11 +210,11 @@ namespace Com.Evlalia.Sdk
         /// Java returns a new array on every call, and GetArray copies it into a managed array of
         /// wrappers in declaration order.
         /// </summary>
-        [Register("values", "()[Lcom/evlalia/sdk/SMEventActionEnum;", "")]
+        [Register("values", "()[Lcom/selligent/sdk/SMEventActionEnum;", "")]
         public static SMEventActionEnum[] Values()
         {
             if (id_values == IntPtr.Zero)
-                id_values = JNIEnv.GetStaticMethodID(class_ref, "values", "()[Lcom/evlalia/sdk/SMEventActionEnum;");
+                id_values = JNIEnv.GetStaticMethodID(class_ref, "values", "()[Lcom/selligent/sdk/SMEventActionEnum;");
 
             IntPtr result = JNIEnv.CallStaticObjectMethod(class_ref, id_values);
             // TransferLocalRef lets GetArray free the Java array reference once its elements are

@@ -1,13 +1,13 @@
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk
+namespace Com.Selligent.Sdk
 {
     /// <summary>
     /// Binds the Java SMEventUserLogin class; DoNotGenerateAcw means no Java wrapper is generated
     /// for this type, so the Java class itself must already exist in the bound library.
     /// </summary>
-    [Register("com/evlalia/sdk/SMEventUserLogin", DoNotGenerateAcw = true)]
+    [Register("com/selligent/sdk/SMEventUserLogin", DoNotGenerateAcw = true)]
     public class SMEventUserLogin : SMEvent
     {
         /// <summary>
@@ -30,7 +30,7 @@ namespace Com.Evlalia.Sdk
 
         internal static IntPtr class_ref
         {
-            get { return JNIEnv.FindClass("com/evlalia/sdk/SMEventUserLogin", ref java_class_handle); }
+            get { return JNIEnv.FindClass("com/selligent/sdk/SMEventUserLogin", ref java_class_handle); }
         }
 
         protected override IntPtr ThresholdClass
@@ -79,13 +79,13 @@ namespace Com.Evlalia.Sdk
             JNIEnv.FinishCreateInstance(Handle, class_ref, id_ctor);
         }
 
-        [Register(".ctor", "(Ljava/lang/String;Ljava/util/Hashtable;Lcom/evlalia/sdk/SMCallback;)V", "")]
+        [Register(".ctor", "(Ljava/lang/String;Ljava/util/Hashtable;Lcom/selligent/sdk/SMCallback;)V", "")]
         public SMEventUserLogin(string email, Java.Util.Hashtable data, ISMCallback callback) : base(IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
         {
             if (Handle != IntPtr.Zero)
                 return;
 
-            const string signature = "(Ljava/lang/String;Ljava/util/Hashtable;Lcom/evlalia/sdk/SMCallback;)V";
+            const string signature = "(Ljava/lang/String;Ljava/util/Hashtable;Lcom/selligent/sdk/SMCallback;)V";
             // The e-mail is turned into a Java string local reference that the JValue array
             // borrows; it has to stay alive until FinishCreateInstance returns.
             IntPtr nativeEmail = JNIEnv.NewString(email);
@@ -120,13 +120,13 @@ namespace Com.Evlalia.Sdk
         /// Same creation pattern as the three-argument overload, without an e-mail; nothing needs
         /// freeing because data and callback are already Java objects.
         /// </summary>
-        [Register(".ctor", "(Ljava/util/Hashtable;Lcom/evlalia/sdk/SMCallback;)V", "")]
+        [Register(".ctor", "(Ljava/util/Hashtable;Lcom/selligent/sdk/SMCallback;)V", "")]
         public SMEventUserLogin(Java.Util.Hashtable data, ISMCallback callback) : base(IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
         {
             if (Handle != IntPtr.Zero)
                 return;
 
-            const string signature = "(Ljava/util/Hashtable;Lcom/evlalia/sdk/SMCallback;)V";
+            const string signature = "(Ljava/util/Hashtable;Lcom/selligent/sdk/SMCallback;)V";
             JValue[] args = new JValue[2];
             args[0] = new JValue(data);
             args[1] = new JValue(callback);

@@ -1,10 +1,10 @@
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk {
+namespace Com.Selligent.Sdk {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMEventUserLogout']"
 	[global::Android.Runtime.Register ("com/selligent/sdk/SMEventUserLogout", DoNotGenerateAcw=true)]
-	public class SMEventUserLogout : global::Com.Evlalia.Sdk.SMEvent {
+	public class SMEventUserLogout : global::Com.Selligent.Sdk.SMEvent {
 
 		/// <summary>
 		/// Hides the base class's cached handle so this type resolves and caches its own Java
@@ -80,7 +80,7 @@ namespace Com.Evlalia.Sdk {
 		static nint id_ctor_Ljava_lang_String_Ljava_util_Hashtable_Lcom_selligent_sdk_SMCallback_;
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMEventUserLogout']/constructor[@name='SMEventUserLogout' and count(parameter)=3 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.util.Hashtable'] and parameter[3][@type='com.selligent.sdk.SMCallback']]"
 		[global::Android.Runtime.Register (".ctor", "(Ljava/lang/String;Ljava/util/Hashtable;Lcom/selligent/sdk/SMCallback;)V", "")]
-		public unsafe SMEventUserLogout (string? email, global::Java.Util.Hashtable? data, global::Com.Evlalia.Sdk.ISMCallback? callback)
+		public unsafe SMEventUserLogout (string? email, global::Java.Util.Hashtable? data, global::Com.Selligent.Sdk.ISMCallback? callback)
 			: base (global::System.IntPtr.Zero, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)  {
 			// Returning before NewString means no local reference is created on this path, so the
 			// finally has nothing to free.
@@ -126,7 +126,7 @@ namespace Com.Evlalia.Sdk {
 		static nint id_ctor_Ljava_util_Hashtable_Lcom_selligent_sdk_SMCallback_;
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMEventUserLogout']/constructor[@name='SMEventUserLogout' and count(parameter)=2 and parameter[1][@type='java.util.Hashtable'] and parameter[2][@type='com.selligent.sdk.SMCallback']]"
 		[global::Android.Runtime.Register (".ctor", "(Ljava/util/Hashtable;Lcom/selligent/sdk/SMCallback;)V", "")]
-		public unsafe SMEventUserLogout (global::Java.Util.Hashtable? data, global::Com.Evlalia.Sdk.ISMCallback? callback)
+		public unsafe SMEventUserLogout (global::Java.Util.Hashtable? data, global::Com.Selligent.Sdk.ISMCallback? callback)
 			: base (global::System.IntPtr.Zero, global::Android.Runtime.JniHandleOwnership.DoNotTransfer)  {
 			if (Handle != global::System.IntPtr.Zero)
 				return;
@@ -173,7 +173,7 @@ namespace Com.Evlalia.Sdk {
 		/// </summary>
 		static bool n_Equals_Ljava_lang_Object_ (IntPtr jnienv, IntPtr native__this, IntPtr native_o)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMEventUserLogout> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			var __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMEventUserLogout> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			// A null native_o yields a null argument, which is passed to Equals unchanged.
 			var o = global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (native_o, JniHandleOwnership.DoNotTransfer);
 			bool __ret = __this.Equals (o);
@@ -216,7 +216,7 @@ namespace Com.Evlalia.Sdk {
 
 		static int n_GetHashCode (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMEventUserLogout> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			var __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMEventUserLogout> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			int __ret = __this.GetHashCode ();
 			return __ret;
 		}
@@ -257,7 +257,7 @@ namespace Com.Evlalia.Sdk {
 		/// </summary>
 		static void n_ReadExternal_Ljava_io_ObjectInput_ (IntPtr jnienv, IntPtr native__this, IntPtr native_serializedObject)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMEventUserLogout> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			var __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMEventUserLogout> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			var serializedObject = global::Java.Lang.Object.GetObject<global::Java.IO.IObjectInput> (native_serializedObject, JniHandleOwnership.DoNotTransfer)!;
 			__this.ReadExternal (serializedObject);
 		}
@@ -299,7 +299,7 @@ namespace Com.Evlalia.Sdk {
 		/// </summary>
 		static void n_WriteExternal_Ljava_io_ObjectOutput_ (IntPtr jnienv, IntPtr native__this, IntPtr native_serializedObject)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMEventUserLogout> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			var __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMEventUserLogout> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			var serializedObject = global::Java.Lang.Object.GetObject<global::Java.IO.IObjectOutput> (native_serializedObject, JniHandleOwnership.DoNotTransfer)!;
 			__this.WriteExternal (serializedObject);
 		}

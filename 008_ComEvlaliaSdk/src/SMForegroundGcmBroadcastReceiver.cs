@@ -1,19 +1,19 @@
-// Binding type for the SDK's com.evlalia.sdk.SMForegroundGcmBroadcastReceiver, written from its callers (the wrappers and the app name it; no file held it).
+// Binding type for the SDK's com.selligent.sdk.SMForegroundGcmBroadcastReceiver, written from its callers (the wrappers and the app name it; no file held it).
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk {
+namespace Com.Selligent.Sdk {
 	/// <summary>
 	/// <para>Receiver for the push messages that arrive while the app is in the foreground; register it with its IntentFilter.</para>
 	/// </summary>
-	/// <java-name>com/evlalia/sdk/SMForegroundGcmBroadcastReceiver</java-name>
-	[global::Android.Runtime.Register ("com/evlalia/sdk/SMForegroundGcmBroadcastReceiver", DoNotGenerateAcw=true)]
+	/// <java-name>com/selligent/sdk/SMForegroundGcmBroadcastReceiver</java-name>
+	[global::Android.Runtime.Register ("com/selligent/sdk/SMForegroundGcmBroadcastReceiver", DoNotGenerateAcw=true)]
 	public class SMForegroundGcmBroadcastReceiver : global::Android.Content.BroadcastReceiver {
 
 		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/evlalia/sdk/SMForegroundGcmBroadcastReceiver", ref java_class_handle);
+				return JNIEnv.FindClass ("com/selligent/sdk/SMForegroundGcmBroadcastReceiver", ref java_class_handle);
 			}
 		}
 

@@ -1,19 +1,19 @@
-// Binding type for the SDK's com.evlalia.sdk.SMInAppContent, written from its callers (the wrappers and the app name it; no file held it).
+// Binding type for the SDK's com.selligent.sdk.SMInAppContent, written from its callers (the wrappers and the app name it; no file held it).
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk {
+namespace Com.Selligent.Sdk {
 	/// <summary>
 	/// <para>An in-app content item.</para>
 	/// </summary>
-	/// <java-name>com/evlalia/sdk/SMInAppContent</java-name>
-	[global::Android.Runtime.Register ("com/evlalia/sdk/SMInAppContent", DoNotGenerateAcw=true)]
+	/// <java-name>com/selligent/sdk/SMInAppContent</java-name>
+	[global::Android.Runtime.Register ("com/selligent/sdk/SMInAppContent", DoNotGenerateAcw=true)]
 	public class SMInAppContent : global::Java.Lang.Object {
 
 		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/evlalia/sdk/SMInAppContent", ref java_class_handle);
+				return JNIEnv.FindClass ("com/selligent/sdk/SMInAppContent", ref java_class_handle);
 			}
 		}
 

@@ -1,10 +1,10 @@
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk {
-  // Metadata.xml XPath interface reference: path="/api/package[@name='com.evlalia.sdk']/interface[@name='SMInAppContentReturn']"
-  [global::Android.Runtime.Register ("com/evlalia/sdk/SMInAppContentReturn", DoNotGenerateAcw=true)]
-  internal class ISMInAppContentReturnInvoker : global::Java.Lang.Object, global::Com.Evlalia.Sdk.ISMInAppContentReturn {
+namespace Com.Selligent.Sdk {
+  // Metadata.xml XPath interface reference: path="/api/package[@name='com.selligent.sdk']/interface[@name='SMInAppContentReturn']"
+  [global::Android.Runtime.Register ("com/selligent/sdk/SMInAppContentReturn", DoNotGenerateAcw=true)]
+  internal class ISMInAppContentReturnInvoker : global::Java.Lang.Object, global::Com.Selligent.Sdk.ISMInAppContentReturn {
 
 
 
@@ -12,7 +12,7 @@ namespace Com.Evlalia.Sdk {
     /// Resolved once per type. Every handle wrapped by this invoker must be an instance of this
     /// interface.
     /// </summary>
-    static IntPtr java_class_ref = JNIEnv.FindClass ("com/evlalia/sdk/SMInAppContentReturn");
+    static IntPtr java_class_ref = JNIEnv.FindClass ("com/selligent/sdk/SMInAppContentReturn");
 
     IntPtr class_ref;
 
@@ -24,16 +24,16 @@ namespace Com.Evlalia.Sdk {
       get { return typeof (ISMInAppContentReturnInvoker); }
     }
 
-    public static new global::Com.Evlalia.Sdk.ISMInAppContentReturn GetObject (IntPtr handle, JniHandleOwnership transfer)
+    public static new global::Com.Selligent.Sdk.ISMInAppContentReturn GetObject (IntPtr handle, JniHandleOwnership transfer)
     {
-      return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMInAppContentReturn> (handle, transfer);
+      return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMInAppContentReturn> (handle, transfer);
     }
 
     static IntPtr Validate (IntPtr handle)
     {
       if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
         throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.", 
-              JNIEnv.GetClassNameFromInstance (handle), "com.evlalia.sdk.SMInAppContentReturn"));
+              JNIEnv.GetClassNameFromInstance (handle), "com.selligent.sdk.SMInAppContentReturn"));
       return handle;
     }
 
@@ -65,21 +65,21 @@ namespace Com.Evlalia.Sdk {
 
     static void n_OnRetrieve_Ljava_util_ArrayList_ (IntPtr jnienv, IntPtr native__this, IntPtr native_contents)
     {
-      global::Com.Evlalia.Sdk.ISMInAppContentReturn __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMInAppContentReturn> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+      global::Com.Selligent.Sdk.ISMInAppContentReturn __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMInAppContentReturn> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
       // The list handle is borrowed with DoNotTransfer and stays owned by the Java caller.
-      global::System.Collections.Generic.IList<global::Com.Evlalia.Sdk.SMInAppContent> contents = global::Android.Runtime.JavaList<global::Com.Evlalia.Sdk.SMInAppContent>.FromJniHandle (native_contents, JniHandleOwnership.DoNotTransfer);
+      global::System.Collections.Generic.IList<global::Com.Selligent.Sdk.SMInAppContent> contents = global::Android.Runtime.JavaList<global::Com.Selligent.Sdk.SMInAppContent>.FromJniHandle (native_contents, JniHandleOwnership.DoNotTransfer);
       __this.OnRetrieve (contents);
     }
 #pragma warning restore 0169
 
     IntPtr id_onRetrieve_Ljava_util_ArrayList_;
-    public unsafe void OnRetrieve (global::System.Collections.Generic.IList<global::Com.Evlalia.Sdk.SMInAppContent> contents)
+    public unsafe void OnRetrieve (global::System.Collections.Generic.IList<global::Com.Selligent.Sdk.SMInAppContent> contents)
     {
       if (id_onRetrieve_Ljava_util_ArrayList_ == IntPtr.Zero)
         id_onRetrieve_Ljava_util_ArrayList_ = JNIEnv.GetMethodID (class_ref, "onRetrieve", "(Ljava/util/ArrayList;)V");
       // The managed list becomes a new local reference. It is deleted after the call returns, not
       // before, since Java reads it during the call.
-      IntPtr native_contents = global::Android.Runtime.JavaList<global::Com.Evlalia.Sdk.SMInAppContent>.ToLocalJniHandle (contents);
+      IntPtr native_contents = global::Android.Runtime.JavaList<global::Com.Selligent.Sdk.SMInAppContent>.ToLocalJniHandle (contents);
       JValue* __args = stackalloc JValue [1];
       __args [0] = new JValue (native_contents);
       JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_onRetrieve_Ljava_util_ArrayList_, __args);

@@ -1,13 +1,13 @@
-// Binding type for the SDK's com.evlalia.sdk.SMInAppMessage, written from its callers (the wrappers and the app name it; no file held it).
+// Binding type for the SDK's com.selligent.sdk.SMInAppMessage, written from its callers (the wrappers and the app name it; no file held it).
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk {
+namespace Com.Selligent.Sdk {
 	/// <summary>
 	/// <para>An in-app message, as returned by GetInAppMessages.</para>
 	/// </summary>
-	/// <java-name>com/evlalia/sdk/SMInAppMessage</java-name>
-	[global::Android.Runtime.Register ("com/evlalia/sdk/SMInAppMessage", DoNotGenerateAcw=true)]
+	/// <java-name>com/selligent/sdk/SMInAppMessage</java-name>
+	[global::Android.Runtime.Register ("com/selligent/sdk/SMInAppMessage", DoNotGenerateAcw=true)]
 	public class SMInAppMessage : global::Java.Lang.Object {
 
 		static IntPtr id_getId;
@@ -51,7 +51,7 @@ namespace Com.Evlalia.Sdk {
 		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/evlalia/sdk/SMInAppMessage", ref java_class_handle);
+				return JNIEnv.FindClass ("com/selligent/sdk/SMInAppMessage", ref java_class_handle);
 			}
 		}
 

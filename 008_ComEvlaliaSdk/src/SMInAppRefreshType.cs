@@ -1,23 +1,23 @@
-// Binding type for the SDK's com.evlalia.sdk.SMInAppRefreshType, written from its callers (the wrappers and the app name it; no file held it).
+// Binding type for the SDK's com.selligent.sdk.SMInAppRefreshType, written from its callers (the wrappers and the app name it; no file held it).
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk {
+namespace Com.Selligent.Sdk {
 	/// <summary>
 	/// <para>Enum used to set how often the in-app messages are fetched.</para>
 	/// </summary>
-	/// <java-name>com/evlalia/sdk/SMInAppRefreshType</java-name>
-	[global::Android.Runtime.Register ("com/evlalia/sdk/SMInAppRefreshType", DoNotGenerateAcw=true)]
+	/// <java-name>com/selligent/sdk/SMInAppRefreshType</java-name>
+	[global::Android.Runtime.Register ("com/selligent/sdk/SMInAppRefreshType", DoNotGenerateAcw=true)]
 	public sealed class SMInAppRefreshType : global::Java.Lang.Enum {
 
 		/// <java-name>Minutely</java-name>
 		[global::Android.Runtime.Register ("Minutely")]
-		public static global::Com.Evlalia.Sdk.SMInAppRefreshType Minutely {
+		public static global::Com.Selligent.Sdk.SMInAppRefreshType Minutely {
 			get {
 				if (id_Minutely_jfieldId == IntPtr.Zero)
-					id_Minutely_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Minutely", "Lcom/evlalia/sdk/SMInAppRefreshType;");
+					id_Minutely_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Minutely", "Lcom/selligent/sdk/SMInAppRefreshType;");
 				IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, id_Minutely_jfieldId);
-				return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMInAppRefreshType> (__ret, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMInAppRefreshType> (__ret, JniHandleOwnership.TransferLocalRef);
 				}
 		}
 		static IntPtr id_Minutely_jfieldId;
@@ -25,7 +25,7 @@ namespace Com.Evlalia.Sdk {
 		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/evlalia/sdk/SMInAppRefreshType", ref java_class_handle);
+				return JNIEnv.FindClass ("com/selligent/sdk/SMInAppRefreshType", ref java_class_handle);
 			}
 		}
 

@@ -1,19 +1,19 @@
-// Binding type for the SDK's com.evlalia.sdk.SMLink, written from its callers (the wrappers and the app name it; no file held it).
+// Binding type for the SDK's com.selligent.sdk.SMLink, written from its callers (the wrappers and the app name it; no file held it).
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk {
+namespace Com.Selligent.Sdk {
 	/// <summary>
 	/// <para>A link of an in-app content item.</para>
 	/// </summary>
-	/// <java-name>com/evlalia/sdk/SMLink</java-name>
-	[global::Android.Runtime.Register ("com/evlalia/sdk/SMLink", DoNotGenerateAcw=true)]
+	/// <java-name>com/selligent/sdk/SMLink</java-name>
+	[global::Android.Runtime.Register ("com/selligent/sdk/SMLink", DoNotGenerateAcw=true)]
 	public class SMLink : global::Java.Lang.Object {
 
 		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/evlalia/sdk/SMLink", ref java_class_handle);
+				return JNIEnv.FindClass ("com/selligent/sdk/SMLink", ref java_class_handle);
 			}
 		}
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk {
+namespace Com.Selligent.Sdk {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']"
 	[global::Android.Runtime.Register ("com/selligent/sdk/SMManager", DoNotGenerateAcw=true)]
 	public class SMManager : global::Java.Lang.Object {
@@ -296,7 +296,7 @@ namespace Com.Evlalia.Sdk {
 		/// </summary>
 		static IntPtr n_GetDeviceId (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The managed string is returned as a new Java string local reference. A null DeviceId
 			// returns a null reference.
 			return JNIEnv.NewString (__this.DeviceId);
@@ -345,7 +345,7 @@ namespace Com.Evlalia.Sdk {
 		/// </summary>
 		static IntPtr n_GetGCMToken (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.NewString (__this.GCMToken);
 		}
 #pragma warning restore 0169
@@ -382,7 +382,7 @@ namespace Com.Evlalia.Sdk {
 		/// Returns the Java singleton. GetObject reuses an existing managed peer for the same Java
 		/// object when one exists, so repeated reads usually give the same wrapper.
 		/// </summary>
-		public static unsafe global::Com.Evlalia.Sdk.SMManager Instance {
+		public static unsafe global::Com.Selligent.Sdk.SMManager Instance {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='getInstance' and count(parameter)=0]"
 			[Register ("getInstance", "()Lcom/selligent/sdk/SMManager;", "")]
 			get {
@@ -391,7 +391,7 @@ namespace Com.Evlalia.Sdk {
 				try {
 					// TransferLocalRef makes the wrapper own the local reference returned by
 					// getInstance.
-					return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (JNIEnv.CallStaticObjectMethod  (class_ref, id_getInstance), JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (JNIEnv.CallStaticObjectMethod  (class_ref, id_getInstance), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
 			}
@@ -414,7 +414,7 @@ namespace Com.Evlalia.Sdk {
 		/// </summary>
 		static bool n_IsGeolocationEnabled (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.IsGeolocationEnabled;
 		}
 #pragma warning restore 0169
@@ -454,7 +454,7 @@ namespace Com.Evlalia.Sdk {
 
 		static IntPtr n_GetLastRemotePushNotification (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The managed dictionary is copied into a new Java map reference for the Java caller.
 			return global::Android.Runtime.JavaDictionary<string, string>.ToLocalJniHandle (__this.LastRemotePushNotification);
 		}
@@ -498,7 +498,7 @@ namespace Com.Evlalia.Sdk {
 		/// </summary>
 		static int n_GetNotificationIconColor (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.NotificationIconColor;
 		}
 #pragma warning restore 0169
@@ -521,7 +521,7 @@ namespace Com.Evlalia.Sdk {
 		/// </summary>
 		static void n_SetNotificationIconColor_I (IntPtr jnienv, IntPtr native__this, int argb)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.NotificationIconColor = argb;
 		}
 #pragma warning restore 0169
@@ -579,7 +579,7 @@ namespace Com.Evlalia.Sdk {
 
 		static IntPtr n_GetNotificationLargeIcon (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The Bitmap is returned to Java as a new local reference, or null.
 			return JNIEnv.ToLocalJniHandle (__this.NotificationLargeIcon);
 		}
@@ -620,7 +620,7 @@ namespace Com.Evlalia.Sdk {
 
 		static int n_GetNotificationSmallIcon (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.NotificationSmallIcon;
 		}
 #pragma warning restore 0169
@@ -639,7 +639,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_SetNotificationSmallIcon_I (IntPtr jnienv, IntPtr native__this, int iconResource)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.NotificationSmallIcon = iconResource;
 		}
 #pragma warning restore 0169
@@ -695,7 +695,7 @@ namespace Com.Evlalia.Sdk {
 
 		static IntPtr n_GetObserverManager (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.ToLocalJniHandle (__this.ObserverManager);
 		}
 #pragma warning restore 0169
@@ -705,7 +705,7 @@ namespace Com.Evlalia.Sdk {
 		/// Returns the SDK's SMObserverManager wrapper, whose local reference is owned by the
 		/// returned object.
 		/// </summary>
-		public virtual unsafe global::Com.Evlalia.Sdk.SMObserverManager ObserverManager {
+		public virtual unsafe global::Com.Selligent.Sdk.SMObserverManager ObserverManager {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='getObserverManager' and count(parameter)=0]"
 			[Register ("getObserverManager", "()Lcom/selligent/sdk/SMObserverManager;", "GetGetObserverManagerHandler")]
 			get {
@@ -713,9 +713,9 @@ namespace Com.Evlalia.Sdk {
 					id_getObserverManager = JNIEnv.GetMethodID (class_ref, "getObserverManager", "()Lcom/selligent/sdk/SMObserverManager;");
 				try {
 					if (GetType () == ThresholdType)
-						return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMObserverManager> (JNIEnv.CallObjectMethod  (Handle, id_getObserverManager), JniHandleOwnership.TransferLocalRef);
+						return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMObserverManager> (JNIEnv.CallObjectMethod  (Handle, id_getObserverManager), JniHandleOwnership.TransferLocalRef);
 					else
-						return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMObserverManager> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getObserverManager", "()Lcom/selligent/sdk/SMObserverManager;")), JniHandleOwnership.TransferLocalRef);
+						return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMObserverManager> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getObserverManager", "()Lcom/selligent/sdk/SMObserverManager;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
 			}
@@ -735,7 +735,7 @@ namespace Com.Evlalia.Sdk {
 
 		static IntPtr n_GetRemoteMessagesDisplayType (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.ToLocalJniHandle (__this.RemoteMessagesDisplayType);
 		}
 #pragma warning restore 0169
@@ -744,7 +744,7 @@ namespace Com.Evlalia.Sdk {
 		/// <summary>
 		/// Read-only here: no setter is bound for this value.
 		/// </summary>
-		public virtual unsafe global::Com.Evlalia.Sdk.SMRemoteMessageDisplayType RemoteMessagesDisplayType {
+		public virtual unsafe global::Com.Selligent.Sdk.SMRemoteMessageDisplayType RemoteMessagesDisplayType {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='getRemoteMessagesDisplayType' and count(parameter)=0]"
 			[Register ("getRemoteMessagesDisplayType", "()Lcom/selligent/sdk/SMRemoteMessageDisplayType;", "GetGetRemoteMessagesDisplayTypeHandler")]
 			get {
@@ -752,9 +752,9 @@ namespace Com.Evlalia.Sdk {
 					id_getRemoteMessagesDisplayType = JNIEnv.GetMethodID (class_ref, "getRemoteMessagesDisplayType", "()Lcom/selligent/sdk/SMRemoteMessageDisplayType;");
 				try {
 					if (GetType () == ThresholdType)
-						return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMRemoteMessageDisplayType> (JNIEnv.CallObjectMethod  (Handle, id_getRemoteMessagesDisplayType), JniHandleOwnership.TransferLocalRef);
+						return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMRemoteMessageDisplayType> (JNIEnv.CallObjectMethod  (Handle, id_getRemoteMessagesDisplayType), JniHandleOwnership.TransferLocalRef);
 					else
-						return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMRemoteMessageDisplayType> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getRemoteMessagesDisplayType", "()Lcom/selligent/sdk/SMRemoteMessageDisplayType;")), JniHandleOwnership.TransferLocalRef);
+						return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMRemoteMessageDisplayType> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getRemoteMessagesDisplayType", "()Lcom/selligent/sdk/SMRemoteMessageDisplayType;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
 			}
@@ -774,7 +774,7 @@ namespace Com.Evlalia.Sdk {
 
 		static bool n_AreInAppMessagesEnabled (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.AreInAppMessagesEnabled ();
 		}
 #pragma warning restore 0169
@@ -809,7 +809,7 @@ namespace Com.Evlalia.Sdk {
 
 		static bool n_AreNotificationEnabled (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.AreNotificationEnabled ();
 		}
 #pragma warning restore 0169
@@ -848,7 +848,7 @@ namespace Com.Evlalia.Sdk {
 		/// </summary>
 		static void n_CheckAndDisplayMessage_Landroid_content_Intent_Landroid_content_Context_ (IntPtr jnienv, IntPtr native__this, IntPtr native_intent, IntPtr native_context)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Android.Content.Intent intent = global::Java.Lang.Object.GetObject<global::Android.Content.Intent> (native_intent, JniHandleOwnership.DoNotTransfer);
 			global::Android.Content.Context context = global::Java.Lang.Object.GetObject<global::Android.Content.Context> (native_context, JniHandleOwnership.DoNotTransfer);
 			__this.CheckAndDisplayMessage (intent, context);
@@ -891,10 +891,10 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_CheckAndDisplayMessage_Landroid_content_Intent_Landroid_content_Context_Lcom_selligent_sdk_SMInAppMessageDisplay_ (IntPtr jnienv, IntPtr native__this, IntPtr native_intent, IntPtr native_context, IntPtr native_inAppMessageDisplay)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Android.Content.Intent intent = global::Java.Lang.Object.GetObject<global::Android.Content.Intent> (native_intent, JniHandleOwnership.DoNotTransfer);
 			global::Android.Content.Context context = global::Java.Lang.Object.GetObject<global::Android.Content.Context> (native_context, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.ISMInAppMessageDisplay inAppMessageDisplay = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMInAppMessageDisplay> (native_inAppMessageDisplay, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.ISMInAppMessageDisplay inAppMessageDisplay = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMInAppMessageDisplay> (native_inAppMessageDisplay, JniHandleOwnership.DoNotTransfer);
 			__this.CheckAndDisplayMessage (intent, context, inAppMessageDisplay);
 		}
 #pragma warning restore 0169
@@ -902,7 +902,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_checkAndDisplayMessage_Landroid_content_Intent_Landroid_content_Context_Lcom_selligent_sdk_SMInAppMessageDisplay_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='checkAndDisplayMessage' and count(parameter)=3 and parameter[1][@type='android.content.Intent'] and parameter[2][@type='android.content.Context'] and parameter[3][@type='com.selligent.sdk.SMInAppMessageDisplay']]"
 		[Register ("checkAndDisplayMessage", "(Landroid/content/Intent;Landroid/content/Context;Lcom/selligent/sdk/SMInAppMessageDisplay;)V", "GetCheckAndDisplayMessage_Landroid_content_Intent_Landroid_content_Context_Lcom_selligent_sdk_SMInAppMessageDisplay_Handler")]
-		public virtual unsafe void CheckAndDisplayMessage (global::Android.Content.Intent intent, global::Android.Content.Context context, global::Com.Evlalia.Sdk.ISMInAppMessageDisplay inAppMessageDisplay)
+		public virtual unsafe void CheckAndDisplayMessage (global::Android.Content.Intent intent, global::Android.Content.Context context, global::Com.Selligent.Sdk.ISMInAppMessageDisplay inAppMessageDisplay)
 		{
 			if (id_checkAndDisplayMessage_Landroid_content_Intent_Landroid_content_Context_Lcom_selligent_sdk_SMInAppMessageDisplay_ == IntPtr.Zero)
 				id_checkAndDisplayMessage_Landroid_content_Intent_Landroid_content_Context_Lcom_selligent_sdk_SMInAppMessageDisplay_ = JNIEnv.GetMethodID (class_ref, "checkAndDisplayMessage", "(Landroid/content/Intent;Landroid/content/Context;Lcom/selligent/sdk/SMInAppMessageDisplay;)V");
@@ -933,7 +933,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_DeleteInAppMessage_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_messageId)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// Converts the Java string to a managed string without freeing the caller's reference.
 			string messageId = JNIEnv.GetString (native_messageId, JniHandleOwnership.DoNotTransfer);
 			__this.DeleteInAppMessage (messageId);
@@ -976,7 +976,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_DeleteInAppMessages_arrayLjava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_messageIds)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The Java array is copied into a new managed array, so changes to it are not seen by
 			// Java until it is copied back.
 			string[] messageIds = (string[]) JNIEnv.GetArray (native_messageIds, JniHandleOwnership.DoNotTransfer, typeof (string));
@@ -1030,7 +1030,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_DisableGeolocation (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.DisableGeolocation ();
 		}
 #pragma warning restore 0169
@@ -1065,7 +1065,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_DisableInAppMessages (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.DisableInAppMessages ();
 		}
 #pragma warning restore 0169
@@ -1100,7 +1100,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_DisableNotifications (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.DisableNotifications ();
 		}
 #pragma warning restore 0169
@@ -1135,7 +1135,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_DisplayLastReceivedRemotePushNotification_Landroid_app_Activity_ (IntPtr jnienv, IntPtr native__this, IntPtr native_activity)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Android.App.Activity activity = global::Java.Lang.Object.GetObject<global::Android.App.Activity> (native_activity, JniHandleOwnership.DoNotTransfer);
 			__this.DisplayLastReceivedRemotePushNotification (activity);
 		}
@@ -1173,7 +1173,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_DisplayMessage_Ljava_lang_String_Landroid_app_Activity_ (IntPtr jnienv, IntPtr native__this, IntPtr native_messageId, IntPtr native_activity)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string messageId = JNIEnv.GetString (native_messageId, JniHandleOwnership.DoNotTransfer);
 			global::Android.App.Activity activity = global::Java.Lang.Object.GetObject<global::Android.App.Activity> (native_activity, JniHandleOwnership.DoNotTransfer);
 			__this.DisplayMessage (messageId, activity);
@@ -1216,7 +1216,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_DisplayNotification_Landroid_content_Context_Landroid_content_Intent_ (IntPtr jnienv, IntPtr native__this, IntPtr native_context, IntPtr native_intent)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Android.Content.Context context = global::Java.Lang.Object.GetObject<global::Android.Content.Context> (native_context, JniHandleOwnership.DoNotTransfer);
 			global::Android.Content.Intent intent = global::Java.Lang.Object.GetObject<global::Android.Content.Intent> (native_intent, JniHandleOwnership.DoNotTransfer);
 			__this.DisplayNotification (context, intent);
@@ -1256,7 +1256,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_EnableGeolocation (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.EnableGeolocation ();
 		}
 #pragma warning restore 0169
@@ -1291,8 +1291,8 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_EnableInAppMessages_Lcom_selligent_sdk_SMInAppRefreshType_ (IntPtr jnienv, IntPtr native__this, IntPtr native_refreshType)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMInAppRefreshType refreshType = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMInAppRefreshType> (native_refreshType, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMInAppRefreshType refreshType = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMInAppRefreshType> (native_refreshType, JniHandleOwnership.DoNotTransfer);
 			__this.EnableInAppMessages (refreshType);
 		}
 #pragma warning restore 0169
@@ -1300,7 +1300,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_enableInAppMessages_Lcom_selligent_sdk_SMInAppRefreshType_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='enableInAppMessages' and count(parameter)=1 and parameter[1][@type='com.selligent.sdk.SMInAppRefreshType']]"
 		[Register ("enableInAppMessages", "(Lcom/selligent/sdk/SMInAppRefreshType;)V", "GetEnableInAppMessages_Lcom_selligent_sdk_SMInAppRefreshType_Handler")]
-		public virtual unsafe void EnableInAppMessages (global::Com.Evlalia.Sdk.SMInAppRefreshType refreshType)
+		public virtual unsafe void EnableInAppMessages (global::Com.Selligent.Sdk.SMInAppRefreshType refreshType)
 		{
 			if (id_enableInAppMessages_Lcom_selligent_sdk_SMInAppRefreshType_ == IntPtr.Zero)
 				id_enableInAppMessages_Lcom_selligent_sdk_SMInAppRefreshType_ = JNIEnv.GetMethodID (class_ref, "enableInAppMessages", "(Lcom/selligent/sdk/SMInAppRefreshType;)V");
@@ -1329,7 +1329,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_EnableNotifications (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.EnableNotifications ();
 		}
 #pragma warning restore 0169
@@ -1364,10 +1364,10 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_ExecuteButtonAction_Landroid_content_Context_Lcom_selligent_sdk_SMNotificationButton_Lcom_selligent_sdk_SMInAppMessage_ (IntPtr jnienv, IntPtr native__this, IntPtr native_context, IntPtr native_button, IntPtr native_message)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Android.Content.Context context = global::Java.Lang.Object.GetObject<global::Android.Content.Context> (native_context, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMNotificationButton button = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMNotificationButton> (native_button, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMInAppMessage message = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMInAppMessage> (native_message, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMNotificationButton button = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMNotificationButton> (native_button, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMInAppMessage message = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMInAppMessage> (native_message, JniHandleOwnership.DoNotTransfer);
 			__this.ExecuteButtonAction (context, button, message);
 		}
 #pragma warning restore 0169
@@ -1375,7 +1375,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_executeButtonAction_Landroid_content_Context_Lcom_selligent_sdk_SMNotificationButton_Lcom_selligent_sdk_SMInAppMessage_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='executeButtonAction' and count(parameter)=3 and parameter[1][@type='android.content.Context'] and parameter[2][@type='com.selligent.sdk.SMNotificationButton'] and parameter[3][@type='com.selligent.sdk.SMInAppMessage']]"
 		[Register ("executeButtonAction", "(Landroid/content/Context;Lcom/selligent/sdk/SMNotificationButton;Lcom/selligent/sdk/SMInAppMessage;)V", "GetExecuteButtonAction_Landroid_content_Context_Lcom_selligent_sdk_SMNotificationButton_Lcom_selligent_sdk_SMInAppMessage_Handler")]
-		public virtual unsafe void ExecuteButtonAction (global::Android.Content.Context context, global::Com.Evlalia.Sdk.SMNotificationButton button, global::Com.Evlalia.Sdk.SMInAppMessage message)
+		public virtual unsafe void ExecuteButtonAction (global::Android.Content.Context context, global::Com.Selligent.Sdk.SMNotificationButton button, global::Com.Selligent.Sdk.SMInAppMessage message)
 		{
 			if (id_executeButtonAction_Landroid_content_Context_Lcom_selligent_sdk_SMNotificationButton_Lcom_selligent_sdk_SMInAppMessage_ == IntPtr.Zero)
 				id_executeButtonAction_Landroid_content_Context_Lcom_selligent_sdk_SMNotificationButton_Lcom_selligent_sdk_SMInAppMessage_ = JNIEnv.GetMethodID (class_ref, "executeButtonAction", "(Landroid/content/Context;Lcom/selligent/sdk/SMNotificationButton;Lcom/selligent/sdk/SMInAppMessage;)V");
@@ -1406,10 +1406,10 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_ExecuteLinkAction_Landroid_content_Context_Lcom_selligent_sdk_SMLink_Lcom_selligent_sdk_SMInAppContent_ (IntPtr jnienv, IntPtr native__this, IntPtr native_context, IntPtr native_link, IntPtr native_content)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Android.Content.Context context = global::Java.Lang.Object.GetObject<global::Android.Content.Context> (native_context, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMLink link = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMLink> (native_link, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMInAppContent content = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMInAppContent> (native_content, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMLink link = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMLink> (native_link, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMInAppContent content = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMInAppContent> (native_content, JniHandleOwnership.DoNotTransfer);
 			__this.ExecuteLinkAction (context, link, content);
 		}
 #pragma warning restore 0169
@@ -1417,7 +1417,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_executeLinkAction_Landroid_content_Context_Lcom_selligent_sdk_SMLink_Lcom_selligent_sdk_SMInAppContent_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='executeLinkAction' and count(parameter)=3 and parameter[1][@type='android.content.Context'] and parameter[2][@type='com.selligent.sdk.SMLink'] and parameter[3][@type='com.selligent.sdk.SMInAppContent']]"
 		[Register ("executeLinkAction", "(Landroid/content/Context;Lcom/selligent/sdk/SMLink;Lcom/selligent/sdk/SMInAppContent;)V", "GetExecuteLinkAction_Landroid_content_Context_Lcom_selligent_sdk_SMLink_Lcom_selligent_sdk_SMInAppContent_Handler")]
-		public virtual unsafe void ExecuteLinkAction (global::Android.Content.Context context, global::Com.Evlalia.Sdk.SMLink link, global::Com.Evlalia.Sdk.SMInAppContent content)
+		public virtual unsafe void ExecuteLinkAction (global::Android.Content.Context context, global::Com.Selligent.Sdk.SMLink link, global::Com.Selligent.Sdk.SMInAppContent content)
 		{
 			if (id_executeLinkAction_Landroid_content_Context_Lcom_selligent_sdk_SMLink_Lcom_selligent_sdk_SMInAppContent_ == IntPtr.Zero)
 				id_executeLinkAction_Landroid_content_Context_Lcom_selligent_sdk_SMLink_Lcom_selligent_sdk_SMInAppContent_ = JNIEnv.GetMethodID (class_ref, "executeLinkAction", "(Landroid/content/Context;Lcom/selligent/sdk/SMLink;Lcom/selligent/sdk/SMInAppContent;)V");
@@ -1448,12 +1448,12 @@ namespace Com.Evlalia.Sdk {
 
 		static IntPtr n_GetInAppContents_Ljava_lang_String_Lcom_selligent_sdk_SMContentType_I (IntPtr jnienv, IntPtr native__this, IntPtr native_category, IntPtr native_type, int max)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string category = JNIEnv.GetString (native_category, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMContentType type = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMContentType> (native_type, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMContentType type = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMContentType> (native_type, JniHandleOwnership.DoNotTransfer);
 			// The managed list is copied into a new Java ArrayList local reference for the Java
 			// caller.
-			var __ret = global::Android.Runtime.JavaList<global::Com.Evlalia.Sdk.SMInAppContent>.ToLocalJniHandle (__this.GetInAppContents (category, type, max));
+			var __ret = global::Android.Runtime.JavaList<global::Com.Selligent.Sdk.SMInAppContent>.ToLocalJniHandle (__this.GetInAppContents (category, type, max));
 			return __ret;
 		}
 #pragma warning restore 0169
@@ -1461,7 +1461,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_getInAppContents_Ljava_lang_String_Lcom_selligent_sdk_SMContentType_I;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='getInAppContents' and count(parameter)=3 and parameter[1][@type='java.lang.String'] and parameter[2][@type='com.selligent.sdk.SMContentType'] and parameter[3][@type='int']]"
 		[Register ("getInAppContents", "(Ljava/lang/String;Lcom/selligent/sdk/SMContentType;I)Ljava/util/ArrayList;", "GetGetInAppContents_Ljava_lang_String_Lcom_selligent_sdk_SMContentType_IHandler")]
-		public virtual unsafe global::System.Collections.Generic.IList<global::Com.Evlalia.Sdk.SMInAppContent> GetInAppContents (string category, global::Com.Evlalia.Sdk.SMContentType type, int max)
+		public virtual unsafe global::System.Collections.Generic.IList<global::Com.Selligent.Sdk.SMInAppContent> GetInAppContents (string category, global::Com.Selligent.Sdk.SMContentType type, int max)
 		{
 			if (id_getInAppContents_Ljava_lang_String_Lcom_selligent_sdk_SMContentType_I == IntPtr.Zero)
 				id_getInAppContents_Ljava_lang_String_Lcom_selligent_sdk_SMContentType_I = JNIEnv.GetMethodID (class_ref, "getInAppContents", "(Ljava/lang/String;Lcom/selligent/sdk/SMContentType;I)Ljava/util/ArrayList;");
@@ -1473,11 +1473,11 @@ namespace Com.Evlalia.Sdk {
 				__args [0] = new JValue (native_category);
 				__args [1] = new JValue (type);
 				__args [2] = new JValue (max);
-				global::System.Collections.Generic.IList<global::Com.Evlalia.Sdk.SMInAppContent> __ret;
+				global::System.Collections.Generic.IList<global::Com.Selligent.Sdk.SMInAppContent> __ret;
 				if (GetType () == ThresholdType)
-					__ret = global::Android.Runtime.JavaList<global::Com.Evlalia.Sdk.SMInAppContent>.FromJniHandle (JNIEnv.CallObjectMethod  (Handle, id_getInAppContents_Ljava_lang_String_Lcom_selligent_sdk_SMContentType_I, __args), JniHandleOwnership.TransferLocalRef);
+					__ret = global::Android.Runtime.JavaList<global::Com.Selligent.Sdk.SMInAppContent>.FromJniHandle (JNIEnv.CallObjectMethod  (Handle, id_getInAppContents_Ljava_lang_String_Lcom_selligent_sdk_SMContentType_I, __args), JniHandleOwnership.TransferLocalRef);
 				else
-					__ret = global::Android.Runtime.JavaList<global::Com.Evlalia.Sdk.SMInAppContent>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getInAppContents", "(Ljava/lang/String;Lcom/selligent/sdk/SMContentType;I)Ljava/util/ArrayList;"), __args), JniHandleOwnership.TransferLocalRef);
+					__ret = global::Android.Runtime.JavaList<global::Com.Selligent.Sdk.SMInAppContent>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getInAppContents", "(Ljava/lang/String;Lcom/selligent/sdk/SMContentType;I)Ljava/util/ArrayList;"), __args), JniHandleOwnership.TransferLocalRef);
 				return __ret;
 			} finally {
 				JNIEnv.DeleteLocalRef (native_category);
@@ -1498,10 +1498,10 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_GetInAppContents_Ljava_lang_String_Lcom_selligent_sdk_SMContentType_ILcom_selligent_sdk_SMInAppContentReturn_ (IntPtr jnienv, IntPtr native__this, IntPtr native_category, IntPtr native_type, int max, IntPtr native_callbackEvent)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string category = JNIEnv.GetString (native_category, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMContentType type = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMContentType> (native_type, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.ISMInAppContentReturn callbackEvent = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMInAppContentReturn> (native_callbackEvent, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMContentType type = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMContentType> (native_type, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.ISMInAppContentReturn callbackEvent = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMInAppContentReturn> (native_callbackEvent, JniHandleOwnership.DoNotTransfer);
 			__this.GetInAppContents (category, type, max, callbackEvent);
 		}
 #pragma warning restore 0169
@@ -1509,7 +1509,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_getInAppContents_Ljava_lang_String_Lcom_selligent_sdk_SMContentType_ILcom_selligent_sdk_SMInAppContentReturn_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='getInAppContents' and count(parameter)=4 and parameter[1][@type='java.lang.String'] and parameter[2][@type='com.selligent.sdk.SMContentType'] and parameter[3][@type='int'] and parameter[4][@type='com.selligent.sdk.SMInAppContentReturn']]"
 		[Register ("getInAppContents", "(Ljava/lang/String;Lcom/selligent/sdk/SMContentType;ILcom/selligent/sdk/SMInAppContentReturn;)V", "GetGetInAppContents_Ljava_lang_String_Lcom_selligent_sdk_SMContentType_ILcom_selligent_sdk_SMInAppContentReturn_Handler")]
-		public virtual unsafe void GetInAppContents (string category, global::Com.Evlalia.Sdk.SMContentType type, int max, global::Com.Evlalia.Sdk.ISMInAppContentReturn callbackEvent)
+		public virtual unsafe void GetInAppContents (string category, global::Com.Selligent.Sdk.SMContentType type, int max, global::Com.Selligent.Sdk.ISMInAppContentReturn callbackEvent)
 		{
 			if (id_getInAppContents_Ljava_lang_String_Lcom_selligent_sdk_SMContentType_ILcom_selligent_sdk_SMInAppContentReturn_ == IntPtr.Zero)
 				id_getInAppContents_Ljava_lang_String_Lcom_selligent_sdk_SMContentType_ILcom_selligent_sdk_SMInAppContentReturn_ = JNIEnv.GetMethodID (class_ref, "getInAppContents", "(Ljava/lang/String;Lcom/selligent/sdk/SMContentType;ILcom/selligent/sdk/SMInAppContentReturn;)V");
@@ -1544,8 +1544,8 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_GetInAppMessages_Lcom_selligent_sdk_SMInAppMessageReturn_ (IntPtr jnienv, IntPtr native__this, IntPtr native_callbackEvent)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.ISMInAppMessageReturn callbackEvent = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMInAppMessageReturn> (native_callbackEvent, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.ISMInAppMessageReturn callbackEvent = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMInAppMessageReturn> (native_callbackEvent, JniHandleOwnership.DoNotTransfer);
 			__this.GetInAppMessages (callbackEvent);
 		}
 #pragma warning restore 0169
@@ -1553,7 +1553,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_getInAppMessages_Lcom_selligent_sdk_SMInAppMessageReturn_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='getInAppMessages' and count(parameter)=1 and parameter[1][@type='com.selligent.sdk.SMInAppMessageReturn']]"
 		[Register ("getInAppMessages", "(Lcom/selligent/sdk/SMInAppMessageReturn;)V", "GetGetInAppMessages_Lcom_selligent_sdk_SMInAppMessageReturn_Handler")]
-		public virtual unsafe void GetInAppMessages (global::Com.Evlalia.Sdk.ISMInAppMessageReturn callbackEvent)
+		public virtual unsafe void GetInAppMessages (global::Com.Selligent.Sdk.ISMInAppMessageReturn callbackEvent)
 		{
 			if (id_getInAppMessages_Lcom_selligent_sdk_SMInAppMessageReturn_ == IntPtr.Zero)
 				id_getInAppMessages_Lcom_selligent_sdk_SMInAppMessageReturn_ = JNIEnv.GetMethodID (class_ref, "getInAppMessages", "(Lcom/selligent/sdk/SMInAppMessageReturn;)V");
@@ -1584,7 +1584,7 @@ namespace Com.Evlalia.Sdk {
 		[global::System.ObsoleteAttribute]
 		static void n_RegisterDevice_Landroid_content_Context_ (IntPtr jnienv, IntPtr native__this, IntPtr native_context)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Android.Content.Context context = global::Java.Lang.Object.GetObject<global::Android.Content.Context> (native_context, JniHandleOwnership.DoNotTransfer);
 			__this.RegisterDevice (context);
 		}
@@ -1625,8 +1625,8 @@ namespace Com.Evlalia.Sdk {
 		[global::System.ObsoleteAttribute]
 		static void n_Reload_Lcom_selligent_sdk_SMSettings_Landroid_app_Activity_ (IntPtr jnienv, IntPtr native__this, IntPtr native_settings, IntPtr native_activity)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMSettings settings = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMSettings> (native_settings, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMSettings settings = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMSettings> (native_settings, JniHandleOwnership.DoNotTransfer);
 			global::Android.App.Activity activity = global::Java.Lang.Object.GetObject<global::Android.App.Activity> (native_activity, JniHandleOwnership.DoNotTransfer);
 			__this.Reload (settings, activity);
 		}
@@ -1636,7 +1636,7 @@ namespace Com.Evlalia.Sdk {
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='reload' and count(parameter)=2 and parameter[1][@type='com.selligent.sdk.SMSettings'] and parameter[2][@type='android.app.Activity']]"
 		[Obsolete ("deprecated")]
 		[Register ("reload", "(Lcom/selligent/sdk/SMSettings;Landroid/app/Activity;)V", "GetReload_Lcom_selligent_sdk_SMSettings_Landroid_app_Activity_Handler")]
-		public virtual unsafe void Reload (global::Com.Evlalia.Sdk.SMSettings settings, global::Android.App.Activity activity)
+		public virtual unsafe void Reload (global::Com.Selligent.Sdk.SMSettings settings, global::Android.App.Activity activity)
 		{
 			if (id_reload_Lcom_selligent_sdk_SMSettings_Landroid_app_Activity_ == IntPtr.Zero)
 				id_reload_Lcom_selligent_sdk_SMSettings_Landroid_app_Activity_ = JNIEnv.GetMethodID (class_ref, "reload", "(Lcom/selligent/sdk/SMSettings;Landroid/app/Activity;)V");
@@ -1666,9 +1666,9 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_Reload_Lcom_selligent_sdk_SMSettings_Lcom_selligent_sdk_SMCallback_ (IntPtr jnienv, IntPtr native__this, IntPtr native_settings, IntPtr native__callback)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMSettings settings = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMSettings> (native_settings, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.ISMCallback _callback = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMCallback> (native__callback, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMSettings settings = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMSettings> (native_settings, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.ISMCallback _callback = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMCallback> (native__callback, JniHandleOwnership.DoNotTransfer);
 			__this.Reload (settings, _callback);
 		}
 #pragma warning restore 0169
@@ -1676,7 +1676,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_reload_Lcom_selligent_sdk_SMSettings_Lcom_selligent_sdk_SMCallback_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='reload' and count(parameter)=2 and parameter[1][@type='com.selligent.sdk.SMSettings'] and parameter[2][@type='com.selligent.sdk.SMCallback']]"
 		[Register ("reload", "(Lcom/selligent/sdk/SMSettings;Lcom/selligent/sdk/SMCallback;)V", "GetReload_Lcom_selligent_sdk_SMSettings_Lcom_selligent_sdk_SMCallback_Handler")]
-		public virtual unsafe void Reload (global::Com.Evlalia.Sdk.SMSettings settings, global::Com.Evlalia.Sdk.ISMCallback callback)
+		public virtual unsafe void Reload (global::Com.Selligent.Sdk.SMSettings settings, global::Com.Selligent.Sdk.ISMCallback callback)
 		{
 			if (id_reload_Lcom_selligent_sdk_SMSettings_Lcom_selligent_sdk_SMCallback_ == IntPtr.Zero)
 				id_reload_Lcom_selligent_sdk_SMSettings_Lcom_selligent_sdk_SMCallback_ = JNIEnv.GetMethodID (class_ref, "reload", "(Lcom/selligent/sdk/SMSettings;Lcom/selligent/sdk/SMCallback;)V");
@@ -1708,7 +1708,7 @@ namespace Com.Evlalia.Sdk {
 		[global::System.ObsoleteAttribute]
 		static void n_SendDeviceInfos (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.SendDeviceInfos ();
 		}
 #pragma warning restore 0169
@@ -1744,8 +1744,8 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_SendDeviceInfos_Lcom_selligent_sdk_SMDeviceInfos_ (IntPtr jnienv, IntPtr native__this, IntPtr native_deviceInfos)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMDeviceInfos deviceInfos = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMDeviceInfos> (native_deviceInfos, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMDeviceInfos deviceInfos = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMDeviceInfos> (native_deviceInfos, JniHandleOwnership.DoNotTransfer);
 			__this.SendDeviceInfos (deviceInfos);
 		}
 #pragma warning restore 0169
@@ -1753,7 +1753,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_sendDeviceInfos_Lcom_selligent_sdk_SMDeviceInfos_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='sendDeviceInfos' and count(parameter)=1 and parameter[1][@type='com.selligent.sdk.SMDeviceInfos']]"
 		[Register ("sendDeviceInfos", "(Lcom/selligent/sdk/SMDeviceInfos;)V", "GetSendDeviceInfos_Lcom_selligent_sdk_SMDeviceInfos_Handler")]
-		public virtual unsafe void SendDeviceInfos (global::Com.Evlalia.Sdk.SMDeviceInfos deviceInfos)
+		public virtual unsafe void SendDeviceInfos (global::Com.Selligent.Sdk.SMDeviceInfos deviceInfos)
 		{
 			if (id_sendDeviceInfos_Lcom_selligent_sdk_SMDeviceInfos_ == IntPtr.Zero)
 				id_sendDeviceInfos_Lcom_selligent_sdk_SMDeviceInfos_ = JNIEnv.GetMethodID (class_ref, "sendDeviceInfos", "(Lcom/selligent/sdk/SMDeviceInfos;)V");
@@ -1784,8 +1784,8 @@ namespace Com.Evlalia.Sdk {
 		[global::System.ObsoleteAttribute]
 		static void n_SendEvent_Lcom_selligent_sdk_SMEvent_ (IntPtr jnienv, IntPtr native__this, IntPtr native_e)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMEvent e = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMEvent> (native_e, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMEvent e = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMEvent> (native_e, JniHandleOwnership.DoNotTransfer);
 			__this.SendEvent (e);
 		}
 #pragma warning restore 0169
@@ -1794,7 +1794,7 @@ namespace Com.Evlalia.Sdk {
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='sendEvent' and count(parameter)=1 and parameter[1][@type='com.selligent.sdk.SMEvent']]"
 		[Obsolete ("deprecated")]
 		[Register ("sendEvent", "(Lcom/selligent/sdk/SMEvent;)V", "GetSendEvent_Lcom_selligent_sdk_SMEvent_Handler")]
-		public virtual unsafe void SendEvent (global::Com.Evlalia.Sdk.SMEvent e)
+		public virtual unsafe void SendEvent (global::Com.Selligent.Sdk.SMEvent e)
 		{
 			if (id_sendEvent_Lcom_selligent_sdk_SMEvent_ == IntPtr.Zero)
 				id_sendEvent_Lcom_selligent_sdk_SMEvent_ = JNIEnv.GetMethodID (class_ref, "sendEvent", "(Lcom/selligent/sdk/SMEvent;)V");
@@ -1823,8 +1823,8 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_SendSMEvent_Lcom_selligent_sdk_SMEvent_ (IntPtr jnienv, IntPtr native__this, IntPtr native_e)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMEvent e = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMEvent> (native_e, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMEvent e = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMEvent> (native_e, JniHandleOwnership.DoNotTransfer);
 			__this.SendSMEvent (e);
 		}
 #pragma warning restore 0169
@@ -1832,7 +1832,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_sendSMEvent_Lcom_selligent_sdk_SMEvent_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='sendSMEvent' and count(parameter)=1 and parameter[1][@type='com.selligent.sdk.SMEvent']]"
 		[Register ("sendSMEvent", "(Lcom/selligent/sdk/SMEvent;)V", "GetSendSMEvent_Lcom_selligent_sdk_SMEvent_Handler")]
-		public virtual unsafe void SendSMEvent (global::Com.Evlalia.Sdk.SMEvent e)
+		public virtual unsafe void SendSMEvent (global::Com.Selligent.Sdk.SMEvent e)
 		{
 			if (id_sendSMEvent_Lcom_selligent_sdk_SMEvent_ == IntPtr.Zero)
 				id_sendSMEvent_Lcom_selligent_sdk_SMEvent_ = JNIEnv.GetMethodID (class_ref, "sendSMEvent", "(Lcom/selligent/sdk/SMEvent;)V");
@@ -1861,7 +1861,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_SetApplication_Landroid_app_Application_ (IntPtr jnienv, IntPtr native__this, IntPtr native_app)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Android.App.Application app = global::Java.Lang.Object.GetObject<global::Android.App.Application> (native_app, JniHandleOwnership.DoNotTransfer);
 			__this.SetApplication (app);
 		}
@@ -1899,7 +1899,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_SetFirebaseToken_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_token)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string token = JNIEnv.GetString (native_token, JniHandleOwnership.DoNotTransfer);
 			__this.SetFirebaseToken (token);
 		}
@@ -1940,8 +1940,8 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_SetInAppContentAsSeen_Lcom_selligent_sdk_SMInAppContent_ (IntPtr jnienv, IntPtr native__this, IntPtr native_inAppContent)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMInAppContent inAppContent = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMInAppContent> (native_inAppContent, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMInAppContent inAppContent = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMInAppContent> (native_inAppContent, JniHandleOwnership.DoNotTransfer);
 			__this.SetInAppContentAsSeen (inAppContent);
 		}
 #pragma warning restore 0169
@@ -1949,7 +1949,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_setInAppContentAsSeen_Lcom_selligent_sdk_SMInAppContent_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='setInAppContentAsSeen' and count(parameter)=1 and parameter[1][@type='com.selligent.sdk.SMInAppContent']]"
 		[Register ("setInAppContentAsSeen", "(Lcom/selligent/sdk/SMInAppContent;)V", "GetSetInAppContentAsSeen_Lcom_selligent_sdk_SMInAppContent_Handler")]
-		public virtual unsafe void SetInAppContentAsSeen (global::Com.Evlalia.Sdk.SMInAppContent inAppContent)
+		public virtual unsafe void SetInAppContentAsSeen (global::Com.Selligent.Sdk.SMInAppContent inAppContent)
 		{
 			if (id_setInAppContentAsSeen_Lcom_selligent_sdk_SMInAppContent_ == IntPtr.Zero)
 				id_setInAppContentAsSeen_Lcom_selligent_sdk_SMInAppContent_ = JNIEnv.GetMethodID (class_ref, "setInAppContentAsSeen", "(Lcom/selligent/sdk/SMInAppContent;)V");
@@ -1978,8 +1978,8 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_SetInAppMessageAsSeen_Lcom_selligent_sdk_SMInAppMessage_ (IntPtr jnienv, IntPtr native__this, IntPtr native_inAppMessage)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMInAppMessage inAppMessage = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMInAppMessage> (native_inAppMessage, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMInAppMessage inAppMessage = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMInAppMessage> (native_inAppMessage, JniHandleOwnership.DoNotTransfer);
 			__this.SetInAppMessageAsSeen (inAppMessage);
 		}
 #pragma warning restore 0169
@@ -1987,7 +1987,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_setInAppMessageAsSeen_Lcom_selligent_sdk_SMInAppMessage_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='setInAppMessageAsSeen' and count(parameter)=1 and parameter[1][@type='com.selligent.sdk.SMInAppMessage']]"
 		[Register ("setInAppMessageAsSeen", "(Lcom/selligent/sdk/SMInAppMessage;)V", "GetSetInAppMessageAsSeen_Lcom_selligent_sdk_SMInAppMessage_Handler")]
-		public virtual unsafe void SetInAppMessageAsSeen (global::Com.Evlalia.Sdk.SMInAppMessage inAppMessage)
+		public virtual unsafe void SetInAppMessageAsSeen (global::Com.Selligent.Sdk.SMInAppMessage inAppMessage)
 		{
 			if (id_setInAppMessageAsSeen_Lcom_selligent_sdk_SMInAppMessage_ == IntPtr.Zero)
 				id_setInAppMessageAsSeen_Lcom_selligent_sdk_SMInAppMessage_ = JNIEnv.GetMethodID (class_ref, "setInAppMessageAsSeen", "(Lcom/selligent/sdk/SMInAppMessage;)V");
@@ -2016,8 +2016,8 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_SetInAppMessageAsUnseen_Lcom_selligent_sdk_SMInAppMessage_ (IntPtr jnienv, IntPtr native__this, IntPtr native_inAppMessage)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMInAppMessage inAppMessage = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMInAppMessage> (native_inAppMessage, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMInAppMessage inAppMessage = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMInAppMessage> (native_inAppMessage, JniHandleOwnership.DoNotTransfer);
 			__this.SetInAppMessageAsUnseen (inAppMessage);
 		}
 #pragma warning restore 0169
@@ -2025,7 +2025,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_setInAppMessageAsUnseen_Lcom_selligent_sdk_SMInAppMessage_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='setInAppMessageAsUnseen' and count(parameter)=1 and parameter[1][@type='com.selligent.sdk.SMInAppMessage']]"
 		[Register ("setInAppMessageAsUnseen", "(Lcom/selligent/sdk/SMInAppMessage;)V", "GetSetInAppMessageAsUnseen_Lcom_selligent_sdk_SMInAppMessage_Handler")]
-		public virtual unsafe void SetInAppMessageAsUnseen (global::Com.Evlalia.Sdk.SMInAppMessage inAppMessage)
+		public virtual unsafe void SetInAppMessageAsUnseen (global::Com.Selligent.Sdk.SMInAppMessage inAppMessage)
 		{
 			if (id_setInAppMessageAsUnseen_Lcom_selligent_sdk_SMInAppMessage_ == IntPtr.Zero)
 				id_setInAppMessageAsUnseen_Lcom_selligent_sdk_SMInAppMessage_ = JNIEnv.GetMethodID (class_ref, "setInAppMessageAsUnseen", "(Lcom/selligent/sdk/SMInAppMessage;)V");
@@ -2056,8 +2056,8 @@ namespace Com.Evlalia.Sdk {
 		[global::System.ObsoleteAttribute]
 		static void n_SetNotificationCallback_Lcom_selligent_sdk_SMNotificationCallback_ (IntPtr jnienv, IntPtr native__this, IntPtr native__callback)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.ISMNotificationCallback _callback = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMNotificationCallback> (native__callback, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.ISMNotificationCallback _callback = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMNotificationCallback> (native__callback, JniHandleOwnership.DoNotTransfer);
 			__this.SetNotificationCallback (_callback);
 		}
 #pragma warning restore 0169
@@ -2066,7 +2066,7 @@ namespace Com.Evlalia.Sdk {
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='setNotificationCallback' and count(parameter)=1 and parameter[1][@type='com.selligent.sdk.SMNotificationCallback']]"
 		[Obsolete ("deprecated")]
 		[Register ("setNotificationCallback", "(Lcom/selligent/sdk/SMNotificationCallback;)V", "GetSetNotificationCallback_Lcom_selligent_sdk_SMNotificationCallback_Handler")]
-		public virtual unsafe void SetNotificationCallback (global::Com.Evlalia.Sdk.ISMNotificationCallback callback)
+		public virtual unsafe void SetNotificationCallback (global::Com.Selligent.Sdk.ISMNotificationCallback callback)
 		{
 			if (id_setNotificationCallback_Lcom_selligent_sdk_SMNotificationCallback_ == IntPtr.Zero)
 				id_setNotificationCallback_Lcom_selligent_sdk_SMNotificationCallback_ = JNIEnv.GetMethodID (class_ref, "setNotificationCallback", "(Lcom/selligent/sdk/SMNotificationCallback;)V");
@@ -2095,7 +2095,7 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_SetNotificationLargeIcon_I (IntPtr jnienv, IntPtr native__this, int iconResource)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.SetNotificationLargeIcon (iconResource);
 		}
 #pragma warning restore 0169
@@ -2132,8 +2132,8 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_Start_Lcom_selligent_sdk_SMSettings_ (IntPtr jnienv, IntPtr native__this, IntPtr native_settings)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMSettings settings = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMSettings> (native_settings, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMSettings settings = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMSettings> (native_settings, JniHandleOwnership.DoNotTransfer);
 			__this.Start (settings);
 		}
 #pragma warning restore 0169
@@ -2141,7 +2141,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_start_Lcom_selligent_sdk_SMSettings_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='start' and count(parameter)=1 and parameter[1][@type='com.selligent.sdk.SMSettings']]"
 		[Register ("start", "(Lcom/selligent/sdk/SMSettings;)V", "GetStart_Lcom_selligent_sdk_SMSettings_Handler")]
-		public virtual unsafe void Start (global::Com.Evlalia.Sdk.SMSettings settings)
+		public virtual unsafe void Start (global::Com.Selligent.Sdk.SMSettings settings)
 		{
 			if (id_start_Lcom_selligent_sdk_SMSettings_ == IntPtr.Zero)
 				id_start_Lcom_selligent_sdk_SMSettings_ = JNIEnv.GetMethodID (class_ref, "start", "(Lcom/selligent/sdk/SMSettings;)V");
@@ -2170,8 +2170,8 @@ namespace Com.Evlalia.Sdk {
 
 		static void n_Start_Lcom_selligent_sdk_SMSettings_Landroid_app_Application_ (IntPtr jnienv, IntPtr native__this, IntPtr native_settings, IntPtr native_application)
 		{
-			global::Com.Evlalia.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Evlalia.Sdk.SMSettings settings = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMSettings> (native_settings, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMManager __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMManager> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Selligent.Sdk.SMSettings settings = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMSettings> (native_settings, JniHandleOwnership.DoNotTransfer);
 			global::Android.App.Application application = global::Java.Lang.Object.GetObject<global::Android.App.Application> (native_application, JniHandleOwnership.DoNotTransfer);
 			__this.Start (settings, application);
 		}
@@ -2180,7 +2180,7 @@ namespace Com.Evlalia.Sdk {
 		static IntPtr id_start_Lcom_selligent_sdk_SMSettings_Landroid_app_Application_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.selligent.sdk']/class[@name='SMManager']/method[@name='start' and count(parameter)=2 and parameter[1][@type='com.selligent.sdk.SMSettings'] and parameter[2][@type='android.app.Application']]"
 		[Register ("start", "(Lcom/selligent/sdk/SMSettings;Landroid/app/Application;)V", "GetStart_Lcom_selligent_sdk_SMSettings_Landroid_app_Application_Handler")]
-		public virtual unsafe void Start (global::Com.Evlalia.Sdk.SMSettings settings, global::Android.App.Application application)
+		public virtual unsafe void Start (global::Com.Selligent.Sdk.SMSettings settings, global::Android.App.Application application)
 		{
 			if (id_start_Lcom_selligent_sdk_SMSettings_Landroid_app_Application_ == IntPtr.Zero)
 				id_start_Lcom_selligent_sdk_SMSettings_Landroid_app_Application_ = JNIEnv.GetMethodID (class_ref, "start", "(Lcom/selligent/sdk/SMSettings;Landroid/app/Application;)V");

@@ -1,14 +1,14 @@
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk {
-  // Metadata.xml XPath interface reference: path="/api/package[@name='com.evlalia.sdk']/interface[@name='SMNotificationCallback']"
-  [global::Android.Runtime.Register ("com/evlalia/sdk/SMNotificationCallback", DoNotGenerateAcw=true)]
-  internal class ISMNotificationCallbackInvoker : global::Java.Lang.Object, global::Com.Evlalia.Sdk.ISMNotificationCallback {
+namespace Com.Selligent.Sdk {
+  // Metadata.xml XPath interface reference: path="/api/package[@name='com.selligent.sdk']/interface[@name='SMNotificationCallback']"
+  [global::Android.Runtime.Register ("com/selligent/sdk/SMNotificationCallback", DoNotGenerateAcw=true)]
+  internal class ISMNotificationCallbackInvoker : global::Java.Lang.Object, global::Com.Selligent.Sdk.ISMNotificationCallback {
 
 
 
-    static IntPtr java_class_ref = JNIEnv.FindClass ("com/evlalia/sdk/SMNotificationCallback");
+    static IntPtr java_class_ref = JNIEnv.FindClass ("com/selligent/sdk/SMNotificationCallback");
 
     IntPtr class_ref;
 
@@ -20,16 +20,16 @@ namespace Com.Evlalia.Sdk {
       get { return typeof (ISMNotificationCallbackInvoker); }
     }
 
-    public static new global::Com.Evlalia.Sdk.ISMNotificationCallback GetObject (IntPtr handle, JniHandleOwnership transfer)
+    public static new global::Com.Selligent.Sdk.ISMNotificationCallback GetObject (IntPtr handle, JniHandleOwnership transfer)
     {
-      return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMNotificationCallback> (handle, transfer);
+      return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMNotificationCallback> (handle, transfer);
     }
 
     static IntPtr Validate (IntPtr handle)
     {
       if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
         throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.", 
-              JNIEnv.GetClassNameFromInstance (handle), "com.evlalia.sdk.SMNotificationCallback"));
+              JNIEnv.GetClassNameFromInstance (handle), "com.selligent.sdk.SMNotificationCallback"));
       return handle;
     }
 
@@ -63,7 +63,7 @@ namespace Com.Evlalia.Sdk {
     /// </summary>
     static void n_OnButtonClick_Ljava_lang_String_ILjava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_buttonId, int buttonAction, IntPtr native_buttonValue)
     {
-      global::Com.Evlalia.Sdk.ISMNotificationCallback __this = global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMNotificationCallback> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+      global::Com.Selligent.Sdk.ISMNotificationCallback __this = global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMNotificationCallback> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
       string buttonId = JNIEnv.GetString (native_buttonId, JniHandleOwnership.DoNotTransfer);
       string buttonValue = JNIEnv.GetString (native_buttonValue, JniHandleOwnership.DoNotTransfer);
       __this.OnButtonClick (buttonId, buttonAction, buttonValue);

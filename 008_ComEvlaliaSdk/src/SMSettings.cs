@@ -1,9 +1,9 @@
 using System;
 using Android.Runtime;
 
-namespace Com.Evlalia.Sdk {
-	/// <java-name>com/evlalia/sdk/SMSettings</java-name>
-	[global::Android.Runtime.Register ("com/evlalia/sdk/SMSettings", DoNotGenerateAcw=true)]
+namespace Com.Selligent.Sdk {
+	/// <java-name>com/selligent/sdk/SMSettings</java-name>
+	[global::Android.Runtime.Register ("com/selligent/sdk/SMSettings", DoNotGenerateAcw=true)]
 	public class SMSettings : global::Java.Lang.Object {
 
 		/// <java-name>AddInAppMessageFromPushToInAppMessageList</java-name>
@@ -35,20 +35,20 @@ namespace Com.Evlalia.Sdk {
 
 		/// <java-name>ClearCacheIntervalValue</java-name>
 		[global::Android.Runtime.Register ("ClearCacheIntervalValue")]
-		public  global::Com.Evlalia.Sdk.SMClearCache ClearCacheIntervalValue {
+		public  global::Com.Selligent.Sdk.SMClearCache ClearCacheIntervalValue {
 			get {
 				if (id_ClearCacheIntervalValue_jfieldId == IntPtr.Zero)
-					id_ClearCacheIntervalValue_jfieldId = JNIEnv.GetFieldID (class_ref, "ClearCacheIntervalValue", "Lcom/evlalia/sdk/SMClearCache;");
+					id_ClearCacheIntervalValue_jfieldId = JNIEnv.GetFieldID (class_ref, "ClearCacheIntervalValue", "Lcom/selligent/sdk/SMClearCache;");
 				// GetObjectField returns a new local reference, which must be released or handed
 				// off to avoid filling the JNI local reference table.
 				IntPtr __ret = JNIEnv.GetObjectField (Handle, id_ClearCacheIntervalValue_jfieldId);
 				// TransferLocalRef hands the local reference to the wrapper, so it must not be
 				// deleted here as well. A null Java field comes back as null.
-				return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMClearCache> (__ret, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMClearCache> (__ret, JniHandleOwnership.TransferLocalRef);
 				}
 			set {
 				if (id_ClearCacheIntervalValue_jfieldId == IntPtr.Zero)
-					id_ClearCacheIntervalValue_jfieldId = JNIEnv.GetFieldID (class_ref, "ClearCacheIntervalValue", "Lcom/evlalia/sdk/SMClearCache;");
+					id_ClearCacheIntervalValue_jfieldId = JNIEnv.GetFieldID (class_ref, "ClearCacheIntervalValue", "Lcom/selligent/sdk/SMClearCache;");
 				// The setter creates its own local reference for the value, and a null value gives
 				// a zero handle, which stores a Java null.
 				IntPtr native_value = JNIEnv.ToLocalJniHandle (value);
@@ -192,16 +192,16 @@ namespace Com.Evlalia.Sdk {
 
 		/// <java-name>InAppContentRefreshType</java-name>
 		[global::Android.Runtime.Register ("InAppContentRefreshType")]
-		public  global::Com.Evlalia.Sdk.SMInAppRefreshType InAppContentRefreshType {
+		public  global::Com.Selligent.Sdk.SMInAppRefreshType InAppContentRefreshType {
 			get {
 				if (id_InAppContentRefreshType_jfieldId == IntPtr.Zero)
-					id_InAppContentRefreshType_jfieldId = JNIEnv.GetFieldID (class_ref, "InAppContentRefreshType", "Lcom/evlalia/sdk/SMInAppRefreshType;");
+					id_InAppContentRefreshType_jfieldId = JNIEnv.GetFieldID (class_ref, "InAppContentRefreshType", "Lcom/selligent/sdk/SMInAppRefreshType;");
 				IntPtr __ret = JNIEnv.GetObjectField (Handle, id_InAppContentRefreshType_jfieldId);
-				return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMInAppRefreshType> (__ret, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMInAppRefreshType> (__ret, JniHandleOwnership.TransferLocalRef);
 				}
 			set {
 				if (id_InAppContentRefreshType_jfieldId == IntPtr.Zero)
-					id_InAppContentRefreshType_jfieldId = JNIEnv.GetFieldID (class_ref, "InAppContentRefreshType", "Lcom/evlalia/sdk/SMInAppRefreshType;");
+					id_InAppContentRefreshType_jfieldId = JNIEnv.GetFieldID (class_ref, "InAppContentRefreshType", "Lcom/selligent/sdk/SMInAppRefreshType;");
 				IntPtr native_value = JNIEnv.ToLocalJniHandle (value);
 				try {
 					JNIEnv.SetField (Handle, id_InAppContentRefreshType_jfieldId, native_value);
@@ -214,16 +214,16 @@ namespace Com.Evlalia.Sdk {
 
 		/// <java-name>InAppMessageRefreshType</java-name>
 		[global::Android.Runtime.Register ("InAppMessageRefreshType")]
-		public  global::Com.Evlalia.Sdk.SMInAppRefreshType InAppMessageRefreshType {
+		public  global::Com.Selligent.Sdk.SMInAppRefreshType InAppMessageRefreshType {
 			get {
 				if (id_InAppMessageRefreshType_jfieldId == IntPtr.Zero)
-					id_InAppMessageRefreshType_jfieldId = JNIEnv.GetFieldID (class_ref, "InAppMessageRefreshType", "Lcom/evlalia/sdk/SMInAppRefreshType;");
+					id_InAppMessageRefreshType_jfieldId = JNIEnv.GetFieldID (class_ref, "InAppMessageRefreshType", "Lcom/selligent/sdk/SMInAppRefreshType;");
 				IntPtr __ret = JNIEnv.GetObjectField (Handle, id_InAppMessageRefreshType_jfieldId);
-				return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMInAppRefreshType> (__ret, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMInAppRefreshType> (__ret, JniHandleOwnership.TransferLocalRef);
 				}
 			set {
 				if (id_InAppMessageRefreshType_jfieldId == IntPtr.Zero)
-					id_InAppMessageRefreshType_jfieldId = JNIEnv.GetFieldID (class_ref, "InAppMessageRefreshType", "Lcom/evlalia/sdk/SMInAppRefreshType;");
+					id_InAppMessageRefreshType_jfieldId = JNIEnv.GetFieldID (class_ref, "InAppMessageRefreshType", "Lcom/selligent/sdk/SMInAppRefreshType;");
 				IntPtr native_value = JNIEnv.ToLocalJniHandle (value);
 				try {
 					JNIEnv.SetField (Handle, id_InAppMessageRefreshType_jfieldId, native_value);
@@ -277,16 +277,16 @@ namespace Com.Evlalia.Sdk {
 
 		/// <java-name>RemoteMessageDisplayType</java-name>
 		[global::Android.Runtime.Register ("RemoteMessageDisplayType")]
-		public  global::Com.Evlalia.Sdk.SMRemoteMessageDisplayType RemoteMessageDisplayType {
+		public  global::Com.Selligent.Sdk.SMRemoteMessageDisplayType RemoteMessageDisplayType {
 			get {
 				if (id_RemoteMessageDisplayType_jfieldId == IntPtr.Zero)
-					id_RemoteMessageDisplayType_jfieldId = JNIEnv.GetFieldID (class_ref, "RemoteMessageDisplayType", "Lcom/evlalia/sdk/SMRemoteMessageDisplayType;");
+					id_RemoteMessageDisplayType_jfieldId = JNIEnv.GetFieldID (class_ref, "RemoteMessageDisplayType", "Lcom/selligent/sdk/SMRemoteMessageDisplayType;");
 				IntPtr __ret = JNIEnv.GetObjectField (Handle, id_RemoteMessageDisplayType_jfieldId);
-				return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMRemoteMessageDisplayType> (__ret, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMRemoteMessageDisplayType> (__ret, JniHandleOwnership.TransferLocalRef);
 				}
 			set {
 				if (id_RemoteMessageDisplayType_jfieldId == IntPtr.Zero)
-					id_RemoteMessageDisplayType_jfieldId = JNIEnv.GetFieldID (class_ref, "RemoteMessageDisplayType", "Lcom/evlalia/sdk/SMRemoteMessageDisplayType;");
+					id_RemoteMessageDisplayType_jfieldId = JNIEnv.GetFieldID (class_ref, "RemoteMessageDisplayType", "Lcom/selligent/sdk/SMRemoteMessageDisplayType;");
 				IntPtr native_value = JNIEnv.ToLocalJniHandle (value);
 				try {
 					JNIEnv.SetField (Handle, id_RemoteMessageDisplayType_jfieldId, native_value);
@@ -300,16 +300,16 @@ namespace Com.Evlalia.Sdk {
 		/// <java-name>Theme</java-name>
 		[global::System.Obsolete ("deprecated")]
 		[global::Android.Runtime.Register ("Theme")]
-		public  global::Com.Evlalia.Sdk.SMThemeCategories Theme {
+		public  global::Com.Selligent.Sdk.SMThemeCategories Theme {
 			get {
 				if (id_Theme_jfieldId == IntPtr.Zero)
-					id_Theme_jfieldId = JNIEnv.GetFieldID (class_ref, "Theme", "Lcom/evlalia/sdk/SMThemeCategories;");
+					id_Theme_jfieldId = JNIEnv.GetFieldID (class_ref, "Theme", "Lcom/selligent/sdk/SMThemeCategories;");
 				IntPtr __ret = JNIEnv.GetObjectField (Handle, id_Theme_jfieldId);
-				return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.SMThemeCategories> (__ret, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.SMThemeCategories> (__ret, JniHandleOwnership.TransferLocalRef);
 				}
 			set {
 				if (id_Theme_jfieldId == IntPtr.Zero)
-					id_Theme_jfieldId = JNIEnv.GetFieldID (class_ref, "Theme", "Lcom/evlalia/sdk/SMThemeCategories;");
+					id_Theme_jfieldId = JNIEnv.GetFieldID (class_ref, "Theme", "Lcom/selligent/sdk/SMThemeCategories;");
 				IntPtr native_value = JNIEnv.ToLocalJniHandle (value);
 				try {
 					JNIEnv.SetField (Handle, id_Theme_jfieldId, native_value);
@@ -344,18 +344,18 @@ namespace Com.Evlalia.Sdk {
 
 		/// <java-name>WebViewNavigationOverride</java-name>
 		[global::Android.Runtime.Register ("WebViewNavigationOverride")]
-		public  global::Com.Evlalia.Sdk.ISMWebViewNavigationOverride WebViewNavigationOverride {
+		public  global::Com.Selligent.Sdk.ISMWebViewNavigationOverride WebViewNavigationOverride {
 			get {
 				if (id_WebViewNavigationOverride_jfieldId == IntPtr.Zero)
-					id_WebViewNavigationOverride_jfieldId = JNIEnv.GetFieldID (class_ref, "WebViewNavigationOverride", "Lcom/evlalia/sdk/SMWebViewNavigationOverride;");
+					id_WebViewNavigationOverride_jfieldId = JNIEnv.GetFieldID (class_ref, "WebViewNavigationOverride", "Lcom/selligent/sdk/SMWebViewNavigationOverride;");
 				IntPtr __ret = JNIEnv.GetObjectField (Handle, id_WebViewNavigationOverride_jfieldId);
 				// The returned object is wrapped through the interface type, so the wrapper's
 				// runtime class can differ from the declared field type.
-				return global::Java.Lang.Object.GetObject<global::Com.Evlalia.Sdk.ISMWebViewNavigationOverride> (__ret, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Com.Selligent.Sdk.ISMWebViewNavigationOverride> (__ret, JniHandleOwnership.TransferLocalRef);
 				}
 			set {
 				if (id_WebViewNavigationOverride_jfieldId == IntPtr.Zero)
-					id_WebViewNavigationOverride_jfieldId = JNIEnv.GetFieldID (class_ref, "WebViewNavigationOverride", "Lcom/evlalia/sdk/SMWebViewNavigationOverride;");
+					id_WebViewNavigationOverride_jfieldId = JNIEnv.GetFieldID (class_ref, "WebViewNavigationOverride", "Lcom/selligent/sdk/SMWebViewNavigationOverride;");
 				IntPtr native_value = JNIEnv.ToLocalJniHandle (value);
 				try {
 					JNIEnv.SetField (Handle, id_WebViewNavigationOverride_jfieldId, native_value);
@@ -375,7 +375,7 @@ namespace Com.Evlalia.Sdk {
 			get {
 				// FindClass resolves the class once and keeps the handle in java_class_handle, so
 				// each later read returns the cached value.
-				return JNIEnv.FindClass ("com/evlalia/sdk/SMSettings", ref java_class_handle);
+				return JNIEnv.FindClass ("com/selligent/sdk/SMSettings", ref java_class_handle);
 			}
 		}
 

@@ -21,7 +21,7 @@ namespace Org.Java_websocket
         /// </summary>
         Draft Draft
         {
-            [Register("getDraft", "()Lorg/java_websocket/drafts/Draft;", "GetGetDraftHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+            [Register("getDraft", "()Lorg/java_websocket/drafts/Draft;", "GetGetDraftHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
             get;
         }
 
@@ -30,25 +30,25 @@ namespace Org.Java_websocket
         /// </summary>
         bool HasBufferedData
         {
-            [Register("hasBufferedData", "()Z", "GetHasBufferedDataHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+            [Register("hasBufferedData", "()Z", "GetHasBufferedDataHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
             get;
         }
 
         bool IsClosed
         {
-            [Register("isClosed", "()Z", "GetIsClosedHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+            [Register("isClosed", "()Z", "GetIsClosedHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
             get;
         }
 
         bool IsClosing
         {
-            [Register("isClosing", "()Z", "GetIsClosingHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+            [Register("isClosing", "()Z", "GetIsClosingHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
             get;
         }
 
         bool IsConnecting
         {
-            [Register("isConnecting", "()Z", "GetIsConnectingHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+            [Register("isConnecting", "()Z", "GetIsConnectingHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
             get;
         }
 
@@ -57,19 +57,19 @@ namespace Org.Java_websocket
         /// </summary>
         bool IsFlushAndClose
         {
-            [Register("isFlushAndClose", "()Z", "GetIsFlushAndCloseHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+            [Register("isFlushAndClose", "()Z", "GetIsFlushAndCloseHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
             get;
         }
 
         bool IsOpen
         {
-            [Register("isOpen", "()Z", "GetIsOpenHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+            [Register("isOpen", "()Z", "GetIsOpenHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
             get;
         }
 
         InetSocketAddress LocalSocketAddress
         {
-            [Register("getLocalSocketAddress", "()Ljava/net/InetSocketAddress;", "GetGetLocalSocketAddressHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+            [Register("getLocalSocketAddress", "()Ljava/net/InetSocketAddress;", "GetGetLocalSocketAddressHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
             get;
         }
 
@@ -78,61 +78,61 @@ namespace Org.Java_websocket
         /// </summary>
         Org.Java_websocket.WebSocketREADYSTATE ReadyState
         {
-            [Register("getReadyState", "()Lorg/java_websocket/WebSocket$READYSTATE;", "GetGetReadyStateHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+            [Register("getReadyState", "()Lorg/java_websocket/WebSocket$READYSTATE;", "GetGetReadyStateHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
             get;
         }
 
         InetSocketAddress RemoteSocketAddress
         {
-            [Register("getRemoteSocketAddress", "()Ljava/net/InetSocketAddress;", "GetGetRemoteSocketAddressHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+            [Register("getRemoteSocketAddress", "()Ljava/net/InetSocketAddress;", "GetGetRemoteSocketAddressHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
             get;
         }
 
         string ResourceDescriptor
         {
-            [Register("getResourceDescriptor", "()Ljava/lang/String;", "GetGetResourceDescriptorHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+            [Register("getResourceDescriptor", "()Ljava/lang/String;", "GetGetResourceDescriptorHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
             get;
         }
 
         /// <summary>
         /// Close is overloaded on the Java side: no arguments, a code, or a code and a reason.
         /// </summary>
-        [Register("close", "()V", "GetCloseHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+        [Register("close", "()V", "GetCloseHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
         void Close();
 
-        [Register("close", "(I)V", "GetClose_IHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+        [Register("close", "(I)V", "GetClose_IHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
         void Close(int p0);
 
-        [Register("close", "(ILjava/lang/String;)V", "GetClose_ILjava_lang_String_Handler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+        [Register("close", "(ILjava/lang/String;)V", "GetClose_ILjava_lang_String_Handler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
         void Close(int p0, string p1);
 
         /// <summary>
         /// closeConnection is registered apart from the close overloads; keep the two separate.
         /// </summary>
-        [Register("closeConnection", "(ILjava/lang/String;)V", "GetCloseConnection_ILjava_lang_String_Handler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+        [Register("closeConnection", "(ILjava/lang/String;)V", "GetCloseConnection_ILjava_lang_String_Handler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
         void CloseConnection(int p0, string p1);
 
         /// <summary>
         /// Send has three overloads: byte[], string and ByteBuffer, each bound to its own Java
         /// method.
         /// </summary>
-        [Register("send", "([B)V", "GetSend_arrayBHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+        [Register("send", "([B)V", "GetSend_arrayBHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
         void Send(byte[] p0);
 
-        [Register("send", "(Ljava/lang/String;)V", "GetSend_Ljava_lang_String_Handler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+        [Register("send", "(Ljava/lang/String;)V", "GetSend_Ljava_lang_String_Handler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
         void Send(string p0);
 
-        [Register("send", "(Ljava/nio/ByteBuffer;)V", "GetSend_Ljava_nio_ByteBuffer_Handler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+        [Register("send", "(Ljava/nio/ByteBuffer;)V", "GetSend_Ljava_nio_ByteBuffer_Handler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
         void Send(ByteBuffer p0);
 
         /// <summary>
         /// The boolean is the third argument of the Java method; the opcode uses the nested
         /// Framedata$Opcode enum.
         /// </summary>
-        [Register("sendFragmentedFrame", "(Lorg/java_websocket/framing/Framedata$Opcode;Ljava/nio/ByteBuffer;Z)V", "GetSendFragmentedFrame_Lorg_java_websocket_framing_Framedata_Opcode_Ljava_nio_ByteBuffer_ZHandler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+        [Register("sendFragmentedFrame", "(Lorg/java_websocket/framing/Framedata$Opcode;Ljava/nio/ByteBuffer;Z)V", "GetSendFragmentedFrame_Lorg_java_websocket_framing_Framedata_Opcode_Ljava_nio_ByteBuffer_ZHandler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
         void SendFragmentedFrame(FramedataOpcode p0, ByteBuffer p1, bool p2);
 
-        [Register("sendFrame", "(Lorg/java_websocket/framing/Framedata;)V", "GetSendFrame_Lorg_java_websocket_framing_Framedata_Handler:Org.Java_websocket.IWebSocketInvoker, Com.Obrafen.Sdk")]
+        [Register("sendFrame", "(Lorg/java_websocket/framing/Framedata;)V", "GetSendFrame_Lorg_java_websocket_framing_Framedata_Handler:Org.Java_websocket.IWebSocketInvoker, Com.Boldchat.Sdk")]
         void SendFrame(IFramedata p0);
     }
 }

@@ -11,12 +11,12 @@ namespace Org.Java_websocket.Framing {
 		// Metadata.xml XPath property reference: path="/api/package[@name='org.java_websocket.framing']/interface[@name='CloseFrame']/property[@name='CloseCode']"
 		int CloseCode {
 			// Registered against getCloseCode, which returns an int per its descriptor.
-			[global::Android.Runtime.Register ("getCloseCode", "()I", "GetGetCloseCodeHandler:Org.Java_websocket.Framing.ICloseFrameInvoker, Com.Obrafen.Sdk")] get;
+			[global::Android.Runtime.Register ("getCloseCode", "()I", "GetGetCloseCodeHandler:Org.Java_websocket.Framing.ICloseFrameInvoker, Com.Boldchat.Sdk")] get;
 		}
 
 		// Metadata.xml XPath property reference: path="/api/package[@name='org.java_websocket.framing']/interface[@name='CloseFrame']/property[@name='Message']"
 		string Message {
-			[global::Android.Runtime.Register ("getMessage", "()Ljava/lang/String;", "GetGetMessageHandler:Org.Java_websocket.Framing.ICloseFrameInvoker, Com.Obrafen.Sdk")] get;
+			[global::Android.Runtime.Register ("getMessage", "()Ljava/lang/String;", "GetGetMessageHandler:Org.Java_websocket.Framing.ICloseFrameInvoker, Com.Boldchat.Sdk")] get;
 		}
 
 	} // Org.Java_websocket.Framing.ICloseFrame

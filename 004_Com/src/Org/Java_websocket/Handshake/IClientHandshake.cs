@@ -9,7 +9,7 @@ namespace Org.Java_websocket.Handshake {
 	public interface IClientHandshake : global::Android.Runtime.IJavaObject, global::Org.Java_websocket.Handshake.IHandshakedata {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='org.java_websocket.handshake']/interface[@name='ClientHandshake']/method[@name='getResourceDescriptor' and count(parameter)=0]"
-		[global::Android.Runtime.Register ("getResourceDescriptor", "()Ljava/lang/String;", "GetGetResourceDescriptorHandler:Org.Java_websocket.Handshake.IClientHandshakeInvoker, Com.Obrafen.Sdk")]
+		[global::Android.Runtime.Register ("getResourceDescriptor", "()Ljava/lang/String;", "GetGetResourceDescriptorHandler:Org.Java_websocket.Handshake.IClientHandshakeInvoker, Com.Boldchat.Sdk")]
 		string GetResourceDescriptor ();
 
 	} // Org.Java_websocket.Handshake.IClientHandshake

@@ -9,7 +9,7 @@ namespace Org.Java_websocket.Handshake {
 	public interface IClientHandshakeBuilder : global::Android.Runtime.IJavaObject, global::Org.Java_websocket.Handshake.IClientHandshake, global::Org.Java_websocket.Handshake.IHandshakeBuilder {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='org.java_websocket.handshake']/interface[@name='ClientHandshakeBuilder']/method[@name='setResourceDescriptor' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-		[global::Android.Runtime.Register ("setResourceDescriptor", "(Ljava/lang/String;)V", "GetSetResourceDescriptor_Ljava_lang_String_Handler:Org.Java_websocket.Handshake.IClientHandshakeBuilderInvoker, Com.Obrafen.Sdk")]
+		[global::Android.Runtime.Register ("setResourceDescriptor", "(Ljava/lang/String;)V", "GetSetResourceDescriptor_Ljava_lang_String_Handler:Org.Java_websocket.Handshake.IClientHandshakeBuilderInvoker, Com.Boldchat.Sdk")]
 		void SetResourceDescriptor (string p0);
 
 	} // Org.Java_websocket.Handshake.IClientHandshakeBuilder

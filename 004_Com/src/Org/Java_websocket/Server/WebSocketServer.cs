@@ -20,11 +20,11 @@ namespace Org.Java_websocket.Server
         public interface IWebSocketServerFactory : IWebSocketFactory
         {
             /// <summary>
-            /// The connector names a handler on the invoker type in the Com.Obrafen.Sdk assembly. Renaming
+            /// The connector names a handler on the invoker type in the Com.Boldchat.Sdk assembly. Renaming
             /// that type, that handler or that assembly breaks managed implementations of this
             /// interface.
             /// </summary>
-            [Register ("wrapChannel", "(Ljava/nio/channels/SocketChannel;Ljava/nio/channels/SelectionKey;)Ljava/nio/channels/ByteChannel;", "GetWrapChannel_Ljava_nio_channels_SocketChannel_Ljava_nio_channels_SelectionKey_Handler:Org.Java_websocket.Server.WebSocketServer/IWebSocketServerFactoryInvoker, Com.Obrafen.Sdk")]
+            [Register ("wrapChannel", "(Ljava/nio/channels/SocketChannel;Ljava/nio/channels/SelectionKey;)Ljava/nio/channels/ByteChannel;", "GetWrapChannel_Ljava_nio_channels_SocketChannel_Ljava_nio_channels_SelectionKey_Handler:Org.Java_websocket.Server.WebSocketServer/IWebSocketServerFactoryInvoker, Com.Boldchat.Sdk")]
             global::Java.Nio.Channels.IByteChannel WrapChannel(global::Java.Nio.Channels.SocketChannel p0, global::Java.Nio.Channels.SelectionKey p1);
         }
 

@@ -1,6 +1,6 @@
 using Android.Content;
 using AndroidX.Lifecycle;
-using Com.Evlalia.Sdk;
+using Com.Selligent.Sdk;
 using System;
 using Xamarin.Essentials;
 

@@ -1,0 +1,5 @@
+using Java.Interop;
+
+namespace Com.Boldchat.Sdk {
+	public sealed partial class BoldChatState {}
+}

@@ -1,0 +1,28 @@
+namespace Com.Boldchat.Visitor.Api {
+
+	/// <summary>
+	/// Carries the int and string from onChatStartFailed unchanged; the string may be null.
+	/// </summary>
+	public class ChatStartFailedEventArgs
+		: global::System.EventArgs
+	{
+	
+		public ChatStartFailedEventArgs (int p0, string p1)
+		{
+			this.p0 = p0;
+			this.p1 = p1;
+		}
+
+		int p0;
+	
+		public int P0 {
+			get { return p0; }
+		}
+
+		string p1;
+	
+		public string P1 {
+			get { return p1; }
+		}
+	}
+}

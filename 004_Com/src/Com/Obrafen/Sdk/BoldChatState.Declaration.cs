@@ -1,5 +1,0 @@
-using Java.Interop;
-
-namespace Com.Obrafen.Sdk {
-	public sealed partial class BoldChatState {}
-}
