@@ -172,7 +172,6 @@ namespace EvdeRio
             if ((int)currentVersion > 21)
             {
                 //Checkout page is fragment based not activity. So if the user is enters the ZipCode from checkout activity which is a fragment back button wont work properlt if we call finish();
-                //Issue-CarIssueMar262018
                 var name = manager.AppTasks[0].TaskInfo.TopActivity.ClassName;
                 //here "CheckoutActivity" indicates address page is invoked from Profile>>ViewCart
                 if (name.Contains("CheckoutActivity"))
@@ -182,7 +181,6 @@ namespace EvdeRio
                 }
                 else
                 {
-                    //Issue-CarIssueMar262018
                     FormsHelper.SwitchToTab(GlobalTabSection.Home);
                 }
             }
@@ -196,7 +194,6 @@ namespace EvdeRio
                 }
                 else
                 {
-                    //Issue-CarIssueMar262018
                     FormsHelper.SwitchToTab(GlobalTabSection.Home);
                 }
             }

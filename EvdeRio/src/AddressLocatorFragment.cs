@@ -139,7 +139,6 @@ namespace EvdeRio
                 var response = await AddressService.Instance.CheckAddress(address);
                 if (!IsAdded || Activity == null) return;
 
-                //Reference: JIRA-2881
                 //just sending the normally generate the request instead of EX
                 if (response.HasErrors)
                 {
