@@ -242,21 +242,24 @@ namespace EvdeRio
         }
 
         /// <summary>
-        /// Each group gets its own view type, equal to its position, so a recycled group view only
-        /// comes back to the same position. This keeps a footer or banner layout from being reused
-        /// for a department header. The count changes with the number of groups.
+        /// Each kind of group gets its own view type: 0 for a department header, then one for each
+        /// pseudo-group in GroupKinds. A recycled group view so only comes back to a group of its
+        /// own kind, which keeps a footer or banner layout from being reused for a department
+        /// header. The count is fixed, as the list reads it once when the adapter is set.
         /// </summary>
+        static readonly string[] GroupKinds = { "CartFooter", "NonExpress", "ExpressToggle", "Subtotal" };
+
         public override int GroupTypeCount
         {
             get
             {
-                return GroupCount;
+                return GroupKinds.Length + 1;
             }
         }
 
         public override int GetGroupType(int groupPosition)
         {
-            return groupPosition;
+            return Array.IndexOf(GroupKinds, cart.CartItems[groupPosition].DepartmentName) + 1;
         }
 
         public override int GroupCount
@@ -427,7 +430,7 @@ namespace EvdeRio
                 else if (cart.CartItems[groupPosition].DepartmentName == "Subtotal")
                 {
                     // Only the null case inflates; a non-null view is assumed to already be this
-                    // subtotal layout, which the one-view-type-per-position rule provides.
+                    // subtotal layout, which the view type of its own kind provides.
                     if (view == null)
                     {
                         view = context.LayoutInflater.Inflate(Resource.Layout.CartSubTotalTemplate, null);
