@@ -852,7 +852,7 @@ namespace EvdeRio
                             holder.ProductBasePrice.Visibility = ViewStates.Visible;
                             
                         }
-                        else if (holder.lineItem.ProductConfiguration.CachedProduct.SkuInfo.SalesUnit != "" && holder.lineItem.ProductConfiguration.CachedProduct.SkuInfo.SalesUnit != null)
+                        else if (holder.lineItem.ProductConfiguration.CachedProduct.SkuInfo != null && holder.lineItem.ProductConfiguration.CachedProduct.SkuInfo.SalesUnit != "" && holder.lineItem.ProductConfiguration.CachedProduct.SkuInfo.SalesUnit != null)
                         {
                             holder.ProductBasePrice.Text = "";
                             holder.ScalePriceDescText.Text = holder.lineItem.ProductConfiguration.CachedProduct.SkuInfo.ScalePriceDesc;
