@@ -12,8 +12,8 @@ namespace EvdeRio
     using Android.Views;
 
     /// <summary>
-    /// Shows the sub-sections of one help topic section. Tapping a row pushes another instance of
-    /// this fragment, with that row's entry serialized under the same keys.
+    /// Shows the sub-sections of one help topic section. Tapping a row pushes an
+    /// AccountHelpSubSectionListFragment, with that row's entry serialized under the same keys.
     /// </summary>
     public class AccountHelpSectionListFragment : AccountOptionListHelpFragment
     {
@@ -63,7 +63,7 @@ namespace EvdeRio
 
         protected override void OnOptionListItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            var fragment = new AccountHelpSectionListFragment();
+            var fragment = new AccountHelpSubSectionListFragment();
             var bundle = new Bundle();
             bundle.PutString(KEY_TITLE, adapter[e.Position].Title);
             bundle.PutString(KEY_SECTION, JsonHelper.Serialize(adapter[e.Position]));

@@ -27,12 +27,11 @@ namespace EvdeRio
         protected HelpTopicSubSectionAdapter adapter;
 
         /// <summary>
-        /// Returns an AccountHelpSectionListFragment, not this type, with the sub-section JSON
-        /// stored under "KEY_SECTION".
+        /// The sub-section JSON is stored under "KEY_SECTION".
         /// </summary>
-        public static AccountHelpSectionListFragment newInstance(string title, HelpTopicSubSection section)
+        public static AccountHelpSubSectionListFragment newInstance(string title, HelpTopicSubSection section)
         {
-            AccountHelpSectionListFragment f = new AccountHelpSectionListFragment();
+            AccountHelpSubSectionListFragment f = new AccountHelpSubSectionListFragment();
             Bundle bundle = new Bundle();
             bundle.PutString(KEY_TITLE, title);
             bundle.PutString(KEY_SUB_SECTION, JsonHelper.Serialize(section));
