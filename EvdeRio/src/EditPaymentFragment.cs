@@ -455,7 +455,7 @@ namespace EvdeRio
                     Street1 = billingStreet.Text,
                     City = billingCity.Text,
                     PostalCode = billingZip.Text,
-                    State = billingState.SelectedItem.ToString(),
+                    State = PaymentStates.NameToCode(billingState.SelectedItem.ToString()),
                     Country = country,
                     Apartment = billingApt.Text
                 };
