@@ -127,6 +127,25 @@ namespace EvdeRio.Tests
 			}
 		}
 
+		public class Refine
+		{
+			public Refine() => FormsForTests.Init();
+
+			[Fact]
+			public void FirstAppearance_ShowsAndReadsOnlyTheGroupsWithAnId()
+			{
+				var brand = new FilterGroup { Id = "brandFilterGroup", Name = "Brand", FilterGroupItems = new List<FilterGroupItem> { new FilterGroupItem { Id = "berry", Label = "Berry Farm", Selected = true } } };
+				var page = new RefinePage(new List<FilterGroup> { new FilterGroup { Name = "Diet", FilterGroupItems = new List<FilterGroupItem>() }, brand },
+					new List<SortOption> { new SortOption { Id = "name", Name = "Name (A-Z)", Selected = true } });
+
+				page.SendAppearing();
+
+				Assert.Equal(new[] { brand }, page.FilterGroups);
+				Assert.Equal("Berry Farm", page.SelectedBrandOption.Name);
+				Assert.Equal("Name (A-Z)", page.SelectedSortOption.Name);
+			}
+		}
+
 		public class ValidationEntryField
 		{
 			public ValidationEntryField() => FormsForTests.Init();

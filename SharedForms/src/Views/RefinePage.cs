@@ -125,10 +125,10 @@ namespace SharedForms.Views
         {
             base.OnAppearing();
 
-            // This runs before LoadFilters, so on the first appearance it reads FilterGroups as
-            // passed in, including the department, category and subcategory groups.
-            SetupSelectedOptionsState();
+            // LoadFilters runs first, so the selections are read from the groups the page shows,
+            // as on Apply: no department, category or subcategory group, and no group without an id.
             LoadFilters();
+            SetupSelectedOptionsState();
         }
 
         public void LoadFilters()
