@@ -242,21 +242,21 @@ namespace SharedForms.Views
             {
                 if (obj.Count > 0)
                 {
-                    Subjects = obj.ToList();
+                    Subjects = obj.Prepend("Select a Subject").ToList();
                 }
                 // Only the first entry of Options is read: if it has items they become the subject
-                // list, and the loop then exits either way. If the first entry is empty, Subjects
-                // keeps its previous value.
+                // list after a prompt at index 0, which SendMessage and ValidateDetails skip, and
+                // the loop then exits either way. If the first entry is empty, Subjects keeps its
+                // previous value.
                 break;
             }
 
             // Each previous order is shown as its store and a short date built from the first two
             // '/'-separated parts of the stored value. For example "12/05/2021" becomes "12/05". A
             // value with no '/' throws here.
-            OrderNumbers = contactData.PreviousOrders.Select(x => x.Keys.FirstOrDefault() + " " + x[x.Keys.FirstOrDefault()].Split('/')[0] + "/" + x[x.Keys.FirstOrDefault()].Split('/')[1]).ToList();
-            // A placeholder is inserted at index 0, so picker index N maps to PreviousOrders[N -
-            // 1] in SendMessage.
-            if (OrderNumbers != null) OrderNumbers.Insert(0, "(required)");
+            // A placeholder goes in at index 0 before the list is set, so the picker shows it and
+            // picker index N maps to PreviousOrders[N - 1] in SendMessage.
+            OrderNumbers = contactData.PreviousOrders.Select(x => x.Keys.FirstOrDefault() + " " + x[x.Keys.FirstOrDefault()].Split('/')[0] + "/" + x[x.Keys.FirstOrDefault()].Split('/')[1]).Prepend("(required)").ToList();
             // The pickers are reset to index 0 after every load, which makes the placeholder the
             // selection until the user picks something.
             subjectPicker.SelectedIndex = 0;
