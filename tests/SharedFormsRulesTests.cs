@@ -84,6 +84,15 @@ namespace EvdeRio.Tests
 			}
 
 			[Fact]
+			public void DepartmentIcon_MediaPathsGoToTheSiteOtherLinksStay()
+			{
+				var converter = new ImageURLConverter();
+
+				Assert.Equal("https://www.evderio.com/media/images/departments/fruit_icon.png", converter.Convert("/media/images/departments/fruit_icon.png", typeof(ImageSource), null, CultureInfo.InvariantCulture));
+				Assert.Equal("https://cdn.example.com/icons/fruit.png", converter.Convert("https://cdn.example.com/icons/fruit.png", typeof(ImageSource), null, CultureInfo.InvariantCulture));
+			}
+
+			[Fact]
 			public void ListSections_ShowOnlyWithItems()
 			{
 				var converter = new IntNullOrZeroBoolConverter();

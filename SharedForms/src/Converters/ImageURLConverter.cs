@@ -21,10 +21,11 @@ namespace SharedForms.Converters
                 }
                 else
                 {                                      
-                    // If "media" is absent IndexOf returns -1 and Remove throws. Otherwise
-                    // everything before "media" is dropped, so "/a/media/x.jpg" becomes the host
-                    // plus "media/x.jpg".
+                    // A link without "media" is passed through as it is. Otherwise everything
+                    // before "media" is dropped, so "/a/media/x.jpg" becomes the host plus
+                    // "media/x.jpg".
                     var i = href.IndexOf("media", StringComparison.Ordinal);
+                    if (i < 0) return href;
                     var str1 = href.Remove(0, i);
                     return "https://www.evderio.com/" + str1;
                 }
