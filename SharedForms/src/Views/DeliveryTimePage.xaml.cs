@@ -256,6 +256,7 @@ namespace SharedForms.Views
             // once more with a null item, which the type check above ignores.
             ItemsListView.SelectedItem = null;
 
+            IProgressSpinnerHandle spinner = null;
             try
             {
                 // The checks run in order: pre-reservation eligibility, then slot availability,
@@ -287,7 +288,7 @@ namespace SharedForms.Views
                 // or a change.
                 var isNewReservation = TimeSlotService.Instance.ReservationDetail == null;
                 
-                var spinner = ProgressHelper.ShowGlobalProgressSpinner();
+                spinner = ProgressHelper.ShowGlobalProgressSpinner();
                 // A null AddressId is passed as a null string rather than an empty one.
                 var response = await Task.Run(() => TimeSlotService.Instance.ReserveTimeslot(timeslot, AddressId?.ToString(), Source));
                 spinner.HideSpinner();
@@ -319,7 +320,8 @@ namespace SharedForms.Views
             catch (Exception e)
             {
                 // Because the handler is async void, an exception could not reach the caller. It
-                // is logged and the tap simply does nothing further.
+                // is logged, the spinner hidden, and the tap does nothing further.
+                spinner?.HideSpinner();
                 Log.Exception(e);
             }
         }
