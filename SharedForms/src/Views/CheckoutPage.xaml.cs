@@ -337,7 +337,8 @@
               LinkVenmoCommand = new Command(LinkVenmoPaymentOption);
               CancelChangesCommand = new Command(CancelChanges);
   
-              // Both handlers are attached once, here, and detached in OnDisappearing.
+              // Both handlers are attached here, attached again on each appearance and detached in
+              // OnDisappearing.
               CartService.Instance.CartUpdated += OnCartUpdated;
               AddressService.Instance.CurrentAddressChanged += OnCurrentAddressChanged;
               
@@ -455,10 +456,16 @@
           }
   
           /// <summary>
-          /// Every appearance reloads the checkout, including a fresh order review.
+          /// Every appearance reattaches the cart and address handlers and reloads the checkout,
+          /// including a fresh order review.
           /// </summary>
           protected override void OnAppearing() {
               base.OnAppearing();
+              // Removed first, so the constructor's subscription is not doubled.
+              UnsubscribeCartUpdated();
+              UnsubscribeAddressChanged();
+              CartService.Instance.CartUpdated += OnCartUpdated;
+              AddressService.Instance.CurrentAddressChanged += OnCurrentAddressChanged;
               ReloadCheckoutPage(true);
           }
   
