@@ -209,11 +209,11 @@ namespace SharedForms.Controls
                 else
                 {
                     NewProductConfig.Quantity += NewProductConfig.CachedProduct.QuantityIncrementOrDefault;
+                    // Raised to the minimum before the label and the trash/minus choice are set,
+                    // so they show the quantity that goes to the cart.
+                    if (NewProductConfig.Quantity < NewProductConfig.CachedProduct.QuantityMinimumOrDefault) NewProductConfig.Quantity = NewProductConfig.CachedProduct.QuantityMinimumOrDefault;
                     CountLabel.Text = ((int)NewProductConfig.Quantity).ToString();
                     SetMinusButton(NewProductConfig);
-                    // Raised to the minimum after SetMinusButton has run, so the trash/minus
-                    // choice is made on the value before this adjustment.
-                    if (NewProductConfig.Quantity < NewProductConfig.CachedProduct.QuantityMinimumOrDefault) NewProductConfig.Quantity = NewProductConfig.CachedProduct.QuantityMinimumOrDefault;
                     QuantityChanged?.Invoke(sender, e);
                     if (!DoNotApplyChanges) ApplyChangesToCart(NewProductConfig, item);
                 }
