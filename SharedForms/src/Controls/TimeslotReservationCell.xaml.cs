@@ -52,8 +52,11 @@ namespace SharedForms.Controls
             if (order != null)
             {
                 // The XAML leaves orderTimeslot unbound, so its text is set only here. A null
-                // result from FormattedDelivery leaves the label empty.
+                // result from FormattedDelivery leaves the label empty. The status and date are
+                // set too, since a reservation shown before replaced their bound texts.
                 control.orderTimeslot.Text = order.DeliveryTimeslot.FormattedDelivery()?.ToUpper();
+                control.orderStatusLabel.Text = order.Status;
+                control.orderDate.Text = order.OrderDate.Date.ToString("dddd, MMM dd");
                 control.orderId.IsVisible = true;
                 SetupOrderStatusImages(this, order);
                 SetupOrderButtons(this, order);
@@ -138,8 +141,7 @@ namespace SharedForms.Controls
             if (reservation != null)
             {
                 // Only the status image is hidden here. An order bound later turns it back on in
-                // SetupOrderStatusImages, but the texts set here stay on the labels and are never
-                // reset.
+                // SetupOrderStatusImages and sets its own texts in SetOrderCell.
                 control.orderStatusImage.IsVisible = false;
                 control.orderStatusLabel.Text = "YOUR WEEKLY RESERVATION";
                 control.orderDate.Text = reservation.CtreservationDateTime.Date.ToString("dddd, MMM dd");
