@@ -132,6 +132,22 @@ namespace EvdeRio.Tests
 		}
 
 		/// <summary>
+		/// The search's filters (SearchFragment) as sent to the server: two options of one group go
+		/// in that group's one list, beside the department drilled into.
+		/// </summary>
+		[Fact]
+		public void SearchFilters_OptionsOfOneGroupShareItsList()
+		{
+			var search = new SearchFragment("berries") { SelectedDepartmentOption = new Refine.FilterOption { Id = "fru" } };
+			search.FilterOptions = new[] { "tag_organic", "tag_local" }.Select(id => new Refine.FilterOption { Id = id, GroupId = "tagFilterGroup" }).ToList();
+
+			var ids = search.SetupSelectedFilterIds();
+
+			Assert.Equal(new[] { "tag_organic", "tag_local" }, ids["tagFilterGroup"]);
+			Assert.Equal(new[] { "fru" }, ids["departmentFilterGroup"]);
+		}
+
+		/// <summary>
 		/// The checkout's tip choices (BaseCheckoutFragment) on a phone whose decimal separator is a
 		/// comma: the half-dollar steps of the default range stay half-dollar steps.
 		/// </summary>

@@ -578,9 +578,8 @@ namespace EvdeRio
 
         /// <summary>
         /// Builds the group-to-ids map for the web search. Sort is sent separately, and brand comes
-        /// from SelectedBrandOption, so those groups are skipped in the loop. Dictionary.Add throws
-        /// if two options share a group id or repeat a navigation group, and LoadSearch's catch
-        /// absorbs that.
+        /// from SelectedBrandOption, so those groups are skipped in the loop. Options that share a
+        /// group id, or repeat a navigation group, go into that group's one list.
         /// </summary>
         public Dictionary<string, List<string>> SetupSelectedFilterIds()
         {
@@ -612,10 +611,13 @@ namespace EvdeRio
                 {
                     if (!filterOption.GroupId.Equals("brandFilterGroup") && !filterOption.GroupId.Equals("SORT"))
                     {
-                        var ids = new List<string>();
+                        List<string> ids;
+                        if (!selectedFilterIds.TryGetValue(filterOption.GroupId, out ids))
+                        {
+                            ids = new List<string>();
+                            selectedFilterIds.Add(filterOption.GroupId, ids);
+                        }
                         ids.Add(filterOption.Id);
-
-                        selectedFilterIds.Add(filterOption.GroupId, ids);
                     }
                 }
             }
