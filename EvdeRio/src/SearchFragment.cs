@@ -409,8 +409,9 @@ namespace EvdeRio
                 selectedRefineOptions.SetLayoutManager(layoutManager);
                 selectedRefineOptions.SetAdapter(adapter);
 
-                // Another Click handler is added on every load with active filters. Each one runs
-                // a reload.
+                // This runs on every load with active filters, so unsubscribing first keeps a
+                // single handler and one tap runs one reload.
+                clearAll.Click -= ClearAllSelectedFilters;
                 clearAll.Click += ClearAllSelectedFilters;
             }
             else
