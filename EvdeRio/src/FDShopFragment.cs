@@ -34,6 +34,7 @@ namespace EvdeRio
         private bool ShouldDisplaySelectedFilters, ShouldDisplaySubcategories;
         FDShopFragment shopFragmentInstance;
         IRefineShopProducts refineShopProductsListener;
+        IMenuItem refineMenuItem;
         FilterType filterType;
         #endregion
         public FDShopFragment(Category category, FilterType filterType)
@@ -501,15 +502,20 @@ namespace EvdeRio
         }
         public override void OnPrepareOptionsMenu(IMenu menu)
         {
-            var refineMenuItem = menu.FindItem(Resource.Id.action_refine);
+            refineMenuItem = menu.FindItem(Resource.Id.action_refine);
             if (refineMenuItem != null)
             {
-                ((LinearLayout)refineMenuItem.ActionView).Click += (sender, e) =>
-                {
-                    OnOptionsItemSelected(refineMenuItem);
-                };
+                // The menu may be prepared many times, so unsubscribing first keeps a single
+                // handler and one tap opens refine once.
+                ((LinearLayout)refineMenuItem.ActionView).Click -= RefineActionView_Click;
+                ((LinearLayout)refineMenuItem.ActionView).Click += RefineActionView_Click;
             }
             base.OnPrepareOptionsMenu(menu);
+        }
+
+        private void RefineActionView_Click(object sender, EventArgs e)
+        {
+            OnOptionsItemSelected(refineMenuItem);
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)

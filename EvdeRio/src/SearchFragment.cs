@@ -73,6 +73,7 @@ namespace EvdeRio
 
         private SearchFragment searchFragmentInstance;
         private IRefineSearchProducts refineSearchProductsListener;
+        private IMenuItem refineMenuItem;
 
         /// <summary>
         /// The parameterless form exists for the framework to recreate the fragment; it searches
@@ -159,19 +160,23 @@ namespace EvdeRio
 
         public override void OnPrepareOptionsMenu(IMenu menu)
         {
-            var refineMenuItem = menu.FindItem(Resource.Id.action_navigation_refine);
+            refineMenuItem = menu.FindItem(Resource.Id.action_navigation_refine);
 
             // A custom action view does not route taps to OnOptionsItemSelected by itself, so the
-            // click is forwarded. This handler is added each time the menu is prepared.
+            // click is forwarded. The menu may be prepared many times, so unsubscribing first
+            // keeps a single handler and one tap opens refine once.
             if (refineMenuItem != null)
             {
-                ((LinearLayout)refineMenuItem.ActionView).Click += delegate
-                {
-                    OnOptionsItemSelected(refineMenuItem);
-                };
+                ((LinearLayout)refineMenuItem.ActionView).Click -= RefineActionView_Click;
+                ((LinearLayout)refineMenuItem.ActionView).Click += RefineActionView_Click;
             }
 
             base.OnPrepareOptionsMenu(menu);
+        }
+
+        private void RefineActionView_Click(object sender, EventArgs e)
+        {
+            OnOptionsItemSelected(refineMenuItem);
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)
