@@ -110,6 +110,22 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
+		public async Task AFailedProductDetailsCallGivesNoProducts()
+		{
+			using var server = new LoopbackServer(r => ("{\"status\":\"ERROR\"}", null));
+			var shared = FdApiClient.Instance;
+			FdApiClient.Instance = ClientFor(server);
+			try
+			{
+				Assert.Empty(await ProductService.CreateProductFromMultiProductApi(new[] { "fru_apl_gala" }));
+			}
+			finally
+			{
+				FdApiClient.Instance = shared;
+			}
+		}
+
+		[Fact]
 		public async Task AnExpiredSessionLogsInAgainAndResendsOnceButNeverAnOrder()
 		{
 			_keychain.SaveKeychainData("fdxkeychain", "shopper@test.example", "secret");

@@ -30,6 +30,7 @@ namespace BELLERIA.Data
 
 		public MultiProductDetailsResponse()
 		{ 
+			Products = new List<ProductDetail>();
 		}
 	}
 }
