@@ -286,10 +286,8 @@ namespace EvdeRio
                     }
                 }       
 
-                if (selectedOption == null && SortOptions != null)
+                if (selectedOption == null && SortOptions?.Count > 0)
                 {
-                    // Throws if the response has an empty sort list; the catch then leaves the
-                    // screen half built.
                     SortOptions[0].Selected = true;
                 }
 

@@ -256,9 +256,9 @@ namespace SharedForms.Views
                     }
                 }
 
-                // Indexing [0] throws if SortOptions is empty, and the catch below handles that.
+                // With no option marked, the first is; an empty list marks none.
                 SortOption selectedOption = SortOptions.Find(obj => obj.Selected);
-                if (selectedOption == null)
+                if (selectedOption == null && SortOptions.Count > 0)
                     SortOptions[0].Selected = true;
 
                 List<Product> SearchProductsList = new List<Product>();
