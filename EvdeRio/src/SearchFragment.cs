@@ -268,9 +268,12 @@ namespace EvdeRio
                                 if (adProduct!=null)
                                 {
                                     // Ad products are looked up by id in the separately fetched ad
-                                    // list; First throws if that list lacks the id, and the catch
-                                    // below then ends the whole load.
-                                    Product prod = srchProducts.Where(a => a.ProdId == adProduct.ID).First();
+                                    // list; a slot whose ad that list lacks keeps its search result.
+                                    Product prod = srchProducts.Where(a => a.ProdId == adProduct.ID).FirstOrDefault();
+                                    if (prod == null)
+                                    {
+                                        continue;
+                                    }
                                             //Remove from position retrieved from search api
                                             productList.RemoveAt(count);
                                             //Place the Featured /Ad product in position
