@@ -148,6 +148,23 @@ namespace EvdeRio.Tests
 		}
 
 		/// <summary>
+		/// The search's drill-down lists (SearchFragment) from a response whose department group
+		/// comes without items: no departments, and the categories are still read.
+		/// </summary>
+		[Fact]
+		public void SearchNavigation_ADepartmentGroupWithoutItemsGivesNoDepartments()
+		{
+			var search = new SearchFragment("berries");
+			var berries = new FilterGroupItem { Id = "fru_ber", Label = "Berries" };
+			var groups = new[] { new FilterGroup { Id = "departmentFilterGroup" }, new FilterGroup { Id = "categoryFilterGroup", FilterGroupItems = new[] { berries }.ToList() } };
+
+			search.SetupTopNavigationItems(new SearchWebResponse { FilterGroups = groups.ToList() });
+
+			Assert.Empty(search.FilterDepartments);
+			Assert.Equal(new[] { "fru_ber" }, search.FilterCategories.Select(o => o.Id));
+		}
+
+		/// <summary>
 		/// The checkout's tip choices (BaseCheckoutFragment) on a phone whose decimal separator is a
 		/// comma: the half-dollar steps of the default range stay half-dollar steps.
 		/// </summary>

@@ -153,6 +153,20 @@ namespace EvdeRio.Tests
 				Assert.Equal("Berry Farm", page.SelectedBrandOption.Name);
 				Assert.Equal("Name (A-Z)", page.SelectedSortOption.Name);
 			}
+
+			/// <summary>
+			/// The search page's drill-down row from a response whose department group comes
+			/// without items: the row is empty.
+			/// </summary>
+			[Fact]
+			public void SearchDrillDown_ADepartmentGroupWithoutItemsShowsAnEmptyRow()
+			{
+				var page = new SearchProductsPage { SearchKey = "berries" };
+
+				page.SetupTopNavigationItems(new SearchWebResponse { FilterGroups = new List<FilterGroup> { new FilterGroup { Id = "departmentFilterGroup" } } });
+
+				Assert.Empty(page.Categories);
+			}
 		}
 
 		public class ValidationEntryField

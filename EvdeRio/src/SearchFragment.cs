@@ -467,10 +467,8 @@ namespace EvdeRio
             FilterGroup departments = searchResponse.FilterGroups?.Find(obj => obj.Id.Equals("departmentFilterGroup"));
 
             FilterDepartments.Clear();
-            if (departments != null)
+            if (departments?.FilterGroupItems != null)
             {
-                // Enumerating FilterGroupItems throws if it is null; the category and subcategory
-                // loops below check for null first.
                 foreach (FilterGroupItem item in departments?.FilterGroupItems)
                 {
                     FilterOption filterOption = new FilterOption

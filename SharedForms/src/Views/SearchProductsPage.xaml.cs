@@ -406,7 +406,7 @@ namespace SharedForms.Views
 
 
 
-             if (filterGroup != null)
+             if (filterGroup?.FilterGroupItems != null)
             {
                 foreach (FilterGroupItem item in filterGroup?.FilterGroupItems)
                 {
