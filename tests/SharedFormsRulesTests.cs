@@ -213,6 +213,20 @@ namespace EvdeRio.Tests
 				Assert.Equal("10001", entry.TextEntry.Text);
 			}
 		}
+
+		[Fact]
+		public void ExpiryPicker_ClearingItsMinimumKeepsTheChosenDate()
+		{
+			// The picker's XAML names styles that the app's Application holds, as on the device.
+			FormsForTests.Init();
+			DependencyService.Register<ISystemResourcesProvider, Xamarin.Forms.Platform.Android.SystemResourcesProvider>();
+			Application.Current = new FormsApp();
+			var picker = new MonthYearPickerView { Date = new DateTime(2030, 7, 1), MaxDate = new DateTime(2056, 12, 1), MinDate = new DateTime(2026, 1, 1) };
+
+			picker.MinDate = null;
+
+			Assert.Equal(new DateTime(2030, 7, 1), picker.Date);
+		}
 	}
 
 	/// <summary>

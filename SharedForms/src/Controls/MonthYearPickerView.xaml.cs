@@ -134,11 +134,11 @@ namespace SharedForms.Controls
 		private static async void OnMinDatePropertyChanged(BindableObject bindable, object oldValue, object newValue)
 		{
 			MonthYearPickerView slidingDatePicker = bindable as MonthYearPickerView;
-			if (!slidingDatePicker.Date.HasValue)
+			// A cleared MinDate sets no lower bound, so there is nothing to keep Date above.
+			if (!slidingDatePicker.Date.HasValue || newValue == null)
 			{
 				return;
 			}
-			// Unboxes straight to DateTime, so a null MinDate reaching this point throws.
 			DateTime minDate = (DateTime)newValue;
 			if (!slidingDatePicker.MaxDate.HasValue)
 			{
@@ -181,12 +181,12 @@ namespace SharedForms.Controls
 		private static async void OnMaxDatePropertyChanged(BindableObject bindable, object oldValue, object newValue)
 		{
 			MonthYearPickerView slidingDatePicker = bindable as MonthYearPickerView;
-			if (!slidingDatePicker.Date.HasValue)
+			// A cleared MaxDate sets no upper bound, so there is nothing to keep Date below.
+			if (!slidingDatePicker.Date.HasValue || newValue == null)
 			{
 				return;
 			}
 
-			// Unboxes straight to DateTime, so a null MaxDate reaching this point throws.
 			DateTime maxDate = (DateTime)newValue;
 			if (!slidingDatePicker.MinDate.HasValue)
 			{
