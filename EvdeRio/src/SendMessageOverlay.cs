@@ -278,7 +278,7 @@ namespace EvdeRio
                     Firstname = names.FirstOrDefault(),
                     Lastname = names.LastOrDefault(),
                     Email = emailEditText.Text,
-                    HomePhone = phoneEditText.Text,
+                    HomePhone = new PhoneNumber { Phone = phoneEditText.Text, Ext = extEditText.Text }.ToString(),
                     Subject = subjectSpinner.SelectedItemPosition - 1,
                     OrderId = orderId,
                     Message = helpMessageEditText.Text
