@@ -165,6 +165,29 @@ namespace EvdeRio.Tests
 		}
 
 		/// <summary>
+		/// The search (SearchFragment) recreated from its saved state, as after a rotation or a
+		/// process restore: the same term, drill-down and filters.
+		/// </summary>
+		[Fact]
+		public void SearchState_ARecreatedSearchKeepsItsTermAndFilters()
+		{
+			var search = new SearchFragment("berries") { SelectedDepartmentOption = new Refine.FilterOption { Id = "fru" }, ShouldDisplayFilterCategories = true };
+			search.FilterOptions = new[] { new Refine.FilterOption { Id = "tag_organic", GroupId = "tagFilterGroup" } }.ToList();
+			var state = new Android.OS.Bundle();
+			search.OnSaveInstanceState(state);
+
+			var recreated = new SearchFragment();
+			recreated.OnCreate(state);
+			var again = new Android.OS.Bundle();
+			recreated.OnSaveInstanceState(again);
+
+			Assert.Equal("berries", again.GetString("searchTerm"));
+			Assert.True(recreated.ShouldDisplayFilterCategories);
+			Assert.Equal(new[] { "fru" }, recreated.SetupSelectedFilterIds()["departmentFilterGroup"]);
+			Assert.Equal(new[] { "tag_organic" }, recreated.SetupSelectedFilterIds()["tagFilterGroup"]);
+		}
+
+		/// <summary>
 		/// The checkout's tip choices (BaseCheckoutFragment) on a phone whose decimal separator is a
 		/// comma: the half-dollar steps of the default range stay half-dollar steps.
 		/// </summary>

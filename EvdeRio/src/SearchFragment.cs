@@ -76,8 +76,8 @@ namespace EvdeRio
         private IMenuItem refineMenuItem;
 
         /// <summary>
-        /// The parameterless form exists for the framework to recreate the fragment; it searches
-        /// with an empty term.
+        /// The parameterless form exists for the framework to recreate the fragment; OnCreate then
+        /// takes the term and the selections back from the saved state.
         /// </summary>
         public SearchFragment() : this("")
         {
@@ -101,6 +101,39 @@ namespace EvdeRio
         {
             base.OnCreate(savedInstanceState);
             HasOptionsMenu = true;
+
+            if (savedInstanceState != null)
+            {
+                searchTerm = savedInstanceState.GetString("searchTerm");
+                SelectedSortByOption = JsonHelper.Deserialize<FilterOption>(savedInstanceState.GetString("selectedSortByOption"));
+                SelectedBrandOption = JsonHelper.Deserialize<FilterOption>(savedInstanceState.GetString("selectedBrandOption"));
+                SelectedDepartmentOption = JsonHelper.Deserialize<FilterOption>(savedInstanceState.GetString("selectedDepartmentOption"));
+                SelectedCategoryOption = JsonHelper.Deserialize<FilterOption>(savedInstanceState.GetString("selectedCategoryOption"));
+                SelectedSubCategoryOption = JsonHelper.Deserialize<FilterOption>(savedInstanceState.GetString("selectedSubCategoryOption"));
+                FilterOptions = JsonHelper.Deserialize<List<FilterOption>>(savedInstanceState.GetString("filterOptions"));
+                ShouldDisplayFilterDepartments = savedInstanceState.GetBoolean("shouldDisplayFilterDepartments");
+                ShouldDisplayFilterCategories = savedInstanceState.GetBoolean("shouldDisplayFilterCategories");
+                ShouldDisplayFilterSubCategories = savedInstanceState.GetBoolean("shouldDisplayFilterSubCategories");
+            }
+        }
+
+        /// <summary>
+        /// Keeps the term, the selections and the navigation level for OnCreate when the framework
+        /// recreates the fragment (a rotation or a process restore).
+        /// </summary>
+        public override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            outState.PutString("searchTerm", searchTerm);
+            outState.PutString("selectedSortByOption", JsonHelper.Serialize(SelectedSortByOption));
+            outState.PutString("selectedBrandOption", JsonHelper.Serialize(SelectedBrandOption));
+            outState.PutString("selectedDepartmentOption", JsonHelper.Serialize(SelectedDepartmentOption));
+            outState.PutString("selectedCategoryOption", JsonHelper.Serialize(SelectedCategoryOption));
+            outState.PutString("selectedSubCategoryOption", JsonHelper.Serialize(SelectedSubCategoryOption));
+            outState.PutString("filterOptions", JsonHelper.Serialize(FilterOptions));
+            outState.PutBoolean("shouldDisplayFilterDepartments", ShouldDisplayFilterDepartments);
+            outState.PutBoolean("shouldDisplayFilterCategories", ShouldDisplayFilterCategories);
+            outState.PutBoolean("shouldDisplayFilterSubCategories", ShouldDisplayFilterSubCategories);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
