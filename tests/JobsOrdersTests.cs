@@ -382,6 +382,29 @@ namespace EvdeRio.Tests
 				State.Current.ClockOffset = clock;
 			}
 		}
+
+		[Fact]
+		public async Task AMessageFromADeliveredOrdersTrackingIsSentWithThePhonesExtension()
+		{
+			using var shopper = await Shopper.Register(_host.BaseUrl);
+			await shopper.PlaceOrder(Groceries);
+			var order = shopper.Account.Orders.Single();
+			var clock = State.Current.ClockOffset;
+			State.Current.ClockOffset = order.Slot.End.ToUniversalTime() - DateTime.UtcNow + TimeSpan.FromHours(1);
+			try
+			{
+				var screens = shopper.Run(_host, "tap Order History", "tap TrackButton", "tap Contact Us", "tap constraint_contact_us",
+					"type phoneEditText 2125550101", "type extEditText 42", "item subjectSpinner 1", "type helpMessageEditText Where are my berries?", "tap sendMessageButton");
+
+				Assert.Contains("TextView \"Message sent\"", screens.After("tap sendMessageButton"));
+				var sent = Assert.Single(shopper.Account.Messages);
+				Assert.Equal(("Where are my berries?", "(212) 555-0101 42"), (sent.Message, sent.Phone));
+			}
+			finally
+			{
+				State.Current.ClockOffset = clock;
+			}
+		}
 	}
 
 	/// <summary>The server's refusals these jobs show, with its messages.</summary>

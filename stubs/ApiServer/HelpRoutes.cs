@@ -80,7 +80,7 @@ namespace ApiServer
 					errors["orderId"] = "Please choose one of your orders.";
 				if (errors.Count > 0)
 					return new FdResponse { Status = ResponseStatus.ERROR, Errors = errors };
-				var message = new ContactMessage { Subject = Subjects[r.Subject], OrderId = r.OrderId, Message = r.Message.Trim(), Email = email, Date = call.State.Now };
+				var message = new ContactMessage { Subject = Subjects[r.Subject], OrderId = r.OrderId, Message = r.Message.Trim(), Email = email, Phone = r.HomePhone, Date = call.State.Now };
 				if (call.User != null)
 					call.User.Messages.Add(message);
 				else

@@ -113,7 +113,7 @@ namespace ApiServer
 
 	public class ContactMessage
 	{
-		public string Subject, OrderId, Message, Email;
+		public string Subject, OrderId, Message, Email, Phone;
 		public DateTime Date;
 	}
 
