@@ -126,6 +126,16 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
+		public void AHomeProductsExpertRatingKeepsItsValueThroughACopy()
+		{
+			var product = JsonHelper.Deserialize<HomeProduct>("{\"expertRating\":8}");
+			var copy = JsonHelper.Deserialize<HomeProduct>(JsonHelper.Serialize(product));
+
+			Assert.Equal(8m, product.ExpertRating);
+			Assert.Equal(8m, copy.ExpertRating);
+		}
+
+		[Fact]
 		public async Task AnExpiredSessionLogsInAgainAndResendsOnceButNeverAnOrder()
 		{
 			_keychain.SaveKeychainData("fdxkeychain", "shopper@test.example", "secret");

@@ -134,8 +134,8 @@ namespace BELLERIA.Data
 		public long CustomerRating { get; set; }
 		public long CustomerRatingReviewCount { get; set; }
 		/// <summary>
-		/// The setter stores half the incoming value, so a sent 8 reads back as 4. Reading a value
-		/// and writing it back halves it again.
+		/// Kept as sent, out of 10 (a sent 8 reads back as 8), so a value read and written back
+		/// stays the same.
 		/// </summary>
 		private decimal expertRating = 0;
 		public decimal ExpertRating
@@ -146,7 +146,7 @@ namespace BELLERIA.Data
 			}
 			set
 			{
-				expertRating = value / 2;
+				expertRating = value;
 			}
 		}
 		public bool ShowRatings { get; set; }

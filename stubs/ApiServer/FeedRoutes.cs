@@ -98,8 +98,8 @@ namespace ApiServer
 				ProductDetailImage = product.Image,
 				PackageDescription = product.PackageDescription,
 				SalesUnitDescrPdp = product.PackageDescription,
-				// Out of 10 on the wire, as the product lists send it (the app keeps half: stars); this class's setter halves what it is given.
-				ExpertRating = product.Rating * 2,
+				// Out of 10 on the wire, as the product lists send it.
+				ExpertRating = product.Rating,
 				ShowRatings = product.Rating > 0,
 				CatId = product.CatId,
 				DepartmentId = call.Catalog.DepartmentOf(product)?.Id,
