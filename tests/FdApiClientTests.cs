@@ -136,6 +136,21 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
+		public void TheCartSummaryCountsAWineStandingUnderItsAffiliate()
+		{
+			var cart = new CartDetail
+			{
+				Affiliates =
+				{
+					new CartAffiliate { Name = "EVDERIO", LineItems = { new LineItem { Type = "DEPT", LineItems = { new LineItem { Type = "PRODUCT" } } } } },
+					new CartAffiliate { Name = "BELLERIA WINES", LineItems = { new LineItem { Type = "PRODUCT" } } },
+				},
+			};
+
+			Assert.Equal(2, new CartSummaryViewModel(cart).TotalItems);
+		}
+
+		[Fact]
 		public async Task AnExpiredSessionLogsInAgainAndResendsOnceButNeverAnOrder()
 		{
 			_keychain.SaveKeychainData("fdxkeychain", "shopper@test.example", "secret");

@@ -89,14 +89,15 @@ namespace BELLERIA.Data
 
         int _totalItems;
         /// <summary>
-        /// Cached on first non-zero count; Update resets it so a replaced cart is recounted.
-        /// An empty cart is recounted each read.
+        /// The lines of each department, and each product standing directly under its affiliate
+        /// (wines) as one. Cached on first non-zero count; Update resets it so a replaced cart is
+        /// recounted. An empty cart is recounted each read.
         /// </summary>
         public int TotalItems {
             get {
                 if(_totalItems == 0)
                 {
-                    _totalItems = _cartDetail.Affiliates.Sum((a)=>a.LineItems.Sum((b)=> b.LineItems?.Count ?? 0));
+                    _totalItems = _cartDetail.Affiliates.Sum((a)=>a.LineItems.Sum((b)=> b.Type == "PRODUCT" ? 1 : b.LineItems?.Count ?? 0));
                 }
                 return _totalItems;
             }
