@@ -151,6 +151,31 @@ namespace EvdeRio.Tests
 		}
 
 		[Fact]
+		public async Task AnAddressTheServerRefusesIsNotSelected()
+		{
+			using var server = new LoopbackServer(r =>
+				(r.Path.EndsWith("/deliveryaddresses/getall/") ? "{\"status\":\"OK\",\"residentialAddresses\":[{\"id\":1},{\"id\":2}]}"
+				: "{\"status\":\"ERROR\",\"errors\":{\"ERR_ADDRESS_NOT_FOUND\":\"This address is no longer in your address book.\"}}", null));
+			var shared = FdApiClient.Instance;
+			FdApiClient.Instance = ClientFor(server);
+			try
+			{
+				var addresses = await AddressService.Instance.ListAddresses();
+				AddressService.Instance.CurrentAddress = addresses[1];
+
+				var response = await AddressService.Instance.SetAddress(addresses[2]);
+
+				Assert.True(response.HasErrors);
+				Assert.Equal(1, AddressService.Instance.CurrentAddress.Id);
+			}
+			finally
+			{
+				FdApiClient.Instance = shared;
+				AddressService.Instance.CurrentAddress = null;
+			}
+		}
+
+		[Fact]
 		public async Task AnExpiredSessionLogsInAgainAndResendsOnceButNeverAnOrder()
 		{
 			_keychain.SaveKeychainData("fdxkeychain", "shopper@test.example", "secret");

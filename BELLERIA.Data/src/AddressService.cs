@@ -375,7 +375,11 @@ namespace BELLERIA.Data
             }
 
             AddressSetResponse = resp;
-            if (Addresses != null && address != null && address.Id != null)
+            // An error leaves the selection unchanged: the server did not take the address. The
+            // age verification and the delivery area change are not such errors; the callers go
+            // on from them with the address chosen.
+            if (Addresses != null && address != null && address.Id != null
+                && (!resp.HasErrors || resp.HasAgeVerificationError || resp.ErrorString?.Contains("Changing delivery address may have affected product availability.") == true))
             {
                 // Selection takes the cached instance with this Id, not the passed object, so it
                 // carries the server's fields; the selection is left unchanged when the cache is
